@@ -1,0 +1,12 @@
+namespace StudentEngage.Models
+{
+    /// <summary>
+    /// Date is 0, so it is the default sort.
+    /// </summary>
+    public enum GroupImageSortBy
+    {
+        Date,
+        FileName,
+        Author,
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+
+namespace StudentEngage.Models
+{
+    /// <summary>
+    /// Flags, for example Member | Admin gives 10.
+    /// </summary>
+    [Flags]
+    public enum GroupMembershipStatus
+    {
+        Invited = 1,
+        Member = 2,
+        Suggested = 4,
+        Admin = 8
+    }
+}

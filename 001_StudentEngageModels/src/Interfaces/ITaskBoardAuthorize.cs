@@ -1,0 +1,10 @@
+namespace StudentEngage.Models.Interfaces
+{
+    /// <summary>
+    /// Exposes the board id that authorization checks run against.
+    /// </summary>
+    public interface ITaskBoardAuthorize
+    {
+        int BoardId { get; }
+    }
+}

@@ -1,0 +1,11 @@
+namespace StudentEngage.Models
+{
+    /// <summary>
+    /// Timeline is 0, so it is the default.
+    /// </summary>
+    public enum LikesPostType
+    {
+        Timeline,
+        GroupPost
+    }
+}

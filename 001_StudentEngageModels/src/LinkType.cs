@@ -1,0 +1,11 @@
+namespace StudentEngage.Models
+{
+    /// <summary>
+    /// URL is 0, so it is the default.
+    /// </summary>
+    public enum LinkType
+    {
+        URL,
+        Internal,
+    }
+}

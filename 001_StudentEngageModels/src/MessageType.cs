@@ -1,0 +1,13 @@
+namespace StudentEngage.Models
+{
+    /// <summary>
+    /// Values are implicit, so the order matters.
+    /// </summary>
+    public enum MessageType
+    {
+        SentText,
+        SentImage,
+        ReceivedText,
+        ReceivedImage
+    }
+}

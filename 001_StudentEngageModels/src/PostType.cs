@@ -1,0 +1,15 @@
+namespace StudentEngage.Models
+{
+    /// <summary>
+    /// Values are implicit. Only add new members at the end.
+    /// </summary>
+    public enum PostType
+    {
+        ProfilePost,
+        GroupPost,
+        PagePost,
+        PagePostComment,
+        Timeline,
+        Group
+    }
+}

@@ -1,0 +1,42 @@
+using System.Collections.Generic;
+using System.Linq;
+using StudentEngage.Models.Dtos.Chats;
+using StudentEngage.Models.Dtos.Groups;
+
+namespace CaldaTia.Core.Chats
+{
+    /// <summary>
+    /// Marks chat lines as read and remembers read ids for lines that arrive later.
+    /// </summary>
+    public class ChatReadTransformer
+    {
+        public HashSet<int> ReadChatLineIds = new HashSet<int>();
+
+        public void TransformToBeRead(List<ChatLineDto> chatLines, IEnumerable<int> newlyReadChatlineIds)
+        {
+            var readMessageIds = new HashSet<int>(newlyReadChatlineIds);
+            foreach (var message in chatLines.Where(l => readMessageIds.Contains(l.Id)))
+            {
+                message.HasBeenRead = true;
+            }
+
+            // Everything after the last read line is treated as read. With five lines and the last
+            // read at index 2, indices 2–4 become read; earlier lines keep their state.
+            var index = chatLines.FindLastIndex(m => m.HasBeenRead.HasValue && m.HasBeenRead.Value);
+            if (index >= 0)
+            {
+                for (int i = index; i < chatLines.Count; ++i)
+                    chatLines[i].HasBeenRead = true;
+            }
+
+            // Only the explicitly reported ids are remembered, not the lines filled forward.
+            ReadChatLineIds.UnionWith(readMessageIds);
+        }
+
+        public void TransformToBeReadIfNeeded(ChatLineDto chatLineDTO)
+        {
+            if (ReadChatLineIds.Contains(chatLineDTO.Id))
+                chatLineDTO.HasBeenRead = true;
+        }
+    }
+}

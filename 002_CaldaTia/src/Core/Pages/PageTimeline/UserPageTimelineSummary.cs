@@ -1,0 +1,12 @@
+namespace CaldaTia.Core.Pages.PageTimeline
+{
+    /// <summary>
+    /// Minimal page identity: id, name and image.
+    /// </summary>
+    public class UserPageTimelineSummary
+    {
+        public int PageId { get; set; }
+        public string PageName { get; set; }
+        public string ImageUrl { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace CaldaTia.Core.ViewModels.Base;
+
+/// <summary>
+/// Stops work that is in progress.
+/// </summary>
+public interface ISupportCancellation
+{
+    void Cancel();
+}

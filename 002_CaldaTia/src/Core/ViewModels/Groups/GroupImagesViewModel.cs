@@ -1,0 +1,50 @@
+using ReactiveUI;
+using CaldaTia.Core.Environment;
+using CaldaTia.Core.NavigationParameters;
+using CaldaTia.Core.ViewModels.Base;
+using CaldaTia.Environment;
+using CaldaTia.Services.Torrarel;
+using StudentEngage.Models;
+using DynamicData;
+using System.Reactive;
+using System.Reactive.Linq;
+using CaldaTia.Core.Helper;
+using StudentEngage.Models.Dto.Groups;
+using StudentEngage.Models.Dtos.Groups;
+using CaldaTia.Core.Dto.Grouping;
+using Refit;
+using CaldaTia.Core.Dto;
+using StudentEngage.Models.Dtos.Feeds;
+using StudentEngage.Models.Dtos.Wellness;
+using System.Web;
+using static CaldaTia.Core.ViewModels.Groups.GroupMemberListBase;
+using CaldaTia.Core.MessageBusEvents;
+using CaldaTia.Network;
+using CaldaTia.Services.Torrarel.Model;
+using StudentEngage.Models.Dtos.Base;
+using AutoMapper;
+using Newtonsoft.Json.Converters;
+using System.Net.Http;
+using CaldaTia.Localization.Resources;
+
+namespace CaldaTia.Core.ViewModels.Groups
+{
+    /// <summary>
+    /// Screen for a group's images. It only sets the back button, the title and the text shown when
+    /// there are no images to list.
+    /// </summary>
+    public class GroupImagesViewModel : ViewModelBase
+    {
+       
+        public override string EmptyViewTitle => AppResources.NoGroupImages;
+
+        /// <summary>
+        /// No load command is set up here, so this constructor fetches no images.
+        /// </summary>
+        public GroupImagesViewModel()
+        {
+            TopLeftButtonState = TopLeftButtonState.Back;
+            ToolBarTitle = AppResources.GroupImages;
+        }
+    }
+}

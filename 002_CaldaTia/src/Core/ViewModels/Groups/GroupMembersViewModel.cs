@@ -1,0 +1,41 @@
+using ReactiveUI;
+using CaldaTia.Core.Environment;
+using CaldaTia.Core.NavigationParameters;
+using CaldaTia.Core.ViewModels.Base;
+using CaldaTia.Environment;
+using CaldaTia.Services.Torrarel;
+using StudentEngage.Models;
+using DynamicData;
+using System.Reactive;
+using System.Reactive.Linq;
+using CaldaTia.Core.Helper;
+using StudentEngage.Models.Dto.Groups;
+using StudentEngage.Models.Dtos.Groups;
+using CaldaTia.Core.Dto.Grouping;
+using Refit;
+using CaldaTia.Core.Dto;
+using StudentEngage.Models.Dtos.Feeds;
+using StudentEngage.Models.Dtos.Wellness;
+using System.Web;
+using static CaldaTia.Core.ViewModels.Groups.GroupMemberListBase;
+using CaldaTia.Core.MessageBusEvents;
+using CaldaTia.Localization.Resources;
+
+namespace CaldaTia.Core.ViewModels.Groups
+{
+    /// <summary>
+    /// Screen for a group's member list. It supplies only the back button, the participants title
+    /// and the empty-list text.
+    /// </summary>
+    public class GroupMembersViewModel : ViewModelBase
+    {
+
+        public override string EmptyViewTitle => AppResources.NoGroupMembers;
+
+        public GroupMembersViewModel()
+        {
+            TopLeftButtonState = TopLeftButtonState.Back;
+            ToolBarTitle = AppResources.ParticipantsTitle;
+        }
+    }
+}

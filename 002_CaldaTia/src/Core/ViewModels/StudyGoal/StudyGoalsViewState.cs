@@ -1,0 +1,6 @@
+namespace CaldaTia.Core.ViewModels.StudyGoal;
+
+/// <summary>
+/// Default None comes before the first load.
+/// </summary>
+public enum StudyGoalsViewState { None, LoadingError, ShowStudyGoalsList}

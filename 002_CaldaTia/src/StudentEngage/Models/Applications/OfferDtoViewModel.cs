@@ -1,0 +1,40 @@
+using ReactiveUI.Fody.Helpers;
+using ReactiveUI;
+using CaldaTia;
+
+namespace StudentEngage.Models.Applications
+{
+    /// <summary>
+    /// Read-only offer; the expiry date is formatted once in the constructor.
+    /// </summary>
+    public class OfferDtoViewModel : ReactiveObject
+    {
+        public string OfferType { get; }
+
+        public string Status { get; }
+
+        public string Details { get; }
+
+        public string Conditions { get; }
+
+        public string ExpiryDateDisplay { get; }
+
+        public bool ExpiryDateVisible { get; }
+
+        /// <summary>
+        /// Shows the top area when any of type, status or expiry text is present.
+        /// </summary>
+        public bool TopLayoutVisible => !string.IsNullOrEmpty(OfferType) || !string.IsNullOrEmpty(Status) || !string.IsNullOrWhiteSpace(ExpiryDateDisplay);
+
+        public OfferDtoViewModel(OfferDTO o)
+        {
+            OfferType = o.OfferType;
+            Status = o.Status;
+            Details = o.Details;
+            Conditions = o.Conditions;
+            // Visibility follows whether a date exists, not whether the formatted text is empty.
+            ExpiryDateVisible = o.ExpiryDateTime.HasValue;
+            ExpiryDateDisplay = o.ExpiryDateTime.ToTimeAndDateString();
+        }
+    }
+}

@@ -1,0 +1,37 @@
+using System;
+using System.Threading.Tasks;
+using Microsoft.AspNet.SignalR.Client;
+
+namespace CaldaTia.SignalR;
+
+public class TaskBoardNotificationClient
+{
+    private const string Hub = "TaskBoardMobileHub";
+    private const string BoardHasChangedAction = "BoardHasChanged";
+    private const string JoinBoardAction = "JoinBoard";
+    private const string LeaveBoardAction = "LeaveBoard";
+    
+    private HubConnection _connection;
+    private IHubProxy _proxy;
+
+    /// <summary>
+    /// The body is empty, so no connection or proxy is created here and the callback is never
+    /// registered.
+    /// </summary>
+    public async Task Connect(Action<int> onBoardHasChanged, string apiUrl)
+    {
+    }
+
+    /// <summary>
+    /// The board id is sent to the hub as a string.
+    /// </summary>
+    public Task JoinBoard(int boardId)
+    {
+        return _proxy.Invoke(JoinBoardAction, boardId.ToString());
+    }
+
+    public Task LeaveBoard(int boardId)
+    {
+        return _proxy.Invoke(LeaveBoardAction, boardId.ToString());
+    }
+}
