@@ -7,5 +7,9 @@ namespace StudentEngage.Models
     {
         URL,
         Internal,
+        /// <summary>
+        /// Opens outside the app (browser).
+        /// </summary>
+        External,
     }
 }

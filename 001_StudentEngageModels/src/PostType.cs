@@ -10,6 +10,10 @@ namespace StudentEngage.Models
         PagePost,
         PagePostComment,
         Timeline,
-        Group
+        Group,
+        Profile,
+        Page,
+        Feed,
+        Comment
     }
 }

@@ -2,6 +2,7 @@ using Newtonsoft.Json;
 using StudentEngage.Models.Prospectus;
 using System.Web.Services.Description;
 using StudentEngage.Models.General;
+using StudentEngage.Models.Dtos.Prospectus;
 
 namespace StudentEngage.Models.Enquiries
 {

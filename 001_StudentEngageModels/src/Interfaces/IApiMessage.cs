@@ -1,4 +1,4 @@
-using StudentEngage.Models.Property_Classes;
+using ZalvoVik.Domain.MobileApp.Posts;
 using System;
 using System.Collections.Generic;
 

@@ -1,7 +1,8 @@
 using System;
 using StudentEngage.Models.General;
 using StudentEngage.Models.Library;
-using ZalvoVik.Domain.Contracts.Enumerations;
+using StudentEngage.Models.Property_Classes;
+using static ZalvoVik.Domain.Contracts.Enumerations;
 
 namespace StudentEngage.Models.MobileApi
 {

@@ -1,6 +1,7 @@
 using System;
 using Newtonsoft.Json;
 using StudentEngage.Models.General;
+using StudentEngage.Models.Dtos.Prospectus;
 
 namespace StudentEngage.Models.Prospectus
 {

@@ -2,6 +2,7 @@ using System;
 using Newtonsoft.Json;
 using StudentEngage.Models.General;
 using StudentEngage.Models.StudyRoutes;
+using StudentEngage.Models.Dtos.StudyRoutes;
 
 namespace StudentEngage.Models.StudentCourses
 {

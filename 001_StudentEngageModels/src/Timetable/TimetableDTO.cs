@@ -1,5 +1,6 @@
 using Newtonsoft.Json;
 using StudentEngage.Models.General;
+using StudentEngage.Models.Dtos.Timetable;
 
 namespace StudentEngage.Models.Timetable
 {

@@ -1,4 +1,4 @@
-using ZalvoVik.Domain.Contracts.Enumerations;
+using static ZalvoVik.Domain.Contracts.Enumerations;
 
 namespace ZalvoVik.Domain.MobileApp.Groups
 {

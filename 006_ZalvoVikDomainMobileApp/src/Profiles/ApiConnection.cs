@@ -1,5 +1,5 @@
 using Newtonsoft.Json;
-using ZalvoVik.Domain.Contracts.Enumerations;
+using static ZalvoVik.Domain.Contracts.Enumerations;
 using System;
 
 namespace ZalvoVik.Domain.MobileApp.Profiles

@@ -1,4 +1,4 @@
-using ZalvoVik.Domain.Contracts.Enumerations;
+using static ZalvoVik.Domain.Contracts.Enumerations;
 using Newtonsoft.Json;
 
 namespace ZalvoVik.Domain.MobileApp.Profiles

@@ -1,4 +1,4 @@
-using ZalvoVik.Domain.Contracts.Enumerations;
+using static ZalvoVik.Domain.Contracts.Enumerations;
 using ZalvoVik.Domain.Contracts.Lucene;
 
 namespace ZalvoVik.Domain.MobileApp.QuickSearch

@@ -1,4 +1,3 @@
-using StudentEngage.Models.Property_Classes.ClassesForUI;
 using System;
 using System.Collections.Generic;
 

@@ -3,6 +3,7 @@ using System;
 using StudentEngage.Models.Dtos.General;
 using Newtonsoft.Json;
 using StudentEngage.Models.Extensions;
+using StudentEngage.Models.Timetable;
 
 namespace StudentEngage.Models.Dtos.Timetable
 {

@@ -1,0 +1,11 @@
+namespace StudentEngage.Models.Dtos.Pages.Posts
+{
+    /// <summary>
+    /// A file attached to a comment on a page post: its name and where to download it.
+    /// </summary>
+    public class PagePostCommentAttachmentDTO
+    {
+        public string Name { get; set; }
+        public string Url { get; set; }
+    }
+}
