@@ -1,4 +1,7 @@
 using Refit;
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
 using StudentEngage.Models;
 using StudentEngage.Models.Dtos.AbuseReportDescriptions;
 using StudentEngage.Models.Dtos.Applications;
@@ -16,6 +19,19 @@ using StudentEngage.Models.Dtos.Reporting;
 using StudentEngage.Models.Dtos.SelfRegistration;
 using StudentEngage.Models.Dtos.StudyGoals;
 using StudentEngage.Models.Dtos.StudyRoutes;
+using StudentEngage.Models.Dto.Groups;
+using StudentEngage.Models.Dtos.Exams;
+using StudentEngage.Models.Dtos.InstantMessageRecipients;
+using StudentEngage.Models.Dtos.OpenId;
+using StudentEngage.Models.Dtos.Pages;
+using StudentEngage.Models.Dtos.Pages.PageTimelines;
+using StudentEngage.Models.Dtos.Pages.Posts;
+using StudentEngage.Models.Dtos.Timetable;
+using StudentEngage.Models.Dtos.UserSelection;
+using StudentEngage.Models.Dtos.UserTasks;
+using CaldaTia.Core.Common;
+using CaldaTia.Core.ViewModels.Dto.UserPermissionsAndInteractions;
+using ZalvoVik.Domain.MobileApp.Notifications;
 
 
 namespace CaldaTia.Core.Network
@@ -194,6 +210,354 @@ namespace CaldaTia.Core.Network
 
 		[Get("/api/ApplicationsV3/GetStudyGoals")]
 		Task<StudyGoalsDTO?> GetStudyGoals();
+
+		// Sign-in and account
+
+		[Post("/api/LoginWithUserNameAndPassword")]
+		Task<ApiUserIdentificationDTO> LoginWithUserNameAndPassword([Body] ApiUserIdentificationRequestDTO request);
+
+		[Get("/api/GetAuthToken")]
+		Task<ApiUserIdentificationDTO> GetAuthToken(string oAuthToken, int locationId);
+
+		[Get("/api/GetUserIdentity")]
+		Task<ApiUserIdentificationDTO> GetUserIdentity(string oAuthToken, int locationId);
+
+		/// <summary>
+		/// id is the institution (location) id.
+		/// </summary>
+		[Get("/api/GetOpenIdSettings")]
+		Task<OpenIdSettingsDTO> GetOpenIdSettings(int id);
+
+		[Get("/api/GetEdgeRoleInfo")]
+		Task<UserEdgeRoleDto> GetEdgeRoleInfo(string accessToken);
+
+		[Get("/api/GetEdgeToken")]
+		Task<EdgeTokenDTO> GetEdgeToken();
+
+		[Get("/api/GetPrivacyPolicy")]
+		Task<string> GetPrivacyPolicy();
+
+		[Get("/api/GetPrivacyPolicyUrl")]
+		Task<string> GetPrivacyPolicyUrl();
+
+		[Get("/api/GetProspectusLandingPage")]
+		Task<ExternalLinkDTO> GetProspectusLandingPage(string appName);
+
+		[Get("/api/ApplicationsV3/GetExams")]
+		Task<ExamsDTO> GetExams();
+
+		[Get("/api/ApplicationsV3/GetTimetable")]
+		Task<TimetablesDTO> GetTimetable(DateTime start, DateTime end);
+
+		// Notifications
+
+		[Get("/api/GetNotificationTotal")]
+		Task<NotificationTotal> GetNotificationTotal();
+
+		/// <summary>
+		/// The device type is sent by its enum name as a plain string.
+		/// </summary>
+		[Post("/api/devices/unregister")]
+		Task<string> UnregisterForNotifications(string deviceToken, string deviceType);
+
+		[Post("/api/mute-settings")]
+		Task<string> PostMuteSettings([Body] MuteSettingsDTO data);
+
+		// Connections and blocking. Here the id in the path is a profile id, as for UnblockProfile.
+
+		[Post("/api/connections/by-profile-id/{id}")]
+		Task<ApiConnectionDTO> AddNewConnection(int id);
+
+		[Delete("/api/connections/by-profile-id/{id}")]
+		Task<string> DeleteConnection(string id);
+
+		[Post("/api/connections/{id}/block")]
+		Task<string> BlockProfile(int id);
+
+		[Get("/api/connections/blocked")]
+		Task<List<ApiProfileSummaryDTO>> GetBlockedProfiles(int pageNumber, int pageSize, string startsWith);
+
+		// Profiles, profile posts and their comments
+
+		[Get("/api/profiles/{id}/summary")]
+		Task<List<ApiProfileSummaryDTO>> GetProfileSummary(int id, int pageNumber, int pageSize, string startsWith);
+
+		/// <summary>
+		/// The caller always sends id 0; it goes in the query string.
+		/// </summary>
+		[Get("/api/profiles/search")]
+		Task<List<ApiProfileSummaryDTO>> SearchAllUsers(int id, int pageNumber, int pageSize, string startsWith);
+
+		[Get("/api/profiles/suggestions")]
+		Task<UserSuggestionDTO> SuggestAllUsers(string searchTerm, int skip, int take);
+
+		/// <summary>
+		/// The profile ids go in the request body as a JSON array.
+		/// </summary>
+		[Post("/api/profiles/summaries")]
+		Task<IEnumerable<UserProfileSummaryDTO>> GetUserProfiles([Body] IEnumerable<int> data);
+
+		[Get("/api/profiles/posts/{profilePostId}")]
+		Task<ApiPostDTO> GetProfilePostTaskAsync(int profilePostId);
+
+		[Post("/api/profiles/posts")]
+		Task<string> MakePostAsync([Body] ApiPostUpdateDTO post);
+
+		[Delete("/api/profiles/posts/{id}")]
+		Task<string> DeleteProfilePost(string id);
+
+		[Get("/api/profiles/posts/{postId}/comments")]
+		Task<List<ApiCommentDTO>> GetProfileComments(int postId, int pageNumber, int pageSize);
+
+		[Post("/api/profiles/comments")]
+		Task<ApiCommentDTO> MakeCommentAsync([Body] ApiCommentUpdateDTO data);
+
+		// Reporting. The report text arrives already encoded as "=" plus the URL-encoded message and
+		// is sent as the raw request body.
+
+		[Get("/api/GetProfilePostReportDescription")]
+		Task<AbuseReportingDescriptionDTO> GetProfilePostReportDescription(string profilePostId);
+
+		[Get("/api/GetPagePostReportDescription")]
+		Task<AbuseReportingDescriptionDTO> GetPagePostReportDescription(int pagePostId);
+
+		[Post("/api/profiles/{id}/report-description")]
+		Task<string> SendReportDescription(int id, [Body] string data);
+
+		[Post("/api/profiles/{id}/report")]
+		Task<string> ReportUser(int id, [Body] string data, string posttype, int postid);
+
+		// Events
+
+		[Get("/api/events/{eventId}/attendees")]
+		Task<List<UserProfileSummaryDTO>> GetViewableUsersAttendingEvent(int eventId, int skip, int take, string startsWith);
+
+		// Groups
+
+		[Post("/api/groups")]
+		Task<ApiGroupDTO> CreateNewGroup([Body] ApiCreateGroupDTO createGroup);
+
+		[Delete("/api/groups/{id}")]
+		Task<string> DeleteGroup(int id);
+
+		[Get("/api/groups/{groupId}/admins")]
+		Task<List<ApiProfileSummaryDTO>> SearchGroupAdmins(int pageNumber, int pageSize, string filter, int groupId);
+
+		[Get("/api/groups/{groupId}/members")]
+		Task<List<ApiProfileSummaryDTO>> SearchGroupMembers(int pageNumber, int pageSize, string filter, int groupId);
+
+		/// <summary>
+		/// Like the other group actions, the new value (a JSON string literal) goes as the query
+		/// parameter "data".
+		/// </summary>
+		[Post("/api/groups/{id}/display-name")]
+		Task<string> UpdateGroupDisplayName(int id, string data);
+
+		[Post("/api/groups/{id}/read-only")]
+		Task<string> UpdateGroupIsReadOnly(int id, bool isReadOnly);
+
+		[Post("/api/groups/{id}/website")]
+		Task<string> UpdateGroupWebsite(int id, string data);
+
+		[Post("/api/groups/{id}/website-name")]
+		Task<string> UpdateGroupWebsiteName(int id, string data);
+
+		/// <summary>
+		/// The photo is too large for a query string, so the base64 JSON string is the request body.
+		/// </summary>
+		[Post("/api/groups/{id}/photo")]
+		Task<string> UploadGroupPhoto(int id, [Body] string data);
+
+		[Get("/api/groups/posts/{id}")]
+		Task<ApiPostDTO> GetGroupPost(int id);
+
+		[Post("/api/groups/posts")]
+		Task<string> MakeGroupPostAsync([Body] ApiPostUpdateDTO post);
+
+		[Delete("/api/groups/posts/{id}")]
+		Task<string> RemoveGroupPost(int id);
+
+		[Get("/api/groups/posts/{postId}/comments")]
+		Task<List<ApiCommentDTO>> GetGroupComments(int postId, int pageNumber, int pageSize);
+
+		[Post("/api/groups/comments")]
+		Task<ApiCommentDTO> MakeGroupCommentAsync([Body] ApiCommentUpdateDTO data);
+
+		[Get("/api/groups/{groupid}/task-board")]
+		Task<UserTaskBoardDTO> GetBoardSummaryForGroup(int groupid);
+
+		// User task boards, lists and tasks
+
+		[Get("/api/user-task-boards/{boardid}")]
+		Task<UserTaskBoardDTO> GetBoardSummary(int boardid);
+
+		[Get("/api/user-task-boards/{boardId}/member-suggestions")]
+		Task<List<UserTaskMemberDTO>> SuggestTaskMembers(int boardId, string searchTerm, int skip, int take);
+
+		[Put("/api/user-task-boards/{boardId}/lists")]
+		Task<UserTaskListDTO> PutUserTaskList([Body] UserTaskListDTO data, int boardId);
+
+		[Get("/api/user-task-lists/{listid}")]
+		Task<UserTaskListDTO> GetUserTaskList(string listid);
+
+		[Get("/api/user-task-lists/{listId}/summary")]
+		Task<UserTaskListDTO> GetUserTaskListSummary(int listId);
+
+		[Post("/api/user-task-lists/edit")]
+		Task<string> EditUserTaskList([Body] UserTaskListDTO data);
+
+		[Post("/api/user-task-lists/move")]
+		Task<string> MoveUserTaskList([Body] UserTaskListMoveDTO data);
+
+		[Delete("/api/user-task-lists/{listId}")]
+		Task<string> DeleteUserTaskList(string listId);
+
+		[Put("/api/user-task-lists/{listId}/tasks")]
+		Task<UserTaskSummaryDTO> PutUserTask([Body] UserTaskSummaryDTO data, int listId);
+
+		[Get("/api/user-tasks/{taskId}")]
+		Task<UserTaskDTO> GetUserTask(int taskId);
+
+		[Post("/api/user-tasks/edit")]
+		Task<string> EditUserTask([Body] UserTaskDTO data);
+
+		[Post("/api/user-tasks/move")]
+		Task<string> MoveUserTask([Body] UserTaskMoveDTO data);
+
+		[Delete("/api/user-tasks/{taskid}")]
+		Task<string> DeleteUserTask(string taskid);
+
+		// Instant messages
+
+		/// <summary>
+		/// Same route as GetOlderMessages, without an oldestMessageId: the newest messages.
+		/// </summary>
+		[Get("/api/GetInstantMessages")]
+		Task<InstantMessageThreadSummaryDTO> GetMessageThread(int messageThreadId, int numberOfMessages);
+
+		[Get("/api/GetMessageThreads")]
+		Task<List<ApiMessageThreadDTO>> GetMessageThreads(int pageNumber, int pageSize);
+
+		[Post("/api/instant-message-threads")]
+		Task<NewThreadCreationDTO> CreateThread([Body] NewThreadCreationRequestDTO data);
+
+		[Put("/api/instant-message-threads/{messagethreadid}")]
+		Task<string> PutInstantMessageThreads([Body] InstantMessageDTO data, string messagethreadid);
+
+		[Delete("/api/instant-message-threads/{id}")]
+		Task<string> DeleteMessageThread(string id);
+
+		[Post("/api/instant-message-threads/{messageThreadId}/title")]
+		Task<string> ChangeMessageThreadTitle(int messageThreadId, string newTitle);
+
+		[Post("/api/instant-message-threads/{messageThreadId}/read")]
+		Task<string> MessageHasBeenRead(int messageThreadId);
+
+		[Get("/api/instant-message-threads/{threadId}/messages/{messageId}")]
+		Task<InstantMessageDetailsDTO> GetInstantMessageDetails(int threadId, int messageId);
+
+		/// <summary>
+		/// The image is a JSON-serialised Base64ImageFromFile, sent as the request body.
+		/// </summary>
+		[Post("/api/instant-message-threads/{messageThreadId}/image")]
+		Task<InstantMessageDTO> SendImageMessage(int messageThreadId, [Body] string data);
+
+		[Get("/api/instant-message-threads/{messageThreadId}/participants")]
+		Task<List<UserProfileSummaryDTO>> GetParticipants(int messageThreadId, int skip, int take);
+
+		[Get("/api/instant-message-threads/recipient-suggestions")]
+		Task<RecipientSuggestionDTO> SuggestRecipients(string searchTerm, int skip, int take);
+
+		// Pages
+
+		[Post("/api/pages")]
+		Task<PageTimelineSummaryDTO> CreatePage([Body] CreatePageDTO data);
+
+		[Post("/api/pages/edit")]
+		Task<string> EditPage([Body] EditPageDTO data);
+
+		[Post("/api/pages/{id}/archive")]
+		Task<string> ArchivePage(string id);
+
+		[Get("/api/pages/owned")]
+		Task<PageSummaryCollectionDTO> GetOwnedPages(int skip, int take, PageCategory category);
+
+		[Get("/api/pages/liked")]
+		Task<PageSummaryCollectionDTO> GetLikedPages(int skip, int take, PageCategory category);
+
+		[Get("/api/pages/suggested")]
+		Task<PageSummaryCollectionDTO> GetSuggestedPages(PageCategory category, int skip, int take);
+
+		[Get("/api/pages/search")]
+		Task<PageSearchResultDTO> SearchPages(string searchTerm, PageCategory category);
+
+		[Get("/api/pages/{id}/settings")]
+		Task<PageSettingsDTO> GetPageSettings(int id);
+
+		[Get("/api/pages/{id}/admins")]
+		Task<IEnumerable<UserProfileSummaryDTO>> GetPageAdmins(int id);
+
+		[Get("/api/pages/{pageId}/admins-thread")]
+		Task<NewThreadCreationDTO> GetPageAdminsThread(int pageId);
+
+		[Get("/api/pages/{id}/timeline")]
+		Task<PageTimelineDTO> GetPageTimeline(int id, int take);
+
+		[Post("/api/pages/{id}/like")]
+		Task<string> LikePage(int id);
+
+		[Post("/api/pages/{id}/unlike")]
+		Task<string> UnLikePage(int id);
+
+		[Get("/api/pages/{pageId}/likes")]
+		Task<ProgressivelyLoaded<UserProfileSummaryDTO>> GetViewableWhoLikedPage(int pageId, int skip, int take);
+
+		/// <summary>
+		/// GetPagePostsWithPostId uses the same route and adds startFromPostId to the query.
+		/// </summary>
+		[Get("/api/pages/{pageId}/posts")]
+		Task<UserPagePostCollectionDTO> GetPagePosts(int pageId, int take);
+
+		[Get("/api/pages/{pageId}/posts")]
+		Task<UserPagePostCollectionDTO> GetPagePostsWithPostId(string startFromPostId, int pageId, int take);
+
+		[Post("/api/pages/{id}/posts")]
+		Task<string> PublishPost([Body] NewUserPagePostDTO newUserPagePostDto, int id);
+
+		// Page posts and their comments
+
+		[Get("/api/page-posts/{id}")]
+		Task<UserPagePostDetailsDTO> GetPagePostDetails(int id);
+
+		[Post("/api/page-posts/{postId}/archive")]
+		Task<string> ArchivePost(string postId);
+
+		[Post("/api/page-posts/{postId}/like")]
+		Task<string> LikePagePost(int postId);
+
+		[Post("/api/page-posts/{postId}/unlike")]
+		Task<string> UnlikePagePost(int postId);
+
+		[Get("/api/page-posts/{pagePostId}/likes")]
+		Task<ProgressivelyLoaded<UserProfileSummaryDTO>> GetViewablePagePostLikes(int pagePostId, int skip, int take);
+
+		/// <summary>
+		/// A null startFromCommentId is left out of the query: the first comments of the post.
+		/// </summary>
+		[Get("/api/page-posts/{id}/comments")]
+		Task<UserPagePostCommentCollectionDTO> GetPagePostComments(int? startFromCommentId, int id, int numberOfCommentsToFetch);
+
+		[Post("/api/page-posts/{id}/comments")]
+		Task<UserPagePostCommentDTO> PostComment([Body] NewUserPagePostCommentDTO data, int id);
+
+		[Post("/api/page-posts/comments/{commentId}/archive")]
+		Task<string> ArchiveComment(string commentId);
+
+		[Post("/api/page-posts/comments/{commentId}/like")]
+		Task<string> LikePostComment(int commentId);
+
+		[Post("/api/page-posts/comments/{commentId}/unlike")]
+		Task<string> UnlikePostComment(int commentId);
 	}
 
 }

@@ -8,7 +8,7 @@ namespace CaldaTia.Core.ViewModels.Events
 
     using ReactiveUI.Legacy;
 
-    using ZalvoVik.Domain.Contracts.Enumerations;
+    using static ZalvoVik.Domain.Contracts.Enumerations;
 
     using CaldaTia.Core.Environment;
     using CaldaTia.Core.NavigationParameters;
