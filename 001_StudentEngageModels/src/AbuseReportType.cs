@@ -11,6 +11,17 @@ namespace StudentEngage.Models
         UserPagePost,
         UserPagePostComment,
         Group,
-        UserPage
+        UserPage,
+        Other,
+        Shop,
+        ShopPost,
+        /// <summary>
+        /// Names the screens use for the values above.
+        /// </summary>
+        Profile = User,
+        Post = ProfilePost,
+        PagePost = UserPagePost,
+        Comment = UserPagePostComment,
+        Page = UserPage
     }
 }

@@ -14,6 +14,21 @@ namespace StudentEngage.Models
         Rejected = 8,
         Suggested = 16,
         Blocked = 32,
-        NotConnected = 64
+        NotConnected = 64,
+        /// <summary>
+        /// How the profile screen names the states: Connected is Approved, PendingRequest is a
+        /// request the user sent (Requested), ReceivingRequest one waiting for the user (Pending).
+        /// </summary>
+        Connected = Approved,
+        PendingRequest = Requested,
+        ReceivingRequest = Pending,
+        /// <summary>
+        /// The user removed the connection.
+        /// </summary>
+        Disconnected = 128,
+        /// <summary>
+        /// The connection or request no longer exists.
+        /// </summary>
+        Deleted = 256
     }
 }

@@ -8,6 +8,10 @@ namespace StudentEngage.Models
     [Flags]
     public enum GroupMembershipStatus
     {
+        /// <summary>
+        /// No flag set: not a member, not invited, no request.
+        /// </summary>
+        NotRequested = 0,
         Invited = 1,
         Member = 2,
         Suggested = 4,

@@ -6,6 +6,10 @@ namespace StudentEngage.Models
     public enum LikesPostType
     {
         Timeline,
-        GroupPost
+        GroupPost,
+        Post,
+        Comment,
+        NewsFeedPost,
+        EventPost
     }
 }

@@ -13,6 +13,14 @@ namespace StudentEngage.Models
         Benefit = 16,
         ToDoItem = 32,
 
-        All = Profile | Group | UserPage | Event | Benefit | ToDoItem
+        All = Profile | Group | UserPage | Event | Benefit | ToDoItem,
+        /// <summary>
+        /// Names the search screen uses for the values above.
+        /// </summary>
+        Everything = All,
+        User = Profile,
+        Page = UserPage,
+        StudentBenefitPost = Benefit,
+        TodoPost = ToDoItem
     }
 }

@@ -22,6 +22,26 @@ namespace StudentEngage.Models
         ConnectionRequestReceived = 15,
         PostUserPageTimeline = 16,
         GroupInvite = 17,
+        /// <summary>
+        /// Social notifications added after GroupInvite take 18 upwards.
+        /// </summary>
+        GroupPostLiked = 18,
+        GroupPostCommented = 19,
+        TaggedInGroupPost = 20,
+        GroupPostSaved = 21,
+        GroupPostShared = 22,
+        WallPostTaggedInApprovedClaimedPost = 23,
+        NetworkPost = 24,
+        TaggedInNetworkPost = 25,
+        NetworkPostCommented = 26,
+        TaggedInClaimedPost = 27,
+        ApprovedPostTagged = 28,
+        CommentRepliedApproved = 29,
+        GroupJoinAccepted = 30,
+        NewGroupInvite = 31,
+        AcceptedNetworkInvite = 32,
+        MyNetworkInviteOpenPage = 33,
+        External_Generic_Message = 34,
 
         /// <summary>
         /// SE_ values start at 1001, apart from the social ones below 1000.
@@ -58,6 +78,39 @@ namespace StudentEngage.Models
         /// Query notifications start at 2001.
         /// </summary>
         SE_Query_Updated = 2001,
-        SE_Query_Closed = 2002
+        SE_Query_Closed = 2002,
+        /// <summary>
+        /// Student notifications without the SE_ prefix start at 3001.
+        /// </summary>
+        PathwayOpportunityApplicationAssigned = 3001,
+        PathwayOpportunityApplicationProcessed = 3002,
+        PathwayOpportunityApplicationDeferred = 3003,
+        PathwayOpportunityApplicationExpired = 3004,
+        PathwayOpportunityDetails = 3005,
+        PathwayEnquiryDetails = 3006,
+        TimetableCreatedUpdated = 3007,
+        TimetableClassCancelled = 3008,
+        ClassDigitalResourceAdded = 3009,
+        OpenTimetable = 3010,
+        LectureCreatedUpdated = 3011,
+        LectureCancelled = 3012,
+        OpenStudyRoute = 3013,
+        OpenCourseworkTimeline = 3014,
+        CourseworkCreatedUpdated = 3015,
+        CourseworkRemind = 3016,
+        CourseworkLate = 3017,
+        CourseworkSubmissionDeleted = 3018,
+        ExamsCreatedUpdated = 3019,
+        ExamsRemind = 3020,
+        OpenExams = 3021,
+        MyGoalsCreatedIn7Days = 3022,
+        MyGoalsCreatedLastDay = 3023,
+        MyGoalsCreatedUpdatedEvent = 3024,
+        MyGoalsOpen = 3025,
+        MyGoalsFacilitatorNoteAdded = 3026,
+        MentorTimeEventRemind = 3027,
+        MentorTimeEventCreated = 3028,
+        SupportHubRejected = 3029,
+        SupportHubApproved = 3030
     }
 }

@@ -6,6 +6,10 @@ namespace StudentEngage.Models
     public enum PosterType
     {
         Profile,
-        Page
+        Page,
+        /// <summary>
+        /// A post shown as coming from the institution's portal rather than a person or page.
+        /// </summary>
+        PORTAL
     }
 }

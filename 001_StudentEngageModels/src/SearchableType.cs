@@ -15,6 +15,14 @@ namespace StudentEngage.Models
         Benefit = 16,
         ToDoItem = 32,
 
-        All = Profile | Group | UserPage | Event | Benefit | ToDoItem
+        All = Profile | Group | UserPage | Event | Benefit | ToDoItem,
+
+        /// <summary>
+        /// Names the search screen uses for the values above.
+        /// </summary>
+        User = Profile,
+        CampusGroup = Group,
+        DiscoverPageArticles = UserPage,
+        ToDo = ToDoItem
     }
 }

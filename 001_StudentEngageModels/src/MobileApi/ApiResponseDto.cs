@@ -309,6 +309,10 @@ namespace StudentEngage.Models.MobileApi
         /// </summary>
         public int[] EncodingPositions { get; set; }
         public int NotificationTargetID { get; set; }
+        /// <summary>
+        /// The target when it is known by a Guid (such as a support enquiry); Guid.Empty otherwise.
+        /// </summary>
+        public Guid NotificationTargetUID { get; set; }
     }
 
     public class PageInfoDto

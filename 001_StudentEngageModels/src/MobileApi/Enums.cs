@@ -14,6 +14,7 @@ namespace StudentEngage.Models.MobileApi
     {
         ProfilePost,
         GroupPost,
-        PagePost
+        PagePost,
+        NewsFeed
     }
 }

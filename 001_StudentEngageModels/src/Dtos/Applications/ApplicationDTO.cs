@@ -2,7 +2,10 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Serialization;
 using StudentEngage.Models.Dtos.General;
 using StudentEngage.Models.Dtos.Prospectus;
+using StudentEngage.Models.Property_Classes;
 using System;
+using System.Globalization;
+using System.Linq;
 
 namespace StudentEngage.Models.Dtos.Applications
 {
@@ -31,5 +34,20 @@ namespace StudentEngage.Models.Dtos.Applications
         public EventDTO[] Events { get; set; }
         public FurtherActionDTO[] FurtherActions { get; set; }
         public ExternalLinkDTO Link { get; set; }
+
+        /// <summary>
+        /// The application as the home screen lists it: its id (0 when SmsApplicationId is not a
+        /// number), the name of its first course and its status.
+        /// </summary>
+        public BasicApplication ToBasicApplication()
+        {
+            double.TryParse(SmsApplicationId, NumberStyles.Float, CultureInfo.InvariantCulture, out var applicationId);
+            return new BasicApplication
+            {
+                ApplicationId = applicationId,
+                Name = Course?.FirstOrDefault()?.Name,
+                Status = Status
+            };
+        }
     }
 }

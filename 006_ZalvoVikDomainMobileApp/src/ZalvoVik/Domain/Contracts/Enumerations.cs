@@ -229,7 +229,9 @@ namespace ZalvoVik.Domain.Contracts
         public enum LikesPostType
         {
             Timeline = 0,
-            Group = 1
+            Group = 1,
+            NewsFeedPost = 2,
+            EventPost = 3
         }
 
         /// <summary>
