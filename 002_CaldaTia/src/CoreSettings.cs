@@ -1,7 +1,6 @@
 using Newtonsoft.Json;
 using SQLite;
 using CaldaTia.Core.Environment;
-using CaldaTia.Helper;
 
 namespace CaldaTia;
 

@@ -456,7 +456,7 @@ namespace CaldaTia
             }
             catch (Exception apiException)
             {
-                ApiErrorTracker.TrackError(apiException);
+                ApiErrorTracker.TrackError(apiException, nameof(UnregisterForNotifications));
                 Dbg.BreakAndLog(apiException);
             }
         }
@@ -507,7 +507,7 @@ namespace CaldaTia
         {
             var content = this.SerializeObject<int>(profileId);
 
-            return (await GetResponse<string>(async () => await Api.InviteUserToGroupTaskAsync(groupId, data: content), handleException: false) != null);
+            return (await GetResponse<string>(async () => await Api.InviteUserToGroupTaskAsync(groupId, profileId: content), handleException: false) != null);
         }
         public async Task<UserTaskDTO> GetUserTask(int taskId)
         {

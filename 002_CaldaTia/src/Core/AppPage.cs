@@ -100,6 +100,7 @@ namespace CaldaTia.Core
         FAQDetail,
         SelectEnquiryCategory,
         FAQCategories,
-        SupportEnquiries
+        SupportEnquiries,
+        IntroScreen
     }
 }

@@ -6,6 +6,8 @@ namespace CaldaTia.Core
     public enum TasksViewState
     {
         Outstanding,
-        Completed
+        Completed,
+        List,
+        Chart
     }
 }

@@ -2,7 +2,7 @@ using System;
 using Newtonsoft.Json;
 using ZalvoVik.Domain.MobileApp.Benefits;
 using SQLite;
-using ZalvoVik.Domain.Contracts.Enumerations;
+using static ZalvoVik.Domain.Contracts.Enumerations;
 using ZalvoVik.Domain.MobileApp.Posts;
 
 namespace CaldaTia.Domain

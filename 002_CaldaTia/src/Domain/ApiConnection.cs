@@ -1,6 +1,6 @@
 using System;
 using Newtonsoft.Json;
-using ZalvoVik.Domain.Contracts.Enumerations;
+using static ZalvoVik.Domain.Contracts.Enumerations;
 using ZalvoVik.Domain.MobileApp.Profiles;
 using SQLite;
 using Newtonsoft.Json.Linq;

@@ -16,5 +16,14 @@ namespace StudentEngage.Models.Dtos.InstantMessaging
         public DateTime SentOn { get; set; }
         public UserProfileSummaryDTO SentBy { get; set; }
         public InstantMessageAttachmentDTO Attachment { get; set; }
+
+        /// <summary>
+        /// Follows the attachment: none is a text message, an image attachment an image message,
+        /// any other attachment a file message.
+        /// </summary>
+        public InstantMessageType MessageType =>
+            Attachment == null ? InstantMessageType.TextMessage
+            : Attachment.Type == AttachmentType.Image ? InstantMessageType.ImageMessage
+            : InstantMessageType.FileMessage;
     }
 }

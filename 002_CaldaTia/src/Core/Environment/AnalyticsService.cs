@@ -4,7 +4,7 @@ using Microsoft.AppCenter.Analytics;
 
 namespace CaldaTia.Core.Environment
 {
-    public sealed class AnalyticsService : IAnalyticsService
+    public sealed class AnalyticsService
     {
         /// <summary>
         /// Lazy's default mode builds the one instance on first read of Instance, even across

@@ -7,7 +7,6 @@ using System.Reactive.Linq;
 using System.Threading.Tasks;
 using AutoMapper;
 using Microsoft.Maui.Devices;
-using MimeTypes;
 using Splat;
 using StudentEngage.Models.Constants;
 using StudentEngage.Models.Dtos.Authentication;
@@ -16,13 +15,9 @@ using StudentEngage.Models.Dtos.General;
 using StudentEngage.Models.Dtos.InstantMessaging;
 using StudentEngage.Models.Dtos.Institutions;
 using StudentEngage.Models.Interfaces;
-using CaldaTia.Core.Analytics;
-using CaldaTia.Core.Applications.View;
 using CaldaTia.Core.Common;
-using CaldaTia.Core.Commons;
 using CaldaTia.Core.Helper;
 using CaldaTia.Core.Interfaces;
-using CaldaTia.Core.Models;
 using CaldaTia.Core.Network;
 using CaldaTia.Core.Network.Microservices;
 using CaldaTia.Core.Services;
@@ -32,12 +27,9 @@ using CaldaTia.Core.Services.Thumbnail;
 using CaldaTia.Core.Settings;
 using CaldaTia.Core.ViewModels;
 using CaldaTia.Core.ViewModels.Dto.UserPermissionsAndInteractions;
-using CaldaTia.DataAccess;
-using CaldaTia.DataAccess.Policies;
 using CaldaTia.Environment;
 using CaldaTia.Localization.Resources;
 using CaldaTia.SignalR;
-using IAsyncPolicy = CaldaTia.DataAccess.Policies.IAsyncPolicy;
 
 namespace CaldaTia.Core.Environment;
 
@@ -156,8 +148,9 @@ public class AppEnvironment
     /// </summary>
     public Dictionary<string, string> DiagnosticData => _diagnosticDataInternal.ToDictionary(x => x.Key, x => x.Value);
     public IOpenGraphLoader OpenGraphLoader { get; set; }
+    public IPhotoService PhotoService { get; set; } = new Services.PhotoServices.PhotoService();
     public IKeyValueStore SecureStore { get; set; }
-    public INetworkConnectivity NetworkConnectivity { get; set; }
+    public INetworkConnectivity NetworkConnectivity { get; set; } = new NetworkConnectivity();
     public IDialogService DialogService { get; set; }
 
     /// <summary>
@@ -179,7 +172,7 @@ public class AppEnvironment
     public INavigationService NavigationService { get; }
     public IApiNotificationHandler NotificationHandler { get; protected set; }
     public IAnalyticsService AnalyticsService => ApplicationInsightsService.Instance;
-    public IAccessTokenService AccessTokenService => Authentication.AccessTokenService.Instance;
+    public IAccessTokenService AccessTokenService => Services.Authentication.AccessTokenService.Instance;
 
     /// <summary>
     /// Any non-empty stored token counts as signed in.
@@ -193,7 +186,7 @@ public class AppEnvironment
         // The stored code is validated before GetCultureInfo, which throws on an unknown culture
         // name.
         _language = SettingsHelper.Get(SettingKey.LanguageCode);
-        _language = Constants.DomainConstants.ValidateLanguageCode(_language);
+        _language = DomainConstants.ValidateLanguageCode(_language);
         AppResources.Culture = System.Globalization.CultureInfo.GetCultureInfo(_language);
     }
 
@@ -452,7 +445,7 @@ public class AppEnvironment
     public void CompleteLogout(string languageCode)
     {
         AppEnvironment.LanguageCode = languageCode;
-        NavigationService.NavigateTo(Settings.PreLoginScreenAvailable ? Core.Applications.View.AppPage.IntroScreen : Core.Applications.View.AppPage.Login);
+        NavigationService.NavigateTo(Settings.PreLoginScreenAvailable ? AppPage.IntroScreen : AppPage.Login);
     }
 
     public void AddEdgeRolesToAnalyticsMetaData()
@@ -496,7 +489,7 @@ public class AppEnvironment
         }
         else
         {
-            NavigationService.NavigateTo(Current.Settings.PreLoginScreenAvailable ? Core.Applications.View.AppPage.IntroScreen : Core.Applications.View.AppPage.Login);
+            NavigationService.NavigateTo(Current.Settings.PreLoginScreenAvailable ? AppPage.IntroScreen : AppPage.Login);
         }
     }
 

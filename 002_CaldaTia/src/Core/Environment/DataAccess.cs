@@ -10,6 +10,7 @@ using StudentEngage.Models.Dtos.Institutions;
 using CaldaTia.Core.Common;
 using CaldaTia.Core.Environment;
 using CaldaTia.Core.Helper;
+using Galdaria.Common.Portable.Profiling;
 using CaldaTia.Core.ViewModels.Dto.UserPermissionsAndInteractions;
 
 namespace CaldaTia.Core.Environment

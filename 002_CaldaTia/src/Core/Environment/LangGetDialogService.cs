@@ -3,7 +3,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using CaldaTia.Core.Common;
 using CaldaTia.Environment;
-using CaldaTia.WebService;
 
 namespace CaldaTia.Core.Environment
 {

@@ -8,6 +8,7 @@ using CaldaTia.Core.ViewModels;
 using CaldaTia.Core.ViewModels.Home;
 using CaldaTia.Core.ViewModels.Main;
 using CaldaTia.Network;
+using Galdaria.Common.Portable.Profiling;
 
 namespace CaldaTia.Core.Environment
 {

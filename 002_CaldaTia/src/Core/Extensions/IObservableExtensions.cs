@@ -1,6 +1,7 @@
 using System;
 using System.Reactive.Concurrency;
 using System.Reactive.Linq;
+using System.Reactive.Subjects;
 using CaldaTia.Core.Helper;
 
 namespace CaldaTia.Core.Extensions;
@@ -41,5 +42,16 @@ public static class IObservableExtensions
     public static IObservable<bool> WhereFalse(this IObservable<bool> observable)
     {
         return observable.Where(x => !x);
+    }
+
+    /// <summary>
+    /// Subscribes at once and gives an AsyncSubject that, when awaited, yields the source's last
+    /// value once it completes, or throws its error.
+    /// </summary>
+    public static AsyncSubject<T> ToAsyncSubject<T>(this IObservable<T> observable)
+    {
+        var subject = new AsyncSubject<T>();
+        observable.Subscribe(subject);
+        return subject;
     }
 }

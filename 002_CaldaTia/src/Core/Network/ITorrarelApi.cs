@@ -15,7 +15,6 @@ using StudentEngage.Models.Dtos.InstantMessaging;
 using StudentEngage.Models.Dtos.Messages;
 using StudentEngage.Models.Dtos.Posts;
 using StudentEngage.Models.Dtos.Profile;
-using StudentEngage.Models.Dtos.Reporting;
 using StudentEngage.Models.Dtos.SelfRegistration;
 using StudentEngage.Models.Dtos.StudyGoals;
 using StudentEngage.Models.Dtos.StudyRoutes;

@@ -9,6 +9,6 @@ namespace CaldaTia.Core.Network;
 public interface ITorrarelApiProvider
 {
     HttpClient Client { get; }
-    Network.TorrarelApi TorrarelApi { get; }
+    TorrarelApi TorrarelApi { get; }
     ITorrarelApiV2 TorrarelApiV2 { get; }
 }

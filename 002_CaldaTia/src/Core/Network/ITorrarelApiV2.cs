@@ -18,7 +18,6 @@ using StudentEngage.Models.Dtos.Profile;
 using StudentEngage.Models.Dtos.ToDoItems;
 using StudentEngage.Models.Dtos.UserTasks;
 using StudentEngage.Models.Dtos;
-using StudentEngageApp.Models;
 using System;
 using System.Collections.Generic;
 using CaldaTia.Core.Common;

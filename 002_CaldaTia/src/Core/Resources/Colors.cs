@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using IocCommon.Settings;
 
 namespace CaldaTia.Core.Resources
 {
@@ -9,6 +8,7 @@ namespace CaldaTia.Core.Resources
     /// </summary>
     public class Colors
     {
+        private static Settings.ColorSettings ColorSettings => IocCommon.Settings.ColorSettings;
         public const string OnlineIndicatorColor = "#27C106";
         public const string OfflineIndicatorColor = "#DCDCDC";
         public const string OnlineIndicatorBorderColor = "#FFFFFF";

@@ -1,4 +1,3 @@
-using IocCommon.Interface;
 
 namespace CaldaTia.Core.Serialization
 {

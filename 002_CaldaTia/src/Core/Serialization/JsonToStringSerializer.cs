@@ -1,4 +1,3 @@
-using IocCommon.Interface;
 using Newtonsoft.Json;
 
 namespace CaldaTia.Core.Serialization

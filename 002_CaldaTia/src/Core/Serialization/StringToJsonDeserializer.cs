@@ -1,5 +1,4 @@
 using Newtonsoft.Json.Linq;
-using IocCommon.Interface;
 
 namespace CaldaTia.Core.Serialization
 {

@@ -3,7 +3,7 @@ namespace CaldaTia.Core.Services
     using System.Threading.Tasks;
 
     using CaldaTia.Core.Environment;
-    using CaldaTia.Core.Services.AppNavigation;
+    using CaldaTia.Core.Interfaces;
     using CaldaTia.Core.ViewModels.Base;
 
     /// <summary>

@@ -22,6 +22,7 @@ namespace CaldaTia.Core.Settings
         public bool DeveloperMode { get; set; }
         public bool MyTimetableEnabled { get; set; }
         public string InstrumentationKey { get; set; }
+        public string AppCenterAndroidGuid { get; set; }
     }
 
     public static class SettingsFactory

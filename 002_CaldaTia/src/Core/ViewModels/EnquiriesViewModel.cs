@@ -1,5 +1,4 @@
 using ReactiveUI;
-using StudentEngage.Models.Dtos.Edge;
 using StudentEngage.Models.Dtos.Enquiries;
 using StudentEngage.Models.Extensions;
 using System;
@@ -50,7 +49,7 @@ namespace CaldaTia.Core.ViewModels
         protected override async Task<IEnumerable<EnquiryDTO>> GetItemsAsync(CancellationToken ct)
         {
             var shell = new EnquiriesDTO();
-            var enquiries = await AppEnvironment.Current.EdgeDataService.GetEdgeDataTask<EnquiriesDTO>(shell, "enquiries", forceRefresh: true);
+            var enquiries = await AppEnvironment.Current.EdgeDataService.GetEdgeDataTask<EnquiriesDTO>(shell, "enquiries", true);
 
             // A null response or a null list yields an empty list instead of an error.
             return enquiries?.Enquiries ?? new EnquiryDTO[0];

@@ -114,7 +114,7 @@ namespace CaldaTia.Core.ViewModels
                 response.Status = AppResources.Pending;
                 response.LastModified = DateTime.Now;
                 ViewModelBase.NavigationService.NavigateTo(AppPage.SupportEnquiryDetails, new EnquiryDetailNavigationParameter { Data = response, 
-                    ChatType = NavigationParameters.SupportHubNavigationParameter.ChatType.SupportHubEnquiry });
+                    ChatType = ChatType.SupportHubEnquiry });
             }
             else
             {

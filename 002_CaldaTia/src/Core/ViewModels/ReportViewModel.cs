@@ -1,5 +1,4 @@
 using Splat;
-using Microsoft.Maui.ApplicationModel.Communication;
 
 namespace CaldaTia.Core.ViewModels;
 
@@ -90,7 +89,7 @@ public class ReportViewModel : LoadableViewModelBase<Unit>
                 AppResources.ReportSubmittedSuccessfully, AppResources.OK);
             // The page closes only when the user confirms the success dialog; a false result
             // leaves it open.
-            if (result == PopupResult.Confirmed)
+            if (result == DialogResult.Positive)
             {
                 NavigationService.FinishCurrentAppPage();
             }

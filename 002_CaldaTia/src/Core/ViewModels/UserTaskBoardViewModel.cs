@@ -11,7 +11,6 @@ using System.Threading.Tasks;
 using CaldaTia.Core.Common;
 using CaldaTia.Core.Environment;
 using CaldaTia.Core.Extensions;
-using CaldaTia.Core.Helpers;
 using CaldaTia.Core.NavigationParameters;
 using CaldaTia.Core.ViewModels.Base;
 using CaldaTia.Environment;
@@ -300,7 +299,7 @@ namespace CaldaTia.Core.ViewModels
         {
             int alertResult = (int)await LangDialogService.Show(
                             title: AppResources.DeleteTaskList,
-                            body: AppResources.DeleteTaskListAlert,
+                            message: AppResources.DeleteTaskListAlert,
                             positiveButtonText: AppResources.Yes,
                             negativeButtonText: AppResources.No);
 
@@ -352,7 +351,7 @@ namespace CaldaTia.Core.ViewModels
 
         private void NavigateToTaskEditMenu()
         {
-            this.NavigationService.NavigateTo(AppPage.EditTaskMenu, new UserTaskEditMenuNavigationParameter
+            NavigationService.NavigateTo(AppPage.EditTaskMenu, new UserTaskEditMenuNavigationParameter
             {
                 TaskId = this.TaskId
             });

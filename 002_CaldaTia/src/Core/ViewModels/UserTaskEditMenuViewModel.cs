@@ -11,7 +11,6 @@ using CaldaTia.Core.Extensions;
 using CaldaTia.Core.NavigationParameters;
 using CaldaTia.Core.UserTasks.Tasks.Editing;
 using CaldaTia.Core.ViewModels.Base;
-using CaldaTia.Core.ViewModels.Dialogs;
 using CaldaTia.Localization.Resources;
 using CaldaTia.Shared.UserTasks.Tasks;
 
@@ -200,7 +199,7 @@ public class UserTaskEditMenuViewModel : UserTaskEditViewModelBase
 
 		// Only a positive answer deletes. The page closes only when the server confirms the
 		// deletion.
-		if (result == DialogAnswer.Positive)
+		if (result == DialogResult.Positive)
 		{
 			var t = await TorrarelApi.DeleteUserTask(TaskId);
 

@@ -62,12 +62,11 @@ namespace Refit.Implementation
                 var ______arguments = new object[] { request };
                 var ______func = requestBuilder.BuildRestResultFuncForMethod("LoginWithUserNameAndPassword", ______typeParameters );
                 try {
-                    return await (Task<ApiUserIdentificationDTO>) ______func(Client, ______arguments  ).ConfigureAwait(false);
+                    return await ((Task<ApiUserIdentificationDTO>) ______func(Client, ______arguments  )).ConfigureAwait(false);
                 } catch(Exception ex) {
                     throw ex;
                 }
             }
-            static readonly Type[] ______typeParameters = new Type[] { typeof(ApiUserIdentificationRequestDTO) };
 
 
             
@@ -76,12 +75,11 @@ namespace Refit.Implementation
                 var ______arguments = new object[] { oAuthToken, locationId };
                 var ______func = requestBuilder.BuildRestResultFuncForMethod("GetAuthToken", ______typeParameters0 );
                 try {
-                    return await (Task<ApiUserIdentificationDTO>) ______func(Client, ______arguments  ).ConfigureAwait(false);
+                    return await ((Task<ApiUserIdentificationDTO>) ______func(Client, ______arguments  )).ConfigureAwait(false);
                 } catch(Exception ex) {
                     throw ex;
                 }
             }
-            static readonly Type[] ______typeParameters0 = new Type[] { typeof(string), typeof(int) };
 
 
             
@@ -90,12 +88,11 @@ namespace Refit.Implementation
                 var ______arguments = new object[] { oAuthToken, locationId };
                 var ______func = requestBuilder.BuildRestResultFuncForMethod("GetUserIdentity", ______typeParameters1 );
                 try {
-                    return await (Task<ApiUserIdentificationDTO>) ______func(Client, ______arguments  ).ConfigureAwait(false);
+                    return await ((Task<ApiUserIdentificationDTO>) ______func(Client, ______arguments  )).ConfigureAwait(false);
                 } catch(Exception ex) {
                     throw ex;
                 }
             }
-            static readonly Type[] ______typeParameters1 = new Type[] { typeof(string), typeof(int) };
 
 
             
@@ -104,7 +101,7 @@ namespace Refit.Implementation
                 var ______arguments = new object[] {  };
                 var ______func = requestBuilder.BuildRestResultFuncForMethod("GetNotificationTotal", global::System.Array.Empty<Type>() );
                 try {
-                    return await (Task<global::ZalvoVik.Domain.MobileApp.Notifications.NotificationTotal>) ______func(Client, ______arguments  ).ConfigureAwait(false);
+                    return await ((Task<global::ZalvoVik.Domain.MobileApp.Notifications.NotificationTotal>) ______func(Client, ______arguments  )).ConfigureAwait(false);
                 } catch(Exception ex) {
                     throw ex;
                 }
@@ -118,7 +115,7 @@ namespace Refit.Implementation
                 var ______arguments = new object[] {  };
                 var ______func = requestBuilder.BuildRestResultFuncForMethod("GetPrivacyPolicy", global::System.Array.Empty<Type>() );
                 try {
-                    return await (Task<string>) ______func(Client, ______arguments  ).ConfigureAwait(false);
+                    return await ((Task<string>) ______func(Client, ______arguments  )).ConfigureAwait(false);
                 } catch(Exception ex) {
                     throw ex;
                 }
@@ -132,7 +129,7 @@ namespace Refit.Implementation
                 var ______arguments = new object[] {  };
                 var ______func = requestBuilder.BuildRestResultFuncForMethod("GetPrivacyPolicyUrl", global::System.Array.Empty<Type>() );
                 try {
-                    return await (Task<string>) ______func(Client, ______arguments  ).ConfigureAwait(false);
+                    return await ((Task<string>) ______func(Client, ______arguments  )).ConfigureAwait(false);
                 } catch(Exception ex) {
                     throw ex;
                 }
@@ -146,12 +143,11 @@ namespace Refit.Implementation
                 var ______arguments = new object[] { data };
                 var ______func = requestBuilder.BuildRestResultFuncForMethod("PostMuteSettings", ______typeParameters2 );
                 try {
-                    return await (Task<string>) ______func(Client, ______arguments  ).ConfigureAwait(false);
+                    return await ((Task<string>) ______func(Client, ______arguments  )).ConfigureAwait(false);
                 } catch(Exception ex) {
                     throw ex;
                 }
             }
-            static readonly Type[] ______typeParameters2 = new Type[] { typeof(MuteSettingsDTO) };
 
 
             
@@ -160,12 +156,11 @@ namespace Refit.Implementation
                 var ______arguments = new object[] { data, messagethreadid };
                 var ______func = requestBuilder.BuildRestResultFuncForMethod("PutInstantMessageThreads", ______typeParameters3 );
                 try {
-                    return await (Task<string>) ______func(Client, ______arguments  ).ConfigureAwait(false);
+                    return await ((Task<string>) ______func(Client, ______arguments  )).ConfigureAwait(false);
                 } catch(Exception ex) {
                     throw ex;
                 }
             }
-            static readonly Type[] ______typeParameters3 = new Type[] { typeof(InstantMessageDTO), typeof(string) };
 
 
             
@@ -174,12 +169,11 @@ namespace Refit.Implementation
                 var ______arguments = new object[] { listId };
                 var ______func = requestBuilder.BuildRestResultFuncForMethod("DeleteUserTaskList", ______typeParameters4 );
                 try {
-                    return await (Task<string>) ______func(Client, ______arguments  ).ConfigureAwait(false);
+                    return await ((Task<string>) ______func(Client, ______arguments  )).ConfigureAwait(false);
                 } catch(Exception ex) {
                     throw ex;
                 }
             }
-            static readonly Type[] ______typeParameters4 = new Type[] { typeof(string) };
 
 
             
@@ -188,12 +182,11 @@ namespace Refit.Implementation
                 var ______arguments = new object[] { taskid };
                 var ______func = requestBuilder.BuildRestResultFuncForMethod("DeleteUserTask", ______typeParameters5 );
                 try {
-                    return await (Task<string>) ______func(Client, ______arguments  ).ConfigureAwait(false);
+                    return await ((Task<string>) ______func(Client, ______arguments  )).ConfigureAwait(false);
                 } catch(Exception ex) {
                     throw ex;
                 }
             }
-            static readonly Type[] ______typeParameters5 = new Type[] { typeof(string) };
 
 
             
@@ -202,12 +195,11 @@ namespace Refit.Implementation
                 var ______arguments = new object[] { commentId };
                 var ______func = requestBuilder.BuildRestResultFuncForMethod("ArchiveComment", ______typeParameters6 );
                 try {
-                    return await (Task<string>) ______func(Client, ______arguments  ).ConfigureAwait(false);
+                    return await ((Task<string>) ______func(Client, ______arguments  )).ConfigureAwait(false);
                 } catch(Exception ex) {
                     throw ex;
                 }
             }
-            static readonly Type[] ______typeParameters6 = new Type[] { typeof(string) };
 
 
             
@@ -216,12 +208,11 @@ namespace Refit.Implementation
                 var ______arguments = new object[] { postId };
                 var ______func = requestBuilder.BuildRestResultFuncForMethod("ArchivePost", ______typeParameters7 );
                 try {
-                    return await (Task<string>) ______func(Client, ______arguments  ).ConfigureAwait(false);
+                    return await ((Task<string>) ______func(Client, ______arguments  )).ConfigureAwait(false);
                 } catch(Exception ex) {
                     throw ex;
                 }
             }
-            static readonly Type[] ______typeParameters7 = new Type[] { typeof(string) };
 
 
             
@@ -230,12 +221,11 @@ namespace Refit.Implementation
                 var ______arguments = new object[] { id };
                 var ______func = requestBuilder.BuildRestResultFuncForMethod("ArchivePage", ______typeParameters8 );
                 try {
-                    return await (Task<string>) ______func(Client, ______arguments  ).ConfigureAwait(false);
+                    return await ((Task<string>) ______func(Client, ______arguments  )).ConfigureAwait(false);
                 } catch(Exception ex) {
                     throw ex;
                 }
             }
-            static readonly Type[] ______typeParameters8 = new Type[] { typeof(string) };
 
 
             
@@ -244,12 +234,11 @@ namespace Refit.Implementation
                 var ______arguments = new object[] { id };
                 var ______func = requestBuilder.BuildRestResultFuncForMethod("DeleteConnection", ______typeParameters9 );
                 try {
-                    return await (Task<string>) ______func(Client, ______arguments  ).ConfigureAwait(false);
+                    return await ((Task<string>) ______func(Client, ______arguments  )).ConfigureAwait(false);
                 } catch(Exception ex) {
                     throw ex;
                 }
             }
-            static readonly Type[] ______typeParameters9 = new Type[] { typeof(string) };
 
 
             
@@ -258,12 +247,11 @@ namespace Refit.Implementation
                 var ______arguments = new object[] { id };
                 var ______func = requestBuilder.BuildRestResultFuncForMethod("DeleteMessageThread", ______typeParameters10 );
                 try {
-                    return await (Task<string>) ______func(Client, ______arguments  ).ConfigureAwait(false);
+                    return await ((Task<string>) ______func(Client, ______arguments  )).ConfigureAwait(false);
                 } catch(Exception ex) {
                     throw ex;
                 }
             }
-            static readonly Type[] ______typeParameters10 = new Type[] { typeof(string) };
 
 
             
@@ -272,12 +260,11 @@ namespace Refit.Implementation
                 var ______arguments = new object[] { id };
                 var ______func = requestBuilder.BuildRestResultFuncForMethod("DeleteProfilePost", ______typeParameters11 );
                 try {
-                    return await (Task<string>) ______func(Client, ______arguments  ).ConfigureAwait(false);
+                    return await ((Task<string>) ______func(Client, ______arguments  )).ConfigureAwait(false);
                 } catch(Exception ex) {
                     throw ex;
                 }
             }
-            static readonly Type[] ______typeParameters11 = new Type[] { typeof(string) };
 
 
             
@@ -286,12 +273,11 @@ namespace Refit.Implementation
                 var ______arguments = new object[] { data };
                 var ______func = requestBuilder.BuildRestResultFuncForMethod("EditUserTaskList", ______typeParameters12 );
                 try {
-                    return await (Task<string>) ______func(Client, ______arguments  ).ConfigureAwait(false);
+                    return await ((Task<string>) ______func(Client, ______arguments  )).ConfigureAwait(false);
                 } catch(Exception ex) {
                     throw ex;
                 }
             }
-            static readonly Type[] ______typeParameters12 = new Type[] { typeof(UserTaskListDTO) };
 
 
             
@@ -300,12 +286,11 @@ namespace Refit.Implementation
                 var ______arguments = new object[] { listid };
                 var ______func = requestBuilder.BuildRestResultFuncForMethod("GetUserTaskList", ______typeParameters13 );
                 try {
-                    return await (Task<UserTaskListDTO>) ______func(Client, ______arguments  ).ConfigureAwait(false);
+                    return await ((Task<UserTaskListDTO>) ______func(Client, ______arguments  )).ConfigureAwait(false);
                 } catch(Exception ex) {
                     throw ex;
                 }
             }
-            static readonly Type[] ______typeParameters13 = new Type[] { typeof(string) };
 
 
             
@@ -314,12 +299,11 @@ namespace Refit.Implementation
                 var ______arguments = new object[] { groupid };
                 var ______func = requestBuilder.BuildRestResultFuncForMethod("GetBoardSummaryForGroup", ______typeParameters14 );
                 try {
-                    return await (Task<UserTaskBoardDTO>) ______func(Client, ______arguments  ).ConfigureAwait(false);
+                    return await ((Task<UserTaskBoardDTO>) ______func(Client, ______arguments  )).ConfigureAwait(false);
                 } catch(Exception ex) {
                     throw ex;
                 }
             }
-            static readonly Type[] ______typeParameters14 = new Type[] { typeof(int) };
 
 
             
@@ -328,12 +312,11 @@ namespace Refit.Implementation
                 var ______arguments = new object[] { listId };
                 var ______func = requestBuilder.BuildRestResultFuncForMethod("GetUserTaskListSummary", ______typeParameters15 );
                 try {
-                    return await (Task<UserTaskListDTO>) ______func(Client, ______arguments  ).ConfigureAwait(false);
+                    return await ((Task<UserTaskListDTO>) ______func(Client, ______arguments  )).ConfigureAwait(false);
                 } catch(Exception ex) {
                     throw ex;
                 }
             }
-            static readonly Type[] ______typeParameters15 = new Type[] { typeof(int) };
 
 
             
@@ -342,12 +325,11 @@ namespace Refit.Implementation
                 var ______arguments = new object[] { boardid };
                 var ______func = requestBuilder.BuildRestResultFuncForMethod("GetBoardSummary", ______typeParameters16 );
                 try {
-                    return await (Task<UserTaskBoardDTO>) ______func(Client, ______arguments  ).ConfigureAwait(false);
+                    return await ((Task<UserTaskBoardDTO>) ______func(Client, ______arguments  )).ConfigureAwait(false);
                 } catch(Exception ex) {
                     throw ex;
                 }
             }
-            static readonly Type[] ______typeParameters16 = new Type[] { typeof(int) };
 
 
             
@@ -356,12 +338,11 @@ namespace Refit.Implementation
                 var ______arguments = new object[] { id };
                 var ______func = requestBuilder.BuildRestResultFuncForMethod("GetOpenIdSettings", ______typeParameters17 );
                 try {
-                    return await (Task<OpenIdSettingsDTO>) ______func(Client, ______arguments  ).ConfigureAwait(false);
+                    return await ((Task<OpenIdSettingsDTO>) ______func(Client, ______arguments  )).ConfigureAwait(false);
                 } catch(Exception ex) {
                     throw ex;
                 }
             }
-            static readonly Type[] ______typeParameters17 = new Type[] { typeof(int) };
 
 
             
@@ -370,12 +351,11 @@ namespace Refit.Implementation
                 var ______arguments = new object[] { profilePostId };
                 var ______func = requestBuilder.BuildRestResultFuncForMethod("GetProfilePostReportDescription", ______typeParameters18 );
                 try {
-                    return await (Task<AbuseReportingDescriptionDTO>) ______func(Client, ______arguments  ).ConfigureAwait(false);
+                    return await ((Task<AbuseReportingDescriptionDTO>) ______func(Client, ______arguments  )).ConfigureAwait(false);
                 } catch(Exception ex) {
                     throw ex;
                 }
             }
-            static readonly Type[] ______typeParameters18 = new Type[] { typeof(string) };
 
 
             
@@ -384,12 +364,11 @@ namespace Refit.Implementation
                 var ______arguments = new object[] { pagePostId };
                 var ______func = requestBuilder.BuildRestResultFuncForMethod("GetPagePostReportDescription", ______typeParameters19 );
                 try {
-                    return await (Task<AbuseReportingDescriptionDTO>) ______func(Client, ______arguments  ).ConfigureAwait(false);
+                    return await ((Task<AbuseReportingDescriptionDTO>) ______func(Client, ______arguments  )).ConfigureAwait(false);
                 } catch(Exception ex) {
                     throw ex;
                 }
             }
-            static readonly Type[] ______typeParameters19 = new Type[] { typeof(int) };
 
 
             
@@ -398,12 +377,11 @@ namespace Refit.Implementation
                 var ______arguments = new object[] { pageId, skip, take };
                 var ______func = requestBuilder.BuildRestResultFuncForMethod("GetViewableWhoLikedPage", ______typeParameters20 );
                 try {
-                    return await (Task<ProgressivelyLoaded<UserProfileSummaryDTO>>) ______func(Client, ______arguments  ).ConfigureAwait(false);
+                    return await ((Task<ProgressivelyLoaded<UserProfileSummaryDTO>>) ______func(Client, ______arguments  )).ConfigureAwait(false);
                 } catch(Exception ex) {
                     throw ex;
                 }
             }
-            static readonly Type[] ______typeParameters20 = new Type[] { typeof(int), typeof(int), typeof(int) };
 
 
             
@@ -412,12 +390,11 @@ namespace Refit.Implementation
                 var ______arguments = new object[] { id };
                 var ______func = requestBuilder.BuildRestResultFuncForMethod("GetPagePostDetails", ______typeParameters21 );
                 try {
-                    return await (Task<UserPagePostDetailsDTO>) ______func(Client, ______arguments  ).ConfigureAwait(false);
+                    return await ((Task<UserPagePostDetailsDTO>) ______func(Client, ______arguments  )).ConfigureAwait(false);
                 } catch(Exception ex) {
                     throw ex;
                 }
             }
-            static readonly Type[] ______typeParameters21 = new Type[] { typeof(int) };
 
 
             
@@ -426,12 +403,11 @@ namespace Refit.Implementation
                 var ______arguments = new object[] { data };
                 var ______func = requestBuilder.BuildRestResultFuncForMethod("GetUserProfiles", ______typeParameters22 );
                 try {
-                    return await (Task<IEnumerable<UserProfileSummaryDTO>>) ______func(Client, ______arguments  ).ConfigureAwait(false);
+                    return await ((Task<IEnumerable<UserProfileSummaryDTO>>) ______func(Client, ______arguments  )).ConfigureAwait(false);
                 } catch(Exception ex) {
                     throw ex;
                 }
             }
-            static readonly Type[] ______typeParameters22 = new Type[] { typeof(IEnumerable<int>) };
 
 
             
@@ -440,12 +416,11 @@ namespace Refit.Implementation
                 var ______arguments = new object[] { searchTerm, skip, take };
                 var ______func = requestBuilder.BuildRestResultFuncForMethod("SuggestAllUsers", ______typeParameters23 );
                 try {
-                    return await (Task<UserSuggestionDTO>) ______func(Client, ______arguments  ).ConfigureAwait(false);
+                    return await ((Task<UserSuggestionDTO>) ______func(Client, ______arguments  )).ConfigureAwait(false);
                 } catch(Exception ex) {
                     throw ex;
                 }
             }
-            static readonly Type[] ______typeParameters23 = new Type[] { typeof(string), typeof(int), typeof(int) };
 
 
             
@@ -454,12 +429,11 @@ namespace Refit.Implementation
                 var ______arguments = new object[] { data };
                 var ______func = requestBuilder.BuildRestResultFuncForMethod("CreatePage", ______typeParameters24 );
                 try {
-                    return await (Task<PageTimelineSummaryDTO?>) ______func(Client, ______arguments  ).ConfigureAwait(false);
+                    return await ((Task<PageTimelineSummaryDTO?>) ______func(Client, ______arguments  )).ConfigureAwait(false);
                 } catch(Exception ex) {
                     throw ex;
                 }
             }
-            static readonly Type[] ______typeParameters24 = new Type[] { typeof(CreatePageDTO) };
 
 
             
@@ -468,12 +442,11 @@ namespace Refit.Implementation
                 var ______arguments = new object[] { postId };
                 var ______func = requestBuilder.BuildRestResultFuncForMethod("UnlikePagePost", ______typeParameters25 );
                 try {
-                    return await (Task<string>) ______func(Client, ______arguments  ).ConfigureAwait(false);
+                    return await ((Task<string>) ______func(Client, ______arguments  )).ConfigureAwait(false);
                 } catch(Exception ex) {
                     throw ex;
                 }
             }
-            static readonly Type[] ______typeParameters25 = new Type[] { typeof(int) };
 
 
             
@@ -482,12 +455,11 @@ namespace Refit.Implementation
                 var ______arguments = new object[] { postId };
                 var ______func = requestBuilder.BuildRestResultFuncForMethod("LikePagePost", ______typeParameters26 );
                 try {
-                    return await (Task<string>) ______func(Client, ______arguments  ).ConfigureAwait(false);
+                    return await ((Task<string>) ______func(Client, ______arguments  )).ConfigureAwait(false);
                 } catch(Exception ex) {
                     throw ex;
                 }
             }
-            static readonly Type[] ______typeParameters26 = new Type[] { typeof(int) };
 
 
             
@@ -496,12 +468,11 @@ namespace Refit.Implementation
                 var ______arguments = new object[] { id };
                 var ______func = requestBuilder.BuildRestResultFuncForMethod("UnLikePage", ______typeParameters27 );
                 try {
-                    return await (Task<string>) ______func(Client, ______arguments  ).ConfigureAwait(false);
+                    return await ((Task<string>) ______func(Client, ______arguments  )).ConfigureAwait(false);
                 } catch(Exception ex) {
                     throw ex;
                 }
             }
-            static readonly Type[] ______typeParameters27 = new Type[] { typeof(int) };
 
 
             
@@ -510,12 +481,11 @@ namespace Refit.Implementation
                 var ______arguments = new object[] { id };
                 var ______func = requestBuilder.BuildRestResultFuncForMethod("LikePage", ______typeParameters28 );
                 try {
-                    return await (Task<string>) ______func(Client, ______arguments  ).ConfigureAwait(false);
+                    return await ((Task<string>) ______func(Client, ______arguments  )).ConfigureAwait(false);
                 } catch(Exception ex) {
                     throw ex;
                 }
             }
-            static readonly Type[] ______typeParameters28 = new Type[] { typeof(int) };
 
 
             
@@ -524,12 +494,11 @@ namespace Refit.Implementation
                 var ______arguments = new object[] { newUserPagePostDto, id };
                 var ______func = requestBuilder.BuildRestResultFuncForMethod("PublishPost", ______typeParameters29 );
                 try {
-                    return await (Task<string>) ______func(Client, ______arguments  ).ConfigureAwait(false);
+                    return await ((Task<string>) ______func(Client, ______arguments  )).ConfigureAwait(false);
                 } catch(Exception ex) {
                     throw ex;
                 }
             }
-            static readonly Type[] ______typeParameters29 = new Type[] { typeof(NewUserPagePostDTO), typeof(int) };
 
 
             
@@ -538,12 +507,11 @@ namespace Refit.Implementation
                 var ______arguments = new object[] { commentId };
                 var ______func = requestBuilder.BuildRestResultFuncForMethod("UnlikePostComment", ______typeParameters30 );
                 try {
-                    return await (Task<string>) ______func(Client, ______arguments  ).ConfigureAwait(false);
+                    return await ((Task<string>) ______func(Client, ______arguments  )).ConfigureAwait(false);
                 } catch(Exception ex) {
                     throw ex;
                 }
             }
-            static readonly Type[] ______typeParameters30 = new Type[] { typeof(int) };
 
 
             
@@ -552,12 +520,11 @@ namespace Refit.Implementation
                 var ______arguments = new object[] { commentId };
                 var ______func = requestBuilder.BuildRestResultFuncForMethod("LikePostComment", ______typeParameters31 );
                 try {
-                    return await (Task<string>) ______func(Client, ______arguments  ).ConfigureAwait(false);
+                    return await ((Task<string>) ______func(Client, ______arguments  )).ConfigureAwait(false);
                 } catch(Exception ex) {
                     throw ex;
                 }
             }
-            static readonly Type[] ______typeParameters31 = new Type[] { typeof(int) };
 
 
             
@@ -566,12 +533,11 @@ namespace Refit.Implementation
                 var ______arguments = new object[] { id };
                 var ______func = requestBuilder.BuildRestResultFuncForMethod("GetPageAdmins", ______typeParameters32 );
                 try {
-                    return await (Task<IEnumerable<UserProfileSummaryDTO>>) ______func(Client, ______arguments  ).ConfigureAwait(false);
+                    return await ((Task<IEnumerable<UserProfileSummaryDTO>>) ______func(Client, ______arguments  )).ConfigureAwait(false);
                 } catch(Exception ex) {
                     throw ex;
                 }
             }
-            static readonly Type[] ______typeParameters32 = new Type[] { typeof(int) };
 
 
             
@@ -580,12 +546,11 @@ namespace Refit.Implementation
                 var ______arguments = new object[] { id };
                 var ______func = requestBuilder.BuildRestResultFuncForMethod("GetPageSettings", ______typeParameters33 );
                 try {
-                    return await (Task<PageSettingsDTO>) ______func(Client, ______arguments  ).ConfigureAwait(false);
+                    return await ((Task<PageSettingsDTO>) ______func(Client, ______arguments  )).ConfigureAwait(false);
                 } catch(Exception ex) {
                     throw ex;
                 }
             }
-            static readonly Type[] ______typeParameters33 = new Type[] { typeof(int) };
 
 
             
@@ -594,12 +559,11 @@ namespace Refit.Implementation
                 var ______arguments = new object[] { searchTerm, category };
                 var ______func = requestBuilder.BuildRestResultFuncForMethod("SearchPages", ______typeParameters34 );
                 try {
-                    return await (Task<PageSearchResultDTO>) ______func(Client, ______arguments  ).ConfigureAwait(false);
+                    return await ((Task<PageSearchResultDTO>) ______func(Client, ______arguments  )).ConfigureAwait(false);
                 } catch(Exception ex) {
                     throw ex;
                 }
             }
-            static readonly Type[] ______typeParameters34 = new Type[] { typeof(string), typeof(PageCategory) };
 
 
             
@@ -608,12 +572,11 @@ namespace Refit.Implementation
                 var ______arguments = new object[] { category, skip, take };
                 var ______func = requestBuilder.BuildRestResultFuncForMethod("GetSuggestedPages", ______typeParameters35 );
                 try {
-                    return await (Task<PageSummaryCollectionDTO>) ______func(Client, ______arguments  ).ConfigureAwait(false);
+                    return await ((Task<PageSummaryCollectionDTO>) ______func(Client, ______arguments  )).ConfigureAwait(false);
                 } catch(Exception ex) {
                     throw ex;
                 }
             }
-            static readonly Type[] ______typeParameters35 = new Type[] { typeof(PageCategory), typeof(int), typeof(int) };
 
 
             
@@ -622,12 +585,11 @@ namespace Refit.Implementation
                 var ______arguments = new object[] { pagePostId, skip, take };
                 var ______func = requestBuilder.BuildRestResultFuncForMethod("GetViewablePagePostLikes", ______typeParameters36 );
                 try {
-                    return await (Task<ProgressivelyLoaded<UserProfileSummaryDTO>>) ______func(Client, ______arguments  ).ConfigureAwait(false);
+                    return await ((Task<ProgressivelyLoaded<UserProfileSummaryDTO>>) ______func(Client, ______arguments  )).ConfigureAwait(false);
                 } catch(Exception ex) {
                     throw ex;
                 }
             }
-            static readonly Type[] ______typeParameters36 = new Type[] { typeof(int), typeof(int), typeof(int) };
 
 
             
@@ -636,12 +598,11 @@ namespace Refit.Implementation
                 var ______arguments = new object[] { data };
                 var ______func = requestBuilder.BuildRestResultFuncForMethod("EditPage", ______typeParameters37 );
                 try {
-                    return await (Task<string>) ______func(Client, ______arguments  ).ConfigureAwait(false);
+                    return await ((Task<string>) ______func(Client, ______arguments  )).ConfigureAwait(false);
                 } catch(Exception ex) {
                     throw ex;
                 }
             }
-            static readonly Type[] ______typeParameters37 = new Type[] { typeof(EditPageDTO) };
 
 
             
@@ -650,12 +611,11 @@ namespace Refit.Implementation
                 var ______arguments = new object[] { pageId };
                 var ______func = requestBuilder.BuildRestResultFuncForMethod("GetPageAdminsThread", ______typeParameters38 );
                 try {
-                    return await (Task<NewThreadCreationDTO>) ______func(Client, ______arguments  ).ConfigureAwait(false);
+                    return await ((Task<NewThreadCreationDTO>) ______func(Client, ______arguments  )).ConfigureAwait(false);
                 } catch(Exception ex) {
                     throw ex;
                 }
             }
-            static readonly Type[] ______typeParameters38 = new Type[] { typeof(int) };
 
 
             
@@ -664,12 +624,11 @@ namespace Refit.Implementation
                 var ______arguments = new object[] { startFromPostId, pageId, take };
                 var ______func = requestBuilder.BuildRestResultFuncForMethod("GetPagePostsWithPostId", ______typeParameters39 );
                 try {
-                    return await (Task<UserPagePostCollectionDTO?>) ______func(Client, ______arguments  ).ConfigureAwait(false);
+                    return await ((Task<UserPagePostCollectionDTO?>) ______func(Client, ______arguments  )).ConfigureAwait(false);
                 } catch(Exception ex) {
                     throw ex;
                 }
             }
-            static readonly Type[] ______typeParameters39 = new Type[] { typeof(string), typeof(int), typeof(int) };
 
 
             
@@ -678,12 +637,11 @@ namespace Refit.Implementation
                 var ______arguments = new object[] { pageId, take };
                 var ______func = requestBuilder.BuildRestResultFuncForMethod("GetPagePosts", ______typeParameters40 );
                 try {
-                    return await (Task<UserPagePostCollectionDTO?>) ______func(Client, ______arguments  ).ConfigureAwait(false);
+                    return await ((Task<UserPagePostCollectionDTO?>) ______func(Client, ______arguments  )).ConfigureAwait(false);
                 } catch(Exception ex) {
                     throw ex;
                 }
             }
-            static readonly Type[] ______typeParameters40 = new Type[] { typeof(int), typeof(int) };
 
 
             
@@ -692,12 +650,11 @@ namespace Refit.Implementation
                 var ______arguments = new object[] { startFromCommentId, id, numberOfCommentsToFetch };
                 var ______func = requestBuilder.BuildRestResultFuncForMethod("GetPagePostComments", ______typeParameters41 );
                 try {
-                    return await (Task<UserPagePostCommentCollectionDTO>) ______func(Client, ______arguments  ).ConfigureAwait(false);
+                    return await ((Task<UserPagePostCommentCollectionDTO>) ______func(Client, ______arguments  )).ConfigureAwait(false);
                 } catch(Exception ex) {
                     throw ex;
                 }
             }
-            static readonly Type[] ______typeParameters41 = new Type[] { typeof(int?), typeof(int), typeof(int) };
 
 
             
@@ -706,12 +663,11 @@ namespace Refit.Implementation
                 var ______arguments = new object[] { id, take };
                 var ______func = requestBuilder.BuildRestResultFuncForMethod("GetPageTimeline", ______typeParameters42 );
                 try {
-                    return await (Task<PageTimelineDTO>) ______func(Client, ______arguments  ).ConfigureAwait(false);
+                    return await ((Task<PageTimelineDTO>) ______func(Client, ______arguments  )).ConfigureAwait(false);
                 } catch(Exception ex) {
                     throw ex;
                 }
             }
-            static readonly Type[] ______typeParameters42 = new Type[] { typeof(int), typeof(int) };
 
 
             
@@ -720,12 +676,11 @@ namespace Refit.Implementation
                 var ______arguments = new object[] { skip, take, category };
                 var ______func = requestBuilder.BuildRestResultFuncForMethod("GetLikedPages", ______typeParameters43 );
                 try {
-                    return await (Task<PageSummaryCollectionDTO>) ______func(Client, ______arguments  ).ConfigureAwait(false);
+                    return await ((Task<PageSummaryCollectionDTO>) ______func(Client, ______arguments  )).ConfigureAwait(false);
                 } catch(Exception ex) {
                     throw ex;
                 }
             }
-            static readonly Type[] ______typeParameters43 = new Type[] { typeof(int), typeof(int), typeof(PageCategory) };
 
 
             
@@ -734,12 +689,11 @@ namespace Refit.Implementation
                 var ______arguments = new object[] { skip, take, category };
                 var ______func = requestBuilder.BuildRestResultFuncForMethod("GetOwnedPages", ______typeParameters44 );
                 try {
-                    return await (Task<PageSummaryCollectionDTO>) ______func(Client, ______arguments  ).ConfigureAwait(false);
+                    return await ((Task<PageSummaryCollectionDTO>) ______func(Client, ______arguments  )).ConfigureAwait(false);
                 } catch(Exception ex) {
                     throw ex;
                 }
             }
-            static readonly Type[] ______typeParameters44 = new Type[] { typeof(int), typeof(int), typeof(PageCategory) };
 
         }
 

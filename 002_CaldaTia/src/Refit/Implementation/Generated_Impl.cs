@@ -5,19 +5,11 @@
 namespace Refit.Implementation
 {
     /// <inheritdoc />
-    [global::System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
-    [global::System.Diagnostics.DebuggerNonUserCode]
-    [global::CaldaTia.CoreRefitInternalGenerated.Preserve]
     [global::System.Reflection.Obfuscation(Exclude=true)]
-    [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
     internal static partial class Generated
     {
         /// <inheritdoc cref="global::CaldaTia.Core.Network.ITorrarelApi" />
-        [global::System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
-        [global::System.Diagnostics.DebuggerNonUserCode]
-        [global::CaldaTia.CoreRefitInternalGenerated.Preserve]
         [global::System.Reflection.Obfuscation(Exclude=true)]
-        [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
         private partial class CaldaTiaCoreNetworkITorrarelApi : global::CaldaTia.Core.Network.ITorrarelApi
         {
             /// <inheritdoc />

@@ -1,3 +1,4 @@
+using StudentEngage.Models.Dtos.Profile;
 namespace CaldaTia.Shared.UserSelection;
 
 public class UserSelectionBuilder

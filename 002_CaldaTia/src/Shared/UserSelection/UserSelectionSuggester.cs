@@ -1,3 +1,4 @@
+using StudentEngage.Models.Dtos.Profile;
 using CaldaTia.Core.Environment;
 
 namespace CaldaTia.Shared.UserSelection;

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using CaldaTia.Core.Environment;
 using CaldaTia.Environment;
-using CaldaTia.Shared.UserTasks.ListBoard;
 using CaldaTia.Shared.UserTasks.Navigation;
 
 namespace CaldaTia.Shared.UserTasks

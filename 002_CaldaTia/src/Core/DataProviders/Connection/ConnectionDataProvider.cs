@@ -9,14 +9,12 @@ using StudentEngage.Models;
 using StudentEngage.Models.Dtos.Chats;
 using StudentEngage.Models.Dtos.Profile;
 using StudentEngage.Models.Property_Classes;
-using MimeTypes;
 using Refit;
 using CaldaTia.Localization.Resources;
 using System.Web;
 using CaldaTia.Core.Domain;
 using CaldaTia.Core.Environment;
 using CaldaTia.Core.Interfaces;
-using CaldaTia.Core.Mvvm.Contracts;
 using CaldaTia.Core.Network;
 
 namespace CaldaTia.Core.DataProviders.Connection

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using CaldaTia.Core.Messages.Sending;
+using StudentEngage.Models.Property_Classes;
 
 namespace CaldaTia.Core.Pages.Dtos
 {

@@ -1,5 +1,3 @@
-using IocCommon.Models.Property_Classes;
-using StudentEngage.Models.Dtos.Webinar;
 using StudentEngage.Models.Property_Classes;
 using System;
 using System.Threading.Tasks;

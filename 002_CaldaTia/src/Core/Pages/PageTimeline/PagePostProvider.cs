@@ -1,4 +1,5 @@
 using ReactiveUI;
+using StudentEngage.Models;
 using StudentEngage.Models.Dtos.Pages;
 using StudentEngage.Models.Dtos.Pages.Posts;
 using StudentEngage.Models.Property_Classes;
@@ -92,7 +93,7 @@ namespace CaldaTia.Core.Pages.PageTimeline
             List<Base64ImageFromFile> files = new List<Base64ImageFromFile>();
             foreach (var att in attachments)
             {
-                if (att.InstantMessageAttachmentType == AttachmentType.Picture)
+                if (att.InstantMessageAttachmentType == AttachmentType.Image)
                 {
                     images.Add(att);
                 }

@@ -1,4 +1,4 @@
-using AutoMapper.Internal;
+using CaldaTia.Core.Extensions;
 using Microsoft.ApplicationInsights;
 using Microsoft.ApplicationInsights.Channel;
 using Microsoft.ApplicationInsights.Extensibility;

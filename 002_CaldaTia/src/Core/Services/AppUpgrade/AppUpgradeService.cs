@@ -1,4 +1,3 @@
-using IocCommon;
 using System;
 using System.IO;
 using CaldaTia.Core.Environment;

@@ -1,4 +1,3 @@
-using StudentEngage.Common.Settings;
 using StudentEngage.Models.Dtos.Authentication;
 using IdentityModel.Client;
 using System.Net.Http;
@@ -91,7 +90,7 @@ namespace CaldaTia.Core.Services.Authentication
                                 if (await AppEnvironment.Current.DialogService.ShowOk(
                                         AppResources.LoginError,
                                         AppResources.AuthenticationErrorMessage).ConfigureAwait(true)
-                                    == DialogResult.Ok)
+                                    == DialogResult.Positive)
                                 {
                                     // Checked again because the dialog awaits and the user may
                                     // have logged out meanwhile.
@@ -132,9 +131,8 @@ namespace CaldaTia.Core.Services.Authentication
                 // The endpoint is the authority setting with connect/token appended, so that
                 // setting needs a trailing slash.
                 var tokenClient = new TokenClient(
-                    serverUrl + "connect/token",
-                    clientSecret,
-                    "notused");
+                    new HttpClient(),
+                    new TokenClientOptions { Address = serverUrl + "connect/token", ClientId = clientSecret, ClientSecret = "notused" });
 
                 refreshTokenResponse = await tokenClient.RequestRefreshTokenAsync(refreshToken);
             }

@@ -3,7 +3,6 @@ using ReactiveUI;
 using ReactiveUI.Fody.Helpers;
 using CaldaTia.Core.Environment;
 using CaldaTia.Core.Interfaces;
-using CaldaTia.Core.ModelV2.Models;
 using CaldaTia.Core.NavigationParameters;
 
 namespace CaldaTia.Core.ViewModels.Base

@@ -9,7 +9,6 @@ using ReactiveUI;
 using ReactiveUI.Fody.Helpers;
 using Splat;
 using CaldaTia.Core.Common;
-using CaldaTia.Core.ContentView;
 using CaldaTia.Core.Extensions;
 using CaldaTia.Core.Helper;
 using CaldaTia.Core.Interfaces;

@@ -32,7 +32,7 @@ namespace CaldaTia.Core.ViewModels.Base
             get { return Environment.TorrarelApi; }
         }
 
-        protected static Settings.Settings Settings
+        protected static Core.Settings.Settings Settings
         {
             get { return Environment.Settings; }
         }

@@ -1,4 +1,3 @@
-using StudentEngage.Models.Dtos.Tasks;
 
 
 namespace CaldaTia.Core.ViewModels.Dto;

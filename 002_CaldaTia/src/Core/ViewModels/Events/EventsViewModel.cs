@@ -8,7 +8,6 @@ using ReactiveUI;
 using ReactiveUI.Fody.Helpers;
 using StudentEngage.Models.Dtos.Events;
 using CaldaTia.Core.Domain;
-using CaldaTia.Core.Helpers;
 using CaldaTia.Core.NavigationParameters;
 using CaldaTia.Core.ViewModels.Base;
 using CaldaTia.Localization.Resources;

@@ -3,11 +3,9 @@ using System.Reactive;
 using ReactiveUI;
 using ReactiveUI.Fody.Helpers;
 using CaldaTia.Core.NavigationParameters;
-using CaldaTia.Core.Extension;
 using CaldaTia.Core.ViewModels.Base;
 using CaldaTia.Localization.Resources;
 using StudentEngage.Models.Dtos.ToDoItems;
-using CaldaTia.Core.Helpers;
 using CaldaTia.Core.Helper;
 
 namespace CaldaTia.Core.ViewModels.Events

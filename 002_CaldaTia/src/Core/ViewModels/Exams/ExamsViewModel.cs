@@ -9,7 +9,6 @@ using System.Threading.Tasks;
 using ReactiveUI;
 using ReactiveUI.Fody.Helpers;
 using StudentEngage.Models.Dtos.Exams;
-using StudentEngage.Models.Dtos.StudyRoute;
 using CaldaTia.Core.Environment;
 using CaldaTia.Core.Extensions;
 using CaldaTia.Core.Helper;

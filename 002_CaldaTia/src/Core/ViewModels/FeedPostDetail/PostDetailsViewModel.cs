@@ -6,17 +6,12 @@ using ReactiveUI;
 using ReactiveUI.Fody.Helpers;
 using StudentEngage.Models;
 using CaldaTia.Core.Environment;
-using CaldaTia.Core.Exceptions;
 using CaldaTia.Core.Extensions;
 using CaldaTia.Core.NavigationParameters;
 using CaldaTia.Core.ViewModels.Base;
-using CaldaTia.Core.ViewModels.Comments;
-using CaldaTia.Core.ViewModels.Groups.GroupDetail;
 using CaldaTia.Localization.Resources;
 using CaldaTia.SignalR;
 using StudentEngage.Models.Dtos.Posts;
-using CaldaTia.Core.Views.Groups;
-using CaldaTia.Core.Views.Groups.GroupDetail;
 using CaldaTia.Network;
 
 namespace CaldaTia.Core.ViewModels.FeedPostDetail
@@ -82,11 +77,11 @@ namespace CaldaTia.Core.ViewModels.FeedPostDetail
             // Group posts use their own endpoint.
             if (IsGroupPost)
             {
-                NewComment = await this.TorrarelApi.MakeGroupCommentAsync(CommentUpdate);
+                NewComment = await TorrarelApi.MakeGroupCommentAsync(CommentUpdate);
             }
             else
             {
-                NewComment = await this.TorrarelApi.MakeCommentAsync(CommentUpdate);
+                NewComment = await TorrarelApi.MakeCommentAsync(CommentUpdate);
             }
            
         }

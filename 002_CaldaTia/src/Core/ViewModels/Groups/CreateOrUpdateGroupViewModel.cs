@@ -1,6 +1,7 @@
 using ReactiveUI;
 using ReactiveUI.Fody.Helpers;
 using PrilaDor.Models.Dtos.Groups;
+using StudentEngage.Models.Dtos.Groups;
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;

@@ -168,7 +168,7 @@ namespace CaldaTia.Core.ViewModels.Groups
                     // from MapDto takes effect on the next tab switch.
                     ActionButtonState = GroupIsReadOnly && !Admin
                         ? FloatingActionButtonState.Hidden
-                        : FloatingActionButtonState.New;
+                        : FloatingActionButtonState.Add;
                     break;
             }
         }

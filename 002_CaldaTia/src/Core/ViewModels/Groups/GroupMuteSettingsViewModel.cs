@@ -8,7 +8,6 @@ using System.Reactive;
 using System.Threading.Tasks;
 using System.Reactive.Linq;
 using StudentEngage.Models.Dto.Groups;
-using static CaldaTia.Core.ViewModels.Groups.GroupMemberListBase;
 using CaldaTia.Environment;
 using CaldaTia.Network;
 using CaldaTia.Localization.Resources;

@@ -6,7 +6,6 @@ namespace CaldaTia.Core.ViewModels.Groups
 
     using CaldaTia.Core.Environment;
     using CaldaTia.Core.NavigationParameters;
-    using CaldaTia.Core.Localisation;
     using CaldaTia.Core.ViewModels.Base;
 
     using CaldaTia.Localization.Resources;
@@ -21,7 +20,7 @@ namespace CaldaTia.Core.ViewModels.Groups
         /// <summary>
         /// Gets EmptyViewTitle
         /// </summary>
-        public override string EmptyViewTitle => Lang.Get(Strings.NoGroupMembersFound);
+        public override string EmptyViewTitle => AppResources.NoGroupMemberFound;
 
         #endregion Base Properties
 
@@ -35,7 +34,7 @@ namespace CaldaTia.Core.ViewModels.Groups
         /// Replaced wholesale by ReadNavigationParameter, so the list handed in is shared with the
         /// caller rather than copied.
         /// </summary>
-        public ReactiveList<int> SelectedIds = new ReactiveList<int>();
+        public System.Collections.ObjectModel.ObservableCollection<int> SelectedIds = new ReactiveList<int>();
 
         /// <summary>
         /// Constructor
@@ -56,20 +55,20 @@ namespace CaldaTia.Core.ViewModels.Groups
             switch (this.SearchType)
             {
                 case MemberSearchType.People:
-                    this.ToolBarTitle = Lang.Get(Strings.FindUsers);
+                    this.ToolBarTitle = AppResources.FindUsers;
                     break;
                 case MemberSearchType.Groups:
-                    this.ToolBarTitle = Lang.Get(Strings.GroupsTitle);
+                    this.ToolBarTitle = AppResources.GroupsTitle;
                     break;
                 // Adding and removing admins share one title.
                 case MemberSearchType.GroupAdminsToAdd:
                 case MemberSearchType.GroupAdminsToRemove:
-                    this.ToolBarTitle = Lang.Get(Strings.GroupAdmins);
+                    this.ToolBarTitle = AppResources.GroupAdmins;
                     break;
                 // Any other search type, including values added later, falls back to the group
                 // members title.
                 default:
-                    this.ToolBarTitle = Lang.Get(Strings.group_members);
+                    this.ToolBarTitle = AppResources.group_members;
                     break;
             }
         }

@@ -113,23 +113,23 @@ namespace CaldaTia.Core.ViewModels.Groups
             // not listed below leave users null.
             if (this.GroupId == 0)
             {
-                users = await this.TorrarelApi.SearchAllUsers(this.SearchTerm, new PagedQuery(this.PageNumber, this.NumberOfRows));
+                users = await TorrarelApi.SearchAllUsers(this.SearchTerm, new PagedQuery(this.PageNumber, this.NumberOfRows));
             }
             else
             {
                 switch (this.SearchType)
                 {
                     case MemberSearchType.GroupMembersToAdd:
-                        users = await this.TorrarelApi.GetGroupNonMembers(this.GroupId, new PagedQuery(this.PageNumber, this.NumberOfRows), this.SearchTerm);
+                        users = await TorrarelApi.GetGroupNonMembers(this.GroupId, new PagedQuery(this.PageNumber, this.NumberOfRows), this.SearchTerm);
                         break;
                     case MemberSearchType.GroupAdminsToAdd:
                         users = await TorrarelApi.GetGroupNonAdmins(this.GroupId, new PagedQuery(this.PageNumber, this.NumberOfRows), this.SearchTerm);
                         break;
                     case MemberSearchType.GroupMembersToRemove:
-                        users = await this.TorrarelApi.SearchGroupMembers(this.GroupId, this.SearchTerm, new PagedQuery(this.PageNumber, this.NumberOfRows));
+                        users = await TorrarelApi.SearchGroupMembers(this.GroupId, this.SearchTerm, new PagedQuery(this.PageNumber, this.NumberOfRows));
                         break;
                     case MemberSearchType.GroupAdminsToRemove:
-                        users = await this.TorrarelApi.SearchGroupAdmins(this.GroupId, this.SearchTerm, new PagedQuery(this.PageNumber, this.NumberOfRows));
+                        users = await TorrarelApi.SearchGroupAdmins(this.GroupId, this.SearchTerm, new PagedQuery(this.PageNumber, this.NumberOfRows));
                         break;
                 }
             }
@@ -225,13 +225,13 @@ namespace CaldaTia.Core.ViewModels.Groups
         private async Task MakeGroupAdminsAsync(List<int> ids, int groupId)
         {
             foreach (var userId in ids)
-                await this.TorrarelApi.AddGroupAdmin(groupId, userId);
+                await TorrarelApi.AddGroupAdmin(groupId, userId);
         }
 
         private async Task RemoveMembersAsync(List<int> ids, int groupId)
         {
             foreach (var userId in ids)
-                await this.TorrarelApi.RemoveGroupMember(groupId, userId);
+                await TorrarelApi.RemoveGroupMember(groupId, userId);
         }
 
         private async Task<bool> RemoveAdminsAsync(List<int> ids, int groupId)
@@ -255,7 +255,7 @@ namespace CaldaTia.Core.ViewModels.Groups
             }
 
             foreach (var userId in ids)
-                await this.TorrarelApi.RemoveGroupAdmin(groupId, userId);
+                await TorrarelApi.RemoveGroupAdmin(groupId, userId);
 
             // Once every admin is removed, the page opens Groups instead of handing a result back.
             if (Items.Count == this.SelectedIds.Count)

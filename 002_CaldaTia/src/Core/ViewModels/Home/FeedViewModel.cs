@@ -9,8 +9,6 @@ using CaldaTia.Core.Helper;
 using CaldaTia.Core.NavigationParameters;
 using CaldaTia.Core.ViewModels.Base;
 using CaldaTia.Core.ViewModels.Dto.Home;
-using CaldaTia.Core.ViewModels.Interfaces;
-using CaldaTia.Core.ViewModels.Dto.Post;
 using CaldaTia.Localization.Resources;
 using StudentEngage.Models;
 using StudentEngage.Models.Dtos.Feed;

@@ -9,7 +9,6 @@ using AppNavigationPage = CaldaTia.Core.AppPage;
 using CaldaTia.Core.ViewModels.Base;
 using CaldaTia.Core.ViewModels.Dto.Messages;
 using CaldaTia.Localization.Resources;
-using Environment = CaldaTia.Core.Environment.Environment;
 using StudentEngage.Models.Dtos.Messages;
 using CaldaTia.Core.NavigationParameters;
 

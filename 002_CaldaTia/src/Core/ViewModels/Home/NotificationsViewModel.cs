@@ -3,17 +3,15 @@ using System.Reactive;
 using System.Reactive.Linq;
 using DynamicData;
 using DynamicData.Binding;
-using Microsoft.Maui.ApplicationModel;
 using ReactiveUI;
 using ReactiveUI.Fody.Helpers;
 using StudentEngage.Models.Property_Classes;
 using CaldaTia.Core.Environment;
 using CaldaTia.Core.NavigationParameters;
-using CaldaTia.Core.Tools;
-using CaldaTia.Core.TypedEventArgs;
 using CaldaTia.Core.ViewModels.Base;
 using CaldaTia.Core.ViewModels.Dto.Notification;
 using CaldaTia.Localization.Resources;
+using Notification = StudentEngage.Models.Property_Classes.Notification;
 
 namespace CaldaTia.Core.ViewModels.Home;
 

@@ -1,8 +1,4 @@
 using StudentEngage.Models.Dtos.Authentication;
-using CaldaTia.Core.Communication;
-using CaldaTia.Core.Communication.GetInstitutionBaseUrl;
-using CaldaTia.Core.Communication.GetProspectusLandingPage;
-using CaldaTia.Core.Communication.VisitorLogin;
 using CaldaTia.Core.Environment;
 using CaldaTia.Core.Services.Authentication;
 using CaldaTia.Core.ViewModels.Base;

@@ -3,7 +3,6 @@ using System.Reactive.Linq;
 using System.Threading.Tasks;
 using ReactiveUI;
 using ReactiveUI.Fody.Helpers;
-using CaldaTia.Core.Communication;
 using CaldaTia.Core.Environment;
 using CaldaTia.Core.ViewModels.Base;
 using CaldaTia.Core.ViewModels.Home;

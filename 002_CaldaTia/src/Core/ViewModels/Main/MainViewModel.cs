@@ -12,6 +12,7 @@ using CaldaTia.Core.ViewModels.Home;
 using CaldaTia.Localization.Resources;
 using CaldaTia.Core.Helper;
 using CaldaTia.Shared.ViewModels.Main;
+using Galdaria.Common.Portable.Profiling;
 
 namespace CaldaTia.Core.ViewModels.Main
 {

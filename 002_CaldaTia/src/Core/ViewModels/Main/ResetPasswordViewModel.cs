@@ -2,7 +2,6 @@ using ReactiveUI;
 using System.Reactive.Disposables;
 using System.Reactive.Linq;
 using Refit;
-using CaldaTia.Core.API;
 using CaldaTia.Core.Extensions;
 using CaldaTia.Core.NavigationParameters;
 using CaldaTia.Core.ViewModels.Base;

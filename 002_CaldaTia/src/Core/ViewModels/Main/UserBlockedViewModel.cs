@@ -1,6 +1,5 @@
 namespace CaldaTia.Core.ViewModels.Main
 {
-    using CaldaTia.Core.Localisation;
     using CaldaTia.Core.ViewModels.Base;
     using CaldaTia.Localization.Resources;
 
@@ -15,7 +14,7 @@ namespace CaldaTia.Core.ViewModels.Main
         public UserBlockedViewModel()
         {
             // The title is fixed at construction; this screen only offers a way back.
-            this.ToolBarTitle = Lang.Get(Strings.blocked_title);
+            this.ToolBarTitle = AppResources.Blocked;
             this.TopLeftButtonState = TopLeftButtonState.Back;
         }
     }

@@ -1,7 +1,5 @@
 using ReactiveUI.Fody.Helpers;
 using StudentEngage.Models.Dtos;
-using StudentEngage.Models.Dtos.IM;
-using StudentEngage.Models.Dtos.MenuItem;
 using CaldaTia.Core.ViewModels.Base;
 using CaldaTia.Localization.Resources;
 

@@ -1,4 +1,5 @@
 using System.Reactive;
+using System.Reactive.Linq;
 using ReactiveUI;
 using ReactiveUI.Fody.Helpers;
 using StudentEngage.Models;
@@ -15,8 +16,6 @@ using CaldaTia.Core.ViewModels.Profile;
 using CaldaTia.Environment;
 using CaldaTia.Network;
 using CaldaTia.Localization.Resources;
-using CaldaTia.Core.Services.Interfaces.Abstractions;
-using CaldaTia.Core.Services.Interfaces;
 using System.Diagnostics.CodeAnalysis;
 
 namespace CaldaTia.Core.ViewModels.Pages;
@@ -132,7 +131,7 @@ public class PageDetailViewModel : FeedViewModelBase
                 break;
 
             case PageDetailViewState.Posts:
-                ActionButtonState = IsMyPage ? FloatingActionButtonState.Visible : FloatingActionButtonState.Hidden;
+                ActionButtonState = IsMyPage ? FloatingActionButtonState.Add : FloatingActionButtonState.Hidden;
                 break;
         }
     }
@@ -221,7 +220,7 @@ public class PageDetailViewModel : FeedViewModelBase
             AppResources.Yes,
             AppResources.No);
 
-        if (result == DialogResponse.Primary)
+        if (result == DialogResult.Positive)
         {
             ArchivePage();
         }

@@ -8,7 +8,6 @@ using CaldaTia.Core.NavigationParameters;
 using CaldaTia.Core.Pages.PageLikes;
 using CaldaTia.Core.ViewModels.Base;
 using CaldaTia.Core.ViewModels.Dto.Groups;
-using CaldaTia.Core.ViewModels.Lists.Paging;
 using CaldaTia.Localization.Resources;
 
 namespace CaldaTia.Core.ViewModels.Pages;

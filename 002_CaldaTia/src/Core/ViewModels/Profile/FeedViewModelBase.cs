@@ -28,7 +28,7 @@ namespace CaldaTia.Core.ViewModels.Profile
             NumberOfRows = 20;
             // Pages hold 20 rows. The key combines type and id, so posts of different types that
             // share an id stay separate. Posts are ordered newest first by Timestamp.
-            SetUpDynamicData(sourceKeySelector: x => $"{x.PostType}-{x.FeedPostId}", dtoToDtoViewModel: y => new FeedPostDtoViewModel(y, IsGroupOrPostAdmin, IsReadOnly, this), defaultSortExpression: SortExpressionComparer<FeedPostDtoViewModel>.Descending(v => v.Timestamp));
+            SetUpDynamicData(identifier: x => $"{x.PostType}-{x.FeedPostId}", converter: y => new FeedPostDtoViewModel(y, IsGroupOrPostAdmin, IsReadOnly, this), comparer: SortExpressionComparer<FeedPostDtoViewModel>.Descending(v => v.Timestamp));
             SearchCommand = CreateNavigationCommand(AppPage.Search, new SearchNavigationParameter { SearchType = SearchType.All });
             ActionButtonCommand = CheckedCommand.CreateFromTask(ActionButtonClicked);
 

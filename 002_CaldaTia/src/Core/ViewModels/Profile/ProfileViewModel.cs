@@ -453,7 +453,7 @@ namespace CaldaTia.Core.ViewModels.Profile
                     {
                         var dialogResponse = await LangDialogService.Show(AppResources.UnsavedChanges,
                             AppResources.UnsavedChangesDoYouWantToGoBack, AppResources.Yes, AppResources.No);
-                        if (dialogResponse == DialogResult.OK)
+                        if (dialogResponse == DialogResult.Positive)
                         {
                             EditedBio = Bio;
                             goToEditProfile = true;
@@ -881,7 +881,7 @@ namespace CaldaTia.Core.ViewModels.Profile
             var dialogResponse =
                 await LangDialogService.Show(AppResources.Disconnect, AppResources.DisconnectMessage,
                     AppResources.Disconnect, AppResources.Cancel);
-            if (dialogResponse == DialogResult.OK)
+            if (dialogResponse == DialogResult.Positive)
             {
                 // The status is updated before the call. A false result puts it back to Connected.
                 ConnectionStatus = ConnectionStatus.Disconnected;
@@ -935,7 +935,7 @@ namespace CaldaTia.Core.ViewModels.Profile
             BeforeUpdateConnectionStatus = ConnectionStatus;
             var dialogResponse = await LangDialogService.Show(AppResources.Block,
                 AppResources.BlockUserMessage, AppResources.Block, AppResources.Cancel);
-            if (dialogResponse == DialogResult.OK)
+            if (dialogResponse == DialogResult.Positive)
             {
                 ConnectionStatus = ConnectionStatus.Blocked;
                 if (!await TorrarelApi.BlockProfile(ProfileId))

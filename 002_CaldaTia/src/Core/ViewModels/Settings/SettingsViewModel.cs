@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Reactive;
+using System.Reactive.Linq;
 using System.Threading.Tasks;
 using DynamicData;
 using ReactiveUI;
@@ -14,7 +15,6 @@ using CaldaTia.Core.Network;
 using CaldaTia.Core.NavigationParameters;
 using CaldaTia.Core.Services;
 using CaldaTia.Core.ViewModels.Base;
-using CaldaTia.Core.ViewModels.Dto.Tags;
 using CaldaTia.Localization.Resources;
 using CaldaTia.Shared.ViewModels.Dto.Localization;
 
@@ -196,7 +196,7 @@ namespace CaldaTia.Core.ViewModels.Settings
 
         public void NavigateToSettings()
         {
-            NavigationService.NavigateTo(AppPage.Settings, new SettingsNavigationParameter() { SettingsViewState = SettingsViewState.Settings });
+            NavigationService.NavigateTo(AppPage.Settings, new SettingsNavigationParameter() { SettingsViewState = (int)SettingsViewState.Settings });
         }
     }
 }

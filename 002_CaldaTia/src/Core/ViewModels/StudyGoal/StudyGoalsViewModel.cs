@@ -40,7 +40,7 @@ namespace CaldaTia.Core.ViewModels.StudyGoal
         {
             // Items are keyed by course and task id together, so one task id may appear once per
             // course.
-            SetUpDynamicData(sourceKeySelector: x => x.SmsCourseId + "-" + x.SmsTaskId, dtoToDtoViewModel: y => new StudyGoalDtoViewModel(y));
+            SetUpDynamicData(identifier: x => x.SmsCourseId + "-" + x.SmsTaskId, converter: y => new StudyGoalDtoViewModel(y));
             TopLeftButtonState = TopLeftButtonState.Back;
 
             this.WhenAnyValue(x => x.ViewState)
@@ -81,7 +81,7 @@ namespace CaldaTia.Core.ViewModels.StudyGoal
             try
             {
                 var rawDTO = new StudyGoalsDTO();
-                var goals = await AppEnvironment.Current.EdgeDataService.GetEdgeDataTask(rawDTO, "studygoals", useCaching: true);
+                var goals = await AppEnvironment.Current.EdgeDataService.GetEdgeDataTask(rawDTO, "studygoals", true);
                 // Open goals (key 0) come before completed ones (key 1). Open goals run by due
                 // date, earliest first, and a missing due date counts as 0, so it goes first.
                 // Completed goals use long.MaxValue minus ticks, so the newest completion comes

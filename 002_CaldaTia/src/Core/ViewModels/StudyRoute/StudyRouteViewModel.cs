@@ -11,7 +11,6 @@ using StudentEngage.Models.Dtos.StudyRoutes;
 using CaldaTia.Core.Environment;
 using CaldaTia.Core.ViewModels.Base;
 using CaldaTia.Core.ViewModels.Dto.StudyRoute;
-using StudentEngage.Models.Dtos.Student;
 using CaldaTia.Core.Helper;
 using CaldaTia.Droid.ViewModels.Dto.StudyRoute;
 using CaldaTia.Localization.Resources;

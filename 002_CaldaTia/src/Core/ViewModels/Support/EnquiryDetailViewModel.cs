@@ -64,7 +64,7 @@ public class EnquiryDetailViewModel : ChatThreadViewModelBase
         // Paging state is cleared first, so reinitialising never reuses a previous thread's link.
         this.NextLink = null;
         this.ThreadHasOlderChats = false;
-        var response = await AppEnvironment.Current.StudentSupportMicroservice.GetEnquiryMessagesAsync(this.EnquiryId, this.NumberOfChatLinesToFetch);
+        var response = await AppEnvironment.Current.StudentSupportMicroservice.GetEnquiryMessagesAsync(this.EnquiryId, this.NumberOfChatLinesToFetch, null);
         if (response != null)
         {
             this.NextLink = response?.NextLink;
@@ -100,12 +100,12 @@ public class EnquiryDetailViewModel : ChatThreadViewModelBase
         return false;
     }
 
-    public override Task ChatLineReadAsync(Models.Dtos.Chats.ChatLineDto chatLine)
+    public override Task ChatLineReadAsync(StudentEngage.Models.Dtos.Chats.ChatLineDto chatLine)
     {
         return Task.CompletedTask;
     }
 
-    public override async Task SendNewAttachmentAsync(Base64ImageFromFile image, Models.Dtos.Chats.ChatLineDto chatLine, ISendChatRequest sendChatRequest, Models.AttachmentType attachmentType)
+    public override async Task SendNewAttachmentAsync(Base64ImageFromFile image, StudentEngage.Models.Dtos.Chats.ChatLineDto chatLine, ISendChatRequest sendChatRequest, StudentEngage.Models.AttachmentType attachmentType)
     {
         if (image == null
             || chatLine == null
@@ -141,14 +141,14 @@ public class EnquiryDetailViewModel : ChatThreadViewModelBase
 
         // For file attachments only, the ID of the latest message is fetched after sending and
         // used as the attachment ID. Other types get a null ID.
-        if (chatLine.Attachment.Type == Models.AttachmentType.File)
+        if (chatLine.Attachment.Type == StudentEngage.Models.AttachmentType.File)
         {
             await this.RetrieveConversationIdOfFileAttachmentAsync();
         }
 
-        chatLine.Attachment = new Models.Dtos.Chats.ChatAttachmentDto
+        chatLine.Attachment = new StudentEngage.Models.Dtos.Chats.ChatAttachmentDto
         {
-            Id = chatLine.Attachment.Type == Models.AttachmentType.File
+            Id = chatLine.Attachment.Type == StudentEngage.Models.AttachmentType.File
                     ? this.ConversationId
                     : null,
             Base64Content = image.ImageFile,
@@ -158,12 +158,12 @@ public class EnquiryDetailViewModel : ChatThreadViewModelBase
         // If the create call throws, these assignments and ChatThreadHasChanged(false) are not
         // reached.
         chatLine.SentOn = dto.TimeSent;
-        chatLine.Status = Models.MessageStatus.Asleep;
+        chatLine.Status = StudentEngage.Models.MessageStatus.Sent;
 
         sendChatRequest.ChatThreadHasChanged(false);
     }
 
-    public override async Task SendNewTextAsync(Models.Dtos.Chats.ChatLineDto chatLine, ISendChatRequest sendChatRequest)
+    public override async Task SendNewTextAsync(StudentEngage.Models.Dtos.Chats.ChatLineDto chatLine, ISendChatRequest sendChatRequest)
     {
         if (chatLine == null
             || sendChatRequest == null)
@@ -184,7 +184,7 @@ public class EnquiryDetailViewModel : ChatThreadViewModelBase
         await AppEnvironment.Current.StudentSupportMicroservice.CreateEnquiryMessagesAsync(this.EnquiryId, dto);
 
         chatLine.SentOn = dto.TimeSent;
-        chatLine.Status = Models.MessageStatus.Asleep;
+        chatLine.Status = StudentEngage.Models.MessageStatus.Sent;
         sendChatRequest.ChatThreadHasChanged(false);
     }
 
@@ -197,7 +197,7 @@ public class EnquiryDetailViewModel : ChatThreadViewModelBase
     {
         // Asks for a single message and formats its MessageId with "D", the hyphenated form
         // without braces. If the collection is not a List, ConversationId becomes null.
-        var response = await AppEnvironment.Current.StudentSupportMicroservice.GetEnquiryMessagesAsync(this.EnquiryId, 1);
+        var response = await AppEnvironment.Current.StudentSupportMicroservice.GetEnquiryMessagesAsync(this.EnquiryId, 1, null);
         if (response != null)
         {
             var list = response.Collection as List<EnquiryMessageDTO>;

@@ -9,7 +9,6 @@ using StudentEngage.Models.Dtos.MicroServices.StudentSupport;
 using CaldaTia.Core.Environment;
 using CaldaTia.Core.ViewModels.Base;
 using CaldaTia.Core.ViewModels.Dto.Support;
-using CaldaTia.Details;
 using CaldaTia.Localization.Resources;
 
 namespace CaldaTia.Core.ViewModels.Support;

@@ -10,7 +10,6 @@ using CaldaTia.Core.Environment;
 using CaldaTia.Core.NavigationParameters;
 using CaldaTia.Core.ViewModels.Base;
 using CaldaTia.Core.ViewModels.Dto;
-using CaldaTia.Delegates.Commands;
 using CaldaTia.Localization.Resources;
 
 namespace CaldaTia.Core.ViewModels.Support;

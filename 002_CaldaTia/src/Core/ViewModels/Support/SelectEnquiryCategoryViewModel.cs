@@ -11,7 +11,6 @@ using System;
 using System.Reactive;
 using System.Threading.Tasks;
 using CaldaTia.Core.Extensions;
-using CaldaTia.Core.Environment.Interfaces;
 using System.Collections.Generic;
 using System.Threading;
 using System.Linq;

@@ -12,7 +12,7 @@ using CaldaTia.Core.Environment;
 using CaldaTia.Core.Helper;
 using CaldaTia.Core.ViewModels.Base;
 using CaldaTia.Core.ViewModels.Dto;
-using CaldaTia.Core.ViewModels.MenuBased;
+using StudentEngage.Models.Timetable;
 using CaldaTia.Localization.Resources;
 using Microsoft.Maui.Devices;
 

@@ -1,3 +1,4 @@
+using StudentEngage.Models.Dtos.UserTasks;
 namespace CaldaTia.Shared.UserTasks.Navigation;
 
 /// <summary>

@@ -1,6 +1,7 @@
 using ReactiveUI;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
+using CaldaTia.Core.ViewModels.Dto;
 
 namespace StudentEngage.Models.Timetable
 {

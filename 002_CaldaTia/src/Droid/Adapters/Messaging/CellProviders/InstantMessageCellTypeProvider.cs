@@ -2,6 +2,8 @@ using System;
 using CaldaTia.Core.Environment;
 using CaldaTia.Core.Messages;
 using CaldaTia.Core.Messages.ThreadProviders;
+using StudentEngage.Models;
+using StudentEngage.Models.Dtos.InstantMessaging;
 
 namespace CaldaTia.Droid.Adapters.Messaging.CellProviders
 {
@@ -10,7 +12,7 @@ namespace CaldaTia.Droid.Adapters.Messaging.CellProviders
     /// </summary>
     public class InstantMessageCellTypeProvider
     {
-        public static InstantMessageCellType Get(InstantMessage instantMessage, MessageThreadProvider messageThreadProvider)
+        public static InstantMessageCellType Get(InstantMessageDTO instantMessage, MessageThreadProvider messageThreadProvider)
         {
             // A message still sending takes this branch before ownership is checked; a file that
             // is still sending has no case here and falls through to the checks below.

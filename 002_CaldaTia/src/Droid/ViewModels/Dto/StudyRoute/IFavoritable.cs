@@ -1,4 +1,3 @@
-using StudentEngage.Models.Dto.StudyRoute;
 
 namespace CaldaTia.Droid.ViewModels.Dto.StudyRoute;
 

@@ -1,3 +1,4 @@
+using StudentEngage.Models.Dtos.UserTasks;
 using CaldaTia.Core.Services.Menus;
 using CaldaTia.Localization.Resources;
 

@@ -1,0 +1,290 @@
+// Stand-in for small AndroidX pieces (Xamarin.AndroidX.*): CardView, NestedScrollView, DrawerLayout
+// (drawers open/close; Host: OpenDrawer), SwipeRefreshLayout (Host: PullToRefresh), ContextCompat,
+// ActivityCompat, FileProvider, ResourcesCompat, GravityCompat, ViewCompat and the accessibility compat types.
+using System;
+using Android.App;
+using Android.Content;
+using Android.Content.PM;
+using Android.Graphics;
+using Android.Graphics.Drawables;
+using Android.OS;
+using Android.Runtime;
+using Android.Util;
+using Android.Views;
+using Android.Widget;
+
+namespace AndroidX.CardView.Widget
+{
+    public class CardView : FrameLayout
+    {
+        public CardView(Context context) : base(context) { }
+        public CardView(Context context, IAttributeSet attrs) : base(context, attrs) { }
+        public CardView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
+        public float CardElevation { get; set; }
+        public float Radius { get; set; }
+        public Color CardBackgroundColor { get; private set; }
+        public void SetCardBackgroundColor(Color color) => CardBackgroundColor = color;
+        public void SetCardBackgroundColor(int color) => CardBackgroundColor = new Color(color);
+        public bool UseCompatPadding { get; set; }
+    }
+}
+
+namespace AndroidX.Core.Widget
+{
+    public class NestedScrollView : FrameLayout
+    {
+        public NestedScrollView(Context context) : base(context) { }
+        public NestedScrollView(Context context, IAttributeSet attrs) : base(context, attrs) { }
+        public NestedScrollView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
+        public void ScrollTo(int x, int y) { }
+        public void SmoothScrollTo(int x, int y) { }
+        public bool FullScroll(FocusSearchDirection direction) => true;
+    }
+}
+
+namespace AndroidX.Core.View
+{
+    public static class GravityCompat
+    {
+        public const int Start = 8388611;
+        public const int End = 8388613;
+        public static int GetAbsoluteGravity(int gravity, int layoutDirection) => gravity == Start ? 3 : gravity == End ? 5 : gravity;
+    }
+
+    public class AccessibilityDelegateCompat : Java.Lang.Object
+    {
+        public virtual void OnInitializeAccessibilityNodeInfo(Android.Views.View host, AndroidX.Core.View.Accessibility.AccessibilityNodeInfoCompat info) { }
+        public virtual bool PerformAccessibilityAction(Android.Views.View host, int action, Bundle args) => false;
+    }
+
+    public static class ViewCompat
+    {
+        public static void SetAccessibilityDelegate(Android.Views.View v, AccessibilityDelegateCompat @delegate) => v.AccessibilityDelegate = @delegate;
+        public static void SetAccessibilityHeading(Android.Views.View v, bool isHeading) => v.AccessibilityHeading = isHeading;
+        public static void SetImportantForAccessibility(Android.Views.View v, int mode) => v.ImportantForAccessibility = (ImportantForAccessibility)mode;
+        public static void SetElevation(Android.Views.View v, float elevation) => v.Elevation = elevation;
+        public static void SetBackgroundTintList(Android.Views.View v, Android.Content.Res.ColorStateList tint) { }
+        public static void SetNestedScrollingEnabled(Android.Views.View v, bool enabled) { }
+        public static int GenerateViewId() => Android.Host.ResourceRegistry.GetOrAddViewId("generated_" + Guid.NewGuid().ToString("N"));
+
+        /// <summary>Host: the accessibility actions a view's delegate offers (label per action id).</summary>
+        public static IReadOnlyList<AndroidX.Core.View.Accessibility.AccessibilityNodeInfoCompat.AccessibilityActionCompat> GetAccessibilityActions(Android.Views.View v)
+        {
+            if (v.AccessibilityDelegate is not AccessibilityDelegateCompat d) return Array.Empty<AndroidX.Core.View.Accessibility.AccessibilityNodeInfoCompat.AccessibilityActionCompat>();
+            var info = new AndroidX.Core.View.Accessibility.AccessibilityNodeInfoCompat();
+            d.OnInitializeAccessibilityNodeInfo(v, info);
+            return info.ActionList;
+        }
+
+        /// <summary>Host: performs an accessibility action (as TalkBack's actions menu would).</summary>
+        public static bool PerformAccessibilityAction(Android.Views.View v, int action, Bundle args) =>
+            v.AccessibilityDelegate is AccessibilityDelegateCompat d && d.PerformAccessibilityAction(v, action, args);
+    }
+}
+
+namespace AndroidX.Core.View.Accessibility
+{
+    public class AccessibilityNodeInfoCompat : Java.Lang.Object
+    {
+        private readonly List<AccessibilityActionCompat> _actions = new();
+        public IReadOnlyList<AccessibilityActionCompat> ActionList => _actions;
+        public void AddAction(AccessibilityActionCompat action) => _actions.Add(action);
+        public bool RemoveAction(AccessibilityActionCompat action) => _actions.Remove(action);
+        public string ContentDescription { get; set; }
+        public bool Heading { get; set; }
+        public string ClassName { get; set; }
+
+        public class AccessibilityActionCompat : Java.Lang.Object
+        {
+            public AccessibilityActionCompat(int actionId, string label) { Id = actionId; Label = label; }
+            public AccessibilityActionCompat(int actionId, Java.Lang.ICharSequence label) : this(actionId, label?.ToString()) { }
+            public int Id { get; }
+            public string Label { get; }
+            public static AccessibilityActionCompat ActionClick { get; } = new AccessibilityActionCompat(16, (string)null);
+        }
+    }
+}
+
+namespace AndroidX.Core.Content
+{
+    public static class ContextCompat
+    {
+        public static Color GetColor(Context context, int id) => context.Resources.GetColor(id);
+        public static Drawable GetDrawable(Context context, int id) => context.Resources.GetDrawable(id);
+        public static Android.Content.Res.ColorStateList GetColorStateList(Context context, int id) => Android.Content.Res.ColorStateList.ValueOf(GetColor(context, id));
+        public static Permission CheckSelfPermission(Context context, string permission) => context.CheckSelfPermission(permission);
+        public static void StartActivity(Context context, Intent intent, Bundle options) => context.StartActivity(intent);
+        public static Java.IO.File[] GetExternalFilesDirs(Context context, string type) => new[] { context.GetExternalFilesDir(type) };
+    }
+
+    /// <summary>Shares a file with other apps; here its URI is the file's own file:// URI.</summary>
+    public class FileProvider : Java.Lang.Object
+    {
+        public static Android.Net.Uri GetUriForFile(Context context, string authority, Java.IO.File file) => Android.Net.Uri.FromFile(file);
+    }
+}
+
+namespace AndroidX.Core.Content.Resources
+{
+    public static class ResourcesCompat
+    {
+        public static Typeface GetFont(Context context, int id) => Typeface.FromResource(id);
+        public static Drawable GetDrawable(Android.Content.Res.Resources res, int id, Android.Content.Res.Resources.Theme theme) => res.GetDrawable(id);
+        public static Color GetColor(Android.Content.Res.Resources res, int id, Android.Content.Res.Resources.Theme theme) => res.GetColor(id);
+    }
+}
+
+namespace AndroidX.Core.App
+{
+    public static class ActivityCompat
+    {
+        public static void RequestPermissions(Activity activity, string[] permissions, int requestCode) => activity.RequestPermissions(permissions, requestCode);
+        public static bool ShouldShowRequestPermissionRationale(Activity activity, string permission) => activity.ShouldShowRequestPermissionRationale(permission);
+        public static void FinishAffinity(Activity activity) => activity.FinishAffinity();
+    }
+}
+
+namespace AndroidX.DrawerLayout.Widget
+{
+    /// <summary>Content plus drawers (children whose layout_gravity is start/left/end/right). Host: IsDrawerOpen / OpenDrawer.</summary>
+    public class DrawerLayout : ViewGroup
+    {
+        public const int LockModeUnlocked = 0;
+        public const int LockModeLockedClosed = 1;
+        public const int LockModeLockedOpen = 2;
+
+        private readonly HashSet<Android.Views.View> _open = new();
+        private readonly List<IDrawerListener> _listeners = new();
+
+        public DrawerLayout(Context context) : base(context) { }
+        public DrawerLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
+        public DrawerLayout(Context context, IAttributeSet attrs, int defStyle) : base(context, attrs, defStyle) { }
+        protected DrawerLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
+
+        public interface IDrawerListener
+        {
+            void OnDrawerClosed(Android.Views.View drawerView);
+            void OnDrawerOpened(Android.Views.View drawerView);
+            void OnDrawerSlide(Android.Views.View drawerView, float slideOffset);
+            void OnDrawerStateChanged(int newState);
+        }
+
+        public class DrawerOpenedEventArgs : EventArgs { public DrawerOpenedEventArgs(Android.Views.View v) { DrawerView = v; } public Android.Views.View DrawerView { get; } }
+        public class DrawerClosedEventArgs : EventArgs { public DrawerClosedEventArgs(Android.Views.View v) { DrawerView = v; } public Android.Views.View DrawerView { get; } }
+
+        public event EventHandler<DrawerOpenedEventArgs> DrawerOpened;
+        public event EventHandler<DrawerClosedEventArgs> DrawerClosed;
+
+        public void AddDrawerListener(IDrawerListener listener) => _listeners.Add(listener);
+        public void RemoveDrawerListener(IDrawerListener listener) => _listeners.Remove(listener);
+        public void SetDrawerListener(IDrawerListener listener) { _listeners.Clear(); if (listener != null) _listeners.Add(listener); }
+        public int DrawerLockMode { get; private set; }
+        public void SetDrawerLockMode(int lockMode) => DrawerLockMode = lockMode;
+        public void SetDrawerLockMode(int lockMode, int edgeGravity) => DrawerLockMode = lockMode;
+        public void SetScrimColor(Color color) { }
+        public void SetDrawerShadow(int resId, int gravity) { }
+
+        public override ViewGroup.LayoutParams GenerateLayoutParams(IAttributeSet attrs) => new LayoutParams(Context, attrs);
+        protected override bool CheckLayoutParams(ViewGroup.LayoutParams p) => p is LayoutParams;
+        protected override ViewGroup.LayoutParams GenerateLayoutParams(ViewGroup.LayoutParams p) => p is MarginLayoutParams m ? new LayoutParams(m) : new LayoutParams(p);
+
+        public new class LayoutParams : MarginLayoutParams
+        {
+            public LayoutParams(int width, int height) : base(width, height) { }
+            public LayoutParams(ViewGroup.LayoutParams p) : base(p) { }
+            public LayoutParams(MarginLayoutParams source) : base(source) { if (source is LayoutParams l) Gravity = l.Gravity; }
+            public LayoutParams(Context c, IAttributeSet attrs) : base(c, attrs)
+            {
+                var g = (attrs as Android.Host.XmlAttributeSet)?.Android("layout_gravity");
+                Gravity = g switch { "start" => AndroidX.Core.View.GravityCompat.Start, "left" => 3, "end" => AndroidX.Core.View.GravityCompat.End, "right" => 5, _ => 0 };
+            }
+            public int Gravity { get; set; }
+        }
+
+        private static bool Matches(int drawerGravity, int gravity)
+        {
+            int a = AndroidX.Core.View.GravityCompat.GetAbsoluteGravity(drawerGravity, 0), b = AndroidX.Core.View.GravityCompat.GetAbsoluteGravity(gravity, 0);
+            return a != 0 && (a & 7) == (b & 7);
+        }
+
+        /// <summary>The drawer child for a gravity (AndroidX.Core.View.GravityCompat.Start ...), or null.</summary>
+        public Android.Views.View FindDrawer(int gravity) =>
+            Children.FirstOrDefault(c => c.LayoutParameters is LayoutParams lp && Matches(lp.Gravity, gravity));
+
+        /// <summary>Host: the drawer children (closed ones are not on screen).</summary>
+        public IEnumerable<Android.Views.View> Drawers => Children.Where(c => c.LayoutParameters is LayoutParams lp && lp.Gravity != 0);
+
+        public bool IsDrawerOpen(Android.Views.View drawer) => _open.Contains(drawer);
+        public bool IsDrawerOpen(int drawerGravity) => FindDrawer(drawerGravity) is { } d && _open.Contains(d);
+        public bool IsDrawerVisible(int drawerGravity) => IsDrawerOpen(drawerGravity);
+
+        public void OpenDrawer(int gravity) { if (FindDrawer(gravity) is { } d) OpenDrawer(d); }
+        public void OpenDrawer(int gravity, bool animate) => OpenDrawer(gravity);
+        public void OpenDrawer(Android.Views.View drawer)
+        {
+            if (!_open.Add(drawer)) return;
+            foreach (var l in _listeners.ToArray()) { l.OnDrawerSlide(drawer, 1f); l.OnDrawerOpened(drawer); }
+            DrawerOpened?.Invoke(this, new DrawerOpenedEventArgs(drawer));
+        }
+
+        public void CloseDrawer(int gravity) { if (FindDrawer(gravity) is { } d) CloseDrawer(d); }
+        public void CloseDrawer(int gravity, bool animate) => CloseDrawer(gravity);
+        public void CloseDrawer(Android.Views.View drawer)
+        {
+            if (!_open.Remove(drawer)) return;
+            foreach (var l in _listeners.ToArray()) { l.OnDrawerSlide(drawer, 0f); l.OnDrawerClosed(drawer); }
+            DrawerClosed?.Invoke(this, new DrawerClosedEventArgs(drawer));
+        }
+
+        public void CloseDrawers() { foreach (var d in _open.ToArray()) CloseDrawer(d); }
+    }
+}
+
+namespace AndroidX.SwipeRefreshLayout.Widget
+{
+    /// <summary>Pull-to-refresh: Refreshing shows the spinner; a pull (Host: PullToRefresh) sets it and raises Refresh.</summary>
+    public class SwipeRefreshLayout : ViewGroup
+    {
+        private bool _refreshing;
+        private IOnRefreshListener _listener;
+
+        public SwipeRefreshLayout(Context context) : base(context) { }
+        public SwipeRefreshLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
+        protected SwipeRefreshLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
+
+        public interface IOnRefreshListener
+        {
+            void OnRefresh();
+        }
+
+        public event EventHandler Refresh;
+
+        public bool Refreshing
+        {
+            get => _refreshing;
+            set => SetField(ref _refreshing, value);
+        }
+
+        public void SetOnRefreshListener(IOnRefreshListener listener) => _listener = listener;
+        public void SetColorSchemeColors(params int[] colors) { }
+        public void SetColorSchemeResources(params int[] colorResIds) { }
+        public void SetProgressBackgroundColorSchemeColor(int color) { }
+        public void SetProgressViewOffset(bool scale, int start, int end) { }
+        public void SetDistanceToTriggerSync(int distance) { }
+
+        /// <summary>Whether the child can still scroll up (then a pull scrolls it instead of refreshing).</summary>
+        public virtual bool CanChildScrollUp() => false;
+
+        /// <summary>Host: a pull down from the top. Taken when shown, enabled, not refreshing and the child is at its top.</summary>
+        public bool PullToRefresh()
+        {
+            if (!IsShown || !Enabled || _refreshing || CanChildScrollUp()) return false;
+            var move = new MotionEvent(MotionEventActions.Move);
+            OnInterceptTouchEvent(move);
+            Refreshing = true;
+            _listener?.OnRefresh();
+            Refresh?.Invoke(this, EventArgs.Empty);
+            return true;
+        }
+    }
+}

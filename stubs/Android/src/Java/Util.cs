@@ -1,0 +1,50 @@
+// Stand-in for Java.Util.Locale (Mono.Android): a language tag; Default is the process's current culture.
+using System.Globalization;
+
+namespace Java.Util
+{
+    public class Locale : Java.Lang.Object
+    {
+        private static Locale _default;
+
+        public Locale(string language) : this(language, "") { }
+
+        public Locale(string language, string country)
+        {
+            Language = (language ?? "").ToLowerInvariant();
+            Country = (country ?? "").ToUpperInvariant();
+        }
+
+        public string Language { get; }
+        public string Country { get; }
+        public string DisplayName => TryCulture()?.DisplayName ?? ToLanguageTag();
+
+        /// <summary>The default locale; setting it also sets the current .NET culture (as Java formatting follows it).</summary>
+        public static Locale Default
+        {
+            get => _default ??= new Locale(CultureInfo.CurrentCulture.TwoLetterISOLanguageName, "");
+            set
+            {
+                _default = value;
+                var culture = value?.TryCulture();
+                if (culture != null)
+                {
+                    CultureInfo.CurrentCulture = culture;
+                    CultureInfo.CurrentUICulture = culture;
+                    CultureInfo.DefaultThreadCurrentCulture = culture;
+                    CultureInfo.DefaultThreadCurrentUICulture = culture;
+                }
+            }
+        }
+
+        public string ToLanguageTag() => string.IsNullOrEmpty(Country) ? Language : Language + "-" + Country;
+
+        private CultureInfo TryCulture()
+        {
+            try { return CultureInfo.GetCultureInfo(ToLanguageTag()); }
+            catch (CultureNotFoundException) { return null; }
+        }
+
+        public override string ToString() => string.IsNullOrEmpty(Country) ? Language : Language + "_" + Country;
+    }
+}
