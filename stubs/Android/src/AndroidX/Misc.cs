@@ -208,11 +208,20 @@ namespace AndroidX.DrawerLayout.Widget
         }
 
         /// <summary>The drawer child for a gravity (AndroidX.Core.View.GravityCompat.Start ...), or null.</summary>
+        /// <remarks>A layout whose drawer child has no layout_gravity gets its second child as the start drawer.</remarks>
         public Android.Views.View FindDrawer(int gravity) =>
-            Children.FirstOrDefault(c => c.LayoutParameters is LayoutParams lp && Matches(lp.Gravity, gravity));
+            Children.FirstOrDefault(c => c.LayoutParameters is LayoutParams lp && Matches(lp.Gravity, gravity))
+            ?? (!Children.Any(c => c.LayoutParameters is LayoutParams { Gravity: not 0 }) && Matches(AndroidX.Core.View.GravityCompat.Start, gravity) ? Children.Skip(1).FirstOrDefault() : null);
 
         /// <summary>Host: the drawer children (closed ones are not on screen).</summary>
-        public IEnumerable<Android.Views.View> Drawers => Children.Where(c => c.LayoutParameters is LayoutParams lp && lp.Gravity != 0);
+        public IEnumerable<Android.Views.View> Drawers
+        {
+            get
+            {
+                var withGravity = Children.Where(c => c.LayoutParameters is LayoutParams lp && lp.Gravity != 0).ToList();
+                return withGravity.Count > 0 ? withGravity : Children.Skip(1);
+            }
+        }
 
         public bool IsDrawerOpen(Android.Views.View drawer) => _open.Contains(drawer);
         public bool IsDrawerOpen(int drawerGravity) => FindDrawer(drawerGravity) is { } d && _open.Contains(d);

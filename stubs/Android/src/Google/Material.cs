@@ -27,10 +27,11 @@ namespace Google.Android.Material.BottomNavigation
         private IOnNavigationItemReselectedListener _reselected;
         private int _selectedId;
 
-        public BottomNavigationView(Context context) : base(context) { }
+        public BottomNavigationView(Context context) : base(context) { _menu.Changed += OnMenuChanged; }
         public BottomNavigationView(Context context, IAttributeSet attrs) : this(context, attrs, 0) { }
         public BottomNavigationView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr)
         {
+            _menu.Changed += OnMenuChanged;
             if (attrs is XmlAttributeSet a && a.App("menu") is { } m && ResourceRegistry.ResolveReference(m) is var id && id != 0) InflateMenu(id);
         }
         protected BottomNavigationView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
@@ -56,16 +57,21 @@ namespace Google.Android.Material.BottomNavigation
 
         public IMenu Menu => _menu;
         public int MaxItemCount => 5;
+
+        private void OnMenuChanged(object sender, EventArgs e)
+        {
+            if (_menu.Size() > 0 && _menu.FindItem(_selectedId) == null)
+            {
+                _selectedId = _menu.GetItem(0).ItemId;
+                foreach (var i in _menu.Items) i.SetChecked(i.ItemId == _selectedId);
+            }
+        }
         public int LabelVisibilityMode { get; set; } = BottomNavigation.LabelVisibilityMode.LabelVisibilityAuto;
         public bool ItemHorizontalTranslationEnabled { get; set; }
         public global::Android.Content.Res.ColorStateList ItemIconTintList { get; set; }
         public global::Android.Content.Res.ColorStateList ItemTextColor { get; set; }
 
-        public void InflateMenu(int resId)
-        {
-            _menu.Inflate(resId);
-            if (_selectedId == 0 && _menu.Size() > 0) { _selectedId = _menu.GetItem(0).ItemId; ((MenuItem)_menu.GetItem(0)).SetChecked(true); }
-        }
+        public void InflateMenu(int resId) => _menu.Inflate(resId);
 
         public void SetOnNavigationItemSelectedListener(IOnNavigationItemSelectedListener listener) => _selected = listener;
         public void SetOnNavigationItemReselectedListener(IOnNavigationItemReselectedListener listener) => _reselected = listener;
@@ -103,6 +109,33 @@ namespace Google.Android.Material.BottomNavigation
         }
 
         public bool SelectItem(string title) => _menu.FindItemByTitle(title) is { } i && SelectItem(i);
+
+        private readonly Dictionary<int, Badge.BadgeDrawable> _badges = new();
+
+        /// <summary>The badge (a count) on a tab, made if missing. Host: Badges.</summary>
+        public Badge.BadgeDrawable GetOrCreateBadge(int menuItemId) => _badges.TryGetValue(menuItemId, out var b) ? b : _badges[menuItemId] = new Badge.BadgeDrawable();
+        public Badge.BadgeDrawable GetBadge(int menuItemId) => _badges.TryGetValue(menuItemId, out var b) ? b : null;
+        public void RemoveBadge(int menuItemId) => _badges.Remove(menuItemId);
+
+        /// <summary>Host: the badges shown, by menu item id.</summary>
+        public IReadOnlyDictionary<int, Badge.BadgeDrawable> Badges => _badges;
+    }
+}
+
+namespace Google.Android.Material.Badge
+{
+    /// <summary>A count (or dot) shown on a tab.</summary>
+    public class BadgeDrawable : global::Android.Graphics.Drawables.Drawable
+    {
+        public int Number { get; set; }
+        public bool HasNumber => Number > 0;
+        public int MaxCharacterCount { get; set; } = 4;
+        public int BackgroundColor { get; set; }
+        public int BadgeTextColor { get; set; }
+        public bool IsVisible { get; private set; } = true;
+        public bool SetVisible(bool visible) { IsVisible = visible; return true; }
+        public void ClearNumber() => Number = 0;
+        public override string Describe() => HasNumber ? Number.ToString() : "dot";
     }
 }
 
@@ -159,6 +192,18 @@ namespace Google.Android.Material.Navigation
         }
 
         public void AddHeaderView(View view) { _headers.Add(view); _headerContainer.AddView(view); }
+
+        /// <summary>In a layout, the navigation view's first child is its header (the app's layouts convention).</summary>
+        protected override void OnFinishInflate()
+        {
+            base.OnFinishInflate();
+            var first = Children.FirstOrDefault(c => c != _headerContainer);
+            if (first != null && _headers.Count == 0)
+            {
+                RemoveView(first);
+                AddHeaderView(first);
+            }
+        }
         public void RemoveHeaderView(View view) { _headers.Remove(view); _headerContainer.RemoveView(view); }
         public void InflateMenu(int resId) => _menu.Inflate(resId);
         public void SetNavigationItemSelectedListener(IOnNavigationItemSelectedListener listener) => _listener = listener;

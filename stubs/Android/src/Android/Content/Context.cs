@@ -60,7 +60,13 @@ namespace Android.Content
             _ => null
         };
 
-        public virtual void StartActivity(Intent intent) => ActivityHost.StartActivity(this, intent, -1, null);
+        /// <summary>Outside an activity, Android requires ActivityFlags.NewTask (and throws without it).</summary>
+        public virtual void StartActivity(Intent intent)
+        {
+            if (!intent.Flags.HasFlag(ActivityFlags.NewTask))
+                throw new Java.Lang.RuntimeException("AndroidRuntimeException: Calling startActivity() from outside of an Activity context requires the FLAG_ACTIVITY_NEW_TASK flag.");
+            ActivityHost.StartActivity(this, intent, -1, null);
+        }
         public void StartActivity(Type type) => StartActivity(new Intent(this, type));
 
         public string GetString(int resId) => Resources.GetString(resId);
@@ -95,6 +101,13 @@ namespace Android.Content
         }
 
         public override Context BaseContext => _base ?? this;
+
+        /// <summary>Starts through the base context (an activity needs no NewTask flag).</summary>
+        public override void StartActivity(Intent intent)
+        {
+            if (_base != null && _base != this) _base.StartActivity(intent);
+            else base.StartActivity(intent);
+        }
         public override Resources Resources => _resources ?? (_base != null && _base != this ? _base.Resources : base.Resources);
 
         /// <summary>Sets the base context; activities and the application get theirs from ActivityHost when created.</summary>

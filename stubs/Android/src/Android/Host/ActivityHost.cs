@@ -105,7 +105,7 @@ namespace Android.Host
         /// </summary>
         public static void Launch(Assembly appAssembly)
         {
-            if (!MainLoop.Current.IsInstalled) MainLoop.Current.Install();
+            MainLoop.Current.Install();
             if (Application == null) StartApplication(appAssembly);
             var intent = new Intent(Application, FindLauncherActivity(appAssembly)).SetAction(Intent.ActionMain).AddCategory(Intent.CategoryLauncher).AddFlags(ActivityFlags.NewTask);
             StartActivity(Application, intent, -1, null);

@@ -56,19 +56,26 @@ namespace Android.Host
 
         public int QueuedCount { get { lock (_gate) return _queue.Count(i => !i.Cancelled); } }
 
-        /// <summary>Makes the calling thread the main thread: sets its SynchronizationContext and RxApp.MainThreadScheduler.</summary>
+        /// <summary>Makes the calling thread the main thread: sets its SynchronizationContext and RxApp.MainThreadScheduler (and registers the View command binder with ReactiveUI; HTTP requests in flight count as pending operations, see HttpWork).</summary>
         public void Install()
         {
             _thread = Thread.CurrentThread;
             SynchronizationContext.SetSynchronizationContext(SynchronizationContext);
             RxApp.MainThreadScheduler = Scheduler;
+            ViewCommandBinder.Register();
+            HttpWork.Install();
         }
 
+        private int _pumpDepth;
+
+        /// <summary>The pumping thread is the main thread; a pump from another thread (a new test) moves the loop there, unless a pump is running.</summary>
         private void EnsureThread()
         {
-            if (_thread == null) Install();
-            if (Thread.CurrentThread != _thread)
-                throw new InvalidOperationException("The main loop is pumped only from the thread that installed it.");
+            if (_thread != Thread.CurrentThread)
+            {
+                if (_pumpDepth > 0) throw new InvalidOperationException("The main loop is being pumped on another thread.");
+                Install();
+            }
             if (SynchronizationContext.Current != SynchronizationContext)
                 SynchronizationContext.SetSynchronizationContext(SynchronizationContext);
         }
@@ -122,6 +129,7 @@ namespace Android.Host
 
         private void Run(Item item)
         {
+            _pumpDepth++;
             try { item.Action(); }
             catch (Exception e)
             {
@@ -129,6 +137,7 @@ namespace Android.Host
                 if (handler == null) throw;
                 handler(e);
             }
+            finally { _pumpDepth--; }
         }
 
         /// <summary>Runs one due action; false if none is due.</summary>
@@ -192,6 +201,7 @@ namespace Android.Host
         public void Clear()
         {
             lock (_gate) _queue.Clear();
+            HttpWork.Forget();
             Interlocked.Exchange(ref _pendingOperations, 0);
         }
 

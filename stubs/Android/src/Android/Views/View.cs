@@ -200,7 +200,12 @@ namespace Android.Views
 
         public bool IsFocused => _isFocused;
         public bool HasFocus => _isFocused;
-        public bool RequestFocus() { _isFocused = true; return true; }
+        public bool RequestFocus()
+        {
+            _isFocused = true;
+            if (Context is Android.App.Activity a) a.CurrentFocus = this;
+            return true;
+        }
         public void ClearFocus() => _isFocused = false;
 
         public object AccessibilityDelegate { get; set; }

@@ -35,7 +35,7 @@ namespace Android.Views
             if (child.Parent != null)
                 throw new Java.Lang.RuntimeException("IllegalStateException: The specified child already has a parent. You must call removeView() on the child's parent first.");
             if (child.LayoutParameters == null || !CheckLayoutParams(child.LayoutParameters))
-                child.LayoutParameters = GenerateLayoutParams(child.LayoutParameters);
+                child.LayoutParameters = GenerateLayoutParams(child.LayoutParameters ?? GenerateDefaultLayoutParams());
             child.Parent = this;
             if (index < 0 || index > _children.Count) _children.Add(child); else _children.Insert(index, child);
             OnViewAdded(child);

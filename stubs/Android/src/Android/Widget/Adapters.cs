@@ -260,6 +260,8 @@ namespace Android.Widget
             if (position < 0 || position >= Count || !IsShown || !Enabled) return false;
             var view = GetItemView(position);
             if (RawAdapter is IListAdapter la && !la.IsEnabled(position)) return false;
+            // A row with its own click listener takes the tap itself (the list's item click does not fire).
+            if (view != null && view.HasOnClickListeners) return view.Tap();
             return PerformItemClick(view, position, GetItemIdAtPosition(position));
         }
 
