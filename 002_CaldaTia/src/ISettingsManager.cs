@@ -35,6 +35,11 @@ namespace CaldaTia
         AndroidNotificationsPermissionRequested,
         ApplicationProgressEnabled,
         TasksEnabled,
-        KeyDatesEnabled
+        KeyDatesEnabled,
+        /// <summary>
+        /// The device's push-notification (Firebase) token, saved when Firebase issues it.
+        /// </summary>
+        FirebaseToken,
+        InstitutionCode
     }
 }

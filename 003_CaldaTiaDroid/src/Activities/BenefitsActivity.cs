@@ -4,17 +4,15 @@ using Android.Content.PM;
 using ReactiveUI;
 using CaldaTia.Core.ViewModels.Benefits;
 using CaldaTia.Core.ViewModels.Dto;
-using CaldaTia.Domain;
+using StudentEngage.Models.Dtos.Benefits;
 using CaldaTia.Droid.Activities.Base;
-using CaldaTia.Droid.ActivitiesUiUpdate.Base;
-using CaldaTia.Droid.ActivitiesUiUpdate.Benefits;
 using CaldaTia.Droid.Adapters;
-using CaldaTia.Droid.Extensions;
+using CaldaTia.Droid.Infrastructure.Extensions;
 
 namespace CaldaTia.Droid.Activities
 {
     [Activity(Label = "Benefits", ScreenOrientation = ScreenOrientation.Portrait)]
-    class BenefitsActivity : PagedListAppCompatActivityBase<BenefitsViewModel, ApiBenefitPreviewViewModel, ApiBenefitPreview>
+    class BenefitsActivity : PagedListAppCompatActivityBase<BenefitsViewModel, ApiBenefitPreviewViewModel, ApiBenefitPreviewDTO>
 
     {
         protected override void OnCreate(Android.OS.Bundle savedInstanceState)
@@ -42,7 +40,7 @@ namespace CaldaTia.Droid.Activities
                 AddSearchIconToToolbarWithAction();
             }
 
-            ListView.Adapter = new ElevatedItemsReactiveListAdapter<ApiBenefitPreviewViewModel>(ViewModel.Items, (x, p) => new BenefitListViewItem(this, x, p));
+            ListView.Adapter = new ElevatedItemsListAdapter<ApiBenefitPreviewViewModel>(ViewModel.Items, (x, p) => new BenefitListViewItem(this, x, p));
             ListView.ItemClick += (sender, args) =>
             {
                 // Clearing first makes the next assignment a real change even when the same row is

@@ -1,7 +1,7 @@
 using AndroidX.RecyclerView.Widget;
 using Android.Views;
 using Android.Widget;
-using CaldaTia.Core.IocCommon;
+using static CaldaTia.Core.IocCommon;
 using CaldaTia.Droid.Infrastructure.Extensions;
 
 namespace CaldaTia.Droid.ViewHolders

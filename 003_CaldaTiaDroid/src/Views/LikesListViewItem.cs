@@ -6,7 +6,6 @@ using ReactiveUI;
 using CaldaTia.Core.ViewModels.Dto.General;
 using CaldaTia.Core.ViewModels.Dto.Groups;
 using CaldaTia.Droid.Infrastructure.Extensions;
-using CaldaTia.Droid.Infrastructure.Renderers;
 using CaldaTia.Droid.Infrastructure;
 using CaldaTia.Droid.Views.Base;
 using CaldaTia.Localization.Resources;

@@ -4,7 +4,6 @@ using Android.Views;
 using CaldaTia.Core.ViewModels.Dto;
 using ReactiveUI;
 using CaldaTia.Droid.Infrastructure.CustomViews;
-using CaldaTia.Droid.Views.StudentEngage;
 
 namespace CaldaTia.Droid.Views
 {

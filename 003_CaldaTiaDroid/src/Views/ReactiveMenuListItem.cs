@@ -3,7 +3,6 @@ using Android.Content;
 using Android.Views;
 using Android.Widget;
 using Plugin.CurrentActivity;
-using StudentEngage.Infrastructure.Toolbox;
 using CaldaTia.Core.Common;
 using CaldaTia.Droid.Infrastructure.Extensions;
 using ReactiveUI;

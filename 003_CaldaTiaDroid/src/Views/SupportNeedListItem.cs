@@ -2,12 +2,9 @@ using Android.Content;
 using Android.Graphics;
 using Android.Views;
 using ReactiveUI;
-using StudentEngage.SignUp.ViewModels;
 using CaldaTia.Core.ViewModels.Dto;
-using CaldaTia.Core.ViewModels.SignUp;
 using CaldaTia.Droid.Infrastructure.Extensions;
 using Color = Android.Graphics.Color;
-using CaldaTia.Droid.Infrastructure.Behaviours;
 using Android.Widget;
 
 namespace CaldaTia.Droid.Views

@@ -20,7 +20,6 @@ using CaldaTia.Droid.Views;
 using Square.Picasso;
 using System.Reactive.Subjects;
 using System.Reactive;
-using Xamarin.Essentials;
 
 namespace CaldaTia.Droid.Activities.Applications
 {

@@ -1,6 +1,7 @@
 using Android.Widget;
 using CaldaTia.Core.ViewModels.Dto;
-using CaldaTia.Droid.Extensions;
+using CaldaTia.Droid.Infrastructure.Extensions;
+using CaldaTia.Droid.Infrastructure.Interfaces;
 
 namespace CaldaTia.Droid.Activities.Applications
 {

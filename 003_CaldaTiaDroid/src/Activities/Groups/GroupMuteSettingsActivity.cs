@@ -8,7 +8,6 @@ using Android.Widget;
 using ReactiveUI;
 using StudentEngage.Models;
 using StudentEngage.Models.Dto.Groups;
-using CaldaTia.Core.IocCommon.Exceptions;
 using CaldaTia.Core.NavigationParameters;
 using CaldaTia.Core.ViewModels.Groups;
 using CaldaTia.Droid.Activities.Base;

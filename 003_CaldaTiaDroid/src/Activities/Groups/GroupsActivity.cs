@@ -21,13 +21,11 @@ using CaldaTia.Droid.Adapters.Groups;
 using CaldaTia.Droid.Infrastructure;
 using CaldaTia.Droid.Infrastructure.CustomViews;
 using CaldaTia.Droid.Infrastructure.Extensions;
-using CaldaTia.Droid.Infrastructure.GestureListeners;
 using CaldaTia.Droid.Infrastructure.Listeners;
 using CaldaTia.Droid.Infrastructure.Utilities.ViewPagerHelpers;
 using CaldaTia.Localization.Resources;
 using CaldaTia.Core.Environment;
 using CaldaTia.Core.ViewModels.Profile;
-using CaldaTia.Core.IocCommon.Settings;
 
 namespace CaldaTia.Droid.Activities.Groups
 {
@@ -64,7 +62,7 @@ namespace CaldaTia.Droid.Activities.Groups
             var groupsTabs = FindViewById<AccessibleTabLayout>(Resource.Id.groupsTabs)!;
             groupsTabs.SetupWithViewPager(Pager);
 
-            FloatingButton.SetButtonState(FloatingActionButtonState.New);
+            FloatingButton.SetButtonState(FloatingActionButtonState.Add);
             // Tints the button background in place with SrcIn, so the drawable's shape is kept and
             // only its colour changes.
             FloatingButton.Background.SetColorFilter(new PorterDuffColorFilter(ColorSettings.TorrarelColor3.ToColor(), PorterDuff.Mode.SrcIn));

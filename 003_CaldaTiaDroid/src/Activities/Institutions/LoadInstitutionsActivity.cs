@@ -12,7 +12,7 @@ using CaldaTia.Core.Extensions;
 
 namespace CaldaTia.Droid.Activities.Institutions
 {
-    [Activity(Theme = "@style/Theme.FullScreenWithBackground", ScreenOrientation = ScreenOrientation.Portrait)]
+    [Activity(MainLauncher = true, Theme = "@style/Theme.FullScreenWithBackground", ScreenOrientation = ScreenOrientation.Portrait)]
     public class LoadInstitutionsActivity : AppCompatActivityBase<LoadInstitutionsViewModel>
     {
         /// <summary>

@@ -8,6 +8,7 @@ using Android.Util;
 using Android.Views;
 using Android.Widget;
 using AndroidX.Core.Content;
+using AndroidX.Core.View;
 using AndroidX.Fragment.App;
 using AndroidX.ViewPager.Widget;
 using ReactiveUI;
@@ -19,7 +20,6 @@ using CaldaTia.Core;
 using CaldaTia.Core.Environment;
 using CaldaTia.Core.Extensions;
 using CaldaTia.Core.Helper;
-using CaldaTia.Core.Observables;
 using CaldaTia.Core.ViewModels.Dto.Home;
 using CaldaTia.Core.ViewModels.Main;
 using CaldaTia.Droid.Activities.Search;
@@ -93,9 +93,9 @@ namespace CaldaTia.Droid.Activities.Main
             // The permission prompt is shown at most once per install, and only for a logged-in
             // user. The flag is stored before the request, so a denial or a dismissed dialog is
             // never asked again from here.
-            if (AppEnvironment.Current.IsLoggedIn && SettingsHelper.Get(SettingKey.HasAskedForPostNotificationPermission) == null)
+            if (AppEnvironment.Current.IsLoggedIn && SettingsHelper.Get(SettingKey.AndroidNotificationsPermissionRequested) == null)
             {
-                SettingsHelper.Set(SettingKey.HasAskedForPostNotificationPermission, "true");
+                SettingsHelper.Set(SettingKey.AndroidNotificationsPermissionRequested, "true");
 
                 if (!PermissionUtils.PostNotificationsPermissionEnabled(this))
                 {
@@ -540,7 +540,7 @@ namespace CaldaTia.Droid.Activities.Main
                 // it each time.
                 ViewModel.DrawerMenuItems = DrawerMenuFactory.GetDrawerMenu(ViewModel?.HomeViewModel);
 
-                var topItems = ViewModel?.DrawerMenuItems.Where(x => x.NavigationMenuItemType == NavigationMenuItemType.Top)?.ToList();
+                var topItems = ViewModel?.DrawerMenuItems.Where(x => x.NavigationMenuItemType == NavigationMenuItemType.Item)?.ToList();
 
                 if (topItems == null)
                     return;
@@ -566,7 +566,7 @@ namespace CaldaTia.Droid.Activities.Main
                     // Extra styles for specific drawer items
                     switch (item.ViewState)
                     {
-                        case MainScreenSideMenuItem.Notifications:
+                        case MainScreenSideMenuItem.SupportHub:
                             // Extra gap between Notifications and following drawer item
                             int dp = 30;
                             // Converts 30 dp into pixels for the current screen density. For
@@ -575,7 +575,7 @@ namespace CaldaTia.Droid.Activities.Main
                             var layoutParams3 = topItem.LayoutParameters as ViewGroup.MarginLayoutParams;
                             layoutParams3.BottomMargin = pixels;
                             break;
-                        case MainScreenSideMenuItem.Changesetting:
+                        case MainScreenSideMenuItem.Settings:
                             // Move 'switch environment' closer to the bottom
                             var layoutParams6 = topItem.LayoutParameters as LinearLayout.LayoutParams;
                             layoutParams6.Gravity = GravityFlags.Bottom;

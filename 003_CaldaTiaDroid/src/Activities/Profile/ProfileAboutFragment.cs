@@ -45,8 +45,8 @@ namespace CaldaTia.Droid.Activities.Profile
             _view = inflater.Inflate(Resource.Layout.fragment_profile_about, container, false);
             // Bindings need _view, so they are set up only after inflating.
             SetBindings();
-            ProfileBioLabel.Text = Resources.BioCaps;
-            HobbiesAndInterestTextView.Text = Resources.HobbiesAndInterestsCaps;
+            ProfileBioLabel.Text = CaldaTia.Localization.Resources.AppResources.BioCaps;
+            HobbiesAndInterestTextView.Text = CaldaTia.Localization.Resources.AppResources.HobbiesAndInterestsCaps;
             return _view;
         }
 

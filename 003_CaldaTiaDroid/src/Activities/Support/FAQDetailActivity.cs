@@ -195,7 +195,7 @@ namespace CaldaTia.Droid.Activities.Support
                     // and name.
                     attachmentLayout.Click += async (sender, e) =>
                     {
-                        await _fileDownloadManager.DownloadSupportAttachmentAsync(attachment.Id.ToString(), attachment.FileName, SupportViewState.Detail);
+                        await _fileDownloadManager.DownloadSupportAttachmentAsync(attachment.Id.ToString(), attachment.FileName, SupportViewState.FAQS);
                     };
                     FilesLinearLayout.AddView(view);
                     FilesLinearLayout.SetVisibility(true);

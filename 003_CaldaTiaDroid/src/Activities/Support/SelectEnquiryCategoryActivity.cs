@@ -14,7 +14,6 @@ using CaldaTia.Droid.Activities.Base;
 using CaldaTia.Droid.Adapters.Base;
 using CaldaTia.Droid.Infrastructure;
 using CaldaTia.Droid.Infrastructure.Extensions;
-using CaldaTia.Droid.Native.Extensions;
 using CaldaTia.Droid.Views.Support;
 
 namespace CaldaTia.Droid.Activities.Support

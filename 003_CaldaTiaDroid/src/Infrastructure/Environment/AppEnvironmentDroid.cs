@@ -62,6 +62,16 @@ namespace CaldaTia.Droid.Infrastructure.Environment
         }
 
         /// <summary>
+        /// Creates the app's environment (it becomes Current) once App Center has started.
+        /// </summary>
+        public static new void Init(ITorrarelApiProvider apiProvider, IDialogService dialogService, IKeyValueStore secureStore, Settings settings, CaldaTia.Environment.IErrorDialogService errorDialogService, IDispatcherInvoker runOnUiThread,
+            IApplicationContext appContext, INavigationService navigationService, Func<ITorrarelApiClient> torrarelApiClientProvider, Action logoutAction)
+        {
+            StartAppCenter(settings);
+            new AppEnvironmentDroid(apiProvider, dialogService, secureStore, settings, errorDialogService, runOnUiThread, appContext, navigationService, torrarelApiClientProvider, logoutAction);
+        }
+
+        /// <summary>
         /// The literal placeholder key is used whenever settings carry no Android key, so analytics
         /// and crash reporting still start.
         /// </summary>

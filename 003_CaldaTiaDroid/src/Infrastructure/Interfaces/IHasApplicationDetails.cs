@@ -8,12 +8,18 @@ namespace CaldaTia.Droid.Infrastructure.Interfaces
     /// </summary>
     internal interface IHasApplicationDetails
     {
+        TextView CoursePriority { get; }
+
         TextView CourseName { get; }
 
         AutoHideTextView CourseCode { get; }
 
-        TextView StartDate { get; }
+        TwoPartTextView CampusName { get; }
 
-        TextView ApplicationDate { get; }
+        TwoPartTextView ApplicationStatusAndResponse { get; }
+
+        TwoPartTextView StartDate { get; }
+
+        TwoPartTextView ApplicationDate { get; }
     }
 }

@@ -8,6 +8,8 @@ using AndroidX.Core.Content;
 using Java.IO;
 using Microsoft.AppCenter.Crashes;
 using CaldaTia.Localization.Resources;
+using File = Java.IO.File;
+using Uri = Android.Net.Uri;
 
 namespace CaldaTia.Droid.Infrastructure.Utilities
 {

@@ -9,7 +9,6 @@ using ExifLib;
 using Java.IO;
 using Java.Lang;
 using Microsoft.AppCenter.Crashes;
-using StudentEngage.Utilities;
 using System;
 using System.Drawing;
 using System.IO;

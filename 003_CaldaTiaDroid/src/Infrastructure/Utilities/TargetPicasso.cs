@@ -41,7 +41,7 @@ namespace CaldaTia.Droid.Infrastructure.Utilities
         {
         }
 
-        public void OnBitmapFailed(Exception e, Drawable errorDrawable)
+        public void OnBitmapFailed(Java.Lang.Exception e, Drawable errorDrawable)
         {
         }
 

@@ -28,7 +28,7 @@ namespace CaldaTia.Droid.Infrastructure.Utilities
             if (URL.StartsWith("mailto:"))
             {
                 var email = URL.Substring("mailto:".Length);
-                var emailIntent = new Intent(Intent.ActionSendto, Uri.Parse("mailto:"));
+                var emailIntent = new Intent(Intent.ActionSendto, Android.Net.Uri.Parse("mailto:"));
                 emailIntent.PutExtra(Intent.ExtraEmail, new string[] { email });
                 widget.Context.StartActivity(Intent.CreateChooser(emailIntent, AppResources.SendEmailUsing));
                 return;

@@ -62,7 +62,7 @@ namespace CaldaTia.Droid.Infrastructure.Utilities
 
         public static bool ExternalStorageWritable()
         {
-            return Environment.ExternalStorageState == Environment.MediaMounted;
+            return Android.OS.Environment.ExternalStorageState == Android.OS.Environment.MediaMounted;
         }
 
         public static void SetListViewHeightBasedOnChildren(ListView listView)
@@ -137,7 +137,7 @@ namespace CaldaTia.Droid.Infrastructure.Utilities
         {
             using ITorrarelApiClient client = TorrarelApi.GetWebClient();
 
-            if (client is TorrarelApiClient webClient)
+            if (client is CaldaTia.Core.TorrarelApiClientCore webClient)
             {
                 var url = webClient.TorrarelRoot + "Attachments/UploadToTemp";
 

@@ -1,9 +1,6 @@
 using Android.Views;
 using Android.Widget;
 using StudentEngage.Models.Dtos.Groups;
-using StudentEngage.Models.Enums.MediaContent;
-using CaldaTia.Droid.Fragments.Groups;
-using CaldaTia.Droid.Helpers;
 using CaldaTia.Droid.Infrastructure.Extensions;
 using CaldaTia.Droid.Infrastructure.Utilities;
 using CaldaTia.Droid.ViewHolders.Base;

@@ -1,7 +1,6 @@
 using Android.Views;
 using Android.Widget;
 using StudentEngage.Models.Dtos.Profile;
-using CaldaTia.Droid.Helpers;
 using CaldaTia.Droid.Infrastructure.Extensions;
 using CaldaTia.Droid.Infrastructure.Utilities;
 using CaldaTia.Droid.ViewHolders.Base;

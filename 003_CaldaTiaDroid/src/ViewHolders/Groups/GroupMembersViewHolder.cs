@@ -5,10 +5,8 @@ using ReactiveUI.AndroidX;
 using System;
 using System.Reactive;
 using CaldaTia.Core.ViewModels.Dto.Groups;
-using CaldaTia.Droid.Helpers;
 using CaldaTia.Droid.Infrastructure.Extensions;
 using CaldaTia.Localization.Resources;
-using CaldaTia.Droid.Fragments.Groups;
 
 namespace CaldaTia.Droid.ViewHolders.Groups
 {

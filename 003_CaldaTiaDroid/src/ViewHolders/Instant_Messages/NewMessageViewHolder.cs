@@ -6,7 +6,6 @@ using Android.Widget;
 using CaldaTia.Core.Messages.Sending;
 using CaldaTia.Core.Messages.ThreadProviders;
 using CaldaTia.Droid.Infrastructure.Interfaces;
-using CaldaTia.Droid.Infrastructure.Services;
 using CaldaTia.Localization.Resources;
 using StudentEngage.Models.Property_Classes;
 using Newtonsoft.Json;

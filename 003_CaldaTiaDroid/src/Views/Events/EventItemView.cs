@@ -34,9 +34,9 @@ namespace CaldaTia.Droid.Views.Events
             // their default visibility.
             if (ViewModel != null)
             {
-                EventSectionTextView.SetVisibility(ViewModel.ItemType == SectionedListItemType.Header);
-                EventDataItemLayout.SetVisibility(ViewModel.ItemType == SectionedListItemType.Data);
-                if(ViewModel.ItemType == SectionedListItemType.Data)
+                EventSectionTextView.SetVisibility(ViewModel.ItemType == SectionedListItemType.SectionItem);
+                EventDataItemLayout.SetVisibility(ViewModel.ItemType == SectionedListItemType.DataItem);
+                if(ViewModel.ItemType == SectionedListItemType.DataItem)
                 {
                     StartHourText.Text = ViewModel.StartTimeText;
                     EventType.Text = ViewModel.EventTypeText;
@@ -53,7 +53,7 @@ namespace CaldaTia.Droid.Views.Events
 
                 // Only data rows are exposed to accessibility, so header rows are skipped when
                 // navigating.
-                EventListItemLayout.ImportantForAccessibility = (ViewModel.ItemType == SectionedListItemType.Data).ToImportantForAccessibility();
+                EventListItemLayout.ImportantForAccessibility = (ViewModel.ItemType == SectionedListItemType.DataItem).ToImportantForAccessibility();
             }
         }
     }

@@ -12,14 +12,11 @@ using ReactiveUI;
 using ReactiveUI.AndroidX;
 using Square.Picasso;
 using StudentEngage.Models;
-using StudentEngage.Models.Enums;
 using StudentEngage.Models.Property_Classes;
 using CaldaTia.Core;
 using CaldaTia.Core.Common;
-using CaldaTia.Core.Enums;
 using CaldaTia.Core.ViewModels.Dto.Feed;
 using CaldaTia.Droid.Adapters;
-using CaldaTia.Droid.Helpers;
 using CaldaTia.Droid.Infrastructure.Accessibility;
 using CaldaTia.Droid.Infrastructure.CustomViews;
 using CaldaTia.Droid.Infrastructure.Environment;
@@ -117,11 +114,11 @@ namespace CaldaTia.Droid.Views.Feed
             // current post.
             _imagesAdapter.OpenImageViewScreenCallBack = ViewModel.ParentFeedSuppressRefresh;
 
-            _youtubeView.SetVisibility(type == FeedPostContentType.YouTube);
-            _postImageViewPager.SetVisibility(type == FeedPostContentType.Photo ||
-                                              type == FeedPostContentType.PhotoAndFiles);
-            _filesLinearLayout.SetVisibility(type == FeedPostContentType.Files ||
-                                             type == FeedPostContentType.PhotoAndFiles);
+            _youtubeView.SetVisibility(type == FeedPostContentType.Youtube);
+            _postImageViewPager.SetVisibility(type == FeedPostContentType.AttachedImages ||
+                                              type == FeedPostContentType.AttachedFilesAndImages);
+            _filesLinearLayout.SetVisibility(type == FeedPostContentType.AttachedFiles ||
+                                             type == FeedPostContentType.AttachedFilesAndImages);
             _likeCommentActionLayout.SetVisibility(ViewModel.IsLikeAndCommentButtonLayoutVisible);
             _likesNumberTextView.SetVisibility(ViewModel.IsLikeAndCommentButtonLayoutVisible);
             _commentsNumberTextView.SetVisibility(ViewModel.IsCommentTextVisible);
@@ -131,8 +128,8 @@ namespace CaldaTia.Droid.Views.Feed
             // && binds tighter than ||, so OpenGraph posts show the thumbnail even when
             // OpenGraphContent is null; Link posts need it non-null.
             _urlThumbnailView.SetVisibility(ViewModel.OpenGraphContent != null &&
-                                            type == FeedPostContentType.Link || 
-                                            type == FeedPostContentType.OpenGraph);
+                                            type == FeedPostContentType.LoadingOpenGraph || 
+                                            type == FeedPostContentType.OpenGraphContent);
             _posterImageView.LoadSmallProfileImage(ViewModel.DisplayPoster.ImageUrl);
             _posterNameTextView.Text = ViewModel.DisplayPoster.DisplayName;
             _timelineTextView.Text = ViewModel.PostedOnTimeLineDisplay;
@@ -148,10 +145,10 @@ namespace CaldaTia.Droid.Views.Feed
             // Link posts have no case here, so only their thumbnail visibility is set above.
             switch (type)
             {
-                case FeedPostContentType.Files:
+                case FeedPostContentType.AttachedFiles:
                     ShowFileView(_filesLinearLayout);
                     break;
-                case FeedPostContentType.Photo:
+                case FeedPostContentType.AttachedImages:
                     var photos = ViewModel.AttachedImages;
                     _postImageViewPager.SetNumberOfPhotos(photos.Count);
                     _imagesAdapter.ImageUrLs = photos.Select(x => x.Image).ToList();
@@ -159,17 +156,17 @@ namespace CaldaTia.Droid.Views.Feed
                     break;
                 // Same as the Files and Photo cases together; files are built first, then the
                 // pager is filled.
-                case FeedPostContentType.PhotoAndFiles:
+                case FeedPostContentType.AttachedFilesAndImages:
                     ShowFileView(_filesLinearLayout);
                     var photos2 = ViewModel.AttachedImages;
                     _postImageViewPager.SetNumberOfPhotos(photos2.Count);
                     _imagesAdapter.ImageUrLs = photos2.Select(x => x.Image).ToList();
                     _imagesAdapter.NotifyDataSetChanged();
                     break;
-                case FeedPostContentType.YouTube:
+                case FeedPostContentType.Youtube:
                     _youtubeView.ShowYouTubeVideoThumbnailInWebView(ViewModel.YoutubeUrl, _feedActivity);
                     break;
-                case FeedPostContentType.OpenGraph:
+                case FeedPostContentType.OpenGraphContent:
                     _urlThumbnailView.ShowOpenGraphContent(ViewModel.OpenGraphContent);
                     break;
                 case FeedPostContentType.Text:
@@ -199,7 +196,7 @@ namespace CaldaTia.Droid.Views.Feed
                     if (ViewModel.DisplayPoster.Type == PosterType.PORTAL)
                     {
                         // Portal posters get no "view page" action on the Post feed.
-                        if (_feedName != FeedName.Post)
+                        if (_feedName != FeedName.Page)
                         {
                             accessibilityActions.Add(new CustomAccessibilityAction()
                             {
@@ -318,7 +315,7 @@ namespace CaldaTia.Droid.Views.Feed
         /// </summary>
         private void SetBindings()
         {
-            ViewModel.WhenAnyValue(x => x.FirstName)
+            ViewModel.WhenAnyValue(x => x.DisplayPoster)
                 .Subscribe(x => SetAccessibility());
 
             ViewModel.WhenAnyValue(x => x.FeedText)

@@ -32,6 +32,7 @@ namespace Android.Content
         public virtual ContentResolver ContentResolver => ContentResolver.Instance;
         public virtual string PackageName => ActivityHost.PackageName;
         public virtual PackageManager PackageManager => PackageManager.Instance;
+        public virtual ApplicationInfo ApplicationInfo => new ApplicationInfo { PackageName = PackageName };
         public virtual AssetManager Assets => AssetManager.Instance;
         public virtual Resources.Theme Theme => null;
 

@@ -1,5 +1,6 @@
 // Stand-in for Android.Content.PM (Mono.Android): PackageManager/PackageInfo (the app's package name and
-// version from ActivityHost), Permission and ScreenOrientation.
+// version from ActivityHost), ApplicationInfo (its label: the [Application] attribute's Label, as the
+// manifest's android:label), Permission and ScreenOrientation.
 using System;
 
 namespace Android.Content.PM
@@ -22,6 +23,15 @@ namespace Android.Content.PM
         public string VersionName { get; set; }
         public int VersionCode { get; set; }
         public long LongVersionCode => VersionCode;
+    }
+
+    public class ApplicationInfo : Java.Lang.Object
+    {
+        public string PackageName { get; set; }
+
+        /// <summary>The app's label (the [Application] class's Label; the package name when it has none).</summary>
+        public string LoadLabel(PackageManager pm) =>
+            System.Reflection.CustomAttributeExtensions.GetCustomAttribute<Android.App.ApplicationAttribute>(Android.Host.ActivityHost.Application?.GetType() ?? typeof(object))?.Label ?? PackageName;
     }
 
     public class PackageManager : Java.Lang.Object

@@ -13,10 +13,23 @@ namespace CaldaTia.Core.ViewModels.Dto.Messages
 
         public DateTime LatestMessageSentUtc { get; }
 
+        /// <summary>Who the thread is with, its latest message, picture and unread count, for the inbox rows.</summary>
+        public string Participants { get; }
+
+        public string LatestMessageContent { get; }
+
+        public string ThreadImageUrl { get; }
+
+        public int UnreadMessagesCount { get; }
+
         public ApiMessageThreadDtoViewModel(ApiMessageThreadDTO t)
         {
             Id = t.ID;
             LatestMessageSentUtc = t.LatestMessageSentUtc;
+            Participants = t.Participants;
+            LatestMessageContent = t.LatestMessageContent;
+            ThreadImageUrl = t.ThreadImageURL;
+            UnreadMessagesCount = t.UnreadMessagesCount;
         }
     }
 }

@@ -15,11 +15,15 @@ namespace CaldaTia.Core.ViewModels.Dto.Support
 
         public string Base64 { get; }
 
+        /// <summary>The image as a data URL (its MIME type and Base64 content), for image views.</summary>
+        public string Url { get; }
+
         public ImageDtoViewModel(AttachmentDto a)
         {
             Id = a.Id;
             FileName = a.FileName;
             Base64 = a.Base64;
+            Url = a.Base64 == null ? null : $"data:{a.MimeType ?? "image/*"};base64,{a.Base64}";
         }
     }
 }

@@ -1,0 +1,61 @@
+using System;
+using System.IO;
+using Android.App;
+using Android.Runtime;
+using Plugin.CurrentActivity;
+using CaldaTia.Core;
+using CaldaTia.Core.Environment;
+using CaldaTia.Core.Network;
+using CaldaTia.Core.Services.AnalyticsService;
+using CaldaTia.Core.Settings;
+using CaldaTia.Droid.Infrastructure.Environment;
+using CaldaTia.Droid.Infrastructure.Utilities;
+using CaldaTia.Droid.Platform;
+
+namespace CaldaTia.Droid
+{
+    /// <summary>
+    /// The app's process start, before any screen: the databases go into the app's data folder,
+    /// the chosen language is applied, and the app environment is created from settings.xml with
+    /// the Android implementations of Core's services (App Center starts with it). The first
+    /// screen is the MainLauncher activity, LoadInstitutionsActivity.
+    /// </summary>
+    [Application(Label = "Student Hub", AllowBackup = false)]
+    public class MainApplication : Application
+    {
+        public MainApplication(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
+        {
+        }
+
+        public override void OnCreate()
+        {
+            base.OnCreate();
+            CrossCurrentActivity.Current.Init(this);
+
+            // Settings (main.db3) stay; the cache (cache.db3) may be cleared by the system.
+            var filesFolder = FilesDir.AbsolutePath;
+            DataAccess.DbPathPersistant = Path.Combine(filesFolder, "main.db3");
+            DataAccess.DbPathCache = Path.Combine(CacheDir.AbsolutePath, "cache.db3");
+
+            AppEnvironment.LoadLanguageSetting();
+
+            var settings = SettingsFactory.CreateSettings();
+            var applicationContext = new DroidApplicationContext(this);
+
+            AppEnvironmentDroid.Init(
+                new TorrarelApiProvider(new TorrarelHttpClientFactory(), settings.ApiUrl),
+                new DialogService(),
+                new SecureKeyValueStore(Path.Combine(filesFolder, "secure_store.json")),
+                settings,
+                new ErrorDialogService(),
+                new DispatcherInvoker(),
+                applicationContext,
+                new NavigationService(),
+                () => new TorrarelApiClientCore(),
+                LogoutHelper.PlatformSpecificLogout);
+
+            // Without an instrumentation key in the settings this leaves analytics off.
+            _ = ApplicationInsightsService.Instance.InitialiseAsync(applicationContext.VersionNumber, null);
+        }
+    }
+}
