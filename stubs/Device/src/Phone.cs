@@ -1,0 +1,349 @@
+// Stand-in for the phone that runs the app (stubs/Device): starts the app as Android's launcher does
+// (the [Application] class, then the MainLauncher activity), pumps the one main loop, and carries out
+// a person's actions typed as commands, one a line:
+//   screen                  the current activity, its view tree, open dialogs and new toasts
+//   tap ID                  taps the view with that id name (or, if no id matches, the view showing that text)
+//   tap LISTID INDEX [ID]   taps row INDEX (from 0) of a list, or the view ID inside that row
+//   type ID TEXT            types TEXT into the field (the rest of the line; "" for empty)
+//   refresh ID              pulls to refresh (ID: the SwipeRefreshLayout or a view in it)
+//   back                    the back key (closes the top dialog first)
+//   menu TITLE              picks an entry: options menu, drawer (opened first if closed), bottom or tab bar
+//   dialog BUTTON           presses the top dialog's button (or picks its list item) with that text
+//   quit
+// Each command waits until the main loop and the work it started (posts, async methods, HTTP calls)
+// are done, then answers with one line: "ok" or "error: reason". Tests drive a Phone in-process.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Xml.Linq;
+using Android.Host;
+using Android.Views;
+using Android.Widget;
+using AndroidX.DrawerLayout.Widget;
+using AndroidX.SwipeRefreshLayout.Widget;
+using Google.Android.Material.Navigation;
+
+namespace CaldaTia.Device
+{
+    public sealed class Phone
+    {
+        private const string Marker = ".caldatia-device";
+        private readonly Assembly _app;
+        private readonly List<Exception> _crashes = new List<Exception>();
+
+        /// <summary>A phone for the app in appAssembly (default: CaldaTia.Droid, 003).</summary>
+        public Phone(Assembly appAssembly = null)
+        {
+            _app = appAssembly ?? typeof(CaldaTia.Droid.Resource).Assembly;
+        }
+
+        /// <summary>The default data folder: ~/.caldatia-device.</summary>
+        public static string DefaultDataDirectory =>
+            Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.UserProfile), ".caldatia-device");
+
+        /// <summary>The app's data folder (files, SQLite databases, shared preferences, cache).</summary>
+        public string DataDirectory { get; private set; }
+
+        /// <summary>How long a command waits for the app to become idle.</summary>
+        public TimeSpan Timeout { get; set; } = TimeSpan.FromSeconds(30);
+
+        /// <summary>Set by the quit command.</summary>
+        public bool HasQuit { get; private set; }
+
+        /// <summary>Exceptions the app threw (on a phone: crashes), oldest first.</summary>
+        public IReadOnlyList<Exception> Crashes => _crashes;
+
+        /// <summary>The activity on top, or null.</summary>
+        public Android.App.Activity CurrentActivity => ActivityHost.Current;
+
+        /// <summary>
+        /// Starts the app on this thread, data kept in dataDir (default DefaultDataDirectory); reset first
+        /// empties that folder. Waits until the app is idle; returns "ok" or "error: ...".
+        /// A phone started before in this process is shut down first (its app's static state stays).
+        /// </summary>
+        public string Start(string dataDir = null, bool reset = false)
+        {
+            DataDirectory = Path.GetFullPath(dataDir ?? DefaultDataDirectory);
+            if (reset) ResetDataDirectory(DataDirectory);
+            Directory.CreateDirectory(DataDirectory);
+            File.WriteAllText(Path.Combine(DataDirectory, Marker), "Data folder of the CaldaTia stand-in phone (stubs/Device).\n");
+
+            if (ActivityHost.Application != null) ActivityHost.Reset();
+            ActivityHost.DataDirectory = DataDirectory;
+            ReadManifest();
+            // On Android the process's home (UserProfile), where DataAccess keeps main.db3 and cache.db3,
+            // is the app's files folder; here the process's home is the user's, so point DataAccess there.
+            var files = Path.Combine(DataDirectory, "files");
+            Directory.CreateDirectory(files);
+            CaldaTia.Core.Environment.DataAccess.DbPathPersistant = Path.Combine(files, "main.db3");
+            CaldaTia.Core.Environment.DataAccess.DbPathCache = Path.Combine(files, "cache.db3");
+
+            ResourceRegistry.EnsureRegistered();
+            HasQuit = false;
+            try
+            {
+                ActivityHost.Launch(_app);
+            }
+            catch (Exception e)
+            {
+                return Crashed(e);
+            }
+            return Settle(null);
+        }
+
+        /// <summary>Closes the app (activities destroyed, main loop cleared) and starts it again on the same data.</summary>
+        public string Restart() => Start(DataDirectory);
+
+        /// <summary>Closes the app: activities destroyed, dialogs closed, main loop cleared. Files stay.</summary>
+        public void Stop()
+        {
+            try { ActivityHost.Reset(); }
+            catch (Exception e) { Crashed(e); }
+        }
+
+        /// <summary>What the screen shows (and the toasts shown since the last look).</summary>
+        public string Screen() => ScreenDump.Describe();
+
+        /// <summary>Runs one command line; returns its output, whose last line is "ok" or "error: reason".</summary>
+        public string Run(string line)
+        {
+            line = (line ?? "").Trim();
+            if (line.Length == 0 || line.StartsWith("#", StringComparison.Ordinal)) return "";
+            var space = line.IndexOfAny(new[] { ' ', '\t' });
+            var verb = (space < 0 ? line : line.Substring(0, space)).ToLowerInvariant();
+            var rest = space < 0 ? "" : line.Substring(space + 1).Trim();
+            var args = rest.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+
+            if (verb == "quit" || verb == "exit") { HasQuit = true; return "ok"; }
+            if (verb == "help") return Help + "ok";
+
+            // Let whatever is still coming in land before acting on the screen (a crash meanwhile is reported first).
+            var before = Settle(null);
+            var prefix = before.StartsWith("error", StringComparison.Ordinal) ? before + "\n" : "";
+
+            string error;
+            try
+            {
+                error = verb switch
+                {
+                    "screen" => null,
+                    "tap" => Tap(rest, args),
+                    "type" => TypeInto(args, rest),
+                    "refresh" => args.Length == 1 ? Refresh(args[0]) : "usage: refresh ID",
+                    "back" => ActivityHost.PressBack() ? null : "no activity",
+                    "menu" => rest.Length > 0 ? SelectMenu(Unquote(rest)) : "usage: menu TITLE",
+                    "dialog" => rest.Length > 0 ? DialogButton(Unquote(rest)) : "usage: dialog BUTTON",
+                    _ => $"unknown command \"{verb}\" (commands: screen, tap, type, refresh, back, menu, dialog, quit)"
+                };
+            }
+            catch (Exception e)
+            {
+                Crashed(e);
+                error = "the app crashed: " + Describe(e);
+            }
+            var result = Settle(error);
+            return prefix + (verb == "screen" ? Screen() + result : result);
+        }
+
+        public const string Help =
+            "screen | tap ID | tap LISTID INDEX [ID] | type ID TEXT | refresh ID | back | menu TITLE | dialog BUTTON | quit\n";
+
+        // ---- commands ----
+
+        private static string Tap(string rest, string[] args)
+        {
+            if (args.Length == 0) return "usage: tap ID | tap LISTID INDEX [ID]";
+            if (args.Length >= 2 && int.TryParse(args[1], out var index))
+            {
+                if (args.Length > 3) return "usage: tap LISTID INDEX [ID]";
+                var found = ViewFinder.FindById(args[0]).ToList();
+                if (found.Count == 0) return NoView(args[0]);
+                if (found.OfType<IItemsView>().FirstOrDefault() is not { } list) return $"#{args[0]} is not a list";
+                if (index < 0 || index >= list.ItemCount) return $"#{args[0]} has no row {index} (rows: {list.ItemCount})";
+                if (args.Length == 2) return list.TapItem(index) ? null : $"row {index} of #{args[0]} took no tap";
+                var row = list.GetItemView(index);
+                var inRow = row == null ? null : ViewFinder.FindById(args[2], row).FirstOrDefault();
+                return inRow == null ? $"no view #{args[2]} in row {index} of #{args[0]}" : TapView(inRow, "#" + args[2]);
+            }
+            var text = Unquote(rest);
+            var view = ViewFinder.FindById(text).FirstOrDefault();
+            if (view != null) return TapView(view, "#" + text);
+            view = ViewFinder.FindByText(text).FirstOrDefault();
+            return view != null ? TapView(view, $"\"{text}\"") : NoView(text);
+        }
+
+        private static string TapView(View v, string name)
+        {
+            if (!v.IsShown) return name + " is not shown";
+            if (!v.Enabled) return name + " is disabled";
+            return ViewFinder.TapNearestClickable(v) ? null : $"nothing handles a tap on {name}";
+        }
+
+        private static string TypeInto(string[] args, string rest)
+        {
+            if (args.Length == 0) return "usage: type ID TEXT";
+            var id = args[0];
+            var text = Unquote(rest.Substring(id.Length).Trim());
+            var v = ViewFinder.FindById(id).FirstOrDefault();
+            if (v == null) return NoView(id);
+            if (v is not TextView field) return $"#{id} is a {v.GetType().Name}, not a text field";
+            if (!field.IsShown) return $"#{id} is not shown";
+            if (!field.Enabled) return $"#{id} is disabled";
+            return field.TypeText(text) ? null : $"#{id} took no text";
+        }
+
+        private static string Refresh(string id)
+        {
+            var v = ViewFinder.FindById(id).FirstOrDefault();
+            if (v == null) return NoView(id);
+            var swipe = Ancestors(v).OfType<SwipeRefreshLayout>().FirstOrDefault()
+                        ?? ViewFinder.Shown(v).OfType<SwipeRefreshLayout>().FirstOrDefault();
+            if (swipe == null) return $"#{id} cannot be pulled to refresh";
+            return swipe.PullToRefresh() ? null : $"#{id} took no pull (disabled or already refreshing)";
+        }
+
+        private static string SelectMenu(string title)
+        {
+            if (ActivityHost.Current == null) return "no activity";
+            if (ViewFinder.SelectMenu(title)) return null;
+            // A drawer entry: open the drawer that holds it, as a person would, then pick it.
+            foreach (var layout in ViewFinder.AllShown().OfType<DrawerLayout>().ToList())
+            {
+                foreach (var drawer in layout.Drawers.Where(d => !layout.IsDrawerOpen(d)).ToList())
+                {
+                    var holds = ViewFinder.Shown(drawer).Any(v =>
+                        (v is NavigationView nav && ((Android.Views.Menu)nav.Menu).FindItemByTitle(title) is { IsVisible: true })
+                        || (v is TextView t && string.Equals(t.Text, title, StringComparison.OrdinalIgnoreCase)));
+                    if (!holds) continue;
+                    layout.OpenDrawer(drawer);
+                    MainLoop.Current.RunUntilIdle(TimeSpan.FromSeconds(5));
+                    return ViewFinder.SelectMenu(title) ? null : $"menu entry \"{title}\" took no tap";
+                }
+            }
+            return $"no menu entry \"{title}\" (options menu, drawer, tabs)";
+        }
+
+        private static string DialogButton(string text)
+        {
+            var d = ActivityHost.TopDialog;
+            if (d == null) return "no dialog open";
+            if (d.ClickButton(text)) return null;
+            var items = d.Items;
+            if (items != null)
+            {
+                for (int i = 0; i < items.Count; i++)
+                    if (string.Equals(items[i], text, StringComparison.OrdinalIgnoreCase)) return d.ClickItem(i) ? null : $"item \"{text}\" took no tap";
+                if (int.TryParse(text, out var n) && n >= 0 && n < items.Count) return d.ClickItem(n) ? null : $"item {n} took no tap";
+            }
+            var buttons = string.Join(", ", d.Buttons.Values.Select(b => "\"" + b + "\""));
+            return $"the dialog has no button \"{text}\" (buttons: {(buttons.Length > 0 ? buttons : "none")})";
+        }
+
+        // ---- helpers ----
+
+        private static IEnumerable<View> Ancestors(View v)
+        {
+            for (var x = v; x != null; x = x.Parent as View) yield return x;
+        }
+
+        private static string NoView(string id) => $"no view #{id} on screen";
+
+        private static string Unquote(string s) =>
+            s.Length >= 2 && s[0] == '"' && s[s.Length - 1] == '"' ? s.Substring(1, s.Length - 2) : s;
+
+        /// <summary>Pumps the main loop until idle; the app's exceptions are recorded (a crash) and pumping goes on.</summary>
+        private string Settle(string error)
+        {
+            var crashes = new List<string>();
+            bool idle = false;
+            for (int i = 0; i < 20; i++)
+            {
+                try
+                {
+                    idle = WaitUntilIdle();
+                    break;
+                }
+                catch (Exception e)
+                {
+                    Crashed(e);
+                    crashes.Add(Describe(e));
+                }
+            }
+            if (error != null) return "error: " + error;
+            if (crashes.Count > 0) return "error: the app crashed: " + string.Join(" | ", crashes);
+            return idle ? "ok" : $"ok (still busy after {Timeout.TotalSeconds:0}s)";
+        }
+
+        /// <summary>How long a command waits for work on other threads (after the main loop went quiet) to come back to it.</summary>
+        public TimeSpan BackgroundWait { get; set; } = TimeSpan.FromSeconds(5);
+
+        /// <summary>
+        /// RunUntilIdle, and then as long as thread-pool threads are still working (the app's awaits off the
+        /// main thread: reading and decoding a response, database work), waits for what they post back.
+        /// </summary>
+        private bool WaitUntilIdle()
+        {
+            var end = DateTime.UtcNow + Timeout;
+            var background = DateTime.UtcNow + BackgroundWait;
+            while (true)
+            {
+                var left = end - DateTime.UtcNow;
+                if (left <= TimeSpan.Zero || !MainLoop.Current.RunUntilIdle(left)) return false;
+                if (BusyPoolThreads() == 0 || DateTime.UtcNow >= background) return true;
+                Thread.Sleep(20);
+            }
+        }
+
+        private static int BusyPoolThreads()
+        {
+            ThreadPool.GetMaxThreads(out var maxWorkers, out _);
+            ThreadPool.GetAvailableThreads(out var freeWorkers, out _);
+            var busy = maxWorkers - freeWorkers + (int)ThreadPool.PendingWorkItemCount;
+            return Thread.CurrentThread.IsThreadPoolThread ? busy - 1 : busy;
+        }
+
+        private string Crashed(Exception e)
+        {
+            _crashes.Add(e);
+            Crash?.Invoke(e);
+            return "error: the app crashed: " + Describe(e);
+        }
+
+        /// <summary>Raised for each exception the app throws (the console prints it to standard error).</summary>
+        public event Action<Exception> Crash;
+
+        private static string Describe(Exception e)
+        {
+            // Unwrap the wrappers (reflection, tasks, ReactiveUI's "unhandled error in a pipeline") to the app's own exception.
+            while (e.InnerException != null && (e is TargetInvocationException || e is AggregateException || e.GetType().Name == "UnhandledErrorException"))
+                e = e.InnerException;
+            return $"{e.GetType().Name}: {e.Message}".Replace('\n', ' ').Replace("\r", "");
+        }
+
+        /// <summary>Empties a data folder that the Device made (it holds the marker file) or that is empty.</summary>
+        private static void ResetDataDirectory(string dir)
+        {
+            if (!Directory.Exists(dir)) return;
+            if (!File.Exists(Path.Combine(dir, Marker)) && Directory.EnumerateFileSystemEntries(dir).Any())
+                throw new InvalidOperationException($"Not resetting {dir}: it is not a Device data folder (no {Marker} in it).");
+            Directory.Delete(dir, true);
+        }
+
+        /// <summary>Package name and version from the app's AndroidManifest.xml (copied next to the Device).</summary>
+        private static void ReadManifest()
+        {
+            ActivityHost.PackageName = "CaldaTia.Droid";
+            var path = Path.Combine(AppContext.BaseDirectory, "AndroidManifest.xml");
+            if (!File.Exists(path)) return;
+            XNamespace android = "http://schemas.android.com/apk/res/android";
+            var root = XDocument.Load(path).Root;
+            ActivityHost.PackageName = (string)root?.Attribute("package") ?? ActivityHost.PackageName;
+            if ((string)root?.Attribute(android + "versionName") is { } name) ActivityHost.VersionName = name;
+            if (int.TryParse((string)root?.Attribute(android + "versionCode"), out var code)) ActivityHost.VersionCode = code;
+        }
+    }
+}
