@@ -23,6 +23,9 @@ namespace CaldaTia.Droid
     [Application(Label = "Student Hub", AllowBackup = false)]
     public class MainApplication : Application
     {
+        /// <summary>The process environment variable that, when set, replaces settings.xml's ApiUrl.</summary>
+        public const string ApiUrlVariable = "CALDATIA_API_URL";
+
         public MainApplication(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
         {
         }
@@ -40,6 +43,13 @@ namespace CaldaTia.Droid
             AppEnvironment.LoadLanguageSetting();
 
             var settings = SettingsFactory.CreateSettings();
+            // The stand-in phone (stubs/Device) and the tests start the server stand-in on a port of
+            // their choosing and hand its address to the app here; settings.xml has the default.
+            var apiUrl = System.Environment.GetEnvironmentVariable(ApiUrlVariable);
+            if (!string.IsNullOrEmpty(apiUrl))
+            {
+                settings.ApiUrl = apiUrl;
+            }
             var applicationContext = new DroidApplicationContext(this);
 
             AppEnvironmentDroid.Init(
