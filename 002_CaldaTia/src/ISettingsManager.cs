@@ -39,7 +39,6 @@ namespace CaldaTia
         /// <summary>
         /// The device's push-notification (Firebase) token, saved when Firebase issues it.
         /// </summary>
-        FirebaseToken,
-        InstitutionCode
+        FirebaseToken
     }
 }

@@ -14,7 +14,7 @@ namespace CaldaTia.Droid.Infrastructure.Utilities
         /// </summary>
         public static void PlatformSpecificLogout()
         {
-            AppEnvironment.Current.TorrarelApi.UnregisterForNotifications(SettingsHelper.Get(SettingKey.InstitutionCode), MobileDeviceTypes.Android);
+            AppEnvironment.Current.TorrarelApi.UnregisterForNotifications(SettingsHelper.Get(SettingKey.FirebaseToken), MobileDeviceTypes.Android);
             Task.Run(() =>
             {
                 FirebaseInstanceId.Instance.DeleteInstanceId();
