@@ -81,9 +81,12 @@ namespace CaldaTia.Device
             Directory.CreateDirectory(files);
             CaldaTia.Core.Environment.DataAccess.DbPathPersistant = Path.Combine(files, "main.db3");
             CaldaTia.Core.Environment.DataAccess.DbPathCache = Path.Combine(files, "cache.db3");
+            // A reset is a fresh install: the app's in-memory cache of an earlier start in this process goes too.
+            if (reset) CaldaTia.Core.Environment.DataAccess.DeleteDatabase();
 
             ResourceRegistry.EnsureRegistered();
             HasQuit = false;
+            _idleBusyThreads = BusyPoolThreads();
             try
             {
                 ActivityHost.Launch(_app);
@@ -112,6 +115,7 @@ namespace CaldaTia.Device
         public string Run(string line)
         {
             line = (line ?? "").Trim();
+            _idleBusyThreads = BusyPoolThreads();
             if (line.Length == 0 || line.StartsWith("#", StringComparison.Ordinal)) return "";
             var space = line.IndexOfAny(new[] { ' ', '\t' });
             var verb = (space < 0 ? line : line.Substring(0, space)).ToLowerInvariant();
@@ -285,6 +289,9 @@ namespace CaldaTia.Device
         /// RunUntilIdle, and then as long as thread-pool threads are still working (the app's awaits off the
         /// main thread: reading and decoding a response, database work), waits for what they post back.
         /// </summary>
+        /// <summary>Pool threads busy before the command: the host's own work (a test runner's), not the app's.</summary>
+        private int _idleBusyThreads;
+
         private bool WaitUntilIdle()
         {
             var end = DateTime.UtcNow + Timeout;
@@ -293,7 +300,7 @@ namespace CaldaTia.Device
             {
                 var left = end - DateTime.UtcNow;
                 if (left <= TimeSpan.Zero || !MainLoop.Current.RunUntilIdle(left)) return false;
-                if (BusyPoolThreads() == 0 || DateTime.UtcNow >= background) return true;
+                if (BusyPoolThreads() <= _idleBusyThreads || DateTime.UtcNow >= background) return true;
                 Thread.Sleep(20);
             }
         }

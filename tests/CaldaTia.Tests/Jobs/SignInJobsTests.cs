@@ -1,0 +1,180 @@
+using System;
+using System.IO;
+using CaldaTia.Core.Environment;
+using CaldaTia.Device;
+using Xunit;
+
+namespace CaldaTia.Tests.Jobs
+{
+    /// <summary>
+    /// The jobs on the way in, driven as a person would on the Device against the server stand-in.
+    /// </summary>
+    public sealed class SignInJobsTests : IDisposable
+    {
+        private ServerProcess _server;
+        private readonly Phone _phone = new Phone();
+        private readonly string _data = Directory.CreateTempSubdirectory("caldatia-phone").FullName;
+
+        private void StartApp(string apiUrl = null)
+        {
+            _server ??= apiUrl == null ? new ServerProcess() : null;
+            System.Environment.SetEnvironmentVariable("CALDATIA_API_URL", apiUrl ?? _server.Url);
+            Assert.Equal("ok", _phone.Start(_data, reset: true));
+        }
+
+        private void Do(params string[] commands)
+        {
+            foreach (var command in commands)
+            {
+                var result = _phone.Run(command);
+                if (result != "ok") Assert.Fail($"{command}: {result}\n{Screen}");
+            }
+        }
+
+        private void SignIn(string user, string password)
+        {
+            Do("tap btn_select_institution", "tap select_institute_list 0",
+               $"type login_user_name {user}", $"type login_password {password}", "tap login_button");
+        }
+
+        private string Screen => _phone.Screen();
+
+        [Fact]
+        public void LoadInstitutions_RetriesOnceTheServerIsUp()
+        {
+            var port = ServerProcess.FreePort();
+            StartApp($"http://127.0.0.1:{port}/");
+            var screen = Screen;
+            Assert.True(screen.Contains("#btn_load_retry_connection") && !screen.Contains("#btn_select_institution"), screen);
+
+            _server = new ServerProcess(port);
+            Do("tap btn_load_retry_connection", "tap btn_select_institution");
+
+            Assert.Contains("Northgate College", Screen);
+            Assert.Contains("Westmoor Institute", Screen);
+        }
+
+        [Fact]
+        public void PickInstitution_OpensTheLoginOfTheOneTapped()
+        {
+            StartApp();
+            Do("tap btn_select_institution", "tap select_institute_list 1");
+
+            Assert.Contains("Activity: LoginActivity", Screen);
+            Assert.Contains("#login_institution_name \"Riverside Sixth Form\"", Screen);
+        }
+
+        [Fact]
+        public void LogIn_ShowsTheButtonWithBothFieldsAndAWrongPasswordAsAnError()
+        {
+            StartApp();
+            Do("tap btn_select_institution", "tap select_institute_list 0", "type login_user_name ruby.fenwick");
+            Assert.DoesNotContain("#login_button", Screen);
+
+            Do("type login_password wrong", "tap login_button");
+            Assert.Contains("Toast: \"Login error\"", Screen);
+
+            Do("type login_password Northgate1", "tap login_button");
+            Assert.Contains("Activity: MainActivity", Screen);
+            Assert.Contains("#HomeProfileName \"Ruby Fenwick\"", Screen);
+        }
+
+        [Fact]
+        public void LogIn_AcceptsTheNewTermsOnTheWay()
+        {
+            StartApp();
+            SignIn("nia.lloyd", "Northgate4");
+            Assert.Contains("Activity: AcceptPolicyActivity", Screen);
+
+            Do("tap accept_policy_accept");
+
+            Assert.Contains("Activity: MainActivity", Screen);
+            Assert.True(_server.Received("POST /api/AcceptTermsAndConditions"));
+        }
+
+        [Fact]
+        public void LogIn_SetsThePasswordTheServerDemands()
+        {
+            StartApp();
+            SignIn("sam.okafor", "Welcome1");
+            Do("type reset_password_new Fresh-pass1", "type reset_password_confirm Fresh-pass1", "tap reset_password_save");
+
+            Assert.Contains("Activity: MainActivity", Screen);
+            Assert.True(_server.Received("POST /api/SetPassword"));
+        }
+
+        [Fact]
+        public void BlockedUser_IsToldSoAndLoggedOut()
+        {
+            StartApp();
+            SignIn("tom.ashby", "Northgate3");
+            Assert.Contains("Blocked", Screen);
+
+            Do("dialog OK");
+
+            Assert.Contains("Activity: LoginActivity", Screen);
+            Assert.False(AppEnvironment.Current.IsLoggedIn);
+        }
+
+        [Fact]
+        public void SignedInSession_ResumesOnTheNextStart()
+        {
+            StartApp();
+            SignIn("ruby.fenwick", "Northgate1");
+
+            Assert.Equal("ok", _phone.Restart());
+
+            Assert.Contains("Activity: MainActivity", Screen);
+            Assert.Contains("#HomeProfileName \"Ruby Fenwick\"", Screen);
+        }
+
+        [Fact]
+        public void MainScreen_TabsAndTheDrawerSwitchWhatIsShown()
+        {
+            StartApp();
+            SignIn("ruby.fenwick", "Northgate1");
+
+            Do("menu Feed");
+            Assert.Contains("Anyone up for chess after lunch?", Screen);
+            Do("menu Notifications");
+            Assert.Contains("Welcome to Northgate College.", Screen);
+            Do("menu Home");
+            Assert.Contains("#HomeProfileName \"Ruby Fenwick\"", Screen);
+        }
+
+        [Fact]
+        public void LogOut_ReturnsToTheLoginAndUnregistersTheDevice()
+        {
+            StartApp();
+            SignIn("ruby.fenwick", "Northgate1");
+
+            Do("menu Log out");
+
+            Assert.Contains("Activity: LoginActivity", Screen);
+            Assert.False(AppEnvironment.Current.IsLoggedIn);
+            Assert.True(_server.Received("POST /api/devices/unregister"));
+        }
+
+        [Fact]
+        public void DiagnosticData_KeepsTheNewest100()
+        {
+            StartApp();
+            for (var i = 0; i < 101; i++)
+            {
+                AppEnvironment.Current.QueueDiagnosticData($"entry {i}");
+                System.Threading.Thread.Sleep(1);
+            }
+
+            var data = AppEnvironment.Current.DiagnosticData;
+            Assert.Equal(100, data.Count);
+            Assert.DoesNotContain(data.Values, value => value.EndsWith("\nentry 0"));
+            Assert.Contains(data.Values, value => value.EndsWith("\nentry 100"));
+        }
+
+        public void Dispose()
+        {
+            _phone.Stop();
+            _server?.Dispose();
+        }
+    }
+}
