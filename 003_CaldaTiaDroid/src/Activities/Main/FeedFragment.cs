@@ -15,6 +15,7 @@ using CaldaTia.Droid.Infrastructure.Extensions;
 using CaldaTia.Droid.Infrastructure.Interfaces;
 using CaldaTia.Droid.Views.Feed;
 using CaldaTia.Localization.Resources;
+using CaldaTia.Droid.Infrastructure.Listeners;
 
 namespace CaldaTia.Droid.Activities.Main
 {
@@ -49,7 +50,7 @@ namespace CaldaTia.Droid.Activities.Main
                 Resource.Layout.feed_list_item,
                 view => new FeedListItem(view, this, FeedName.Unified),
                 (holder, item, position) => ((FeedListItem)holder).Initialise()));
-            List.AddOnScrollListener(new LoadMoreOnScroll(ViewModel.ExecuteLoadMore));
+            List.AddOnScrollListener(new RecyclerViewLoadMoreScrollListener(ViewModel));
 
             EmptyView.CustomizeEmptyView(ViewModel.EmptyViewTitle, ViewModel.EmptyViewDescription, Resource.Drawable.ic_feed);
 

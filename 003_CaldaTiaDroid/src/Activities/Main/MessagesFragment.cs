@@ -13,6 +13,7 @@ using CaldaTia.Droid.Infrastructure.Interfaces;
 using CaldaTia.Droid.Infrastructure.Utilities;
 using CaldaTia.Droid.ViewHolders.Chats;
 using CaldaTia.Localization.Resources;
+using CaldaTia.Droid.Infrastructure.Listeners;
 
 namespace CaldaTia.Droid.Activities.Main
 {
@@ -47,7 +48,7 @@ namespace CaldaTia.Droid.Activities.Main
                 view => new ChatListViewHolder(view, this),
                 (holder, item, position) => Bind((ChatListViewHolder)holder, item)));
             new AndroidX.RecyclerView.Widget.ItemTouchHelper(new RecyclerViewTouchHelper(this)).AttachToRecyclerView(List);
-            List.AddOnScrollListener(new LoadMoreOnScroll(ViewModel.ExecuteLoadMore));
+            List.AddOnScrollListener(new RecyclerViewLoadMoreScrollListener(ViewModel));
 
             EmptyView.CustomizeEmptyView(ViewModel.EmptyViewTitle, ViewModel.EmptyViewDescription, Resource.Drawable.ic_messages);
 

@@ -12,6 +12,7 @@ using CaldaTia.Droid.Infrastructure.Extensions;
 using CaldaTia.Droid.Infrastructure.Interfaces;
 using CaldaTia.Droid.Infrastructure.Utilities;
 using CaldaTia.Droid.ViewHolders;
+using CaldaTia.Droid.Infrastructure.Listeners;
 
 namespace CaldaTia.Droid.Activities.Main
 {
@@ -48,7 +49,7 @@ namespace CaldaTia.Droid.Activities.Main
                 view => new NotificationViewHolder(view, this),
                 (holder, item, position) => Bind((NotificationViewHolder)holder, item)));
             new AndroidX.RecyclerView.Widget.ItemTouchHelper(new RecyclerViewTouchHelper(this)).AttachToRecyclerView(List);
-            List.AddOnScrollListener(new LoadMoreOnScroll(ViewModel.ExecuteLoadMore));
+            List.AddOnScrollListener(new RecyclerViewLoadMoreScrollListener(ViewModel));
 
             EmptyView.CustomizeEmptyView(ViewModel.EmptyViewTitle, ViewModel.EmptyViewDescription, Resource.Drawable.ic_notifications);
 
@@ -83,27 +84,6 @@ namespace CaldaTia.Droid.Activities.Main
         {
             if (position >= 0)
                 ViewModel.DeleteNotificationCommand.ExecuteCommand(position);
-        }
-    }
-
-    /// <summary>Asks for the next page when the last row of a page's list comes into view.</summary>
-    public class LoadMoreOnScroll : RecyclerView.OnScrollListener
-    {
-        private readonly Action _loadMore;
-
-        public LoadMoreOnScroll(Action loadMore)
-        {
-            _loadMore = loadMore;
-        }
-
-        public override void OnScrolled(RecyclerView recyclerView, int dx, int dy)
-        {
-            if (recyclerView.GetLayoutManager() is LinearLayoutManager layoutManager
-                && layoutManager.ItemCount > 0
-                && layoutManager.FindLastVisibleItemPosition() >= layoutManager.ItemCount - 1)
-            {
-                _loadMore();
-            }
         }
     }
 }
