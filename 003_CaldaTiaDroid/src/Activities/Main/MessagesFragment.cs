@@ -3,17 +3,16 @@ using Android.OS;
 using Android.Views;
 using Android.Widget;
 using AndroidX.RecyclerView.Widget;
-using AndroidX.SwipeRefreshLayout.Widget;
 using ReactiveUI;
 using CaldaTia.Core.Extensions;
 using CaldaTia.Core.ViewModels.Dto.Messages;
 using CaldaTia.Core.ViewModels.Home;
+using StudentEngage.Models.Dtos.Messages;
 using CaldaTia.Droid.Infrastructure.Extensions;
 using CaldaTia.Droid.Infrastructure.Interfaces;
 using CaldaTia.Droid.Infrastructure.Utilities;
 using CaldaTia.Droid.ViewHolders.Chats;
 using CaldaTia.Localization.Resources;
-using CaldaTia.Droid.Infrastructure.Listeners;
 
 namespace CaldaTia.Droid.Activities.Main
 {
@@ -22,46 +21,26 @@ namespace CaldaTia.Droid.Activities.Main
     /// tap opens the conversation, a swipe to the left deletes it (after the view model's
     /// confirmation), the button starts a new message, pull to refresh reloads the list.
     /// </summary>
-    public class MessagesFragment : MainTabFragment<MessagesViewModel>, IRecyclerViewClickListener, RecyclerViewTouchHelper.IRecyclerItemTouchHelperListener
+    public class MessagesFragment : ListTabFragment<MessagesViewModel, ApiMessageThreadDtoViewModel, ApiMessageThreadDTO>, IRecyclerViewClickListener, RecyclerViewTouchHelper.IRecyclerItemTouchHelperListener
     {
-        private View _view;
-
-        private SwipeRefreshLayout SwipeRefreshLayout => _view.FindViewById<SwipeRefreshLayout>(Resource.Id.swipe_refresh_layout);
-        private RecyclerView List => _view.FindViewById<RecyclerView>(Resource.Id.list);
-        private View EmptyView => _view.FindViewById(Resource.Id.empty_view);
-        private Button ActionButton => _view.FindViewById<Button>(Resource.Id.list_action_button);
-
         public MessagesFragment(MessagesViewModel viewModel) : base(viewModel)
         {
         }
 
-        protected override void Refresh() => ViewModel.ExecuteLoadCommand();
-
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
-            _view = inflater.Inflate(Resource.Layout.fragment_main_list, container, false);
-
-            List.SetLayoutManager(new LinearLayoutManager(Context));
-            List.SetAdapter(new TabListAdapter<ApiMessageThreadDtoViewModel>(
+            var page = CreateListView(inflater, container, new TabListAdapter<ApiMessageThreadDtoViewModel>(
                 ViewModel.Messages,
                 Resource.Layout.chat_list_item,
                 view => new ChatListViewHolder(view, this),
-                (holder, item, position) => Bind((ChatListViewHolder)holder, item)));
-            new AndroidX.RecyclerView.Widget.ItemTouchHelper(new RecyclerViewTouchHelper(this)).AttachToRecyclerView(List);
-            List.AddOnScrollListener(new RecyclerViewLoadMoreScrollListener(ViewModel));
+                (holder, item, position) => Bind((ChatListViewHolder)holder, item)), Resource.Drawable.ic_messages);
 
-            EmptyView.CustomizeEmptyView(ViewModel.EmptyViewTitle, ViewModel.EmptyViewDescription, Resource.Drawable.ic_messages);
+            new AndroidX.RecyclerView.Widget.ItemTouchHelper(new RecyclerViewTouchHelper(this)).AttachToRecyclerView(List);
 
             ActionButton.Text = AppResources.SendMessage;
             ActionButton.Click += (s, e) => ViewModel.NavigateToCreateMessageThreadCommand.ExecuteCommand(0);
 
-            SwipeRefreshLayout.Refresh += (s, e) => ViewModel.ExecuteRefreshCommand();
-            this.WhenAnyValue(x => x.ViewModel.IsBusy)
-                .Subscribe(busy => SwipeRefreshLayout.Refreshing = busy);
-            this.WhenAnyValue(x => x.ViewModel.IsZeroStateViewVisible)
-                .Subscribe(empty => EmptyView.Visibility = empty.ToVisibility());
-
-            return _view;
+            return page;
         }
 
         private static void Bind(ChatListViewHolder holder, ApiMessageThreadDtoViewModel item)

@@ -3,7 +3,6 @@ using Android.OS;
 using Android.Views;
 using Android.Widget;
 using AndroidX.RecyclerView.Widget;
-using AndroidX.SwipeRefreshLayout.Widget;
 using ReactiveUI;
 using CaldaTia.Core.Extensions;
 using CaldaTia.Core.ViewModels.Dto.Notification;
@@ -12,7 +11,6 @@ using CaldaTia.Droid.Infrastructure.Extensions;
 using CaldaTia.Droid.Infrastructure.Interfaces;
 using CaldaTia.Droid.Infrastructure.Utilities;
 using CaldaTia.Droid.ViewHolders;
-using CaldaTia.Droid.Infrastructure.Listeners;
 
 namespace CaldaTia.Droid.Activities.Main
 {
@@ -22,44 +20,24 @@ namespace CaldaTia.Droid.Activities.Main
     /// refresh reloads the list. The toolbar's clear-all and mute-settings buttons belong to
     /// MainActivity.
     /// </summary>
-    public class NotificationsFragment : MainTabFragment<NotificationsViewModel>, IRecyclerViewClickListener, RecyclerViewTouchHelper.IRecyclerItemTouchHelperListener
+    public class NotificationsFragment : ListTabFragment<NotificationsViewModel, ApiNotificationDtoViewModel, StudentEngage.Models.Property_Classes.Notification>, IRecyclerViewClickListener, RecyclerViewTouchHelper.IRecyclerItemTouchHelperListener
     {
-        private View _view;
-
-        private SwipeRefreshLayout SwipeRefreshLayout => _view.FindViewById<SwipeRefreshLayout>(Resource.Id.swipe_refresh_layout);
-        private RecyclerView List => _view.FindViewById<RecyclerView>(Resource.Id.list);
-        private View EmptyView => _view.FindViewById(Resource.Id.empty_view);
-        private Button ActionButton => _view.FindViewById<Button>(Resource.Id.list_action_button);
-
         public NotificationsFragment(NotificationsViewModel viewModel) : base(viewModel)
         {
         }
 
-        protected override void Refresh() => ViewModel.ExecuteLoadCommand();
-
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
-            _view = inflater.Inflate(Resource.Layout.fragment_main_list, container, false);
-            ActionButton.Visibility = ViewStates.Gone;
-
-            List.SetLayoutManager(new LinearLayoutManager(Context));
-            List.SetAdapter(new TabListAdapter<ApiNotificationDtoViewModel>(
+            var page = CreateListView(inflater, container, new TabListAdapter<ApiNotificationDtoViewModel>(
                 ViewModel.Notifications,
                 Resource.Layout.notification_list_item,
                 view => new NotificationViewHolder(view, this),
-                (holder, item, position) => Bind((NotificationViewHolder)holder, item)));
+                (holder, item, position) => Bind((NotificationViewHolder)holder, item)), Resource.Drawable.ic_notifications);
+            ActionButton.Visibility = ViewStates.Gone;
+
             new AndroidX.RecyclerView.Widget.ItemTouchHelper(new RecyclerViewTouchHelper(this)).AttachToRecyclerView(List);
-            List.AddOnScrollListener(new RecyclerViewLoadMoreScrollListener(ViewModel));
 
-            EmptyView.CustomizeEmptyView(ViewModel.EmptyViewTitle, ViewModel.EmptyViewDescription, Resource.Drawable.ic_notifications);
-
-            SwipeRefreshLayout.Refresh += (s, e) => ViewModel.ExecuteRefreshCommand();
-            this.WhenAnyValue(x => x.ViewModel.IsBusy)
-                .Subscribe(busy => SwipeRefreshLayout.Refreshing = busy);
-            this.WhenAnyValue(x => x.ViewModel.IsZeroStateViewVisible)
-                .Subscribe(empty => EmptyView.Visibility = empty.ToVisibility());
-
-            return _view;
+            return page;
         }
 
         private static void Bind(NotificationViewHolder holder, ApiNotificationDtoViewModel item)
