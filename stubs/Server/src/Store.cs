@@ -24,7 +24,7 @@ public class Institution : InstitutionDTO
 }
 
 /// <summary>A user account at one institution.</summary>
-public class User
+public partial class User
 {
     public int ProfileId { get; set; }
     public int InstitutionId { get; set; }
@@ -59,7 +59,7 @@ public class Terms
 }
 
 /// <summary>The seed file's shape.</summary>
-public class Seed
+public partial class Seed
 {
     public List<Institution> Institutions { get; set; } = new();
     public List<User> Users { get; set; } = new();
@@ -73,7 +73,7 @@ public class Seed
 /// <summary>A registered push device.</summary>
 public record Device(string DeviceId, string DeviceType, string DeviceInfo, int ProfileId);
 
-public class Store
+public partial class Store
 {
     public Seed Data { get; }
     /// <summary>Mobile session tokens issued at sign-in, each to a user's profile id.</summary>

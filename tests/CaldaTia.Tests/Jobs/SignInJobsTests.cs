@@ -1,7 +1,4 @@
-using System;
-using System.IO;
 using CaldaTia.Core.Environment;
-using CaldaTia.Device;
 using Xunit;
 
 namespace CaldaTia.Tests.Jobs
@@ -9,36 +6,8 @@ namespace CaldaTia.Tests.Jobs
     /// <summary>
     /// The jobs on the way in, driven as a person would on the Device against the server stand-in.
     /// </summary>
-    public sealed class SignInJobsTests : IDisposable
+    public sealed class SignInJobsTests : JobsTestBase
     {
-        private ServerProcess _server;
-        private readonly Phone _phone = new Phone();
-        private readonly string _data = Directory.CreateTempSubdirectory("caldatia-phone").FullName;
-
-        private void StartApp(string apiUrl = null)
-        {
-            _server ??= apiUrl == null ? new ServerProcess() : null;
-            System.Environment.SetEnvironmentVariable("CALDATIA_API_URL", apiUrl ?? _server.Url);
-            Assert.Equal("ok", _phone.Start(_data, reset: true));
-        }
-
-        private void Do(params string[] commands)
-        {
-            foreach (var command in commands)
-            {
-                var result = _phone.Run(command);
-                if (result != "ok") Assert.Fail($"{command}: {result}\n{Screen}");
-            }
-        }
-
-        private void SignIn(string user, string password)
-        {
-            Do("tap btn_select_institution", "tap select_institute_list 0",
-               $"type login_user_name {user}", $"type login_password {password}", "tap login_button");
-        }
-
-        private string Screen => _phone.Screen();
-
         [Fact]
         public void LoadInstitutions_RetriesOnceTheServerIsUp()
         {
@@ -169,12 +138,6 @@ namespace CaldaTia.Tests.Jobs
             Assert.Equal(100, data.Count);
             Assert.DoesNotContain(data.Values, value => value.EndsWith("\nentry 0"));
             Assert.Contains(data.Values, value => value.EndsWith("\nentry 100"));
-        }
-
-        public void Dispose()
-        {
-            _phone.Stop();
-            _server?.Dispose();
         }
     }
 }
