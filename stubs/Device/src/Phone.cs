@@ -3,6 +3,7 @@
 // a person's actions typed as commands, one a line:
 //   screen                  the current activity, its view tree, open dialogs and new toasts
 //   tap ID                  taps the view with that id name (or, if no id matches, the view showing that text)
+//   tap ID INDEX            taps the INDEX-th (from 0) of the views shown with that id, where they are no list
 //   tap LISTID INDEX [ID]   taps row INDEX (from 0) of a list, or the view ID inside that row
 //   type ID TEXT            types TEXT into the field (the rest of the line; "" for empty)
 //   refresh ID              pulls to refresh (ID: the SwipeRefreshLayout or a view in it)
@@ -154,7 +155,7 @@ namespace CaldaTia.Device
         }
 
         public const string Help =
-            "screen | tap ID | tap LISTID INDEX [ID] | type ID TEXT | refresh ID | back | menu TITLE | dialog BUTTON | quit\n";
+            "screen | tap ID [INDEX] | tap LISTID INDEX [ID] | type ID TEXT | refresh ID | back | menu TITLE | dialog BUTTON | quit\n";
 
         // ---- commands ----
 
@@ -166,7 +167,12 @@ namespace CaldaTia.Device
                 if (args.Length > 3) return "usage: tap LISTID INDEX [ID]";
                 var found = ViewFinder.FindById(args[0]).ToList();
                 if (found.Count == 0) return NoView(args[0]);
-                if (found.OfType<IItemsView>().FirstOrDefault() is not { } list) return $"#{args[0]} is not a list";
+                if (found.OfType<IItemsView>().FirstOrDefault() is not { } list)
+                {
+                    // Not a list: the INDEX-th view shown with that id (a "see more" of each section).
+                    if (args.Length > 2) return $"#{args[0]} is not a list";
+                    return index >= 0 && index < found.Count ? TapView(found[index], $"#{args[0]} {index}") : $"#{args[0]} has no view {index} (views: {found.Count})";
+                }
                 if (index < 0 || index >= list.ItemCount) return $"#{args[0]} has no row {index} (rows: {list.ItemCount})";
                 if (args.Length == 2) return list.TapItem(index) ? null : $"row {index} of #{args[0]} took no tap";
                 var row = list.GetItemView(index);

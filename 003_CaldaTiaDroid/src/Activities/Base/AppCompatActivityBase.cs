@@ -155,6 +155,20 @@ namespace CaldaTia.Droid.Activities.Base
         }
 
         /// <summary>
+        /// Opens a map location (MapLocationHelper's "latitude, longitude") in the phone's maps app,
+        /// labelled with the address.
+        /// </summary>
+        protected void OpenMap(string mapLocation, string address)
+        {
+            if (string.IsNullOrWhiteSpace(mapLocation))
+                return;
+
+            var position = mapLocation.Replace(" ", string.Empty);
+            _ = Environment.NavigationService.OpenExternalContentAsync(
+                "geo:" + position + "?q=" + System.Uri.EscapeDataString(string.IsNullOrWhiteSpace(address) ? position : address));
+        }
+
+        /// <summary>
         /// Back asks the view model first: it may close something of its own (a search, a tab);
         /// only when it allows it does the screen close.
         /// </summary>

@@ -8,6 +8,7 @@ using ReactiveUI;
 using CaldaTia.Core.Interfaces;
 using CaldaTia.Core.ViewModels.Base;
 using CaldaTia.Droid.Infrastructure;
+using CaldaTia.Droid.Infrastructure.Extensions;
 
 namespace CaldaTia.Droid.Activities.Base
 {
@@ -43,6 +44,23 @@ namespace CaldaTia.Droid.Activities.Base
         {
             OnCreatePagedList(savedInstanceState, layoutResId);
             SetBackButtonToToolbarLeft();
+        }
+
+        /// <summary>
+        /// A list screen on the BenefitsActivity layout (toolbar with back, list, empty view) for a
+        /// view model set beforehand: the spinner follows IsLoading, the search icon shows where the
+        /// view model says, the adapter makes the rows and a tap hands the row's position on.
+        /// </summary>
+        protected void OnCreateList(Bundle savedInstanceState, BaseAdapter adapter, Action<int> rowTapped)
+        {
+            OnCreateWithActionBar(savedInstanceState, Resource.Layout.BenefitsActivity);
+            this.WhenAnyValue(x => x.ViewModel.IsLoading)
+                .Subscribe(ShowSwipeToRefreshProgress);
+            EmptyView.CustomizeEmptyView(ViewModel.EmptyViewTitle, ViewModel.EmptyViewDescription, Resource.Drawable.empty_hub_information);
+            if (ViewModel.IsSearchIconVisible)
+                AddSearchIconToToolbarWithAction();
+            ListView.Adapter = adapter;
+            ListView.ItemClick += (sender, args) => rowTapped(args.Position);
         }
 
         private void SetUpPagedList()

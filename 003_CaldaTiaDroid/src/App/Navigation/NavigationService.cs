@@ -11,6 +11,7 @@ using CaldaTia.Core.Helper;
 using CaldaTia.Core.Interfaces;
 using CaldaTia.Core.NavigationParameters;
 using CaldaTia.Droid.Activities;
+using CaldaTia.Droid.Activities.Events;
 using CaldaTia.Droid.Activities.Groups;
 using CaldaTia.Droid.Activities.Institutions;
 using CaldaTia.Droid.Activities.Main;
@@ -47,6 +48,12 @@ namespace CaldaTia.Droid.Platform
             { AppPage.FAQDetail, typeof(FAQDetailActivity) },
             { AppPage.LogEnquiry, typeof(LogEnquiryActivity) },
             { AppPage.SelectEnquiryCategory, typeof(SelectEnquiryCategoryActivity) },
+            { AppPage.Events, typeof(EventsActivity) },
+            { AppPage.EventDetails, typeof(EventDetailsActivity) },
+            { AppPage.EventAttendees, typeof(EventAttendeesActivity) },
+            { AppPage.ThingsToDo, typeof(ThingsToDoActivity) },
+            { AppPage.ThingToDoDetails, typeof(ThingToDoDetailsActivity) },
+            { AppPage.BenefitDetails, typeof(BenefitDetailsActivity) },
         };
 
         /// <summary>
