@@ -8,7 +8,11 @@
 //   refresh ID              pulls to refresh (ID: the SwipeRefreshLayout or a view in it)
 //   back                    the back key (closes the top dialog first)
 //   menu TITLE              picks an entry: options menu, drawer (opened first if closed), bottom or tab bar
-//   dialog BUTTON           presses the top dialog's button (or picks its list item) with that text
+//   dialog BUTTON           presses the top dialog's button (or picks its list item) with that text;
+//                           on a time picker, dialog HH:MM sets the time it shows
+//   swipe LISTID INDEX      swipes row INDEX of a list away (its ItemTouchHelper's swipe direction)
+//   push CONTEXT CONTEXT_ID ID  taps a push notification: MainActivity gets the extras PN_CONTEXT,
+//                           PN_CONTEXT_ID, PN_ID (OnNewIntent when it is open, else a new start)
 //   quit
 // Each command waits until the main loop and the work it started (posts, async methods, HTTP calls)
 // are done, then answers with one line: "ok" or "error: reason". Tests drive a Phone in-process.
@@ -141,7 +145,9 @@ namespace CaldaTia.Device
                     "back" => ActivityHost.PressBack() ? null : "no activity",
                     "menu" => rest.Length > 0 ? SelectMenu(Unquote(rest)) : "usage: menu TITLE",
                     "dialog" => rest.Length > 0 ? DialogButton(Unquote(rest)) : "usage: dialog BUTTON",
-                    _ => $"unknown command \"{verb}\" (commands: screen, tap, type, refresh, back, menu, dialog, quit)"
+                    "swipe" => args.Length == 2 && int.TryParse(args[1], out var row) ? Swipe(args[0], row) : "usage: swipe LISTID INDEX",
+                    "push" => args.Length == 3 && int.TryParse(args[2], out var id) ? Push(args[0], args[1], id) : "usage: push CONTEXT CONTEXT_ID ID",
+                    _ => $"unknown command \"{verb}\" (commands: screen, tap, type, refresh, back, menu, dialog, swipe, push, quit)"
                 };
             }
             catch (Exception e)
@@ -154,7 +160,7 @@ namespace CaldaTia.Device
         }
 
         public const string Help =
-            "screen | tap ID | tap LISTID INDEX [ID] | type ID TEXT | refresh ID | back | menu TITLE | dialog BUTTON | quit\n";
+            "screen | tap ID | tap LISTID INDEX [ID] | type ID TEXT | refresh ID | back | menu TITLE | dialog BUTTON | swipe LISTID INDEX | push CONTEXT CONTEXT_ID ID | quit\n";
 
         // ---- commands ----
 
@@ -236,6 +242,11 @@ namespace CaldaTia.Device
             var d = ActivityHost.TopDialog;
             if (d == null) return "no dialog open";
             if (d.ClickButton(text)) return null;
+            if (d is Android.App.TimePickerDialog picker && text.Contains(':') && TimeSpan.TryParse(text, out var time) && time < TimeSpan.FromDays(1))
+            {
+                picker.UpdateTime(time.Hours, time.Minutes);
+                return null;
+            }
             var items = d.Items;
             if (items != null)
             {
@@ -245,6 +256,34 @@ namespace CaldaTia.Device
             }
             var buttons = string.Join(", ", d.Buttons.Values.Select(b => "\"" + b + "\""));
             return $"the dialog has no button \"{text}\" (buttons: {(buttons.Length > 0 ? buttons : "none")})";
+        }
+
+        /// <summary>Swipes a row of a RecyclerView with an ItemTouchHelper: left, or right where left is not allowed.</summary>
+        private static string Swipe(string listId, int index)
+        {
+            var found = ViewFinder.FindById(listId).ToList();
+            if (found.Count == 0) return NoView(listId);
+            if (found.OfType<AndroidX.RecyclerView.Widget.RecyclerView>().FirstOrDefault() is not { } list) return $"#{listId} is not a recycler view";
+            if (!list.IsShown) return $"#{listId} is not shown";
+            if (index < 0 || index >= list.ItemCount) return $"#{listId} has no row {index} (rows: {list.ItemCount})";
+            return list.SwipeItem(index, AndroidX.RecyclerView.Widget.ItemTouchHelper.Left) || list.SwipeItem(index, AndroidX.RecyclerView.Widget.ItemTouchHelper.Right)
+                ? null : $"row {index} of #{listId} cannot be swiped";
+        }
+
+        /// <summary>
+        /// A tapped push notification, as the system delivers it: the app's MainActivity with the
+        /// notification's extras, brought to the top (OnNewIntent) when it is open, else started.
+        /// </summary>
+        private string Push(string context, string contextId, int id)
+        {
+            if (ActivityHost.Application == null) return "the app is not running";
+            var main = _app.GetTypes().FirstOrDefault(t => t.Name == "MainActivity" && typeof(Android.App.Activity).IsAssignableFrom(t) && !t.IsAbstract);
+            if (main == null) return "the app has no MainActivity";
+            var intent = new Android.Content.Intent(ActivityHost.Application, main)
+                .AddFlags(Android.Content.ActivityFlags.NewTask | Android.Content.ActivityFlags.ClearTop | Android.Content.ActivityFlags.SingleTop)
+                .PutExtra("PN_CONTEXT", context).PutExtra("PN_CONTEXT_ID", contextId).PutExtra("PN_ID", id);
+            ActivityHost.Application.StartActivity(intent);
+            return null;
         }
 
         // ---- helpers ----

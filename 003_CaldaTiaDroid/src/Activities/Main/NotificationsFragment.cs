@@ -1,4 +1,5 @@
 using System;
+using System.Reactive.Linq;
 using Android.OS;
 using Android.Views;
 using Android.Widget;
@@ -36,6 +37,10 @@ namespace CaldaTia.Droid.Activities.Main
             ActionButton.Visibility = ViewStates.Gone;
 
             new AndroidX.RecyclerView.Widget.ItemTouchHelper(new RecyclerViewTouchHelper(this)).AttachToRecyclerView(List);
+
+            // Loading the list marks its notifications read, as do a tap and a delete: the tab's badge follows.
+            this.WhenAnyValue(x => x.ViewModel.IsBusy).Where(busy => !busy).Skip(1)
+                .Subscribe(_ => (Activity as IHandleNotificationTotals)?.RefreshTotals());
 
             return page;
         }

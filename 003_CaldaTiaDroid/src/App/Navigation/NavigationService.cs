@@ -64,6 +64,9 @@ namespace CaldaTia.Droid.Platform
 
         private static Activity CurrentActivity => CrossCurrentActivity.Current.Activity;
 
+        /// <summary>The activity of a page, or null when the page has no screen on Android yet.</summary>
+        public static Type ActivityOf(AppPage page) => Activities.TryGetValue(page, out var type) ? type : null;
+
         private static AppEnvironment Environment => AppEnvironment.Current;
 
         public void NavigateTo(AppPage page, object parameter = null)

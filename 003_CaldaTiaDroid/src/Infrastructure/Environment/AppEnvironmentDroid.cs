@@ -59,6 +59,7 @@ namespace CaldaTia.Droid.Infrastructure.Environment
             Func <ITorrarelApiClient> torrarelApiClientProvider, 
             Action logoutAction) : 
             base(apiProvider, dialogService, secureStore, settings, errorDialogService, runOnUiThread, appContext, navigationService, torrarelApiClientProvider, logoutAction) {
+            NotificationHandler = new PushNotifications.NotificationHandler();
         }
 
         /// <summary>
