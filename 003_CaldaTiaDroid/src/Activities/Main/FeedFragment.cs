@@ -13,6 +13,7 @@ using CaldaTia.Core.ViewModels.Home;
 using StudentEngage.Models.Dtos.Feed;
 using CaldaTia.Droid.Infrastructure.Extensions;
 using CaldaTia.Droid.Infrastructure.Interfaces;
+using CaldaTia.Droid.Infrastructure.Ioc;
 using CaldaTia.Droid.Views.Feed;
 using CaldaTia.Localization.Resources;
 
@@ -26,6 +27,7 @@ namespace CaldaTia.Droid.Activities.Main
     public class FeedFragment : ListTabFragment<FeedViewModel, FeedPostDtoViewModel, FeedPostDTO>, IFeedActivity
     {
         private WebView _webView;
+        private IFileDownloadManager _fileDownloadManager;
 
         public FeedFragment(FeedViewModel viewModel) : base(viewModel)
         {
@@ -48,13 +50,14 @@ namespace CaldaTia.Droid.Activities.Main
 
         public View Inflate(int resource) => LayoutInflater.Inflate(resource, null, false);
 
-        /// <summary>A post's file opens in the app that views it.</summary>
+        /// <summary>A post's file is downloaded, then opens in the app that views it.</summary>
         public void GoToViewFile(string fileUrl, string fileName)
         {
             if (string.IsNullOrEmpty(fileUrl))
                 return;
 
-            StartActivity(new Intent(Intent.ActionView, Android.Net.Uri.Parse(fileUrl)));
+            _fileDownloadManager ??= IocContainer.FileDownloadManager(Activity as IFileDownloadRequest);
+            _fileDownloadManager.DownloadFile(fileUrl, fileName);
         }
 
         public void AssignWebView(WebView webView)

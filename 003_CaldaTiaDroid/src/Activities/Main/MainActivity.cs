@@ -46,7 +46,7 @@ namespace CaldaTia.Droid.Activities.Main
 {
     [Activity(Label = "Student Hub",
               ScreenOrientation = ScreenOrientation.Portrait)]
-    public class MainActivity : FeedActivityBase<MainViewModel>, NavigationView.IOnNavigationItemSelectedListener
+    public class MainActivity : FeedActivityBase<MainViewModel>, NavigationView.IOnNavigationItemSelectedListener, Infrastructure.Interfaces.IFileDownloadRequest
     {
         private HomeFragment _homeFragment;
 

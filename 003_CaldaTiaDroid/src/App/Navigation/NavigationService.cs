@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 using Android.App;
 using Android.Content;
@@ -15,7 +16,9 @@ using CaldaTia.Droid.Activities.Groups;
 using CaldaTia.Droid.Activities.Institutions;
 using CaldaTia.Droid.Activities.Main;
 using CaldaTia.Droid.Activities.SignIn;
+using CaldaTia.Droid.Activities.Search;
 using CaldaTia.Droid.Activities.Support;
+using CaldaTia.Droid.Activities.Viewers;
 using CaldaTia.Droid.Infrastructure;
 using Uri = Android.Net.Uri;
 
@@ -47,6 +50,7 @@ namespace CaldaTia.Droid.Platform
             { AppPage.FAQDetail, typeof(FAQDetailActivity) },
             { AppPage.LogEnquiry, typeof(LogEnquiryActivity) },
             { AppPage.SelectEnquiryCategory, typeof(SelectEnquiryCategoryActivity) },
+            { AppPage.Search, typeof(SearchActivity) },
         };
 
         /// <summary>
@@ -114,8 +118,7 @@ namespace CaldaTia.Droid.Platform
 
         public void ShowFullScreenImageGallery(IEnumerable<string> imageUrls, int startImageIndex)
         {
-            // No full-screen gallery screen exists on Android yet.
-            Dbg.Write($"NavigationService: no screen for the full-screen image gallery ({startImageIndex})");
+            StartViewer(typeof(FullScreenGalleryActivity), new FullScreenGalleryNavigationParameter { ImageUrls = imageUrls?.ToList(), StartImageIndex = startImageIndex });
         }
 
         /// <summary>
@@ -138,10 +141,10 @@ namespace CaldaTia.Droid.Platform
             Abort(completeAbort);
         }
 
-        /// <summary>No in-app browser screen exists on Android yet, so the page opens in the browser.</summary>
         public void OpenInternalContent(string url, string title)
         {
-            OpenInOtherApp(url, null);
+            if (!string.IsNullOrEmpty(url))
+                StartViewer(typeof(BrowserActivity), new BrowserNavigationParameter { Url = url, Title = title });
         }
 
         public void OpenLocalFile(string filePath, string title)
@@ -223,6 +226,17 @@ namespace CaldaTia.Droid.Platform
             {
                 from.StartActivity(intent);
             }
+        }
+
+        /// <summary>The viewers (browser, gallery) have no AppPage: they start by their activity.</summary>
+        private static void StartViewer(Type activityType, INavigationParameter parameter)
+        {
+            RunOnMainThread(() =>
+            {
+                var intent = new Intent((Context)CurrentActivity ?? Application.Context, activityType);
+                new NavigationParameterStore(intent).Put(parameter);
+                StartOther(intent, null);
+            });
         }
 
         private static void OpenInOtherApp(string url, int? requestCode)

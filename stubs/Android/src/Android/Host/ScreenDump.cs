@@ -107,7 +107,7 @@ namespace Android.Host
                     sb.Append($" \"{tb.Title}\"");
                     break;
                 case Android.Webkit.WebView w:
-                    sb.Append($" {(w.Text != null ? "\"" + w.Text + "\"" : w.Url)}");
+                    sb.Append($" {(w.Html != null ? "" : w.Url + " ")}{(w.Text != null ? "\"" + w.Text + "\"" : "")}".TrimEnd());
                     break;
                 case ProgressBar:
                     sb.Append(" (busy)");

@@ -41,10 +41,11 @@ namespace Android.Host
         public static IEnumerable<View> FindById(string idName, View root = null) =>
             (root != null ? Shown(root) : Roots().Reverse().SelectMany(Shown)).Where(v => string.Equals(v.IdName, idName, StringComparison.OrdinalIgnoreCase));
 
-        /// <summary>The views shown whose text (TextView) or content description equals text (ignoring case).</summary>
+        /// <summary>The views shown whose text (TextView), image (ImageView's source) or content description equals text (ignoring case).</summary>
         public static IEnumerable<View> FindByText(string text, View root = null) =>
             (root != null ? Shown(root) : Roots().Reverse().SelectMany(Shown)).Where(v =>
                 (v is TextView t && string.Equals(t.Text, text, StringComparison.OrdinalIgnoreCase)) ||
+                (v is ImageView i && string.Equals(i.ImageSource, text, StringComparison.OrdinalIgnoreCase)) ||
                 string.Equals(v.ContentDescription, text, StringComparison.OrdinalIgnoreCase));
 
         /// <summary>Taps the first tappable view: the view itself or the nearest parent that has a click handler.</summary>

@@ -1,5 +1,6 @@
-// Stand-in for Android.Webkit (Mono.Android): a WebView keeps the URL or HTML it was given and tells its
-// WebViewClient the page started and finished (on the main loop); nothing is fetched or rendered.
+// Stand-in for Android.Webkit (Mono.Android): a WebView keeps the HTML it was given, or fetches its URL
+// (http(s) over HTTP, following redirects, or a file:// path), and tells its WebViewClient the page
+// started and finished (on the main loop); nothing is rendered.
 // Host: Html/Url show what was loaded, TapLink(url) is a tap on a link in the page.
 using System;
 using Android.Content;
@@ -80,8 +81,13 @@ namespace Android.Webkit
         /// <summary>Host: the HTML last loaded with LoadData/LoadDataWithBaseURL (null after LoadUrl).</summary>
         public string Html { get; private set; }
 
+        /// <summary>Host: the page fetched for the URL (null until it has loaded, or with HTML given).</summary>
+        public string Page { get; private set; }
+
         /// <summary>Host: the loaded HTML's text, tags dropped.</summary>
-        public string Text => Html == null ? null : Android.Text.Html.FromHtml(Html).ToString();
+        public string Text => (Html ?? Page) is { } html ? Android.Text.Html.FromHtml(html).ToString() : null;
+
+        private static readonly System.Net.Http.HttpClient Http = new();
 
         public void SetWebViewClient(WebViewClient client) => _client = client ?? new WebViewClient();
         public WebViewClient WebViewClient => _client;
@@ -107,11 +113,36 @@ namespace Android.Webkit
         private void Navigate(string url)
         {
             Url = url;
+            Page = null;
             _history.Add(url);
-            MainLoop.Current.Post(() =>
+            MainLoop.Current.Post(() => _client.OnPageStarted(this, url, null));
+            if (Html != null || !(url.StartsWith("http", StringComparison.OrdinalIgnoreCase) || url.StartsWith("file:", StringComparison.OrdinalIgnoreCase)))
             {
-                _client.OnPageStarted(this, url, null);
-                _client.OnPageFinished(this, url);
+                MainLoop.Current.Post(() => _client.OnPageFinished(this, url));
+                return;
+            }
+
+            MainLoop.Current.BeginOperation();
+            System.Threading.Tasks.Task.Run(async () =>
+            {
+                string page;
+                try
+                {
+                    page = url.StartsWith("file:", StringComparison.OrdinalIgnoreCase)
+                        ? System.IO.File.ReadAllText(new Uri(url).LocalPath)
+                        : await Http.GetStringAsync(url);
+                }
+                catch (Exception e)
+                {
+                    page = "Web page not available: " + e.Message;
+                }
+                MainLoop.Current.Post(() =>
+                {
+                    MainLoop.Current.EndOperation();
+                    if (Url != url) return;
+                    Page = page;
+                    _client.OnPageFinished(this, url);
+                });
             });
         }
 
@@ -125,7 +156,7 @@ namespace Android.Webkit
         }
 
         public bool CanGoBack() => _history.Count > 1;
-        public void GoBack() { if (CanGoBack()) { _history.RemoveAt(_history.Count - 1); Url = _history[^1]; } }
+        public void GoBack() { if (CanGoBack()) { _history.RemoveAt(_history.Count - 1); var url = _history[^1]; _history.RemoveAt(_history.Count - 1); Navigate(url); } }
         public void Reload() { if (Url != null) Navigate(Url); }
         public void StopLoading() { }
         public void ClearCache(bool includeDiskFiles) { }
