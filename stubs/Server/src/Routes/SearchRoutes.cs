@@ -15,7 +15,8 @@ public static class SearchRoutes
         app.Use(async (context, next) =>
         {
             var path = context.Request.Path.Value ?? "";
-            if (!path.StartsWith("/MobileAPIV2/") && !path.StartsWith("/api/"))
+            // Only the API's replies are rewritten; a hub's streamed replies are not held back.
+            if (!path.StartsWith("/MobileAPIV2/") && !path.StartsWith("/api/") || path.Contains("signalr", StringComparison.OrdinalIgnoreCase))
             {
                 await next();
                 return;
