@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 using Android.App;
 using Android.Content;
@@ -16,7 +17,9 @@ using CaldaTia.Droid.Activities.Groups;
 using CaldaTia.Droid.Activities.Institutions;
 using CaldaTia.Droid.Activities.Main;
 using CaldaTia.Droid.Activities.SignIn;
+using CaldaTia.Droid.Activities.Search;
 using CaldaTia.Droid.Activities.Support;
+using CaldaTia.Droid.Activities.Viewers;
 using CaldaTia.Droid.Infrastructure;
 using Uri = Android.Net.Uri;
 
@@ -54,6 +57,7 @@ namespace CaldaTia.Droid.Platform
             { AppPage.ThingsToDo, typeof(ThingsToDoActivity) },
             { AppPage.ThingToDoDetails, typeof(ThingToDoDetailsActivity) },
             { AppPage.BenefitDetails, typeof(BenefitDetailsActivity) },
+            { AppPage.Search, typeof(SearchActivity) },
         };
 
         /// <summary>
@@ -124,8 +128,7 @@ namespace CaldaTia.Droid.Platform
 
         public void ShowFullScreenImageGallery(IEnumerable<string> imageUrls, int startImageIndex)
         {
-            // No full-screen gallery screen exists on Android yet.
-            Dbg.Write($"NavigationService: no screen for the full-screen image gallery ({startImageIndex})");
+            StartViewer(typeof(FullScreenGalleryActivity), new FullScreenGalleryNavigationParameter { ImageUrls = imageUrls?.ToList(), StartImageIndex = startImageIndex });
         }
 
         /// <summary>
@@ -148,10 +151,10 @@ namespace CaldaTia.Droid.Platform
             Abort(completeAbort);
         }
 
-        /// <summary>No in-app browser screen exists on Android yet, so the page opens in the browser.</summary>
         public void OpenInternalContent(string url, string title)
         {
-            OpenInOtherApp(url, null);
+            if (!string.IsNullOrEmpty(url))
+                StartViewer(typeof(BrowserActivity), new BrowserNavigationParameter { Url = url, Title = title });
         }
 
         public void OpenLocalFile(string filePath, string title)
@@ -233,6 +236,17 @@ namespace CaldaTia.Droid.Platform
             {
                 from.StartActivity(intent);
             }
+        }
+
+        /// <summary>The viewers (browser, gallery) have no AppPage: they start by their activity.</summary>
+        private static void StartViewer(Type activityType, INavigationParameter parameter)
+        {
+            RunOnMainThread(() =>
+            {
+                var intent = new Intent((Context)CurrentActivity ?? Application.Context, activityType);
+                new NavigationParameterStore(intent).Put(parameter);
+                StartOther(intent, null);
+            });
         }
 
         private static void OpenInOtherApp(string url, int? requestCode)
