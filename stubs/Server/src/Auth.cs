@@ -74,7 +74,7 @@ public class Auth
     }
 
     /// <summary>A stable person id per user, made from the profile id.</summary>
-    private static Guid PersonGuid(User user)
+    public static Guid PersonGuid(User user)
     {
         var bytes = new byte[16];
         BitConverter.GetBytes(user.ProfileId).CopyTo(bytes, 0);

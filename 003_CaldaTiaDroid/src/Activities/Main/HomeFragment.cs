@@ -21,8 +21,9 @@ namespace CaldaTia.Droid.Activities.Main
     /// <summary>
     /// The Home page of the main screen: the user's profile card and engagement, the tiles that
     /// open the user's connections, groups, pages, timetable, enquiries, tasks, key dates,
-    /// support hub and institution (each shown as HomeViewModel allows), today's classes, the
-    /// course links and the suggested groups. Pull to refresh reloads it.
+    /// support hub and institution (each shown as HomeViewModel allows), the Edge quick links and
+    /// applications, today's classes, the course links and the suggested groups. Pull to refresh
+    /// reloads it.
     /// </summary>
     public class HomeFragment : MainTabFragment<HomeViewModel>
     {
@@ -41,6 +42,8 @@ namespace CaldaTia.Droid.Activities.Main
         public Button HomeKeyDatesButton { get; set; }
         public Button HomeSupportHubButton { get; set; }
         public Button HomeMyCollegeButton { get; set; }
+        public RecyclerView HomeQuickLinksList { get; set; }
+        public RecyclerView HomeApplicationsList { get; set; }
         public LinearLayout HomeCourseLinksLayout { get; set; }
         public LinearLayout HomeSuggestedGroupsLayout { get; set; }
         public TextView HomeSuggestedGroupsTitle { get; set; }
@@ -87,6 +90,17 @@ namespace CaldaTia.Droid.Activities.Main
                 Resource.Layout.timetable_recycler_item,
                 view => new TimetableRecyclerViewHolder(view),
                 (holder, item, position) => ((TimetableRecyclerViewHolder)holder).SetData(ViewModel.NavigateToTimeTableDetails)));
+
+            var quickLinks = ViewModel.QuickLinks.Items;
+            HomeQuickLinksList.SetLayoutManager(new LinearLayoutManager(Context));
+            HomeQuickLinksList.SetAdapter(new TabListAdapter<Core.ViewModels.Dto.Home.FeatureLinkDtoViewModel>(quickLinks, Resource.Layout.simple_text_list_tile,
+                view => new TextRowHolder(view, position => quickLinks[position].NavigateToLinkCommand.ExecuteCommand()),
+                (holder, item, position) => ((TextRowHolder)holder).Text.Text = item.Title));
+
+            HomeApplicationsList.SetLayoutManager(new LinearLayoutManager(Context));
+            HomeApplicationsList.SetAdapter(new TabListAdapter<Core.ViewModels.Dto.Home.BasicApplicationDtoViewModel>(ViewModel.Applications.Items, Resource.Layout.simple_text_list_tile,
+                view => new TextRowHolder(view, null),
+                (holder, item, position) => ((TextRowHolder)holder).Text.Text = $"{item.Name}: {item.Status}"));
 
             HomeSuggestedGroupsList.SetLayoutManager(new LinearLayoutManager(Context));
             HomeSuggestedGroupsList.SetAdapter(new TabListAdapter<Core.ViewModels.Dto.Home.BasicGroupDtoViewModel>(
@@ -150,6 +164,8 @@ namespace CaldaTia.Droid.Activities.Main
             this.OneWayBind(ViewModel, vm => vm.IsKeyDatesVisible, v => v.HomeKeyDatesButton.Visibility, x => x.ToVisibility());
             this.OneWayBind(ViewModel, vm => vm.IsSupportHubVisible, v => v.HomeSupportHubButton.Visibility, x => x.ToVisibility());
             this.OneWayBind(ViewModel, vm => vm.IsMyInstitutionVisible, v => v.HomeMyCollegeButton.Visibility, x => x.ToVisibility());
+            this.OneWayBind(ViewModel, vm => vm.IsQuickLinksVisible, v => v.HomeQuickLinksList.Visibility, x => x.ToVisibility());
+            this.OneWayBind(ViewModel, vm => vm.IsApplicationsVisible, v => v.HomeApplicationsList.Visibility, x => x.ToVisibility());
             this.OneWayBind(ViewModel, vm => vm.IsCourseLinksVisible, v => v.HomeCourseLinksLayout.Visibility, x => x.ToVisibility());
             this.OneWayBind(ViewModel, vm => vm.IsSuggestedGroupsVisible, v => v.HomeSuggestedGroupsLayout.Visibility, x => x.ToVisibility());
 

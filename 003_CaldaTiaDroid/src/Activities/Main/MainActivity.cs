@@ -84,6 +84,7 @@ namespace CaldaTia.Droid.Activities.Main
         {
             base.OnResume();
             RefreshCurrentFragmentIfPending();
+            _ = AppEnvironment.Current.CheckTerms(() => AppEnvironment.Current.Logout());
         }
 
         protected override async void OnStart()

@@ -12,6 +12,7 @@ using Android.Widget;
 using ReactiveUI;
 using CaldaTia.Core;
 using CaldaTia.Core.NavigationParameters;
+using CaldaTia.Core.Services.Authentication;
 using CaldaTia.Core.ViewModels.Main;
 using CaldaTia.Droid.Activities.Base;
 using CaldaTia.Droid.Infrastructure;
@@ -46,6 +47,15 @@ namespace CaldaTia.Droid.Activities.SignIn
             if (institutionId == null)
             {
                 Environment.NavigationService.NavigateTo(AppPage.LoadInstitutions);
+                Finish();
+                return;
+            }
+
+            // After a logout at a single sign-on institution, its own sign-in opens instead.
+            var institution = Environment.Premises.First(p => p.Id == institutionId);
+            if (parameter == null && institution.AuthenticationProviderCode is "OPENID" or "EDGE")
+            {
+                LoginNavigationHandler.Handle(institution);
                 Finish();
                 return;
             }

@@ -47,6 +47,7 @@ namespace CaldaTia.Droid.Platform
             { AppPage.FAQDetail, typeof(FAQDetailActivity) },
             { AppPage.LogEnquiry, typeof(LogEnquiryActivity) },
             { AppPage.SelectEnquiryCategory, typeof(SelectEnquiryCategoryActivity) },
+            { AppPage.LoginOpenId, typeof(LoginOpenIdActivity) },
         };
 
         /// <summary>

@@ -33,7 +33,7 @@ public static class InstitutionRoutes
             {
                 // The app appends "connect/token" and "connect/endsession" to the authority and
                 // "api/StudentView/..." to the Edge address, so both end with "/".
-                CommonAuthority = $"{self}/openid/",
+                CommonAuthority = $"{self}/openid/{id}/",
                 NativeClient = "caldatia-native",
                 EdgeApiUrl = $"{self}/edge/",
                 EngageMicroserviceUrl = $"{self}/microservices/engage",

@@ -125,7 +125,7 @@ public static class SignInRoutes
     /// when the user is not blocked, need not set a password and has accepted the latest terms;
     /// otherwise an empty token and the flag that says why.
     /// </summary>
-    private static ApiUserIdentificationDTO Identify(Store store, User user, bool openSession = true)
+    internal static ApiUserIdentificationDTO Identify(Store store, User user, bool openSession = true)
     {
         var institution = store.Institution(user.InstitutionId);
         var response = new ApiUserIdentificationDTO

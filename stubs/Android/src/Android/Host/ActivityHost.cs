@@ -67,6 +67,10 @@ namespace Android.Host
         /// <summary>Intents started for other apps (browser, mail, camera ...), in order.</summary>
         public static IReadOnlyList<Intent> ExternalIntents => External.ToList();
 
+        /// <summary>The other app in front (the last intent for one, the browser's page ...) until back; null: the app is.</summary>
+        public static Intent OpenedExternal { get; private set; }
+        private static (Activity Caller, int RequestCode, Result Code)? _externalResult;
+
         /// <summary>Raised on each lifecycle step: (activity, "OnCreate" | "OnStart" | "OnResume" | "OnPause" | "OnStop" | "OnDestroy").</summary>
         public static event Action<Activity, string> Lifecycle;
 
@@ -119,6 +123,8 @@ namespace Android.Host
             OpenDialogs.Clear();
             lock (ToastLog) { ToastLog.Clear(); _toastsTaken = 0; }
             External.Clear();
+            OpenedExternal = null;
+            _externalResult = null;
             Receivers.Clear();
             Application?.OnTerminate();
             Application = null;
@@ -130,6 +136,11 @@ namespace Android.Host
         /// <summary>The back key: cancels the top dialog if one shows, else calls the activity's OnBackPressed.</summary>
         public static bool PressBack()
         {
+            if (OpenedExternal != null)
+            {
+                CloseExternal();
+                return true;
+            }
             if (TopDialog is { } d) return d.OnBackPressedHost();
             var a = Current;
             if (a == null) return false;
@@ -207,6 +218,12 @@ namespace Android.Host
             if (intent.ComponentType == null)
             {
                 External.Add(intent);
+                OpenedExternal = intent;
+                if (Browser.Handles(intent))
+                {
+                    OpenInBrowser(intent, requestCode, caller);
+                    return;
+                }
                 if (requestCode >= 0 && caller != null && !caller.IsDestroyed)
                 {
                     var (code, data) = ExternalActivityHandler?.Invoke(intent) ?? (Result.Canceled, null);
@@ -268,6 +285,40 @@ namespace Android.Host
                 activity.PerformStart();
                 activity.PerformResume();
                 top?.PerformStop();
+            }
+        }
+
+        /// <summary>
+        /// The browser loads the page; a redirect to the app's own scheme starts the activity that
+        /// takes it (as a new task: one on top that is single-top gets OnNewIntent). Started for a
+        /// result, the browser answers when it is left with back: Ok when its page loaded.
+        /// </summary>
+        private static void OpenInBrowser(Intent intent, int requestCode, Activity caller)
+        {
+            var (status, redirect) = Browser.Load(intent.Data.ToString());
+            var back = redirect == null ? null : Net.Uri.Parse(redirect);
+            if (back != null && Application != null && Browser.ActivityFor(Application.GetType().Assembly, back) is { } type)
+            {
+                OpenedExternal = null;
+                DoStart(new Intent(Intent.ActionView, back) { ComponentType = type }.AddFlags(ActivityFlags.NewTask), -1, null);
+                return;
+            }
+            if (requestCode >= 0 && caller != null)
+                _externalResult = (caller, requestCode, status / 100 == 2 ? Result.Ok : Result.Canceled);
+        }
+
+        /// <summary>Back from the other app: the app is in front again and gets the answer it waits for.</summary>
+        private static void CloseExternal()
+        {
+            OpenedExternal = null;
+            if (_externalResult is not { } r) return;
+            _externalResult = null;
+            if (r.Caller.IsDestroyed) return;
+            r.Caller.QueueResult(r.RequestCode, r.Code, null);
+            if (r.Caller.State == ActivityState.Resumed)
+            {
+                r.Caller.PerformPause();
+                r.Caller.PerformResume();
             }
         }
 

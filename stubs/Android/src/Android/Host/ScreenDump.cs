@@ -17,6 +17,7 @@ namespace Android.Host
         {
             var sb = new StringBuilder();
             var a = ActivityHost.Current;
+            if (ActivityHost.OpenedExternal is { } opened) sb.AppendLine($"Opened: {opened.Action} {opened.DataString}");
             if (a == null) sb.AppendLine("(no activity)");
             else
             {
