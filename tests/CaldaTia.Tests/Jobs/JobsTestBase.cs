@@ -39,6 +39,18 @@ namespace CaldaTia.Tests.Jobs
                $"type login_user_name {user}", $"type login_password {password}", "tap login_button");
         }
 
+        /// <summary>
+        /// From the start screen, signs in through the single sign-on of the institution listed at
+        /// that row (2: Westmoor Institute, EDGE; 3: Yarrow College, OPENID), as user (the
+        /// authority's login hint) or else the institution's first seeded user.
+        /// </summary>
+        protected void SignInSso(int institution = 2, string user = null)
+        {
+            Do("tap btn_select_institution", $"tap select_institute_list {institution}");
+            if (user != null) Do($"type login_user_name {user}");
+            Do("tap login_button");
+        }
+
         /// <summary>Starts the server and the app and signs in: the main screen shows.</summary>
         protected void StartSignedIn(string user = "ruby.fenwick", string password = "Northgate1")
         {

@@ -134,6 +134,14 @@ namespace CaldaTia.Droid.Activities.SignIn
             {
                 ViewModel.IsBusy = false;
             }
+
+            // A refused sign-in logs out, which also forgets the institutions and the OpenID
+            // settings: the screen starts over for the next attempt.
+            if (!Environment.IsLoggedIn)
+            {
+                await Environment.SetPremisesandSubDomainAsync();
+                ViewModel = new LoginViewModel(ViewModel.Premises.Id) { UserName = ViewModel.UserName };
+            }
         }
     }
 }

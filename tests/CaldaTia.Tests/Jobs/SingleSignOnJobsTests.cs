@@ -1,0 +1,131 @@
+using System;
+using System.Linq;
+using StudentEngage.Models.Dtos.Authentication;
+using CaldaTia.Core.Environment;
+using Xunit;
+
+namespace CaldaTia.Tests.Jobs
+{
+    /// <summary>
+    /// Single sign-on through the authority in the phone's browser, the Edge student's home and the
+    /// session upkeep around them, driven on the Device against the server stand-in.
+    /// </summary>
+    public sealed class SingleSignOnJobsTests : JobsTestBase
+    {
+        private const string EndSession = "Opened: android.intent.action.VIEW http://127.0.0.1";
+
+        [Fact]
+        public void OpenIdSignIn_LandsOnTheMainScreen()
+        {
+            StartApp();
+            SignInSso(3);
+
+            Assert.Contains("Activity: MainActivity", Screen);
+            Assert.Contains("#HomeProfileName \"Mia Chen\"", Screen);
+            Assert.True(_server.Received("GET /api/GetAuthToken"));
+        }
+
+        [Fact]
+        public void EdgeSignIn_ShowsTheEdgeHomeSections()
+        {
+            StartApp();
+            SignInSso();
+
+            var screen = Screen;
+            Assert.Contains("#HomeProfileName \"Leo Barnes\"", screen);
+            Assert.Contains("\"Level 3 Engineering: Offer made\"", screen);
+            Assert.Contains("\"Library catalogue\"", screen);
+            Assert.Contains("\"Study route\"", screen);
+            Assert.True(_server.Received("PUT /microservices/timetable/api/timetable/registeruser"));
+        }
+
+        [Fact]
+        public void RefusedSignIns_StayOnTheScreenWithTheirError()
+        {
+            StartApp();
+            SignInSso(2, "nobody");
+            Assert.Contains("Toast: \"Login error\"", Screen);
+
+            Do("type login_user_name ada.quinn", "tap login_button");
+            var screen = Screen;
+            Assert.Contains("Toast: \"You are not authorised to access this app.\"", screen);
+            Assert.Contains("/openid/3/connect/endsession", screen);
+            Assert.False(AppEnvironment.Current.IsLoggedIn);
+
+            Do("back", "type login_user_name \"\"", "tap login_button");
+            Assert.Contains("#HomeProfileName \"Leo Barnes\"", Screen);
+        }
+
+        [Fact]
+        public void NewerTermsOnResume_AcceptRecordsThemAndDeclineLogsOut()
+        {
+            StartSignedIn();
+            SettingsHelper.Set(SettingKey.OwnerTsandcsId, "1");
+            Assert.Equal("ok", _phone.Restart());
+            Assert.Contains("Dialog: AlertDialog \"Terms and conditions\"", Screen);
+
+            Do("dialog Accept");
+            Assert.True(_server.Received("POST /api/AcceptConfirmedTermsAndConditionsWhileLoggedIn?confirmedTsandcsId=2"));
+            Assert.Equal("ok", _phone.Restart());
+            Assert.DoesNotContain("Terms and conditions", Screen);
+
+            SettingsHelper.Set(SettingKey.OwnerTsandcsId, "1");
+            Assert.Equal("ok", _phone.Restart());
+            Do("dialog Decline");
+            Assert.Contains("Activity: LoginActivity", Screen);
+            Assert.False(AppEnvironment.Current.IsLoggedIn);
+        }
+
+        [Fact]
+        public void EdgeLogout_GoesThroughTheEndSessionPage()
+        {
+            StartApp();
+            SignInSso();
+
+            Do("menu Log out");
+            Assert.Contains(EndSession, Screen);
+            Assert.True(_server.Received("GET /openid/3/connect/endsession"));
+
+            Do("back");
+            Assert.Contains("Activity: LoginOpenIdActivity", Screen);
+            Assert.Contains("#login_institution_name \"Westmoor Institute\"", Screen);
+            Assert.False(AppEnvironment.Current.IsLoggedIn);
+        }
+
+        [Fact]
+        public void MyCollege_OpensItsLink()
+        {
+            StartApp();
+            SignInSso();
+
+            Do("tap HomeMyCollegeButton");
+
+            Assert.Contains("/edge/links/college-portal?page=home", Screen);
+            Assert.True(_server.Received("GET /api/mobile-app/external-link?type=college-portal"));
+        }
+
+        [Fact]
+        public void ExpiredToken_IsRefreshedAndARefusedRefreshLogsOut()
+        {
+            StartApp();
+            SignInSso();
+            var refreshToken = AppEnvironment.Current.SecureStore.Restore<string>("EdgeRefreshTokenStoreKey");
+
+            Expire(refreshToken);
+            Do("refresh HomeRefreshLayout");
+            Assert.Equal(2, _server.Log.Count(line => line.StartsWith("POST /openid/3/connect/token ")));
+            Assert.Contains("\"Level 3 Engineering: Offer made\"", Screen);
+
+            Expire(refreshToken);
+            Do("refresh HomeRefreshLayout", "dialog OK");
+            Assert.Contains(EndSession, Screen);
+            Assert.False(AppEnvironment.Current.IsLoggedIn);
+        }
+
+        private static void Expire(string refreshToken) =>
+            AppEnvironment.Current.AccessTokenService.StoreEdgeAuthToken(new EdgeTokenDTO
+            {
+                AccessToken = "expired", RefreshToken = refreshToken, Expires = DateTimeOffset.UtcNow.AddMinutes(-1)
+            });
+    }
+}
