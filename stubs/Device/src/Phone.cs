@@ -6,7 +6,7 @@
 //   tap LISTID INDEX [ID]   taps row INDEX (from 0) of a list, or the view ID inside that row
 //   type ID TEXT            types TEXT into the field (the rest of the line; "" for empty)
 //   refresh ID              pulls to refresh (ID: the SwipeRefreshLayout or a view in it)
-//   back                    the back key (closes the top dialog first)
+//   back                    the back key (leaves another app the app opened, else closes the top dialog first)
 //   menu TITLE              picks an entry: options menu, drawer (opened first if closed), bottom or tab bar
 //   dialog BUTTON           presses the top dialog's button (or picks its list item) with that text
 //   quit
