@@ -97,6 +97,7 @@ namespace CaldaTia.Tests.Jobs
         {
             StartApp();
             SignInSso();
+            Assert.Contains("#HomeMyCollegeButton \"Westmoor Institute\"", Screen);
 
             Do("tap HomeMyCollegeButton");
 

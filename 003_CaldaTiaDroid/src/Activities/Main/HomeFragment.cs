@@ -170,7 +170,7 @@ namespace CaldaTia.Droid.Activities.Main
             this.OneWayBind(ViewModel, vm => vm.IsSuggestedGroupsVisible, v => v.HomeSuggestedGroupsLayout.Visibility, x => x.ToVisibility());
 
             // The institution's own name heads its tile once the home data is in.
-            this.WhenAnyValue(x => x.ViewModel.IsMyInstitutionVisible, x => x.ViewModel.IsBusy)
+            this.WhenAnyValue(x => x.ViewModel.IsMyInstitutionVisible, x => x.ViewModel.IsBusy, x => x.ViewModel.MyInstitution)
                 .Subscribe(_ => HomeMyCollegeButton.Text = HomeViewModel.MyCollegeText);
         }
 
