@@ -58,6 +58,7 @@ namespace CaldaTia.Droid.Platform
             { AppPage.ThingToDoDetails, typeof(ThingToDoDetailsActivity) },
             { AppPage.BenefitDetails, typeof(BenefitDetailsActivity) },
             { AppPage.Search, typeof(SearchActivity) },
+            { AppPage.LoginOpenId, typeof(LoginOpenIdActivity) },
         };
 
         /// <summary>
