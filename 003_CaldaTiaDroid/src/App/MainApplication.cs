@@ -7,6 +7,7 @@ using CaldaTia.Core;
 using CaldaTia.Core.Environment;
 using CaldaTia.Core.Network;
 using CaldaTia.Core.Services.AnalyticsService;
+using CaldaTia.Core.Services.AppUpgrade;
 using CaldaTia.Core.Settings;
 using CaldaTia.Droid.Infrastructure.Environment;
 using CaldaTia.Droid.Infrastructure.Utilities;
@@ -63,6 +64,9 @@ namespace CaldaTia.Droid
                 new NavigationService(),
                 () => new TorrarelApiClientCore(),
                 LogoutHelper.PlatformSpecificLogout);
+
+            // A new version clears what the old one left in the temp folder.
+            new AppUpgradeService(applicationContext).CheckIfNewVersion();
 
             // Without an instrumentation key in the settings this leaves analytics off.
             _ = ApplicationInsightsService.Instance.InitialiseAsync(applicationContext.VersionNumber, null);

@@ -74,6 +74,10 @@ namespace CaldaTia.Device
 
             if (ActivityHost.Application != null) ActivityHost.Reset();
             ActivityHost.DataDirectory = DataDirectory;
+            // The app's temp folder (Path.GetTempPath) is its own, under its data folder, as Android
+            // gives each app its cache folder; Stop gives the host its own back.
+            _hostTemp ??= System.Environment.GetEnvironmentVariable("TMPDIR") ?? "";
+            System.Environment.SetEnvironmentVariable("TMPDIR", Directory.CreateDirectory(Path.Combine(DataDirectory, "tmp")).FullName);
             ReadManifest();
             // On Android the process's home (UserProfile), where DataAccess keeps main.db3 and cache.db3,
             // is the app's files folder; here the process's home is the user's, so point DataAccess there.
@@ -106,7 +110,11 @@ namespace CaldaTia.Device
         {
             try { ActivityHost.Reset(); }
             catch (Exception e) { Crashed(e); }
+            if (_hostTemp != null) System.Environment.SetEnvironmentVariable("TMPDIR", _hostTemp.Length > 0 ? _hostTemp : null);
         }
+
+        /// <summary>The host's TMPDIR before the app got its own temp folder ("" for none).</summary>
+        private string _hostTemp;
 
         /// <summary>What the screen shows (and the toasts shown since the last look).</summary>
         public string Screen() => ScreenDump.Describe();

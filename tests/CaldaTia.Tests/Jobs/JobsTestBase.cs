@@ -32,9 +32,13 @@ namespace CaldaTia.Tests.Jobs
             }
         }
 
+        /// <summary>From the start screen (the language choice), goes on to the institutions: the intro screen's Account tab.</summary>
+        protected void OpenInstitutions() => Do("tap settings_continue", "menu Account");
+
         /// <summary>From the start screen, signs in at the institution listed at that row (0: Northgate College).</summary>
         protected void SignIn(string user, string password, int institution = 0)
         {
+            OpenInstitutions();
             Do("tap btn_select_institution", $"tap select_institute_list {institution}",
                $"type login_user_name {user}", $"type login_password {password}", "tap login_button");
         }

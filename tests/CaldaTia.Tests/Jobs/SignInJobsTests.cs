@@ -13,6 +13,7 @@ namespace CaldaTia.Tests.Jobs
         {
             var port = ServerProcess.FreePort();
             StartApp($"http://127.0.0.1:{port}/");
+            OpenInstitutions();
             var screen = Screen;
             Assert.True(screen.Contains("#btn_load_retry_connection") && !screen.Contains("#btn_select_institution"), screen);
 
@@ -27,6 +28,7 @@ namespace CaldaTia.Tests.Jobs
         public void PickInstitution_OpensTheLoginOfTheOneTapped()
         {
             StartApp();
+            OpenInstitutions();
             Do("tap btn_select_institution", "tap select_institute_list 1");
 
             Assert.Contains("Activity: LoginActivity", Screen);
@@ -37,6 +39,7 @@ namespace CaldaTia.Tests.Jobs
         public void LogIn_ShowsTheButtonWithBothFieldsAndAWrongPasswordAsAnError()
         {
             StartApp();
+            OpenInstitutions();
             Do("tap btn_select_institution", "tap select_institute_list 0", "type login_user_name ruby.fenwick");
             Assert.DoesNotContain("#login_button", Screen);
 
@@ -81,7 +84,7 @@ namespace CaldaTia.Tests.Jobs
 
             Do("dialog OK");
 
-            Assert.Contains("Activity: LoginActivity", Screen);
+            Assert.Contains("Activity: IntroActivity", Screen);
             Assert.False(AppEnvironment.Current.IsLoggedIn);
         }
 
@@ -112,14 +115,14 @@ namespace CaldaTia.Tests.Jobs
         }
 
         [Fact]
-        public void LogOut_ReturnsToTheLoginAndUnregistersTheDevice()
+        public void LogOut_ReturnsToTheIntroScreenAndUnregistersTheDevice()
         {
             StartApp();
             SignIn("ruby.fenwick", "Northgate1");
 
             Do("menu Log out");
 
-            Assert.Contains("Activity: LoginActivity", Screen);
+            Assert.Contains("Activity: IntroActivity", Screen);
             Assert.False(AppEnvironment.Current.IsLoggedIn);
             Assert.True(_server.Received("POST /api/devices/unregister"));
         }

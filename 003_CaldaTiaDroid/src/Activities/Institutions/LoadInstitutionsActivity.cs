@@ -1,5 +1,6 @@
 using System;
 using Android.App;
+using Android.Content;
 using Android.Content.PM;
 using Android.OS;
 using Android.Widget;
@@ -29,10 +30,26 @@ namespace CaldaTia.Droid.Activities.Institutions
             // The view model must be assigned before SetBindings, since each binding reads it.
             ViewModel = new LoadInstitutionsViewModel();
             SetBindings();
+            // The app's start of a signed-out user goes where the first-screen routine says when
+            // the pre-login screens are on (the language choice, then the intro screen); the
+            // institutions come later, from the intro screen's Account tab.
+            if (Intent?.Action == Intent.ActionMain && !Environment.IsLoggedIn
+                && (Environment.Settings.LanguageChoiceAvailable || Environment.Settings.PreLoginScreenAvailable))
+            {
+                StartFirstScreen();
+                return;
+            }
             // The first load starts here, after the bindings exist, so the spinner and button
             // visibility follow IsBusy from the start; the retry button runs this same command
             // again.
             ViewModel.LoadPremisesCommand.ExecuteCommand();
+        }
+
+        /// <summary>This screen makes way for the first screen.</summary>
+        private async void StartFirstScreen()
+        {
+            await Environment.NavigateToFirstScreen();
+            Finish();
         }
 
         private void SetBindings()

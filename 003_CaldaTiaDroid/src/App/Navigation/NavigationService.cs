@@ -13,7 +13,9 @@ using CaldaTia.Core.NavigationParameters;
 using CaldaTia.Droid.Activities;
 using CaldaTia.Droid.Activities.Groups;
 using CaldaTia.Droid.Activities.Institutions;
+using CaldaTia.Droid.Activities.Intro;
 using CaldaTia.Droid.Activities.Main;
+using CaldaTia.Droid.Activities.Settings;
 using CaldaTia.Droid.Activities.SignIn;
 using CaldaTia.Droid.Activities.Support;
 using CaldaTia.Droid.Infrastructure;
@@ -47,6 +49,11 @@ namespace CaldaTia.Droid.Platform
             { AppPage.FAQDetail, typeof(FAQDetailActivity) },
             { AppPage.LogEnquiry, typeof(LogEnquiryActivity) },
             { AppPage.SelectEnquiryCategory, typeof(SelectEnquiryCategoryActivity) },
+            { AppPage.LanguageChoiceLogin, typeof(LanguageChoiceActivity) },
+            { AppPage.IntroScreen, typeof(IntroActivity) },
+            { AppPage.Settings, typeof(SettingsActivity) },
+            { AppPage.Policies, typeof(PoliciesActivity) },
+            { AppPage.PolicyDetail, typeof(PolicyDetailActivity) },
         };
 
         /// <summary>
@@ -199,7 +206,7 @@ namespace CaldaTia.Droid.Platform
 
             // Signing in and signing out start a new task: back then leaves the app instead of
             // returning to the screens of the other session state.
-            if (page == AppPage.Home || (page == AppPage.Login && parameter == null))
+            if (page == AppPage.Home || page == AppPage.IntroScreen || (page == AppPage.Login && parameter == null))
             {
                 intent.AddFlags(ActivityFlags.NewTask | ActivityFlags.ClearTask);
             }
