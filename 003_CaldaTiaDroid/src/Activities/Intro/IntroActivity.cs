@@ -28,7 +28,14 @@ namespace CaldaTia.Droid.Activities.Intro
 
             this.WhenAnyValue(x => x.ViewModel.ToolBarTitle).Subscribe(title => Title = title);
             this.WhenAnyValue(x => x.ViewModel.IsToolbarVisible).Subscribe(visible => Toolbar.Visibility = visible.ToVisibility());
-            BottomNavigationView.NavigationItemSelected += (s, e) => ViewModel.BottomMenuSelectedIndex = e.Item.Order;
+            BottomNavigationView.NavigationItemSelected += (s, e) =>
+            {
+                ViewModel.BottomMenuSelectedIndex = e.Item.Order;
+                // A tab the view model does not stay on (the prospectus opens in the browser) hands
+                // the selection back to the view model's tab once this tap is done.
+                if (ViewModel.BottomMenuSelectedIndex != e.Item.Order)
+                    new Handler(Looper.MainLooper).Post(() => BottomMenuSelectedIndex = ViewModel.BottomMenuSelectedIndex);
+            };
 
             _feedFragment = new FeedFragment(ViewModel.FeedViewModel);
             SupportFragmentManager.BeginTransaction().Replace(Resource.Id.intro_content, _feedFragment).CommitNow();
