@@ -18,8 +18,9 @@ namespace CaldaTia.Droid
     /// <summary>
     /// The app's process start, before any screen: the databases go into the app's data folder,
     /// the chosen language is applied, and the app environment is created from settings.xml with
-    /// the Android implementations of Core's services (App Center starts with it). The first
-    /// screen is the MainLauncher activity, LoadInstitutionsActivity.
+    /// the Android implementations of Core's services (App Center starts with it); a new version
+    /// of the app clears the temp folder. The first screen is the MainLauncher activity,
+    /// LoadInstitutionsActivity.
     /// </summary>
     [Application(Label = "Student Hub", AllowBackup = false)]
     public class MainApplication : Application

@@ -45,7 +45,7 @@ namespace CaldaTia.Device
         public static string DefaultDataDirectory =>
             Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.UserProfile), ".caldatia-device");
 
-        /// <summary>The app's data folder (files, SQLite databases, shared preferences, cache).</summary>
+        /// <summary>The app's data folder (files, SQLite databases, shared preferences, cache, the temp folder tmp).</summary>
         public string DataDirectory { get; private set; }
 
         /// <summary>How long a command waits for the app to become idle.</summary>
