@@ -7,6 +7,7 @@ using CaldaTia.Core;
 using CaldaTia.Core.Environment;
 using CaldaTia.Core.Network;
 using CaldaTia.Core.Services.AnalyticsService;
+using CaldaTia.Core.Services.AppUpgrade;
 using CaldaTia.Core.Settings;
 using CaldaTia.Droid.Infrastructure.Environment;
 using CaldaTia.Droid.Infrastructure.Utilities;
@@ -17,8 +18,9 @@ namespace CaldaTia.Droid
     /// <summary>
     /// The app's process start, before any screen: the databases go into the app's data folder,
     /// the chosen language is applied, and the app environment is created from settings.xml with
-    /// the Android implementations of Core's services (App Center starts with it). The first
-    /// screen is the MainLauncher activity, LoadInstitutionsActivity.
+    /// the Android implementations of Core's services (App Center starts with it); a new version
+    /// of the app clears the temp folder. The first screen is the MainLauncher activity,
+    /// LoadInstitutionsActivity.
     /// </summary>
     [Application(Label = "Student Hub", AllowBackup = false)]
     public class MainApplication : Application
@@ -63,6 +65,9 @@ namespace CaldaTia.Droid
                 new NavigationService(),
                 () => new TorrarelApiClientCore(),
                 LogoutHelper.PlatformSpecificLogout);
+
+            // A new version clears what the old one left in the temp folder.
+            new AppUpgradeService(applicationContext).CheckIfNewVersion();
 
             // Without an instrumentation key in the settings this leaves analytics off.
             _ = ApplicationInsightsService.Instance.InitialiseAsync(applicationContext.VersionNumber, null);

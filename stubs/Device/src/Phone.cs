@@ -50,7 +50,7 @@ namespace CaldaTia.Device
         public static string DefaultDataDirectory =>
             Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.UserProfile), ".caldatia-device");
 
-        /// <summary>The app's data folder (files, SQLite databases, shared preferences, cache).</summary>
+        /// <summary>The app's data folder (files, SQLite databases, shared preferences, cache, the temp folder tmp).</summary>
         public string DataDirectory { get; private set; }
 
         /// <summary>How long a command waits for the app to become idle.</summary>
@@ -79,6 +79,10 @@ namespace CaldaTia.Device
 
             if (ActivityHost.Application != null) ActivityHost.Reset();
             ActivityHost.DataDirectory = DataDirectory;
+            // The app's temp folder (Path.GetTempPath) is its own, under its data folder, as Android
+            // gives each app its cache folder; Stop gives the host its own back.
+            _hostTemp ??= System.Environment.GetEnvironmentVariable("TMPDIR") ?? "";
+            System.Environment.SetEnvironmentVariable("TMPDIR", Directory.CreateDirectory(Path.Combine(DataDirectory, "tmp")).FullName);
             ReadManifest();
             // On Android the process's home (UserProfile), where DataAccess keeps main.db3 and cache.db3,
             // is the app's files folder; here the process's home is the user's, so point DataAccess there.
@@ -111,7 +115,11 @@ namespace CaldaTia.Device
         {
             try { ActivityHost.Reset(); }
             catch (Exception e) { Crashed(e); }
+            if (_hostTemp != null) System.Environment.SetEnvironmentVariable("TMPDIR", _hostTemp.Length > 0 ? _hostTemp : null);
         }
+
+        /// <summary>The host's TMPDIR before the app got its own temp folder ("" for none).</summary>
+        private string _hostTemp;
 
         /// <summary>What the screen shows (and the toasts shown since the last look).</summary>
         public string Screen() => ScreenDump.Describe();

@@ -32,9 +32,13 @@ namespace CaldaTia.Tests.Jobs
             }
         }
 
+        /// <summary>From the start screen (the language choice), goes on to the institutions: the intro screen's Account tab.</summary>
+        protected void OpenInstitutions() => Do("tap settings_continue", "menu Account");
+
         /// <summary>From the start screen, signs in at the institution listed at that row (0: Northgate College).</summary>
         protected void SignIn(string user, string password, int institution = 0)
         {
+            OpenInstitutions();
             Do("tap btn_select_institution", $"tap select_institute_list {institution}",
                $"type login_user_name {user}", $"type login_password {password}", "tap login_button");
         }
@@ -46,6 +50,7 @@ namespace CaldaTia.Tests.Jobs
         /// </summary>
         protected void SignInSso(int institution = 2, string user = null)
         {
+            OpenInstitutions();
             Do("tap btn_select_institution", $"tap select_institute_list {institution}");
             if (user != null) Do($"type login_user_name {user}");
             Do("tap login_button");

@@ -72,7 +72,7 @@ namespace CaldaTia.Tests.Jobs
             SettingsHelper.Set(SettingKey.OwnerTsandcsId, "1");
             Assert.Equal("ok", _phone.Restart());
             Do("dialog Decline");
-            Assert.Contains("Activity: LoginActivity", Screen);
+            Assert.Contains("Activity: IntroActivity", Screen);
             Assert.False(AppEnvironment.Current.IsLoggedIn);
         }
 
@@ -87,8 +87,7 @@ namespace CaldaTia.Tests.Jobs
             Assert.True(_server.Received("GET /openid/3/connect/endsession"));
 
             Do("back");
-            Assert.Contains("Activity: LoginOpenIdActivity", Screen);
-            Assert.Contains("#login_institution_name \"Westmoor Institute\"", Screen);
+            Assert.Contains("Activity: IntroActivity", Screen);
             Assert.False(AppEnvironment.Current.IsLoggedIn);
         }
 
