@@ -65,9 +65,9 @@ namespace CaldaTia.Tests.Jobs
             Assert.Contains("Dialog: AlertDialog \"Terms and conditions\"", Screen);
 
             Do("dialog Accept");
-            Assert.True(_server.Received("POST /api/AcceptConfirmedTermsAndConditionsWhileLoggedIn?confirmedTsandcsId=2"));
             Assert.Equal("ok", _phone.Restart());
             Assert.DoesNotContain("Terms and conditions", Screen);
+            Assert.True(_server.Received("POST /api/AcceptConfirmedTermsAndConditionsWhileLoggedIn?confirmedTsandcsId=2"));
 
             SettingsHelper.Set(SettingKey.OwnerTsandcsId, "1");
             Assert.Equal("ok", _phone.Restart());
@@ -84,9 +84,9 @@ namespace CaldaTia.Tests.Jobs
 
             Do("menu Log out");
             Assert.Contains(EndSession, Screen);
-            Assert.True(_server.Received("GET /openid/3/connect/endsession"));
 
             Do("back");
+            Assert.True(_server.Received("GET /openid/3/connect/endsession"));
             Assert.Contains("Activity: LoginOpenIdActivity", Screen);
             Assert.Contains("#login_institution_name \"Westmoor Institute\"", Screen);
             Assert.False(AppEnvironment.Current.IsLoggedIn);
