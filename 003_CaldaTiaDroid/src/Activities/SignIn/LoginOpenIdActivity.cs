@@ -87,7 +87,7 @@ namespace CaldaTia.Droid.Activities.SignIn
         {
             base.OnNewIntent(intent);
             var code = intent?.Data?.GetQueryParameter("code");
-            if (ViewModel == null || _state == null || intent.Data.GetQueryParameter("state") != _state)
+            if (ViewModel == null || _state == null || intent?.Data?.GetQueryParameter("state") != _state)
                 return;
 
             _state = null;

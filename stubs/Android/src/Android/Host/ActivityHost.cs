@@ -133,7 +133,7 @@ namespace Android.Host
 
         // ---- actions the Device takes ----
 
-        /// <summary>The back key: cancels the top dialog if one shows, else calls the activity's OnBackPressed.</summary>
+        /// <summary>The back key: leaves the other app in front (OpenedExternal), else cancels the top dialog if one shows, else calls the activity's OnBackPressed.</summary>
         public static bool PressBack()
         {
             if (OpenedExternal != null)

@@ -1,8 +1,8 @@
 // Stand-in for the phone's web browser: loads an http(s) page the app opens (ACTION_VIEW), following
 // its redirects; a redirect to a scheme an activity of the app declares ([IntentFilter] with
 // DataScheme) comes back to the app as an ACTION_VIEW intent for that activity, as Android delivers it.
+// Only pages on this machine (the server stand-in) are fetched; others count as shown.
 using System;
-using System.Net;
 using System.Net.Http;
 using System.Reflection;
 using Android.App;
@@ -28,6 +28,7 @@ namespace Android.Host
             {
                 for (var i = 0; i < 20; i++)
                 {
+                    if (!address.IsLoopback) return (200, null);
                     using var response = client.GetAsync(address).GetAwaiter().GetResult();
                     var location = response.Headers.Location;
                     if ((int)response.StatusCode / 100 != 3 || location == null) return ((int)response.StatusCode, null);
