@@ -233,6 +233,8 @@ namespace Android.Host
                         caller.PerformPause();
                         caller.PerformResume();
                     }
+                    // Answered at once: the other app has closed again.
+                    OpenedExternal = null;
                 }
                 return;
             }
