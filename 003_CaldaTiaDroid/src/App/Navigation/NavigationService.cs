@@ -14,6 +14,7 @@ using CaldaTia.Droid.Activities;
 using CaldaTia.Droid.Activities.Groups;
 using CaldaTia.Droid.Activities.Institutions;
 using CaldaTia.Droid.Activities.Main;
+using CaldaTia.Droid.Activities.Profile;
 using CaldaTia.Droid.Activities.SignIn;
 using CaldaTia.Droid.Activities.Support;
 using CaldaTia.Droid.Infrastructure;
@@ -47,6 +48,8 @@ namespace CaldaTia.Droid.Platform
             { AppPage.FAQDetail, typeof(FAQDetailActivity) },
             { AppPage.LogEnquiry, typeof(LogEnquiryActivity) },
             { AppPage.SelectEnquiryCategory, typeof(SelectEnquiryCategoryActivity) },
+            { AppPage.Profile, typeof(ProfileActivity) },
+            { AppPage.Connections, typeof(ConnectionsActivity) },
         };
 
         /// <summary>
@@ -167,10 +170,11 @@ namespace CaldaTia.Droid.Platform
             OpenInOtherApp(url, EndSessionRequestCode);
         }
 
+        /// <summary>The crop screen answers the screen that opens it (RequestCodes.CropProfilePhoto) with the photo's file.</summary>
         public void NavigateToCropImageForResult(string url)
         {
-            // No crop screen exists on Android yet.
-            Dbg.Write($"NavigationService: no screen to crop {url}");
+            RunOnMainThread(() => StartOther(new Intent((Context)CurrentActivity ?? Application.Context, typeof(CropImageActivity))
+                .PutExtra(CropImageActivity.ImageUrlExtra, url), (int)RequestCodes.CropProfilePhoto));
         }
 
         private static void Start(AppPage page, object parameter, int? requestCode)
