@@ -47,6 +47,10 @@ namespace CaldaTia.Droid.Activities.Profile
                 tabs.GetTabAt(ViewModel.PagerIndex)?.Select();
                 tabs.TabSelected += (s, e) => ViewModel.PagerIndex = e.Tab.Position;
             }
+            else
+            {
+                tabs.Visibility = Android.Views.ViewStates.Gone;
+            }
 
             this.Bind(ViewModel, vm => vm.SearchText, v => v.Filter.Text);
         }

@@ -113,7 +113,8 @@ namespace CaldaTia.Droid.Activities.Profile
             this.OneWayBind(ViewModel, vm => vm.DisplayName, v => v.NameView.Text);
             this.WhenAnyValue(x => x.ViewModel.ImageUrl).Subscribe(url => ImageView.LoadMediumCircularImage(url, Resource.Drawable.default_profile_image));
             this.OneWayBind(ViewModel, vm => vm.BlueButtonText, v => v.BlueButton.Text);
-            this.BindCommand(ViewModel, vm => vm.BlueButtonCommand, v => v.BlueButton);
+            // The button is enabled by the connection state alone (IsBlueButtonEnabled), not by the command.
+            BlueButton.Click += (s, e) => ViewModel.BlueButtonCommand.ExecuteCommand();
             this.WhenAnyValue(x => x.ViewModel.IsBlueButtonEnabled).Subscribe(enabled => BlueButton.Enabled = enabled);
             this.WhenAnyValue(x => x.ViewModel.IsTopRightMenuVisible).Subscribe(MenuButton.SetVisibility);
             this.BindCommand(ViewModel, vm => vm.TopRightMenuButtonCommand, v => v.MenuButton);
