@@ -143,6 +143,8 @@ namespace CaldaTia.Droid.Activities.Profile
             this.WhenAnyValue(x => x.ViewModel.ViewState).Subscribe(state =>
             {
                 var tab = state == ProfileViewState.About || state == ProfileViewState.Feed;
+                if (tab)
+                    Title = ViewModel.ToolBarTitle; // the tabs have no title of their own: an edit state's goes
                 FindViewById(Resource.Id.profile_header).SetVisibility(tab);
                 FindViewById(Resource.Id.profile_about_container).SetVisibility(state == ProfileViewState.About);
                 Posts.SetVisibility(state == ProfileViewState.Feed);
