@@ -157,6 +157,8 @@ namespace CaldaTia.Tests.Jobs
 
             Do("tap profile_blue_button");
             Assert.Contains("#profile_blue_button \"Request pending\" [disabled]", Screen);
+            Do("back");
+            Assert.DoesNotContain("Priya Shah", Screen);
 
             StartApp();
             SignIn("priya.shah", "Northgate8");

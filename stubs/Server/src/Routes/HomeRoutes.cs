@@ -31,7 +31,7 @@ public static class HomeRoutes
         app.MapGet("/MobileAPIV2/Explore", (HttpContext context) => WithUser(context, store, auth, user =>
         {
             var explore = Copy(store.Data.Explore) ?? new ExploreDTO();
-            explore.SuggestedPeople = (explore.SuggestedPeople ?? new()).Where(p => p.ProfileId != user.ProfileId).ToList();
+            explore.SuggestedPeople = (explore.SuggestedPeople ?? new()).Where(p => p.ProfileId != user.ProfileId && store.ConnectionBetween(user.ProfileId, p.ProfileId) == null).ToList();
             return Json.Ok(explore);
         }));
 
