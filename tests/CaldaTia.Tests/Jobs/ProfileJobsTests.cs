@@ -51,14 +51,16 @@ namespace CaldaTia.Tests.Jobs
         }
 
         [Fact]
-        public void Bio_IsEditedAndShownOnAbout()
+        public void Bio_IsEditedAndShownOnAbout_AndATooLongOneRefused()
         {
             StartSignedIn();
             OpenOwnProfile();
-            Do("tap profile_blue_button", "tap profile_edit_bio", "type profile_bio_field Printmaking and film photos.");
-            Assert.Contains("#profile_bio_limit \"", Screen);
+            Do("tap profile_blue_button", "tap profile_edit_bio", "type profile_bio_field " + new string('x', 141), "tap profile_save");
+            Assert.Contains("A bio has at most 140 characters.", Screen);
+            Do("dialog OK");
+            Assert.Contains("#profile_bio_field", Screen);
 
-            Do("tap profile_save", "back");
+            Do("type profile_bio_field Printmaking and film photos.", "tap profile_save", "back");
             Assert.Contains("#profile_bio_text_view \"Printmaking and film photos.\"", Screen);
             Assert.True(_server.Received("PUT /MobileAPIV2/Profile/Bio?bio=Printmaking"));
         }
