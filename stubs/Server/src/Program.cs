@@ -38,6 +38,7 @@ SearchRoutes.Map(app, store, auth);
 OpenIdRoutes.Map(app, store, auth);
 EdgeRoutes.Map(app, store, auth);
 PreLoginRoutes.Map(app, store, auth);
+ProfileRoutes.Map(app, store, auth);
 
 app.Lifetime.ApplicationStarted.Register(() =>
     Console.WriteLine($"Server stand-in listening on {string.Join(", ", app.Urls)} (seed: {seedPath})"));

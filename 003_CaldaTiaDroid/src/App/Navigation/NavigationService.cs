@@ -18,6 +18,7 @@ using CaldaTia.Droid.Activities.Institutions;
 using CaldaTia.Droid.Activities.Intro;
 using CaldaTia.Droid.Activities.Main;
 using CaldaTia.Droid.Activities.Settings;
+using CaldaTia.Droid.Activities.Profile;
 using CaldaTia.Droid.Activities.SignIn;
 using CaldaTia.Droid.Activities.Search;
 using CaldaTia.Droid.Activities.Support;
@@ -66,6 +67,8 @@ namespace CaldaTia.Droid.Platform
             { AppPage.Settings, typeof(SettingsActivity) },
             { AppPage.Policies, typeof(PoliciesActivity) },
             { AppPage.PolicyDetail, typeof(PolicyDetailActivity) },
+            { AppPage.Profile, typeof(ProfileActivity) },
+            { AppPage.Connections, typeof(ConnectionsActivity) },
         };
 
         /// <summary>
@@ -188,10 +191,11 @@ namespace CaldaTia.Droid.Platform
             OpenInOtherApp(url, EndSessionRequestCode);
         }
 
+        /// <summary>The crop screen answers the screen that opens it (RequestCodes.CropProfilePhoto) with the photo's file.</summary>
         public void NavigateToCropImageForResult(string url)
         {
-            // No crop screen exists on Android yet.
-            Dbg.Write($"NavigationService: no screen to crop {url}");
+            RunOnMainThread(() => StartOther(new Intent((Context)CurrentActivity ?? Application.Context, typeof(CropImageActivity))
+                .PutExtra(CropImageActivity.ImageUrlExtra, url), (int)RequestCodes.CropProfilePhoto));
         }
 
         private static void Start(AppPage page, object parameter, int? requestCode)
