@@ -1,19 +1,24 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using Android.Views;
 using Android.Widget;
 using StudentEngage.Models;
 using StudentEngage.Models.Dtos.Groups;
+using CaldaTia.Core.Environment;
 using CaldaTia.Droid.Activities.Groups;
 using CaldaTia.Droid.Infrastructure;
 using CaldaTia.Droid.ViewHolders.Groups;
+using CaldaTia.Localization.Resources;
 
 namespace CaldaTia.Droid.Adapters.Groups
 {
     /// <summary>
     /// One tab's rows of the groups screen: of all the groups the screen holds, those of this
-    /// tab's kind (the user's groups, invitations, or suggestions). Tapping a row opens the group.
+    /// tab's kind (the user's groups, invitations, or suggestions). Tapping a row opens the group;
+    /// an invitation's row accepts or declines it, a suggestion's row joins the group (asking a
+    /// private group's password).
     /// </summary>
     public class GroupsListAdapter : BaseAdapter
     {
@@ -82,10 +87,52 @@ namespace CaldaTia.Droid.Adapters.Groups
                     if (int.TryParse(view.Tag?.ToString(), out var groupId))
                         _activity?.ViewModel?.NavigateToGroupDetails(groupId);
                 };
+                view.FindViewById<Button>(Resource.Id.group_accept).Text = AppResources.Accept;
+                view.FindViewById<Button>(Resource.Id.group_decline).Text = AppResources.Decline;
+                view.FindViewById(Resource.Id.group_accept).Click += (sender, e) => Answer(view, Api.AcceptGroupInvite);
+                view.FindViewById(Resource.Id.group_decline).Click += (sender, e) => Answer(view, Api.RejectGroupInvite);
+                view.FindViewById(Resource.Id.group_join).Click += (sender, e) => Join(view);
             }
 
             new GroupItemViewHolder().Bind(view, _items[position]);
+            var invite = GroupListItemType == GroupListTypes.Invite;
+            view.FindViewById(Resource.Id.group_accept).Visibility = invite ? ViewStates.Visible : ViewStates.Gone;
+            view.FindViewById(Resource.Id.group_decline).Visibility = invite ? ViewStates.Visible : ViewStates.Gone;
+            view.FindViewById(Resource.Id.group_join).Visibility = GroupListItemType == GroupListTypes.Suggested ? ViewStates.Visible : ViewStates.Gone;
             return view;
+        }
+
+        private static TorrarelApi Api => AppEnvironment.Current.TorrarelApi;
+
+        private ApiGroupDTO GroupOf(View row) => _items.FirstOrDefault(g => g.ID.ToString() == row.Tag?.ToString());
+
+        private async void Answer(View row, Func<int, Task<bool>> answer)
+        {
+            var group = GroupOf(row);
+            if (group != null && await answer(group.ID))
+                await _activity.Refresh();
+        }
+
+        /// <summary>
+        /// Joins the row's group; a private group's password is asked first (the dialog is not
+        /// awaited: its OK joins), and a wrong one is refused.
+        /// </summary>
+        private void Join(View row)
+        {
+            var group = GroupOf(row);
+            if (group?.Private == true)
+                _ = AppEnvironment.Current.DialogService.ShowDialogWithOneEditField(p => Join(group.ID, p), group.GroupName, AppResources.Password, "", true);
+            else if (group != null)
+                Join(group.ID, "");
+        }
+
+        private async void Join(int groupId, string password)
+        {
+            var joined = await Api.JoinGroup(groupId, password);
+            if (joined == true)
+                await _activity.Refresh();
+            else if (joined == false)
+                Toast.MakeText(_activity, Resource.String.group_wrong_password, ToastLength.Short).Show();
         }
     }
 }

@@ -47,6 +47,8 @@ namespace CaldaTia.Droid.Platform
             { AppPage.FAQDetail, typeof(FAQDetailActivity) },
             { AppPage.LogEnquiry, typeof(LogEnquiryActivity) },
             { AppPage.SelectEnquiryCategory, typeof(SelectEnquiryCategoryActivity) },
+            { AppPage.GroupFeed, typeof(GroupFeedActivity) },
+            { AppPage.GroupMenu, typeof(GroupMenuActivity) },
         };
 
         /// <summary>

@@ -1,0 +1,106 @@
+using System.Diagnostics;
+using System.IO;
+using Xunit;
+
+namespace CaldaTia.Tests.Jobs
+{
+    /// <summary>
+    /// The groups jobs (K1 to K19 but K15), driven on the Device against the server stand-in as
+    /// ruby.fenwick: admin of Chess Club, invited to Photography Society and Drama Society, with
+    /// Running Club and the private Study Buddies (password "revise") suggested.
+    /// </summary>
+    public sealed class GroupsJobsTests : JobsTestBase
+    {
+        private void OpenGroups()
+        {
+            StartSignedIn();
+            Do("tap HomeGroupsButton");
+            Assert.Contains("Activity: GroupsActivity", Screen);
+        }
+
+        [Fact]
+        public void Groups_ShowsMyGroupsInvitationsAndSuggestions()
+        {
+            OpenGroups();
+            Assert.Contains("Chess Club", Screen);
+            Assert.DoesNotContain("Running Club", Screen);
+
+            Do("menu Pending");
+            Assert.Contains("Photography Society", Screen);
+            Assert.Contains("Drama Society", Screen);
+
+            Do("menu Suggested");
+            Assert.Contains("Running Club", Screen);
+            Assert.Contains("Study Buddies", Screen);
+        }
+
+        [Fact]
+        public void Groups_SearchesByName()
+        {
+            OpenGroups();
+            Do("menu Suggested", "type SearchEditText Run", "enter SearchEditText");
+
+            Assert.Contains("Running Club", Screen);
+            Assert.DoesNotContain("Study Buddies", Screen);
+            Assert.True(_server.Received("GET /api/groups?startsWith=Run"));
+        }
+
+        [Fact]
+        public void Groups_JoinsAGroupAndAPasswordGroupRefusingAWrongPassword()
+        {
+            OpenGroups();
+            Do("menu Suggested", "tap ListView 0 group_join");
+            Assert.DoesNotContain("Running Club", Screen);
+
+            Do("tap ListView 0 group_join", "type dialog_input wrong", "dialog OK");
+            Assert.Contains("Toast: \"That password is wrong.\"", Screen);
+
+            Do("tap ListView 0 group_join", "type dialog_input revise", "dialog OK", "menu My groups");
+            Assert.Contains("Running Club", Screen);
+            Assert.Contains("Study Buddies", Screen);
+        }
+
+        [Fact]
+        public void Groups_AcceptsAndDeclinesInvitations()
+        {
+            OpenGroups();
+            Do("menu Pending", "tap ListView 0 group_decline");
+            Assert.DoesNotContain("Drama Society", Screen);
+
+            Do("tap ListView 0 group_accept", "menu My groups");
+            Assert.Contains("Photography Society", Screen);
+            Assert.True(_server.Received("POST /api/groups/15/reject-invitation"));
+        }
+
+        [Fact]
+        public void Group_ShowsItsAboutWebsiteAndPosts()
+        {
+            OpenGroups();
+            Do("tap ListView 0");
+            Assert.Contains("#group_information \"Weekly games and a spring tournament.\"", Screen);
+            Assert.Contains("#group_members \"3 members\"", Screen);
+
+            Do("tap group_switch_tab");
+            Assert.Contains("Tournament draw is up on the board.", Screen);
+
+            Do("tap group_switch_tab", "tap group_website");
+            Assert.Contains(Android.Host.ActivityHost.ExternalIntents, i => i.Data?.ToString() == "https://example.org/chess");
+        }
+
+        [Fact]
+        public void GroupMenu_TaskBoardEntryAsksForTheGroupsBoard()
+        {
+            OpenGroups();
+            Do("tap ListView 0", "tap Menu");
+            Assert.Contains("Activity: GroupMenuActivity", Screen);
+
+            // The board's screen (AppPage.UserTaskBoard) may not exist yet: then the navigation logs the request.
+            var log = new StringWriter();
+            var listener = new TextWriterTraceListener(log);
+            Trace.Listeners.Add(listener);
+            try { Do("tap \"Task boards\""); }
+            finally { Trace.Listeners.Remove(listener); }
+            Assert.True(Screen.Contains("Activity: UserTaskBoard") || log.ToString().Contains("no screen for UserTaskBoard"), log.ToString());
+        }
+    }
+}
