@@ -102,5 +102,54 @@ namespace CaldaTia.Tests.Jobs
             finally { Trace.Listeners.Remove(listener); }
             Assert.True(Screen.Contains("Activity: UserTaskBoard") || log.ToString().Contains("no screen for UserTaskBoard"), log.ToString());
         }
+
+        /// <summary>From the groups list into Chess Club's menu.</summary>
+        private void OpenChessClubMenu()
+        {
+            OpenGroups();
+            Do("tap ListView 0", "tap Menu");
+        }
+
+        [Fact]
+        public void Group_ShowsItsMembers()
+        {
+            OpenGroups();
+            Do("tap ListView 0", "tap group_members");
+
+            Assert.Contains("Activity: GroupMembersActivity", Screen);
+            Assert.Contains("#UserNameTextView \"Nia Lloyd\"", Screen);
+            Assert.Contains("#UserNameTextView \"Owen Pryce\"", Screen);
+        }
+
+        [Fact]
+        public void GroupFiles_SortByNameAndNewestFirst()
+        {
+            OpenChessClubMenu();
+            Do("tap \"Group files\"");
+            var screen = Screen;
+            Assert.True(screen.IndexOf("rules.pdf") < screen.IndexOf("fixtures.xlsx"), screen);
+
+            Do("tap Sort", "dialog \"File name Ascending\"");
+            screen = Screen;
+            Assert.True(screen.IndexOf("fixtures.xlsx") < screen.IndexOf("openings.docx") && screen.IndexOf("openings.docx") < screen.IndexOf("rules.pdf"), screen);
+            Assert.True(_server.Received("sortBy=FileName&sortOrder=Asc"));
+        }
+
+        [Fact(Skip = "needs Downloads, the download manager (issue 12)")]
+        public void GroupFiles_DownloadsOne()
+        {
+            OpenChessClubMenu();
+            Do("tap \"Group files\"", "tap list 0");
+            Assert.Contains("rules.pdf", Screen.Substring(Screen.IndexOf("Download")));
+        }
+
+        [Fact(Skip = "needs the full-screen image gallery (issue 12)")]
+        public void GroupImages_OpenFullScreen()
+        {
+            OpenChessClubMenu();
+            Do("tap \"Group images\"", "tap list 1");
+            Assert.Contains("board.jpg", Screen);
+            Assert.DoesNotContain("Activity: GroupImagesActivity", Screen);
+        }
     }
 }

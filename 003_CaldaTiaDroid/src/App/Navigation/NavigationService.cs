@@ -49,6 +49,9 @@ namespace CaldaTia.Droid.Platform
             { AppPage.SelectEnquiryCategory, typeof(SelectEnquiryCategoryActivity) },
             { AppPage.GroupFeed, typeof(GroupFeedActivity) },
             { AppPage.GroupMenu, typeof(GroupMenuActivity) },
+            { AppPage.ViewGroupMembers, typeof(GroupMembersActivity) },
+            { AppPage.GroupFiles, typeof(GroupFilesActivity) },
+            { AppPage.GroupImages, typeof(GroupImagesActivity) },
         };
 
         /// <summary>
