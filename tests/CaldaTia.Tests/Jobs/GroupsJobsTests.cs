@@ -151,5 +151,94 @@ namespace CaldaTia.Tests.Jobs
             Assert.Contains("board.jpg", Screen);
             Assert.DoesNotContain("Activity: GroupImagesActivity", Screen);
         }
+
+        [Fact]
+        public void CreateGroup_WithAMemberAndRefusesAPrivateOneWithoutPassword()
+        {
+            OpenGroups();
+            Do("tap FloatingButton", "type group_name_edit Debate Team", "tap group_private", "tap group_save");
+            Assert.Contains("Toast: \"Please set a password for a private group.\"", Screen);
+            Assert.False(_server.Received("POST /api/groups "));
+
+            Do("tap group_private", "tap group_add_members", "tap list 1", "tap Done",
+               "tap group_description", "type group_information_edit Weekly debates.", "tap Done", "tap group_save");
+            Assert.Contains("Activity: GroupFeedActivity", Screen);
+            Assert.Contains("#group_name \"Debate Team\"", Screen);
+            Assert.Contains("#group_members \"2 members\"", Screen);
+            Assert.Contains("#group_information \"Weekly debates.\"", Screen);
+        }
+
+        [Fact]
+        public void EditGroup_ChangesItsSettings()
+        {
+            OpenChessClubMenu();
+            Do("tap \"Edit group\"", "type group_name_edit Chess and Go Club", "tap group_read_only",
+               "type group_website_name Ladder", "tap group_private", "type group_password knight", "tap group_save");
+
+            Assert.Contains("#group_name \"Chess and Go Club\"", Screen);
+            Assert.Contains("#group_website \"Ladder\"", Screen);
+            Assert.True(_server.Received("POST /api/groups/11/read-only?isReadOnly=True"));
+            Assert.True(_server.Received("POST /api/groups/11/change-password"));
+        }
+
+        [Fact]
+        public void EditGroup_ChangesItsDescription()
+        {
+            OpenChessClubMenu();
+            Do("tap \"Edit group\"", "tap group_description", "type group_information_edit Games every Thursday.", "tap Done");
+            Assert.Contains("#group_description \"Games every Thursday.\"", Screen);
+
+            Do("back", "back");
+            Assert.Contains("#group_information \"Games every Thursday.\"", Screen);
+            Assert.True(_server.Received("PUT /MobileApiV2/Groups/SaveGroupDescription"));
+        }
+
+        [Fact]
+        public void GroupMenu_InvitesRemovesAMemberAndMakesAndRemovesAnAdmin()
+        {
+            OpenChessClubMenu();
+            Do("tap \"Invite users\"");
+            Assert.Contains("Sam Okafor", Screen);
+            Assert.DoesNotContain("Owen Pryce", Screen);
+            Do("tap list 0", "tap Done");
+            Assert.True(_server.Received("POST /api/groups/11/invitations?profileId=105"));
+
+            Do("tap \"Remove members\"", "tap list 0", "tap Done");
+            Assert.True(_server.Received("POST /api/groups/11/remove-member?data=104"));
+
+            Do("tap \"Add group admins\"");
+            Assert.DoesNotContain("Nia Lloyd", Screen);
+            Do("tap list 0", "tap Done");
+            Assert.True(_server.Received("POST /api/groups/11/add-admin?data=102"));
+
+            Do("tap \"Remove group admins\"");
+            Assert.Contains("Owen Pryce", Screen);
+            Do("tap list 0", "tap Done");
+            Assert.True(_server.Received("POST /api/groups/11/remove-admin?data=102"));
+
+            Do("tap \"View members\"");
+            Assert.DoesNotContain("Nia Lloyd", Screen);
+            Assert.Contains("Owen Pryce", Screen);
+        }
+
+        [Fact]
+        public void GroupMenu_DeletesTheGroupAfterItsAlert()
+        {
+            OpenChessClubMenu();
+            Do("tap \"Delete group\"", "dialog No");
+            Assert.False(_server.Received("DELETE /api/groups/11"));
+
+            Do("tap \"Delete group\"", "dialog Yes");
+            Assert.Contains("Activity: GroupsActivity", Screen);
+            Assert.DoesNotContain("Chess Club", Screen);
+        }
+
+        [Fact]
+        public void GroupMenu_OpensTheGroupsQuietHours()
+        {
+            OpenChessClubMenu();
+            Do("tap \"Edit mute settings\"");
+            Assert.Contains("Activity: GroupMuteSettingsActivity", Screen);
+        }
     }
 }

@@ -52,6 +52,8 @@ namespace CaldaTia.Droid.Platform
             { AppPage.ViewGroupMembers, typeof(GroupMembersActivity) },
             { AppPage.GroupFiles, typeof(GroupFilesActivity) },
             { AppPage.GroupImages, typeof(GroupImagesActivity) },
+            { AppPage.UpdateGroup, typeof(CreateOrUpdateGroupActivity) },
+            { AppPage.EditGroupInformation, typeof(EditGroupInformationActivity) },
         };
 
         /// <summary>

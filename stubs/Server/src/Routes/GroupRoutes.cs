@@ -148,8 +148,13 @@ public static class GroupRoutes
             group.AdminIds.Add(p);
             return true;
         }));
+        // A group left without admins is deleted.
         app.MapPost("/api/groups/{id:int}/remove-admin", (HttpContext context, int id, string data) => Member(context, store, auth, id, data, (group, p) =>
-            group.AdminIds.Count > 1 && group.AdminIds.Remove(p)));
+        {
+            if (!group.AdminIds.Remove(p)) return false;
+            if (group.AdminIds.Count == 0) store.Data.Groups.Remove(group);
+            return true;
+        }));
 
         // skip and take page these; sortBy is FileName, Date or Author, sortOrder Asc or Desc.
         app.MapGet("/api/groups-files", (HttpContext context, int groupId, int? skip, int? take, string sortBy, string sortOrder) => WithGroup(context, store, auth, groupId, false, (user, group) =>
