@@ -181,6 +181,18 @@ namespace CaldaTia.Tests.Jobs
             Assert.True(_server.Received("POST /api/groups/11/change-password"));
         }
 
+        [Fact(Skip = "needs the Device's pick (issue 13)")]
+        public void EditGroup_UploadsAPhoto()
+        {
+            var photo = Path.Combine(_data, "chess.jpg");
+            File.WriteAllBytes(photo, new byte[] { 0xFF, 0xD8, 0xFF, 0xD9 });
+            OpenChessClubMenu();
+            Do("tap \"Edit group\"", "tap group_photo", "dialog \"Choose existing photo\"", $"pick {photo}", "tap group_save");
+
+            Assert.Contains("Activity: GroupFeedActivity", Screen);
+            Assert.True(_server.Received("POST /api/groups/11/photo"));
+        }
+
         [Fact]
         public void EditGroup_ChangesItsDescription()
         {
