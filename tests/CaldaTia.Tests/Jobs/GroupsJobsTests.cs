@@ -140,7 +140,7 @@ namespace CaldaTia.Tests.Jobs
         {
             OpenChessClubMenu();
             Do("tap \"Group files\"", "tap list 0");
-            Assert.Contains("rules.pdf", Screen.Substring(Screen.IndexOf("Download")));
+            Assert.Contains(Screen.Split('\n'), line => line.Contains("Download") && line.Contains("rules.pdf"));
         }
 
         [Fact(Skip = "needs the full-screen image gallery (issue 12)")]
@@ -251,6 +251,7 @@ namespace CaldaTia.Tests.Jobs
             OpenChessClubMenu();
             Do("tap \"Edit mute settings\"");
             Assert.Contains("Activity: GroupMuteSettingsActivity", Screen);
+            Assert.True(_server.Received("GET /MobileAPI/Action/MuteSettings/Get/?groupId=11"));
         }
     }
 }
