@@ -18,6 +18,13 @@ namespace CaldaTia.Tests.Jobs
             Assert.Contains("Activity: GroupsActivity", Screen);
         }
 
+        /// <summary>From the groups list into Chess Club's menu.</summary>
+        private void OpenChessClubMenu()
+        {
+            OpenGroups();
+            Do("tap ListView 0", "tap Menu");
+        }
+
         [Fact]
         public void Groups_ShowsMyGroupsInvitationsAndSuggestions()
         {
@@ -90,9 +97,8 @@ namespace CaldaTia.Tests.Jobs
         [Fact]
         public void GroupMenu_TaskBoardEntryAsksForTheGroupsBoard()
         {
-            OpenGroups();
-            Do("tap ListView 0", "tap Menu");
-            Assert.Contains("Activity: GroupMenuActivity", Screen);
+            OpenChessClubMenu();
+            Assert.Contains("\"Task boards\"", Screen);
 
             // The board's screen (AppPage.UserTaskBoard) may not exist yet: then the navigation logs the request.
             var log = new StringWriter();
@@ -103,11 +109,15 @@ namespace CaldaTia.Tests.Jobs
             Assert.True(Screen.Contains("Activity: UserTaskBoard") || log.ToString().Contains("no screen for UserTaskBoard"), log.ToString());
         }
 
-        /// <summary>From the groups list into Chess Club's menu.</summary>
-        private void OpenChessClubMenu()
+        [Fact]
+        public void GroupMenu_HasNoTaskBoardWhereTheToggleIsOff()
         {
-            OpenGroups();
-            Do("tap ListView 0", "tap Menu");
+            StartApp();
+            SignIn("ella.marsh", "Riverside1", 1);
+            Do("tap HomeGroupsButton", "tap ListView 0", "tap Menu");
+
+            Assert.Contains("\"Group files\"", Screen);
+            Assert.DoesNotContain("Task boards", Screen);
         }
 
         [Fact]
