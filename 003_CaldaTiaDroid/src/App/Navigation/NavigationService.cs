@@ -69,6 +69,13 @@ namespace CaldaTia.Droid.Platform
             { AppPage.PolicyDetail, typeof(PolicyDetailActivity) },
             { AppPage.Profile, typeof(ProfileActivity) },
             { AppPage.Connections, typeof(ConnectionsActivity) },
+            { AppPage.GroupFeed, typeof(GroupFeedActivity) },
+            { AppPage.GroupMenu, typeof(GroupMenuActivity) },
+            { AppPage.ViewGroupMembers, typeof(GroupMembersActivity) },
+            { AppPage.GroupFiles, typeof(GroupFilesActivity) },
+            { AppPage.GroupImages, typeof(GroupImagesActivity) },
+            { AppPage.UpdateGroup, typeof(CreateOrUpdateGroupActivity) },
+            { AppPage.EditGroupInformation, typeof(EditGroupInformationActivity) },
         };
 
         /// <summary>
