@@ -256,18 +256,18 @@ namespace CaldaTia
             return (await GetResponse<string>(async () => await Api.UnlikePagePost(postId)) != null);
         }
         /// <summary>
-        /// Page posts use the page-post endpoints. Every other post type goes to the overload
-        /// below, where only GroupPost counts as a group post; anything else is handled as a
-        /// profile post.
+        /// Page posts (PagePost, or Page as the feed names them) use the page-post endpoints. Every
+        /// other post type goes to the overload below, where GroupPost and Group count as a group
+        /// post; anything else is handled as a profile post.
         /// </summary>
         public async Task<bool> UpdateLikeStatusAsync(int postId, PostType postType, bool liked)
         {
-            if (postType == PostType.PagePost)
+            if (postType == PostType.PagePost || postType == PostType.Page)
             {
                 return liked ? await LikePagePost(postId) : await UnlikePagePost(postId);
             }
 
-            return await this.UpdateLikeStatusAsync(postId, postType == (PostType.GroupPost), liked);
+            return await this.UpdateLikeStatusAsync(postId, postType == PostType.GroupPost || postType == PostType.Group, liked);
         }
         /// <summary>
         /// Returns true when the server answered with a body. Group likes pass handleException

@@ -9,6 +9,7 @@
 //   back                    the back key (closes the top dialog first)
 //   menu TITLE              picks an entry: options menu, drawer (opened first if closed), bottom or tab bar
 //   dialog BUTTON           presses the top dialog's button (or picks its list item) with that text
+//   pick PATH | pick cancel answers the open picker (camera, gallery, file chooser) with a file of this machine, or cancels it
 //   quit
 // Each command waits until the main loop and the work it started (posts, async methods, HTTP calls)
 // are done, then answers with one line: "ok" or "error: reason". Tests drive a Phone in-process.
@@ -141,7 +142,8 @@ namespace CaldaTia.Device
                     "back" => ActivityHost.PressBack() ? null : "no activity",
                     "menu" => rest.Length > 0 ? SelectMenu(Unquote(rest)) : "usage: menu TITLE",
                     "dialog" => rest.Length > 0 ? DialogButton(Unquote(rest)) : "usage: dialog BUTTON",
-                    _ => $"unknown command \"{verb}\" (commands: screen, tap, type, refresh, back, menu, dialog, quit)"
+                    "pick" => rest.Length > 0 ? Pick(Unquote(rest)) : "usage: pick PATH | pick cancel",
+                    _ => $"unknown command \"{verb}\" (commands: screen, tap, type, refresh, back, menu, dialog, pick, quit)"
                 };
             }
             catch (Exception e)
@@ -154,7 +156,7 @@ namespace CaldaTia.Device
         }
 
         public const string Help =
-            "screen | tap ID | tap LISTID INDEX [ID] | type ID TEXT | refresh ID | back | menu TITLE | dialog BUTTON | quit\n";
+            "screen | tap ID | tap LISTID INDEX [ID] | type ID TEXT | refresh ID | back | menu TITLE | dialog BUTTON | pick PATH|cancel | quit\n";
 
         // ---- commands ----
 
@@ -245,6 +247,14 @@ namespace CaldaTia.Device
             }
             var buttons = string.Join(", ", d.Buttons.Values.Select(b => "\"" + b + "\""));
             return $"the dialog has no button \"{text}\" (buttons: {(buttons.Length > 0 ? buttons : "none")})";
+        }
+
+        private static string Pick(string path)
+        {
+            if (Pickers.Open == null) return "no picker open";
+            if (path == "cancel") return Pickers.Answer(null) ? null : "no picker open";
+            path = Path.GetFullPath(path);
+            return !File.Exists(path) ? $"no file {path}" : Pickers.Answer(path) ? null : "no picker open";
         }
 
         // ---- helpers ----

@@ -32,6 +32,7 @@ InstitutionRoutes.Map(app, store, auth);
 SignInRoutes.Map(app, store, auth);
 HomeRoutes.Map(app, store, auth);
 DeviceRoutes.Map(app, store, auth);
+PostRoutes.Map(app, store, auth);
 
 app.Lifetime.ApplicationStarted.Register(() =>
     Console.WriteLine($"Server stand-in listening on {string.Join(", ", app.Urls)} (seed: {seedPath})"));

@@ -15,6 +15,7 @@ using StudentEngage.Models;
 using StudentEngage.Models.Property_Classes;
 using CaldaTia.Core;
 using CaldaTia.Core.Common;
+using CaldaTia.Core.Extensions;
 using CaldaTia.Core.ViewModels.Dto.Feed;
 using CaldaTia.Droid.Adapters;
 using CaldaTia.Droid.Infrastructure.Accessibility;
@@ -93,9 +94,17 @@ namespace CaldaTia.Droid.Views.Feed
                 _imagesAdapter = new FeedImagesPagerAdapter();
                 _postImageViewPager.Adapter = _imagesAdapter;
 
-                // Bindings subscribe on ViewModel here, so the view model must already be present
-                // when the holder is built.
+                // The bindings follow the view model the adapter hands this holder.
                 SetBindings();
+
+                // Taps act on the post the row shows when tapped.
+                _likeButtonImageLayout.Click += (s, e) => ViewModel?.ToggleLikeCommand.ExecuteCommand();
+                _likesNumberTextView.Click += (s, e) => ViewModel?.NavigateToPostLikesScreenCommand.ExecuteCommand();
+                _commentButtonImageView.Click += (s, e) => ViewModel?.NavigateToViewPostCommand.ExecuteCommand();
+                _commentsNumberTextView.Click += (s, e) => ViewModel?.NavigateToViewPostCommand.ExecuteCommand();
+                _actionImageView.Click += (s, e) => ViewModel?.ExpandButtonCommand.ExecuteCommand();
+                _posterNameTextView.Click += (s, e) => ViewModel?.NavigateToPosterCommand.ExecuteCommand();
+                _timelineTextView.Click += (s, e) => ViewModel?.NavigateToPostTimelineCommand.ExecuteCommand();
 
                 // Keeps the shadow overlay drawn above its siblings in the layout.
                 ShadowView.BringToFront();
@@ -315,16 +324,22 @@ namespace CaldaTia.Droid.Views.Feed
         /// </summary>
         private void SetBindings()
         {
-            ViewModel.WhenAnyValue(x => x.DisplayPoster)
+            this.WhenAnyValue(x => x.ViewModel.DisplayPoster)
                 .Subscribe(x => SetAccessibility());
 
-            ViewModel.WhenAnyValue(x => x.FeedText)
+            this.WhenAnyValue(x => x.ViewModel.FeedText)
                 .Subscribe(x => SetAccessibility());
 
-            // Only a change to Text after the first load triggers a full re-initialise; changes to
-            // other types are ignored here.
-            ViewModel.WhenAnyValue(x => x.ContentType)
-                .Where(v => v.Equals(FeedPostContentType.Text) && _hasLoaded)
+            this.WhenAnyValue(x => x.ViewModel.LikesDisplay)
+                .Subscribe(x => _likesNumberTextView.Text = x);
+
+            this.WhenAnyValue(x => x.ViewModel.CommentsDisplay)
+                .Subscribe(x => _commentsNumberTextView.Text = x);
+
+            // A change of content type after the first load (a loaded link preview, a removed
+            // post) re-initialises the row.
+            this.WhenAnyValue(x => x.ViewModel.ContentType)
+                .Where(v => _hasLoaded)
                 .Subscribe(x => Initialise());
         }
 

@@ -76,7 +76,7 @@ public static class HomeRoutes
             var rows = numberOfRows is > 0 ? numberOfRows.Value : 20;
             var older = store.Data.Feed.Where(p => !p.Removed && p.Timestamp < start).OrderByDescending(p => p.Timestamp).ToList();
             var page = older.Take(rows).ToList();
-            return Json.Ok(Paged(new FeedDTO { Posts = Copy(page) }, older.Count, rows, pageNumber ?? 0, page.Count));
+            return Json.Ok(Paged(new FeedDTO { Posts = Copy(page).Select(p => store.ForUser(p, user)).ToList() }, older.Count, rows, pageNumber ?? 0, page.Count));
         }));
 
         app.MapGet("/api/GetMessageThreads", (HttpContext context, int? pageNumber, int? pageSize) => WithUser(context, store, auth, user =>

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.ObjectModel;
+using System.Linq;
 using System.Reactive;
 using System.Reactive.Linq;
 using System.Threading.Tasks;
@@ -6,7 +8,9 @@ using ReactiveUI;
 using ReactiveUI.Fody.Helpers;
 using StudentEngage.Models;
 using CaldaTia.Core.Environment;
+using CaldaTia.Core.Domain;
 using CaldaTia.Core.Extensions;
+using CaldaTia.Core.MessageBusEvents;
 using CaldaTia.Core.NavigationParameters;
 using CaldaTia.Core.ViewModels.Base;
 using CaldaTia.Localization.Resources;
@@ -31,6 +35,14 @@ namespace CaldaTia.Core.ViewModels.FeedPostDetail
         public bool IsGroupPost => PostType == PostType.Group;
 
         public ReactiveCommand<Unit, Unit> PostCommentCommand { get; }
+
+        /// <summary>Loads the post and its comments.</summary>
+        public ReactiveCommand<Unit, Unit> LoadCommand { get; }
+
+        [Reactive] public ApiPostDTO Post { get; set; }
+
+        /// <summary>The post's comments, oldest first; a comment sent here is added at the end.</summary>
+        public ObservableCollection<ApiCommentDTO> Comments { get; } = new ObservableCollection<ApiCommentDTO>();
         
         [Reactive] public ApiCommentDTO NewComment { get; set; }
         
@@ -39,6 +51,7 @@ namespace CaldaTia.Core.ViewModels.FeedPostDetail
             TopLeftButtonState = TopLeftButtonState.Back;
             ToolBarTitle = AppResources.PostTitle;
 
+            LoadCommand = CheckedCommand.CreateFromTask(LoadAsync);
             PostCommentCommand = ReactiveCommand.CreateFromTask(PostCommentAsync);
             // The busy flag mirrors the command while a comment is being sent.
             PostCommentCommand.IsExecuting.Subscribe(x => IsBusy = x);
@@ -60,14 +73,29 @@ namespace CaldaTia.Core.ViewModels.FeedPostDetail
             NavigationParameter = param;
         }
 
+        private async Task LoadAsync()
+        {
+            Post = IsGroupPost ? await TorrarelApi.GetGroupPost(PostId) : await TorrarelApi.GetProfilePostTaskAsync(PostId);
+            var comments = IsGroupPost
+                ? await TorrarelApi.GetGroupComments(PostId, PagedQuery.GetAll())
+                : await TorrarelApi.GetProfileComments(PostId, PagedQuery.GetAll());
+            Comments.Clear();
+            foreach (var comment in comments ?? Enumerable.Empty<ApiCommentDTO>())
+                Comments.Add(comment);
+        }
+
         private async Task PostCommentAsync()
         {
             // Cleared first, so watchers see a change even for identical comments. It stays null
             // if the call fails.
             NewComment = null;
             
-            // CommentUpdate must be set before the command runs. Empty text is sent as the "posted
-            // a photo" text.
+            // CommentUpdate must be set before the command runs. A comment with neither text nor
+            // photos is not sent; empty text with photos is sent as the "posted a photo" text.
+            if (string.IsNullOrWhiteSpace(CommentUpdate.Content) && !(CommentUpdate.AttachedImages?.Any() ?? false))
+            {
+                return;
+            }
             if (string.IsNullOrEmpty(CommentUpdate.Content))
             {
                 CommentUpdate.Content = AppResources.PostedAPhoto;
@@ -83,7 +111,13 @@ namespace CaldaTia.Core.ViewModels.FeedPostDetail
             {
                 NewComment = await TorrarelApi.MakeCommentAsync(CommentUpdate);
             }
-           
+
+            // The feeds showing the post follow its comment count.
+            if (NewComment != null)
+            {
+                Comments.Add(NewComment);
+                MessageBus.Current.SendMessage(new FeedPostCommentCountMessageBusEvent { Id = PostId, PostType = PostType, Count = Comments.Count });
+            }
         }
     }
 }

@@ -117,6 +117,7 @@ namespace Android.Host
             foreach (var a in Stack.ToArray().Reverse()) { try { a.PerformDestroy(); } catch { } }
             Stack.Clear();
             OpenDialogs.Clear();
+            Pickers.Reset();
             lock (ToastLog) { ToastLog.Clear(); _toastsTaken = 0; }
             External.Clear();
             Receivers.Clear();
@@ -207,6 +208,8 @@ namespace Android.Host
             if (intent.ComponentType == null)
             {
                 External.Add(intent);
+                if (requestCode >= 0 && caller != null && !caller.IsDestroyed && ExternalActivityHandler == null && Pickers.TryOpen(intent, requestCode, caller))
+                    return;
                 if (requestCode >= 0 && caller != null && !caller.IsDestroyed)
                 {
                     var (code, data) = ExternalActivityHandler?.Invoke(intent) ?? (Result.Canceled, null);

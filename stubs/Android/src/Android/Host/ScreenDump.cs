@@ -25,6 +25,7 @@ namespace Android.Host
                 if (a.ContentRoot.ChildCount > 0) Append(sb, a.ContentRoot.GetChildAt(0), 1);
             }
             foreach (var d in ActivityHost.Dialogs) AppendDialog(sb, d);
+            if (Pickers.Open is { } picker) sb.AppendLine($"Picker: {picker}");
             if (includeToasts)
                 foreach (var toast in ActivityHost.TakeToasts()) sb.AppendLine($"Toast: \"{toast}\"");
             return sb.ToString();

@@ -1,11 +1,10 @@
 // Stand-in for Plugin.Media (the Xam.Plugin.Media package): CrossMedia.Current, IMedia,
-// StoreCameraMediaOptions, PickMediaOptions and MediaFile. The stand-in phone has no camera: taking a
-// photo stores a blank placeholder JPEG (1x1 white, like the app's placeholder art) where the camera
-// would have saved it, and picking a photo returns the newest picture in the phone's gallery folder
-// (MediaImplementation.GalleryDirectory), or null (the user cancelled) when the gallery is empty.
+// StoreCameraMediaOptions, PickMediaOptions and MediaFile. Taking and picking a photo open the phone's
+// picker (Android.Host.Pickers), which the Device answers with a file of this machine: the camera
+// stores a copy of it where the photo would have been saved, the gallery hands it over as it is; a
+// cancelled picker gives null.
 using System;
 using System.IO;
-using System.Linq;
 using System.Threading.Tasks;
 using Plugin.Media.Abstractions;
 
@@ -57,10 +56,6 @@ namespace Plugin.Media
 
     public class MediaImplementation : IMedia
     {
-        // A 1x1 white baseline JPEG.
-        private static readonly byte[] BlankJpeg = Convert.FromBase64String(
-            "/9j/4AAQSkZJRgABAQAAAQABAAD/2wBDABALDA4MChAODQ4SERATGCgaGBYWGDEjJR0oOjM9PDkzODdASFxOQERXRTc4UG1RV19iZ2hnPk1xeXBkeFxlZ2P/wAALCAABAAEBAREA/8QAFAABAAAAAAAAAAAAAAAAAAAAB//EABQQAQAAAAAAAAAAAAAAAAAAAAD/2gAIAQEAAD8AQH//2Q==");
-
         /// <summary>Root of the stand-in phone's storage for pictures.</summary>
         public static string PicturesRoot { get; set; } =
             System.IO.Path.Combine(System.IO.Path.GetTempPath(), "CaldaTia-Device", "Pictures");
@@ -83,19 +78,27 @@ namespace Plugin.Media
                 throw new InvalidOperationException("Call Initialize before taking a photo.");
 
             options ??= new StoreCameraMediaOptions();
-            var directory = System.IO.Path.Combine(PicturesRoot, options.Directory ?? string.Empty);
-            Directory.CreateDirectory(directory);
-            var name = string.IsNullOrWhiteSpace(options.Name) ? $"IMG_{DateTime.Now:yyyyMMdd_HHmmss}.jpg" : System.IO.Path.GetFileName(options.Name);
-            var path = System.IO.Path.Combine(directory, name);
-            File.WriteAllBytes(path, BlankJpeg);
-
-            if (options.SaveToAlbum)
+            var taken = new TaskCompletionSource<MediaFile>();
+            Android.Host.Pickers.Show("camera", picked =>
             {
-                Directory.CreateDirectory(GalleryDirectory);
-                File.Copy(path, System.IO.Path.Combine(GalleryDirectory, name), true);
-            }
-
-            return Task.FromResult(new MediaFile(path));
+                if (picked == null)
+                {
+                    taken.SetResult(null);
+                    return;
+                }
+                var directory = System.IO.Path.Combine(PicturesRoot, options.Directory ?? string.Empty);
+                Directory.CreateDirectory(directory);
+                var name = string.IsNullOrWhiteSpace(options.Name) ? $"IMG_{DateTime.Now:yyyyMMdd_HHmmss}.jpg" : System.IO.Path.GetFileName(options.Name);
+                var path = System.IO.Path.Combine(directory, name);
+                File.Copy(picked, path, true);
+                if (options.SaveToAlbum)
+                {
+                    Directory.CreateDirectory(GalleryDirectory);
+                    File.Copy(path, System.IO.Path.Combine(GalleryDirectory, name), true);
+                }
+                taken.SetResult(new MediaFile(path));
+            });
+            return taken.Task;
         }
 
         public Task<MediaFile> PickPhotoAsync(PickMediaOptions options = null)
@@ -103,14 +106,9 @@ namespace Plugin.Media
             if (!_initialized)
                 throw new InvalidOperationException("Call Initialize before picking a photo.");
 
-            var newest = Directory.Exists(GalleryDirectory)
-                ? new DirectoryInfo(GalleryDirectory).GetFiles()
-                    .Where(f => new[] { ".jpg", ".jpeg", ".png", ".gif", ".bmp", ".webp" }.Contains(f.Extension.ToLowerInvariant()))
-                    .OrderByDescending(f => f.LastWriteTimeUtc)
-                    .FirstOrDefault()
-                : null;
-
-            return Task.FromResult(newest == null ? null : new MediaFile(newest.FullName));
+            var picked = new TaskCompletionSource<MediaFile>();
+            Android.Host.Pickers.Show("gallery image/*", path => picked.SetResult(path == null ? null : new MediaFile(path)));
+            return picked.Task;
         }
     }
 }
