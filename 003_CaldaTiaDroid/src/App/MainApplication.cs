@@ -44,11 +44,12 @@ namespace CaldaTia.Droid
 
             var settings = SettingsFactory.CreateSettings();
             // The stand-in phone (stubs/Device) and the tests start the server stand-in on a port of
-            // their choosing and hand its address to the app here; settings.xml has the default.
+            // their choosing and hand its address to the app here; settings.xml has the default. The
+            // app's own addresses add "/" and the path to it (TorrarelApiClientCore.TorrarelRoot).
             var apiUrl = System.Environment.GetEnvironmentVariable(ApiUrlVariable);
             if (!string.IsNullOrEmpty(apiUrl))
             {
-                settings.ApiUrl = apiUrl;
+                settings.ApiUrl = apiUrl.TrimEnd('/');
             }
             var applicationContext = new DroidApplicationContext(this);
 

@@ -37,7 +37,7 @@ namespace CaldaTia.Tests.Core
         {
             var settings = SettingsFactory.CreateSettings();
 
-            Assert.Equal("http://127.0.0.1:5080/", settings.ApiUrl);
+            Assert.Equal("http://127.0.0.1:5080", settings.ApiUrl);
             Assert.False(string.IsNullOrEmpty(settings.AppName));
         }
 

@@ -37,16 +37,16 @@ public static class PostRoutes
                     : Results.NotFound();
         });
 
-        app.MapPost("/api/profiles/posts", async (HttpContext context) => await MakePost(context, store, auth, PostType.Profile));
-        app.MapPost("/api/groups/posts", async (HttpContext context) => await MakePost(context, store, auth, PostType.Group));
+        app.MapPost("/api/profiles/posts", Task<IResult> (HttpContext context) => MakePost(context, store, auth, PostType.Profile));
+        app.MapPost("/api/groups/posts", Task<IResult> (HttpContext context) => MakePost(context, store, auth, PostType.Group));
 
         app.MapDelete("/api/profiles/posts/{id:int}", (HttpContext context, int id) => RemovePost(context, store, auth, id));
         app.MapDelete("/api/groups/posts/{id:int}", (HttpContext context, int id) => RemovePost(context, store, auth, id));
 
         foreach (var timeline in new[] { "profiles", "groups" })
         {
-            app.MapPost($"/api/{timeline}/like-post", async (HttpContext context) => await Like(context, store, auth, true));
-            app.MapPost($"/api/{timeline}/unlike-post", async (HttpContext context) => await Like(context, store, auth, false));
+            app.MapPost($"/api/{timeline}/like-post", Task<IResult> (HttpContext context) => Like(context, store, auth, true));
+            app.MapPost($"/api/{timeline}/unlike-post", Task<IResult> (HttpContext context) => Like(context, store, auth, false));
 
             // Oldest first, pages counted from 0.
             app.MapGet($"/api/{timeline}/posts/{{postId:int}}/comments", (HttpContext context, int postId, int? pageNumber, int? pageSize) =>
