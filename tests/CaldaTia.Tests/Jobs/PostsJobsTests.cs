@@ -77,6 +77,11 @@ namespace CaldaTia.Tests.Jobs
 
             Do("back");
             Assert.Contains("\"3 comments\"", Screen);
+
+            // A group post's comments come from the group's posts.
+            Do("tap list 0 comments_number_textView");
+            Assert.Contains("\"Ruby Fenwick: Count me in!\"", Screen);
+            Assert.True(_server.Received("GET /api/groups/posts/601/comments"));
         }
 
         [Fact]
