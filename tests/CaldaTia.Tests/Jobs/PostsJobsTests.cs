@@ -117,7 +117,7 @@ namespace CaldaTia.Tests.Jobs
 
             Do("type report_text Spam in the feed", "tap report_send");
             Assert.Contains("Report submitted", Screen);
-            Assert.True(_server.Received("POST /api/profiles/603/report?posttype=ProfilePost&postid=603 -> 200"));
+            Assert.True(_server.Received("POST /api/profiles/102/report?posttype=ProfilePost&postid=603 -> 200"));
 
             Do("dialog OK");
             Assert.Contains("Activity: MainActivity", Screen);

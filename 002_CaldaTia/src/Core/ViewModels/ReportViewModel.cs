@@ -45,7 +45,7 @@ public class ReportViewModel : LoadableViewModelBase<Unit>
 
     /// <summary>
     /// Other, Shop and ShopPost require a reason; other types take optional detail, matching the
-    /// checks in SendReport and LoadReportText.
+    /// check in SendReport.
     /// </summary>
     public string PlaceHolderText
     {
@@ -80,7 +80,12 @@ public class ReportViewModel : LoadableViewModelBase<Unit>
             }
         }
 
-        _profileId = NavigationParameter.ReportId;
+        // A post's or comment's author was read with its description; anything else reported is
+        // its own id.
+        if (_profileId == 0)
+        {
+            _profileId = NavigationParameter.ReportId;
+        }
         var reportResult = await TorrarelApi.ReportUser(report, _profileId, ReportType.ToString(),
             NavigationParameter.ReportId);
         if (reportResult)
@@ -110,6 +115,9 @@ public class ReportViewModel : LoadableViewModelBase<Unit>
             case var _ when ReportType == AbuseReportType.Other:
             case var _ when ReportType == AbuseReportType.Shop:
             case var _ when ReportType == AbuseReportType.ShopPost:
+            case AbuseReportType.User:
+            case AbuseReportType.Group:
+            case AbuseReportType.UserPage:
                 // These types have no content to preview, so nothing is fetched.
                 HasReportContent = false;
                 break;
