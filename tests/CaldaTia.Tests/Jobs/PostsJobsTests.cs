@@ -109,6 +109,16 @@ namespace CaldaTia.Tests.Jobs
         }
 
         [Fact]
+        public void LinkInAPost_ShowsThePagesPreview()
+        {
+            StartOnTheFeed();
+            Do("tap list_action_button", $"type new_post_text Our open day {_server.Url}og/Open-day-tour", "tap new_post_send");
+
+            Assert.Contains("\"Open day tour\"", Screen);
+            Assert.True(_server.Received("GET /og/Open-day-tour -> 200"));
+        }
+
+        [Fact]
         public void ReportPost_SendsTheDescriptionTyped()
         {
             StartOnTheFeed();

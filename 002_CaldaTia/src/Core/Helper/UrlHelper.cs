@@ -10,7 +10,7 @@ namespace CaldaTia.Core.Helper
     public static class UrlHelper
     {
         private static Regex youtubeRegex = new Regex(@"(?:http(?:s)?://)?(?:www\.|m\.)?youtu(?:\.be|be\.com)/(?:.*v(?:/|=)|(?:.*/)?)([a-zA-Z0-9-_]+)");
-        private static Regex urlRegex = new Regex(@"(http(s)?://|www?)([\w-]+\.)+[\w-]+(/[\w-:;,./?%&=]*)?", RegexOptions.Multiline);
+        private static Regex urlRegex = new Regex(@"(http(s)?://|www?)([\w-]+\.)+[\w-]+(:\d+)?(/[\w-:;,./?%&=]*)?", RegexOptions.Multiline);
         private static Regex httpRegex = new Regex(@"http[^\s]+");
         private static Regex emailRegex = new Regex(@"[a-zA-Z0-9-_.]+@[a-zA-Z0-9-_.]+", RegexOptions.IgnoreCase);
 
