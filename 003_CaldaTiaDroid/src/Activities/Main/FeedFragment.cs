@@ -13,7 +13,6 @@ using CaldaTia.Core.ViewModels.Home;
 using StudentEngage.Models.Dtos.Feed;
 using CaldaTia.Droid.Infrastructure.Extensions;
 using CaldaTia.Droid.Infrastructure.Interfaces;
-using CaldaTia.Droid.Infrastructure.Ioc;
 using CaldaTia.Droid.Views.Feed;
 using CaldaTia.Localization.Resources;
 
@@ -24,10 +23,9 @@ namespace CaldaTia.Droid.Activities.Main
     /// a FeedListItem, which this page hosts as its IFeedActivity), a button for a new post when
     /// the user may post, pull to refresh.
     /// </summary>
-    public class FeedFragment : ListTabFragment<FeedViewModel, FeedPostDtoViewModel, FeedPostDTO>, IFeedActivity, IFileDownloadRequest
+    public class FeedFragment : ListTabFragment<FeedViewModel, FeedPostDtoViewModel, FeedPostDTO>, IFeedActivity
     {
         private WebView _webView;
-        private IFileDownloadManager _fileDownloadManager;
 
         public FeedFragment(FeedViewModel viewModel) : base(viewModel)
         {
@@ -50,20 +48,14 @@ namespace CaldaTia.Droid.Activities.Main
 
         public View Inflate(int resource) => LayoutInflater.Inflate(resource, null, false);
 
-        /// <summary>A post's file is downloaded, then opens in the app that views it.</summary>
+        /// <summary>A post's file opens in the app that views it.</summary>
         public void GoToViewFile(string fileUrl, string fileName)
         {
             if (string.IsNullOrEmpty(fileUrl))
                 return;
 
-            (_fileDownloadManager ??= IocContainer.FileDownloadManager(this)).DownloadFile(fileUrl, fileName);
+            StartActivity(new Intent(Intent.ActionView, Android.Net.Uri.Parse(fileUrl)));
         }
-
-        public Intent RegisterReceiver(BroadcastReceiver broadcastReceiver, IntentFilter intentFilter) => Activity.RegisterReceiver(broadcastReceiver, intentFilter);
-
-        public void UnregisterReceiver(BroadcastReceiver broadcastReceiver) => Activity.UnregisterReceiver(broadcastReceiver);
-
-        public Java.Lang.Object GetSystemService(string name) => Activity.GetSystemService(name);
 
         public void AssignWebView(WebView webView)
         {
