@@ -3,12 +3,17 @@
 // a person's actions typed as commands, one a line:
 //   screen                  the current activity, its view tree, open dialogs and new toasts
 //   tap ID                  taps the view with that id name (or, if no id matches, the view showing that text)
+//   tap ID INDEX            taps the INDEX-th (from 0) of the views shown with that id, where they are no list
 //   tap LISTID INDEX [ID]   taps row INDEX (from 0) of a list, or the view ID inside that row
 //   type ID TEXT            types TEXT into the field (the rest of the line; "" for empty)
 //   refresh ID              pulls to refresh (ID: the SwipeRefreshLayout or a view in it)
 //   back                    the back key (closes the top dialog first)
 //   menu TITLE              picks an entry: options menu, drawer (opened first if closed), bottom or tab bar
-//   dialog BUTTON           presses the top dialog's button (or picks its list item) with that text
+//   dialog BUTTON           presses the top dialog's button (or picks its list item) with that text;
+//                           on a time picker, dialog HH:MM sets the time it shows
+//   swipe LISTID INDEX      swipes row INDEX of a list away (its ItemTouchHelper's swipe direction)
+//   push CONTEXT CONTEXT_ID ID  taps a push notification: MainActivity gets the extras PN_CONTEXT,
+//                           PN_CONTEXT_ID, PN_ID (OnNewIntent when it is open, else a new start)
 //   pick PATH | pick cancel answers the open picker (camera, gallery, file chooser) with a file of this machine, or cancels it
 //   quit
 // Each command waits until the main loop and the work it started (posts, async methods, HTTP calls)
@@ -142,8 +147,10 @@ namespace CaldaTia.Device
                     "back" => ActivityHost.PressBack() ? null : "no activity",
                     "menu" => rest.Length > 0 ? SelectMenu(Unquote(rest)) : "usage: menu TITLE",
                     "dialog" => rest.Length > 0 ? DialogButton(Unquote(rest)) : "usage: dialog BUTTON",
+                    "swipe" => args.Length == 2 && int.TryParse(args[1], out var row) ? Swipe(args[0], row) : "usage: swipe LISTID INDEX",
+                    "push" => args.Length == 3 && int.TryParse(args[2], out var id) ? Push(args[0], args[1], id) : "usage: push CONTEXT CONTEXT_ID ID",
                     "pick" => rest.Length > 0 ? Pick(Unquote(rest)) : "usage: pick PATH | pick cancel",
-                    _ => $"unknown command \"{verb}\" (commands: screen, tap, type, refresh, back, menu, dialog, pick, quit)"
+                    _ => $"unknown command \"{verb}\" (commands: screen, tap, type, refresh, back, menu, dialog, swipe, push, pick, quit)"
                 };
             }
             catch (Exception e)
@@ -156,7 +163,7 @@ namespace CaldaTia.Device
         }
 
         public const string Help =
-            "screen | tap ID | tap LISTID INDEX [ID] | type ID TEXT | refresh ID | back | menu TITLE | dialog BUTTON | pick PATH|cancel | quit\n";
+            "screen | tap ID [INDEX] | tap LISTID INDEX [ID] | type ID TEXT | refresh ID | back | menu TITLE | dialog BUTTON | swipe LISTID INDEX | push CONTEXT CONTEXT_ID ID | pick PATH|cancel | quit\n";
 
         // ---- commands ----
 
@@ -168,7 +175,12 @@ namespace CaldaTia.Device
                 if (args.Length > 3) return "usage: tap LISTID INDEX [ID]";
                 var found = ViewFinder.FindById(args[0]).ToList();
                 if (found.Count == 0) return NoView(args[0]);
-                if (found.OfType<IItemsView>().FirstOrDefault() is not { } list) return $"#{args[0]} is not a list";
+                if (found.OfType<IItemsView>().FirstOrDefault() is not { } list)
+                {
+                    // Not a list: the INDEX-th view shown with that id (a "see more" of each section).
+                    if (args.Length > 2) return $"#{args[0]} is not a list";
+                    return index >= 0 && index < found.Count ? TapView(found[index], $"#{args[0]} {index}") : $"#{args[0]} has no view {index} (views: {found.Count})";
+                }
                 if (index < 0 || index >= list.ItemCount) return $"#{args[0]} has no row {index} (rows: {list.ItemCount})";
                 if (args.Length == 2) return list.TapItem(index) ? null : $"row {index} of #{args[0]} took no tap";
                 var row = list.GetItemView(index);
@@ -238,6 +250,11 @@ namespace CaldaTia.Device
             var d = ActivityHost.TopDialog;
             if (d == null) return "no dialog open";
             if (d.ClickButton(text)) return null;
+            if (d is Android.App.TimePickerDialog picker && text.Contains(':') && TimeSpan.TryParse(text, out var time) && time < TimeSpan.FromDays(1))
+            {
+                picker.UpdateTime(time.Hours, time.Minutes);
+                return null;
+            }
             var items = d.Items;
             if (items != null)
             {
@@ -255,6 +272,34 @@ namespace CaldaTia.Device
             if (path == "cancel") return Pickers.Answer(null) ? null : "no picker open";
             path = Path.GetFullPath(path);
             return !File.Exists(path) ? $"no file {path}" : Pickers.Answer(path) ? null : "no picker open";
+        }
+
+        /// <summary>Swipes a row of a RecyclerView with an ItemTouchHelper: left, or right where left is not allowed.</summary>
+        private static string Swipe(string listId, int index)
+        {
+            var found = ViewFinder.FindById(listId).ToList();
+            if (found.Count == 0) return NoView(listId);
+            if (found.OfType<AndroidX.RecyclerView.Widget.RecyclerView>().FirstOrDefault() is not { } list) return $"#{listId} is not a recycler view";
+            if (!list.IsShown) return $"#{listId} is not shown";
+            if (index < 0 || index >= list.ItemCount) return $"#{listId} has no row {index} (rows: {list.ItemCount})";
+            return list.SwipeItem(index, AndroidX.RecyclerView.Widget.ItemTouchHelper.Left) || list.SwipeItem(index, AndroidX.RecyclerView.Widget.ItemTouchHelper.Right)
+                ? null : $"row {index} of #{listId} cannot be swiped";
+        }
+
+        /// <summary>
+        /// A tapped push notification, as the system delivers it: the app's MainActivity with the
+        /// notification's extras, brought to the top (OnNewIntent) when it is open, else started.
+        /// </summary>
+        private string Push(string context, string contextId, int id)
+        {
+            if (ActivityHost.Application == null) return "the app is not running";
+            var main = _app.GetTypes().FirstOrDefault(t => t.Name == "MainActivity" && typeof(Android.App.Activity).IsAssignableFrom(t) && !t.IsAbstract);
+            if (main == null) return "the app has no MainActivity";
+            var intent = new Android.Content.Intent(ActivityHost.Application, main)
+                .AddFlags(Android.Content.ActivityFlags.NewTask | Android.Content.ActivityFlags.ClearTop | Android.Content.ActivityFlags.SingleTop)
+                .PutExtra("PN_CONTEXT", context).PutExtra("PN_CONTEXT_ID", contextId).PutExtra("PN_ID", id);
+            ActivityHost.Application.StartActivity(intent);
+            return null;
         }
 
         // ---- helpers ----

@@ -32,6 +32,9 @@ InstitutionRoutes.Map(app, store, auth);
 SignInRoutes.Map(app, store, auth);
 HomeRoutes.Map(app, store, auth);
 DeviceRoutes.Map(app, store, auth);
+EventRoutes.Map(app, store, auth);
+NotificationRoutes.Map(app, store, auth);
+SearchRoutes.Map(app, store, auth);
 PostRoutes.Map(app, store, auth);
 
 app.Lifetime.ApplicationStarted.Register(() =>

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 using Android.App;
 using Android.Content;
@@ -11,12 +12,15 @@ using CaldaTia.Core.Helper;
 using CaldaTia.Core.Interfaces;
 using CaldaTia.Core.NavigationParameters;
 using CaldaTia.Droid.Activities;
+using CaldaTia.Droid.Activities.Events;
 using CaldaTia.Droid.Activities.Groups;
 using CaldaTia.Droid.Activities.Institutions;
 using CaldaTia.Droid.Activities.Main;
 using CaldaTia.Droid.Activities.Posts;
 using CaldaTia.Droid.Activities.SignIn;
+using CaldaTia.Droid.Activities.Search;
 using CaldaTia.Droid.Activities.Support;
+using CaldaTia.Droid.Activities.Viewers;
 using CaldaTia.Droid.Infrastructure;
 using Uri = Android.Net.Uri;
 
@@ -48,6 +52,13 @@ namespace CaldaTia.Droid.Platform
             { AppPage.FAQDetail, typeof(FAQDetailActivity) },
             { AppPage.LogEnquiry, typeof(LogEnquiryActivity) },
             { AppPage.SelectEnquiryCategory, typeof(SelectEnquiryCategoryActivity) },
+            { AppPage.Events, typeof(EventsActivity) },
+            { AppPage.EventDetails, typeof(EventDetailsActivity) },
+            { AppPage.EventAttendees, typeof(EventAttendeesActivity) },
+            { AppPage.ThingsToDo, typeof(ThingsToDoActivity) },
+            { AppPage.ThingToDoDetails, typeof(ThingToDoDetailsActivity) },
+            { AppPage.BenefitDetails, typeof(BenefitDetailsActivity) },
+            { AppPage.Search, typeof(SearchActivity) },
             { AppPage.NewPost, typeof(NewPostActivity) },
             { AppPage.ViewPost, typeof(PostDetailsActivity) },
             { AppPage.Likes, typeof(LikesActivity) },
@@ -68,6 +79,9 @@ namespace CaldaTia.Droid.Platform
         private const int EndSessionRequestCode = 0;
 
         private static Activity CurrentActivity => CrossCurrentActivity.Current.Activity;
+
+        /// <summary>The activity of a page, or null when the page has no screen on Android yet.</summary>
+        public static Type ActivityOf(AppPage page) => Activities.TryGetValue(page, out var type) ? type : null;
 
         private static AppEnvironment Environment => AppEnvironment.Current;
 
@@ -119,8 +133,7 @@ namespace CaldaTia.Droid.Platform
 
         public void ShowFullScreenImageGallery(IEnumerable<string> imageUrls, int startImageIndex)
         {
-            // No full-screen gallery screen exists on Android yet.
-            Dbg.Write($"NavigationService: no screen for the full-screen image gallery ({startImageIndex})");
+            StartViewer(typeof(FullScreenGalleryActivity), new FullScreenGalleryNavigationParameter { ImageUrls = imageUrls?.ToList(), StartImageIndex = startImageIndex });
         }
 
         /// <summary>
@@ -143,10 +156,10 @@ namespace CaldaTia.Droid.Platform
             Abort(completeAbort);
         }
 
-        /// <summary>No in-app browser screen exists on Android yet, so the page opens in the browser.</summary>
         public void OpenInternalContent(string url, string title)
         {
-            OpenInOtherApp(url, null);
+            if (!string.IsNullOrEmpty(url))
+                StartViewer(typeof(BrowserActivity), new BrowserNavigationParameter { Url = url, Title = title });
         }
 
         public void OpenLocalFile(string filePath, string title)
@@ -228,6 +241,17 @@ namespace CaldaTia.Droid.Platform
             {
                 from.StartActivity(intent);
             }
+        }
+
+        /// <summary>The viewers (browser, gallery) have no AppPage: they start by their activity.</summary>
+        private static void StartViewer(Type activityType, INavigationParameter parameter)
+        {
+            RunOnMainThread(() =>
+            {
+                var intent = new Intent((Context)CurrentActivity ?? Application.Context, activityType);
+                new NavigationParameterStore(intent).Put(parameter);
+                StartOther(intent, null);
+            });
         }
 
         private static void OpenInOtherApp(string url, int? requestCode)
