@@ -122,7 +122,10 @@ namespace CaldaTia.Tests.Jobs
         public void ReportPost_SendsTheDescriptionTyped()
         {
             StartOnTheFeed();
-            Do("tap list 2 action_imageView", "dialog Report");
+            // Another's post can be reported, not removed.
+            Do("tap list 2 action_imageView");
+            Assert.DoesNotContain("\"Remove\"", Screen);
+            Do("dialog Report");
             Assert.Contains("#report_content \"Selling my old maths textbooks, cheap.\"", Screen);
 
             Do("type report_text Spam in the feed", "tap report_send");
