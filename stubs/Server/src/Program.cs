@@ -35,6 +35,8 @@ DeviceRoutes.Map(app, store, auth);
 EventRoutes.Map(app, store, auth);
 NotificationRoutes.Map(app, store, auth);
 SearchRoutes.Map(app, store, auth);
+OpenIdRoutes.Map(app, store, auth);
+EdgeRoutes.Map(app, store, auth);
 PostRoutes.Map(app, store, auth);
 
 app.Lifetime.ApplicationStarted.Register(() =>

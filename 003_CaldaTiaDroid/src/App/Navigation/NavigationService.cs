@@ -59,6 +59,7 @@ namespace CaldaTia.Droid.Platform
             { AppPage.ThingToDoDetails, typeof(ThingToDoDetailsActivity) },
             { AppPage.BenefitDetails, typeof(BenefitDetailsActivity) },
             { AppPage.Search, typeof(SearchActivity) },
+            { AppPage.LoginOpenId, typeof(LoginOpenIdActivity) },
             { AppPage.NewPost, typeof(NewPostActivity) },
             { AppPage.ViewPost, typeof(PostDetailsActivity) },
             { AppPage.Likes, typeof(LikesActivity) },
