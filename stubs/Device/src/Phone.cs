@@ -14,6 +14,7 @@
 //   swipe LISTID INDEX      swipes row INDEX of a list away (its ItemTouchHelper's swipe direction)
 //   push CONTEXT CONTEXT_ID ID  taps a push notification: MainActivity gets the extras PN_CONTEXT,
 //                           PN_CONTEXT_ID, PN_ID (OnNewIntent when it is open, else a new start)
+//   pick PATH | pick cancel answers the open picker (camera, gallery, file chooser) with a file of this machine, or cancels it
 //   quit
 // Each command waits until the main loop and the work it started (posts, async methods, HTTP calls)
 // are done, then answers with one line: "ok" or "error: reason". Tests drive a Phone in-process.
@@ -157,7 +158,8 @@ namespace CaldaTia.Device
                     "dialog" => rest.Length > 0 ? DialogButton(Unquote(rest)) : "usage: dialog BUTTON",
                     "swipe" => args.Length == 2 && int.TryParse(args[1], out var row) ? Swipe(args[0], row) : "usage: swipe LISTID INDEX",
                     "push" => args.Length == 3 && int.TryParse(args[2], out var id) ? Push(args[0], args[1], id) : "usage: push CONTEXT CONTEXT_ID ID",
-                    _ => $"unknown command \"{verb}\" (commands: screen, tap, type, refresh, back, menu, dialog, swipe, push, quit)"
+                    "pick" => rest.Length > 0 ? Pick(Unquote(rest)) : "usage: pick PATH | pick cancel",
+                    _ => $"unknown command \"{verb}\" (commands: screen, tap, type, refresh, back, menu, dialog, swipe, push, pick, quit)"
                 };
             }
             catch (Exception e)
@@ -170,7 +172,7 @@ namespace CaldaTia.Device
         }
 
         public const string Help =
-            "screen | tap ID [INDEX] | tap LISTID INDEX [ID] | type ID TEXT | enter ID | refresh ID | back | menu TITLE | dialog BUTTON | swipe LISTID INDEX | push CONTEXT CONTEXT_ID ID | quit\n";
+            "screen | tap ID [INDEX] | tap LISTID INDEX [ID] | type ID TEXT | enter ID | refresh ID | back | menu TITLE | dialog BUTTON | swipe LISTID INDEX | push CONTEXT CONTEXT_ID ID | pick PATH|cancel | quit\n";
 
         // ---- commands ----
 
@@ -278,6 +280,14 @@ namespace CaldaTia.Device
             }
             var buttons = string.Join(", ", d.Buttons.Values.Select(b => "\"" + b + "\""));
             return $"the dialog has no button \"{text}\" (buttons: {(buttons.Length > 0 ? buttons : "none")})";
+        }
+
+        private static string Pick(string path)
+        {
+            if (Pickers.Open == null) return "no picker open";
+            if (path == "cancel") return Pickers.Answer(null) ? null : "no picker open";
+            path = Path.GetFullPath(path);
+            return !File.Exists(path) ? $"no file {path}" : Pickers.Answer(path) ? null : "no picker open";
         }
 
         /// <summary>Swipes a row of a RecyclerView with an ItemTouchHelper: left, or right where left is not allowed.</summary>

@@ -40,6 +40,7 @@ EdgeRoutes.Map(app, store, auth);
 PreLoginRoutes.Map(app, store, auth);
 ProfileRoutes.Map(app, store, auth);
 GroupRoutes.Map(app, store, auth);
+PostRoutes.Map(app, store, auth);
 
 app.Lifetime.ApplicationStarted.Register(() =>
     Console.WriteLine($"Server stand-in listening on {string.Join(", ", app.Urls)} (seed: {seedPath})"));

@@ -19,6 +19,7 @@ using CaldaTia.Droid.Activities.Intro;
 using CaldaTia.Droid.Activities.Main;
 using CaldaTia.Droid.Activities.Settings;
 using CaldaTia.Droid.Activities.Profile;
+using CaldaTia.Droid.Activities.Posts;
 using CaldaTia.Droid.Activities.SignIn;
 using CaldaTia.Droid.Activities.Search;
 using CaldaTia.Droid.Activities.Support;
@@ -76,6 +77,10 @@ namespace CaldaTia.Droid.Platform
             { AppPage.GroupImages, typeof(GroupImagesActivity) },
             { AppPage.UpdateGroup, typeof(CreateOrUpdateGroupActivity) },
             { AppPage.EditGroupInformation, typeof(EditGroupInformationActivity) },
+            { AppPage.NewPost, typeof(NewPostActivity) },
+            { AppPage.ViewPost, typeof(PostDetailsActivity) },
+            { AppPage.Likes, typeof(LikesActivity) },
+            { AppPage.Report, typeof(ReportActivity) },
         };
 
         /// <summary>
