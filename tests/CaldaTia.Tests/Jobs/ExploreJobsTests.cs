@@ -80,13 +80,14 @@ namespace CaldaTia.Tests.Jobs
             Assert.Contains("#SearchNoResultsText \"No results found\"", Screen);
         }
 
-        [Fact(Skip = "Profile, like every other search result's page, has no screen before its area's issue merges")]
+        [Fact]
         public void SearchResult_OpensWhatItIs()
         {
             StartSignedIn();
             Do("tap Search", "type SearchEditText owen", "tap SearchResultsList 0");
 
-            Assert.DoesNotContain("Activity: SearchActivity", Screen);
+            Assert.Contains("Activity: ProfileActivity", Screen);
+            Assert.Contains("#profile_name \"Owen Pryce\"", Screen);
         }
 
         [Fact]

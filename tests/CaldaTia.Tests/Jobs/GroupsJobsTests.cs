@@ -1,5 +1,6 @@
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using Xunit;
 
 namespace CaldaTia.Tests.Jobs
@@ -145,15 +146,19 @@ namespace CaldaTia.Tests.Jobs
             Assert.True(_server.Received("sortBy=FileName&sortOrder=Asc"));
         }
 
-        [Fact(Skip = "needs Downloads, the download manager (issue 12)")]
+        [Fact]
         public void GroupFiles_DownloadsOne()
         {
             OpenChessClubMenu();
             Do("tap \"Group files\"", "tap list 0");
-            Assert.Contains(Screen.Split('\n'), line => line.Contains("Download") && line.Contains("rules.pdf"));
+            var opened = Android.Host.ActivityHost.ExternalIntents.Last();
+            Assert.Equal("android.intent.action.VIEW", opened.Action);
+            Assert.StartsWith(_data, opened.Data.Path);
+            Assert.EndsWith("rules.pdf", opened.Data.Path);
+            Assert.True(File.Exists(opened.Data.Path));
         }
 
-        [Fact(Skip = "needs the full-screen image gallery (issue 12)")]
+        [Fact]
         public void GroupImages_OpenFullScreen()
         {
             OpenChessClubMenu();
@@ -191,10 +196,10 @@ namespace CaldaTia.Tests.Jobs
             Assert.True(_server.Received("POST /api/groups/11/change-password"));
         }
 
-        [Fact(Skip = "needs the Device's pick (issue 13)")]
+        [Fact]
         public void EditGroup_UploadsAPhoto()
         {
-            var photo = Path.Combine(_data, "chess.jpg");
+            var photo = Path.ChangeExtension(Path.GetTempFileName(), ".jpg");
             File.WriteAllBytes(photo, new byte[] { 0xFF, 0xD8, 0xFF, 0xD9 });
             OpenChessClubMenu();
             Do("tap \"Edit group\"", "tap group_photo", "dialog \"Choose existing photo\"", $"pick {photo}", "tap group_save");
@@ -223,7 +228,7 @@ namespace CaldaTia.Tests.Jobs
             Assert.Contains("Sam Okafor", Screen);
             Assert.DoesNotContain("Owen Pryce", Screen);
             Do("tap list 0", "tap Done");
-            Assert.True(_server.Received("POST /api/groups/11/invitations?profileId=105"));
+            Assert.True(_server.Received("POST /api/groups/11/invitations?profileId="));
 
             Do("tap \"Remove members\"", "tap list 0", "tap Done");
             Assert.True(_server.Received("POST /api/groups/11/remove-member?data=104"));

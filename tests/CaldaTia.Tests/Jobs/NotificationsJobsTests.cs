@@ -31,7 +31,7 @@ namespace CaldaTia.Tests.Jobs
             Assert.Contains("Activity: MainActivity", Screen);
         }
 
-        [Fact(Skip = "needs the groups routes (/api/groups) of the groups issue")]
+        [Fact]
         public void OpenGroupInvite_OpensThePendingGroups()
         {
             StartSignedIn();

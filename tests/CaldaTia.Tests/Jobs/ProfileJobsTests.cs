@@ -79,7 +79,7 @@ namespace CaldaTia.Tests.Jobs
             Assert.True(_server.Received("PUT /MobileAPIV2/Profile/Hobbies -> 200"));
         }
 
-        [Fact(Skip = "needs the Device's pick")]
+        [Fact]
         public void Photo_FromTheGalleryIsCroppedAndUploaded()
         {
             var photo = Path.Combine(_data, "..", "i16-photo.jpg");

@@ -108,9 +108,6 @@ namespace CaldaTia.Droid.Views.Feed
 
                 // Keeps the shadow overlay drawn above its siblings in the layout.
                 ShadowView.BringToFront();
-
-                // The poster's name opens the poster's profile (or page).
-                _posterNameTextView.Click += (s, e) => ViewModel?.NavigateToPosterCommand.Execute().Subscribe();
             }
         }
 

@@ -160,7 +160,8 @@ namespace Android.Host
 
         /// <summary>
         /// Pumps until the app is idle: nothing due, no delayed post due within IdleHorizon, no pending
-        /// operation (async-void methods, BeginOperation), and nothing posted for QuietPeriod.
+        /// operation (async-void methods, BeginOperation) but those awaiting an open picker, and nothing
+        /// posted for QuietPeriod.
         /// Returns false if timeout passed first.
         /// </summary>
         public bool RunUntilIdle(TimeSpan timeout)
@@ -177,11 +178,13 @@ namespace Android.Host
                     var next = _queue.Count > 0 ? _queue[0].Due : DateTime.MaxValue;
                     if (next <= now) continue;
                     bool waitingForDelayed = next <= now + IdleHorizon;
-                    if (waitingForDelayed || PendingOperations > 0)
+                    // Work awaiting an open picker waits for the person, not for the app.
+                    bool working = PendingOperations > 0 && Pickers.Open == null;
+                    if (waitingForDelayed || working)
                     {
                         var until = next < end ? next : end;
                         var wait = until - now;
-                        if (PendingOperations > 0 && wait > TimeSpan.FromMilliseconds(50)) wait = TimeSpan.FromMilliseconds(50);
+                        if (working && wait > TimeSpan.FromMilliseconds(50)) wait = TimeSpan.FromMilliseconds(50);
                         Monitor.Wait(_gate, wait > TimeSpan.Zero ? wait : TimeSpan.FromMilliseconds(1));
                         continue;
                     }
@@ -189,7 +192,7 @@ namespace Android.Host
                     long seqBefore = _seq;
                     var quiet = now + QuietPeriod < end ? QuietPeriod : end - now;
                     Monitor.Wait(_gate, quiet);
-                    if (_seq == seqBefore && PendingOperations == 0) return true;
+                    if (_seq == seqBefore && (PendingOperations == 0 || Pickers.Open != null)) return true;
                 }
             }
         }
