@@ -54,6 +54,7 @@ namespace CaldaTia.Droid.Platform
             { AppPage.ThingsToDo, typeof(ThingsToDoActivity) },
             { AppPage.ThingToDoDetails, typeof(ThingToDoDetailsActivity) },
             { AppPage.BenefitDetails, typeof(BenefitDetailsActivity) },
+            { AppPage.LoginOpenId, typeof(LoginOpenIdActivity) },
         };
 
         /// <summary>
