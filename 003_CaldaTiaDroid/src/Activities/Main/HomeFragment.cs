@@ -8,7 +8,10 @@ using Android.Widget;
 using AndroidX.RecyclerView.Widget;
 using AndroidX.SwipeRefreshLayout.Widget;
 using ReactiveUI;
+using CaldaTia.Core;
 using CaldaTia.Core.Extensions;
+using CaldaTia.Core.NavigationParameters;
+using CaldaTia.Core.ViewModels.Applications;
 using CaldaTia.Core.ViewModels.Home;
 using CaldaTia.Droid.Infrastructure.Extensions;
 using CaldaTia.Droid.ViewHolders;
@@ -98,8 +101,10 @@ namespace CaldaTia.Droid.Activities.Main
                 (holder, item, position) => ((TextRowHolder)holder).Text.Text = item.Title));
 
             HomeApplicationsList.SetLayoutManager(new LinearLayoutManager(Context));
-            HomeApplicationsList.SetAdapter(new TabListAdapter<Core.ViewModels.Dto.Home.BasicApplicationDtoViewModel>(ViewModel.Applications.Items, Resource.Layout.simple_text_list_tile,
-                view => new TextRowHolder(view, null),
+            var applications = ViewModel.Applications.Items;
+            HomeApplicationsList.SetAdapter(new TabListAdapter<Core.ViewModels.Dto.Home.BasicApplicationDtoViewModel>(applications, Resource.Layout.simple_text_list_tile,
+                view => new TextRowHolder(view, position => Core.Environment.AppEnvironment.Current.NavigationService.NavigateTo(AppPage.Application,
+                    new ApplicationsNavigationParameter { Id = applications[position].ApplicationId, View = ApplicationsViewState.ShowApplication })),
                 (holder, item, position) => ((TextRowHolder)holder).Text.Text = $"{item.Name}: {item.Status}"));
 
             HomeSuggestedGroupsList.SetLayoutManager(new LinearLayoutManager(Context));

@@ -19,6 +19,8 @@ using CaldaTia.Droid.Activities.SignIn;
 using CaldaTia.Droid.Activities.Support;
 using CaldaTia.Droid.Infrastructure;
 using Uri = Android.Net.Uri;
+using CaldaTia.Droid.Activities.StudentView;
+using CaldaTia.Droid.Activities.Applications;
 
 namespace CaldaTia.Droid.Platform
 {
@@ -55,6 +57,13 @@ namespace CaldaTia.Droid.Platform
             { AppPage.ThingToDoDetails, typeof(ThingToDoDetailsActivity) },
             { AppPage.BenefitDetails, typeof(BenefitDetailsActivity) },
             { AppPage.LoginOpenId, typeof(LoginOpenIdActivity) },
+            { AppPage.Timetable, typeof(TimeTableActivity) },
+            { AppPage.TimetableDetails, typeof(TimeTableActivity) },
+            { AppPage.StudyRoute, typeof(StudyRouteActivity) },
+            { AppPage.StudyGoals, typeof(StudyGoalsActivity) },
+            { AppPage.Exams, typeof(ExamsActivity) },
+            { AppPage.Enquiries, typeof(EnquiriesActivity) },
+            { AppPage.Application, typeof(ApplicationActivity) },
         };
 
         /// <summary>

@@ -27,7 +27,7 @@ public static class EdgeRoutes
                         ["infoTypeList"] = new JArray(edge.Features.Select(f => new JObject { ["infoType"] = f, ["versionNumber"] = "1" })),
                     });
                 var key = edge.StudentView.Keys.FirstOrDefault(k => k.Equals(infoType, StringComparison.OrdinalIgnoreCase));
-                if (key == null) return Json.Error(404, "No such information.");
+                if (key == null || user.NoStudentView) return Json.Error(404, "No such information.");
                 return Json.Ok(new JObject
                 {
                     ["PersonGuid"] = Auth.PersonGuid(user).ToString(),
@@ -58,7 +58,7 @@ public static class EdgeRoutes
                     });
                     return Json.Ok(new TimetablesDTO
                     {
-                        Timetable = classes.Where(c => c.StartDateTime < toTime && (includeCurrentOccurring ? c.EndDateTime > fromTime : c.StartDateTime >= fromTime)).ToArray()
+                        Timetable = classes.Where(c => !user.NoStudentView && c.StartDateTime < toTime && (includeCurrentOccurring ? c.EndDateTime > fromTime : c.StartDateTime >= fromTime)).ToArray()
                     });
                 }
             }));

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
+using System.Runtime.Serialization;
 using ReactiveUI;
 using StudentEngage.Models;
 using StudentEngage.Models.Dtos.Timetable;
@@ -40,8 +41,16 @@ namespace CaldaTia.Core.ViewModels.Dto
 
         public bool IsLocationNameAvailable => !string.IsNullOrWhiteSpace(LocationName);
 
+        /// <summary>
+        /// The class as it came: a ReactiveObject serialises only its data members, so this is what a
+        /// navigation parameter's JSON carries, under the constructor's parameter name.
+        /// </summary>
+        [DataMember(Name = "t")]
+        private TimetableDTO Dto { get; }
+
         public TimeTableDtoViewModel(TimetableDTO t)
         {
+            Dto = t;
             SmsTimetableId = t.SmsTimetableId;
             EventName = t.EventName;
             EventType = t.EventType;

@@ -88,6 +88,36 @@ public class TimeTableViewModel : LoadableViewModelBase<Unit>
     #endregion
 
     /// <summary>
+    /// Starts on today, with nothing loaded: LoadCommand loads the week of SelectedDate, which builds
+    /// the day tabs and the selected day's classes.
+    /// </summary>
+    public TimeTableViewModel()
+    {
+        TimeTableAvailableDates = new ObservableCollection<TimeTableDate>();
+        Classes = new List<TimeTableDtoViewModel>();
+        ClassesForOneWeek = new List<TimeTableDtoViewModel>();
+        WeekDatesForSelectedDate = new List<DateTime>();
+        TimetableData = new Dictionary<DateTime, IEnumerable<TimetableDTO>>();
+        TopLeftButtonState = TopLeftButtonState.Back;
+
+        LoadCommand = CheckedCommand.CreateFromTask(async () =>
+        {
+            await LoadTimetableData();
+            return Unit.Default;
+        });
+        NextDayCommand = ReactiveCommand.Create(() => UpdateDate(SelectedDate.AddDays(1)));
+        PreviousDayCommand = ReactiveCommand.Create(() => UpdateDate(SelectedDate.AddDays(-1)));
+        ShowLocationCommand = ReactiveCommand.Create(ShowLocation);
+
+        this.WhenAnyValue(x => x.ViewState).Subscribe(OnViewStateChanged);
+        this.WhenAnyValue(x => x.SelectedDate).Subscribe(OnSelectedDateChanged);
+        this.WhenAnyValue(x => x.IsDataLoaded).Where(loaded => loaded).Subscribe(OnLoadedDataChanged);
+        this.WhenAnyValue(x => x.IsErrored).Where(error => error).Subscribe(OnLoadingError);
+        this.WhenAnyValue(x => x.SelectedTimeTable).Where(entry => entry != null).Subscribe(entry => OnLocationChanged(entry.Location));
+        SelectedDate = DateTime.Today;
+    }
+
+    /// <summary>
     /// A date inside the loaded week is served from ClassesForOneWeek; any other date loads its own
     /// week.
     /// </summary>
