@@ -77,7 +77,11 @@ namespace CaldaTia.Tests.Jobs
             Assert.Contains("\"Level 3 Engineering\"", Screen);
             Assert.Contains("\"A Level Maths\"", Screen);
 
-            Do("tap Name 0", "tap Units");
+            Do("tap Name 0");
+            Assert.Contains("#CourseGroupTitle \"ENG3 Group A\"", Screen);
+            Assert.Contains("#TutorsMemberFullname \"Helen Ward\"", Screen);
+
+            Do("tap Units");
             Assert.Contains("\"Mechanical Principles\"", Screen);
             Assert.Contains("\"Electrical Circuits\"", Screen);
 
@@ -136,7 +140,9 @@ namespace CaldaTia.Tests.Jobs
                 && screen.IndexOf("\"Further Mechanics\"") < screen.IndexOf("\"Finished\""), screen);
             Assert.Contains("\"Result: B\"", screen);
 
-            Do("tap \"Further Mechanics\"", "tap Location");
+            Do("tap \"Further Mechanics\"");
+            Assert.Contains("#SupportRequirementsItem \"Extra time\"", Screen);
+            Do("tap Location");
             Assert.Contains("\"Hall B 12\"", Screen);
 
             Do("back", "tap Course");

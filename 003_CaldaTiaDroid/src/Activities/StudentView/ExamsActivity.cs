@@ -13,7 +13,8 @@ using CaldaTia.Localization.Resources;
 namespace CaldaTia.Droid.Activities.StudentView
 {
     /// <summary>
-    /// My exams, upcoming and finished; an exam with its location, its course and the favourite mark.
+    /// My exams, upcoming and finished; an exam with its support needs, location, course and the
+    /// favourite mark.
     /// </summary>
     [Activity(Label = "Exams", ScreenOrientation = ScreenOrientation.Portrait)]
     public class ExamsActivity : StudentViewActivityBase<ExamsViewModel>
@@ -40,6 +41,8 @@ namespace CaldaTia.Droid.Activities.StudentView
                 case ExamViewState.ShowExam:
                     var selected = ViewModel.SelectedExam;
                     AddRow(ExamView(selected));
+                    foreach (var requirement in selected.Requirements)
+                        AddRow(new ExamRequirementItemView(requirement, this, Details).View);
                     AddText(selected.Course?.CourseName);
                     AddButton(AppResources.Course, () => ViewModel.ShowCourseCommand.ExecuteCommand());
                     if (selected.Location != null)

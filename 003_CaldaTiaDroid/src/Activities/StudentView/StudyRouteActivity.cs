@@ -10,8 +10,9 @@ using CaldaTia.Localization.Resources;
 namespace CaldaTia.Droid.Activities.StudentView
 {
     /// <summary>
-    /// My study route: the courses; a course with its units, location and favourite mark; a unit with
-    /// its assignments and competencies. Without any course the no-data message shows.
+    /// My study route: the courses; a course with its groups, tutors, units, location and favourite
+    /// mark; a unit with its assignments and competencies. Without any course the no-data message
+    /// shows.
     /// </summary>
     [Activity(Label = "Study route", ScreenOrientation = ScreenOrientation.Portrait)]
     public class StudyRouteActivity : StudentViewActivityBase<StudyRouteViewModel>
@@ -39,6 +40,10 @@ namespace CaldaTia.Droid.Activities.StudentView
                     break;
                 case StudyRouteViewState.ShowCourse:
                     AddRow(new StudyRouteCourseItemView(course, this, Details).View);
+                    foreach (var group in course.Groups)
+                        AddRow(new StudyRouteCourseGroupsItemView(group, this, Details).View);
+                    foreach (var tutor in course.Tutors)
+                        AddRow(new ContactTutorsItemView(tutor, this, Details).View);
                     AddButton(Resource.String.student_view_units, ViewModel.ShowUnitList);
                     if (course.Location != null)
                         AddButton(AppResources.Location, ViewModel.ShowCourseLocation);

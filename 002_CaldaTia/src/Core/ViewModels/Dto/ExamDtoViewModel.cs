@@ -1,4 +1,6 @@
 using System;
+using System.Collections.ObjectModel;
+using System.Linq;
 using ReactiveUI;
 using ReactiveUI.Fody.Helpers;
 using StudentEngage.Models.Dtos.Exams;
@@ -26,6 +28,9 @@ namespace CaldaTia.Core.ViewModels.Dto
         public DateTime? EndTime { get; }
         public string Grade { get; }
         public DateTime? DateTimeAchieved { get; }
+
+        /// <summary>The support needs arranged for the exam.</summary>
+        public ObservableCollection<SupportNeedRequirementDtoViewModel> Requirements { get; }
 
         [Reactive] public bool IsFavorite { get; set; }
 
@@ -73,6 +78,8 @@ namespace CaldaTia.Core.ViewModels.Dto
             EndTime = e.EndTime;
             Grade = e.Grade;
             DateTimeAchieved = e.DateTimeAchieved;
+            Requirements = new ObservableCollection<SupportNeedRequirementDtoViewModel>((e.SupportNeedsRequirements ?? new StudentEngage.Models.Applications.SupportNeedRequirementDTO[0])
+                .Select(s => new SupportNeedRequirementDtoViewModel(new StudentEngage.Models.Dtos.Applications.SupportNeedRequirementDTO { SmsSupportNeedsId = s.SmsSupportNeedsId, Description = s.Description })));
         }
     }
 }

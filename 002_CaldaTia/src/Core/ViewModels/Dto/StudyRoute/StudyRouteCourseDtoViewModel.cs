@@ -31,6 +31,10 @@ namespace CaldaTia.Core.ViewModels.Dto.StudyRoute
 
         public ObservableCollection<StudyRouteUnitDtoViewModel> Units { get; }
 
+        public ObservableCollection<GroupDtoViewModel> Groups { get; }
+
+        public ObservableCollection<StaffDtoViewModel> Tutors { get; }
+
         [Reactive] public bool IsFavorite { get; set; }
 
         [Reactive] public GradeDtoViewModel Grade { get; private set; }
@@ -53,6 +57,8 @@ namespace CaldaTia.Core.ViewModels.Dto.StudyRoute
             _grade = c.Grade;
             Units = new ObservableCollection<StudyRouteUnitDtoViewModel>(
                 (c.CourseStructure ?? new CourseStructureDTO[0]).Select(s => new StudyRouteUnitDtoViewModel(s)));
+            Groups = new ObservableCollection<GroupDtoViewModel>((c.Groups ?? new GroupDTO[0]).Select(g => new GroupDtoViewModel(g)));
+            Tutors = new ObservableCollection<StaffDtoViewModel>((c.Staff ?? new StudentEngage.Models.StaffDTO[0]).Select(s => new StaffDtoViewModel(s)));
         }
 
         /// <summary>
