@@ -64,6 +64,7 @@ namespace CaldaTia.Droid.Platform
             { AppPage.Exams, typeof(ExamsActivity) },
             { AppPage.Enquiries, typeof(EnquiriesActivity) },
             { AppPage.Application, typeof(ApplicationActivity) },
+            { AppPage.Applications, typeof(ApplicationActivity) },
         };
 
         /// <summary>
