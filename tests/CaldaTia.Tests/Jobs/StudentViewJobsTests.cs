@@ -38,7 +38,8 @@ namespace CaldaTia.Tests.Jobs
             var monday = DateTime.Today.AddDays(-(((int)DateTime.Today.DayOfWeek + 6) % 7));
 
             Do("tap HomeTimetableButton", "tap Monday");
-            Assert.Contains($"\"M {monday.Day} • [selected]\"", Screen);
+            Assert.Contains($"\"M {monday.Day} •\"", Screen);
+            Assert.Contains($"\"{monday:dddd d MMMM}\"", Screen);
             Assert.Contains("4 scheduled events", Screen);
             Assert.Contains("Engineering Maths", Screen);
 
@@ -46,7 +47,7 @@ namespace CaldaTia.Tests.Jobs
             Assert.Contains("Enjoy your free day", Screen);
 
             Do("tap \"Next week\"", "tap Monday");
-            Assert.Contains($"\"M {monday.AddDays(7).Day} • [selected]\"", Screen);
+            Assert.Contains($"\"{monday.AddDays(7):dddd d MMMM}\"", Screen);
             Assert.Contains("Workshop Practice", Screen);
             Assert.True(_server.Received($"GET /microservices/timetable/api/timetable?fromTime={monday.AddDays(7):yyyy-MM-dd}"));
         }

@@ -19,7 +19,7 @@ namespace CaldaTia.Droid.Activities.StudentView
 {
     /// <summary>
     /// My timetable: the week's day tabs (a dot where the day has classes, each named by its weekday
-    /// for screen readers), the previous and next day and week, and the selected day's classes; a
+    /// for screen readers), the previous and next day and week, the selected day and its classes; a
     /// class's details (time, room, tutors) and its location. Opened with a class
     /// (TimetableNavigationParameter, from Home) it shows just that class's details.
     /// </summary>
@@ -49,13 +49,14 @@ namespace CaldaTia.Droid.Activities.StudentView
                     foreach (var day in ViewModel.TimeTableAvailableDates.ToList())
                         AddRow(new Button(this)
                         {
-                            Text = $"{day.Day} {day.DateString}{(day.HasClasses ? " •" : "")}{(day.Date == ViewModel.SelectedDate.Date ? " [selected]" : "")}",
+                            Text = $"{day.Day} {day.DateString}{(day.HasClasses ? " •" : "")}",
                             ContentDescription = day.Date.DayOfWeek.ToString()
                         }, () => Then(() => ViewModel.UpdateDate(day.Date)));
                     AddButton(Resource.String.student_view_previous_week, () => Then(() => ViewModel.UpdateDate(ViewModel.SelectedDate.AddDays(-7))));
                     AddButton(Resource.String.student_view_previous_day, () => Then(() => ViewModel.PreviousDayCommand.ExecuteCommand()));
                     AddButton(Resource.String.student_view_next_day, () => Then(() => ViewModel.NextDayCommand.ExecuteCommand()));
                     AddButton(Resource.String.student_view_next_week, () => Then(() => ViewModel.UpdateDate(ViewModel.SelectedDate.AddDays(7))));
+                    AddText(ViewModel.SelectedDate.ToString("dddd d MMMM"));
                     AddText(ViewModel.ClassesIndicatorText);
                     foreach (var entry in ViewModel.Classes.ToList())
                         AddRow(new TimeTableClassItemView(entry, this, Details).View, () => ViewModel.ShowTimeTable(entry));
