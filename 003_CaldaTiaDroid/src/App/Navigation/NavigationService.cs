@@ -26,6 +26,8 @@ using CaldaTia.Droid.Activities.Support;
 using CaldaTia.Droid.Activities.Viewers;
 using CaldaTia.Droid.Infrastructure;
 using Uri = Android.Net.Uri;
+using CaldaTia.Droid.Activities.StudentView;
+using CaldaTia.Droid.Activities.Applications;
 
 namespace CaldaTia.Droid.Platform
 {
@@ -81,6 +83,14 @@ namespace CaldaTia.Droid.Platform
             { AppPage.ViewPost, typeof(PostDetailsActivity) },
             { AppPage.Likes, typeof(LikesActivity) },
             { AppPage.Report, typeof(ReportActivity) },
+            { AppPage.Timetable, typeof(TimeTableActivity) },
+            { AppPage.TimetableDetails, typeof(TimeTableActivity) },
+            { AppPage.StudyRoute, typeof(StudyRouteActivity) },
+            { AppPage.StudyGoals, typeof(StudyGoalsActivity) },
+            { AppPage.Exams, typeof(ExamsActivity) },
+            { AppPage.Enquiries, typeof(EnquiriesActivity) },
+            { AppPage.Application, typeof(ApplicationActivity) },
+            { AppPage.Applications, typeof(ApplicationActivity) },
         };
 
         /// <summary>
