@@ -37,6 +37,7 @@ NotificationRoutes.Map(app, store, auth);
 SearchRoutes.Map(app, store, auth);
 OpenIdRoutes.Map(app, store, auth);
 EdgeRoutes.Map(app, store, auth);
+StudentSupportRoutes.Map(app, store, auth);
 
 app.Lifetime.ApplicationStarted.Register(() =>
     Console.WriteLine($"Server stand-in listening on {string.Join(", ", app.Urls)} (seed: {seedPath})"));

@@ -59,6 +59,9 @@ namespace CaldaTia.Droid.Platform
             { AppPage.BenefitDetails, typeof(BenefitDetailsActivity) },
             { AppPage.Search, typeof(SearchActivity) },
             { AppPage.LoginOpenId, typeof(LoginOpenIdActivity) },
+            { AppPage.SupportHub, typeof(SupportActivity) },
+            { AppPage.SupportEnquiries, typeof(SupportEnquiriesActivity) },
+            { AppPage.SupportEnquiryDetails, typeof(SupportEnquiryActivity) },
         };
 
         /// <summary>
