@@ -151,16 +151,18 @@ namespace CaldaTia.Tests.Jobs
         }
 
         [Fact]
-        public void EnquiryConversation_ShowsItsMessagesAndAClosedOneTakesNoReply()
+        public void EnquiryConversation_FromItsNotification_ShowsItsMessagesAndAClosedOneTakesNoReply()
         {
-            OpenEnquiry();
+            StartApp();
+            SignInSso();
+            Do($"push SE_SupportHub_Enquiry {Enquiry} 9001");
             var screen = Screen;
             Assert.Contains("#EnquirySummaryText \"ENQ-1001 Timetable: Open\"", screen);
             Assert.Contains("\"Support hub: Your new timetable is attached.\"", screen);
             Assert.Contains("\"My timetable shows two classes at once on Tuesday.\"", screen);
             Assert.Contains("#EnquiryReplyLayout", screen);
 
-            Do("back", "tap list 1");
+            Do("back", "menu Support hub", "tap SupportEnquiriesButton", "tap list 1");
             screen = Screen;
             Assert.Contains("\"Is my bursary paid this month?\"", screen);
             Assert.DoesNotContain("#EnquiryReplyLayout", screen);
