@@ -91,6 +91,9 @@ namespace CaldaTia.Droid.Platform
             { AppPage.Enquiries, typeof(EnquiriesActivity) },
             { AppPage.Application, typeof(ApplicationActivity) },
             { AppPage.Applications, typeof(ApplicationActivity) },
+            { AppPage.SupportHub, typeof(SupportActivity) },
+            { AppPage.SupportEnquiries, typeof(SupportEnquiriesActivity) },
+            { AppPage.SupportEnquiryDetails, typeof(SupportEnquiryActivity) },
         };
 
         /// <summary>
