@@ -120,6 +120,7 @@ namespace CaldaTia.Droid.Infrastructure
             var done = new TaskCompletionSource<bool>();
             var input = new EditText(activity)
             {
+                Id = Resource.Id.dialog_edit_text,
                 Text = text ?? string.Empty,
                 InputType = passwordSecureTextInput ? InputTypes.ClassText | InputTypes.TextVariationPassword : InputTypes.ClassText
             };

@@ -32,6 +32,9 @@ InstitutionRoutes.Map(app, store, auth);
 SignInRoutes.Map(app, store, auth);
 HomeRoutes.Map(app, store, auth);
 DeviceRoutes.Map(app, store, auth);
+var hubs = new Hubs();
+hubs.Map(app);
+MessagingRoutes.Map(app, store, auth, hubs);
 
 app.Lifetime.ApplicationStarted.Register(() =>
     Console.WriteLine($"Server stand-in listening on {string.Join(", ", app.Urls)} (seed: {seedPath})"));

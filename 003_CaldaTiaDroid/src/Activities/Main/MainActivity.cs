@@ -84,6 +84,7 @@ namespace CaldaTia.Droid.Activities.Main
         {
             base.OnResume();
             RefreshCurrentFragmentIfPending();
+            IocCommon.OnlineIndicatorNotificationCenter.BeginObserving();
         }
 
         protected override async void OnStart()

@@ -4,7 +4,9 @@ using Android.Views;
 using Android.Widget;
 using AndroidX.RecyclerView.Widget;
 using ReactiveUI;
+using CaldaTia.Core;
 using CaldaTia.Core.Extensions;
+using CaldaTia.Core.Messages.Notifications;
 using CaldaTia.Core.ViewModels.Dto.Messages;
 using CaldaTia.Core.ViewModels.Home;
 using StudentEngage.Models.Dtos.Messages;
@@ -19,9 +21,10 @@ namespace CaldaTia.Droid.Activities.Main
     /// <summary>
     /// The Messages page of the main screen: the user's conversations, latest first and paged; a
     /// tap opens the conversation, a swipe to the left deletes it (after the view model's
-    /// confirmation), the button starts a new message, pull to refresh reloads the list.
+    /// confirmation), the button starts a new message, pull to refresh reloads the list. While the
+    /// page shows, the list reloads whenever the server says the inbox has changed.
     /// </summary>
-    public class MessagesFragment : ListTabFragment<MessagesViewModel, ApiMessageThreadDtoViewModel, ApiMessageThreadDTO>, IRecyclerViewClickListener, RecyclerViewTouchHelper.IRecyclerItemTouchHelperListener
+    public class MessagesFragment : ListTabFragment<MessagesViewModel, ApiMessageThreadDtoViewModel, ApiMessageThreadDTO>, IRecyclerViewClickListener, RecyclerViewTouchHelper.IRecyclerItemTouchHelperListener, IMessageInboxHasChangedObserver
     {
         public MessagesFragment(MessagesViewModel viewModel) : base(viewModel)
         {
@@ -52,6 +55,20 @@ namespace CaldaTia.Droid.Activities.Main
             holder.UnreadMessagesCountTextView.Visibility = (item.UnreadMessagesCount > 0).ToVisibility();
             holder.MessagesThreadImageView.LoadMediumCircularImage(item.ThreadImageUrl, Resource.Drawable.ic_default_user_new);
         }
+
+        public override void OnResume()
+        {
+            base.OnResume();
+            IocCommon.MessagingNotificationCenter.StartObservingMessageInboxHasChanged(this);
+        }
+
+        public override void OnPause()
+        {
+            base.OnPause();
+            IocCommon.MessagingNotificationCenter.StopObservingMessageInboxHasChanged(this);
+        }
+
+        public void MessageInboxHasChanged() => Activity?.RunOnUiThread(Refresh);
 
         public void OnClick(View v, int position)
         {

@@ -14,6 +14,7 @@ using CaldaTia.Droid.Activities;
 using CaldaTia.Droid.Activities.Groups;
 using CaldaTia.Droid.Activities.Institutions;
 using CaldaTia.Droid.Activities.Main;
+using CaldaTia.Droid.Activities.Messages;
 using CaldaTia.Droid.Activities.SignIn;
 using CaldaTia.Droid.Activities.Support;
 using CaldaTia.Droid.Infrastructure;
@@ -47,6 +48,9 @@ namespace CaldaTia.Droid.Platform
             { AppPage.FAQDetail, typeof(FAQDetailActivity) },
             { AppPage.LogEnquiry, typeof(LogEnquiryActivity) },
             { AppPage.SelectEnquiryCategory, typeof(SelectEnquiryCategoryActivity) },
+            { AppPage.InstantMessageThread, typeof(InstantMessageThreadActivity) },
+            { AppPage.InstantMessageThreadParticipants, typeof(MessageThreadParticipantsActivity) },
+            { AppPage.NewMessage, typeof(NewMessageActivity) },
         };
 
         /// <summary>

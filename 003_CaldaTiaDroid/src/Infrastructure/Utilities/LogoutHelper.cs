@@ -1,6 +1,7 @@
 using System.Threading.Tasks;
 using Firebase.Iid;
 using StudentEngage.Models;
+using CaldaTia.Core;
 using CaldaTia.Core.Environment;
 
 namespace CaldaTia.Droid.Infrastructure.Utilities
@@ -14,6 +15,7 @@ namespace CaldaTia.Droid.Infrastructure.Utilities
         /// </summary>
         public static void PlatformSpecificLogout()
         {
+            IocCommon.OnlineIndicatorNotificationCenter.EndObserving();
             AppEnvironment.Current.TorrarelApi.UnregisterForNotifications(SettingsHelper.Get(SettingKey.FirebaseToken), MobileDeviceTypes.Android);
             Task.Run(() =>
             {
