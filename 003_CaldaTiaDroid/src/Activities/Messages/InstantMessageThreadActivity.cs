@@ -79,6 +79,7 @@ namespace CaldaTia.Droid.Activities.Messages
             FindViewById(Resource.Id.btnSendMessage).Click += async (s, e) => await SendTextAsync();
             FindViewById(Resource.Id.attachmentButton).Click += (s, e) => SelectAttachments();
             MessageBody.Hint = AppResources.EnterMessage;
+            FindViewById(Resource.Id.progressBarCircular).Visibility = ViewStates.Gone;
 
             await ViewModel.InitializeAsync(parameter.ThreadId);
             Title = ViewModel.Title;
@@ -175,13 +176,14 @@ namespace CaldaTia.Droid.Activities.Messages
 
         public void TitleCouldNotBeChanged() => Environment.DialogService.ShowOk(AppResources.EditTitle, AppResources.FieldNullMessage);
 
-        /// <summary>Who the line was sent to and who has read it.</summary>
+        /// <summary>Who the line was sent to and who has read it, in a dialog.</summary>
         public async void GotoChatLineDetails(ChatLineDto chatLine)
         {
             var details = await IocCommon.MessageThreadService().GetMessageDetails(_threadId, chatLine.Id);
             if (details == null)
                 return;
-            await Environment.DialogService.ShowMessage(AppResources.DetailsCaps,
+            // Not awaited: the dialog stays open until the person closes it.
+            _ = Environment.DialogService.ShowMessage(AppResources.DetailsCaps,
                 $"{details.NotReadMessageSection.Label}: {string.Join(", ", details.NotReadMessageSection.Users.Select(u => u.DisplayName))}\n" +
                 $"{details.ReadMessageSection.Label}: {string.Join(", ", details.ReadMessageSection.Users.Select(u => u.DisplayName))}");
         }
