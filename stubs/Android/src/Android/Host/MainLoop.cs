@@ -36,7 +36,7 @@ namespace Android.Host
         }
 
         /// <summary>Posts to this loop; async-void methods started on the loop count as pending operations.</summary>
-        public SynchronizationContext SynchronizationContext { get; }
+        public SynchronizationContext SynchronizationContext { get; private set; }
 
         /// <summary>Schedules on this loop; Install() makes it RxApp.MainThreadScheduler.</summary>
         public IScheduler Scheduler { get; }
@@ -203,6 +203,9 @@ namespace Android.Host
             lock (_gate) _queue.Clear();
             HttpWork.Forget();
             Interlocked.Exchange(ref _pendingOperations, 0);
+            // A new context: async-void methods of the app before the restart that end later (a
+            // delay, a hub call) no longer count against the restarted app's pending operations.
+            SynchronizationContext = new MainLoopSynchronizationContext(this);
         }
 
         private sealed class MainLoopSynchronizationContext : SynchronizationContext
@@ -211,8 +214,8 @@ namespace Android.Host
             public MainLoopSynchronizationContext(MainLoop loop) { _loop = loop; }
             public override void Post(SendOrPostCallback d, object state) => _loop.Post(() => d(state));
             public override void Send(SendOrPostCallback d, object state) => _loop.Send(() => d(state));
-            public override void OperationStarted() => _loop.BeginOperation();
-            public override void OperationCompleted() => _loop.EndOperation();
+            public override void OperationStarted() { if (_loop.SynchronizationContext == this) _loop.BeginOperation(); }
+            public override void OperationCompleted() { if (_loop.SynchronizationContext == this) _loop.EndOperation(); }
             public override SynchronizationContext CreateCopy() => this;
         }
 
