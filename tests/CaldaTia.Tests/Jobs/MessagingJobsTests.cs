@@ -145,10 +145,18 @@ namespace CaldaTia.Tests.Jobs
             Assert.True(_server.Received("DELETE /api/instant-message-threads/803 -> 200"));
         }
 
-        [Fact]
-        public void AMessageOwenSends_AppearsInTheOpenConversation()
+        private string ScreenOnceItShows(string text)
         {
-            StartSignedIn();
+            var screen = "";
+            for (var i = 0; i < 40 && !screen.Contains(text); i++, Thread.Sleep(250))
+                screen = _phone.Run("screen");
+            return screen;
+        }
+
+        [Fact]
+        public void AMessageOwenSends_AppearsInTheInboxAndTheOpenConversation()
+        {
+            StartApp();
             // A phone starts the app in a new process, whose IocCommon makes the messaging centre with
             // that start's settings; this test process has run the app against other servers before,
             // so the centre gets this start's settings and a new hub client, as a new process would.
@@ -156,14 +164,15 @@ namespace CaldaTia.Tests.Jobs
             const BindingFlags Field = BindingFlags.NonPublic | BindingFlags.Instance;
             center.GetType().GetField("_settings", Field).SetValue(center, AppEnvironment.Current.Settings);
             center.GetType().GetField("_messagingNotificationClient", Field).SetValue(center, new MessagingNotificationClient());
-            Do("menu Messages", "tap list 0");
+            SignIn("ruby.fenwick", "Northgate1");
+            Do("menu Messages");
 
+            AsOwen(HttpMethod.Put, "api/instant-message-threads/801", "{\"Body\":\"Running+late\"}");
+            Assert.Contains("#messagesDescriptionTextView \"Running late\"", ScreenOnceItShows("Running late"));
+
+            Do("tap list 0");
             AsOwen(HttpMethod.Put, "api/instant-message-threads/801", "{\"Body\":\"On+my+way\"}");
-
-            var screen = "";
-            for (var i = 0; i < 40 && !screen.Contains("\"On my way\""); i++, Thread.Sleep(250))
-                screen = _phone.Run("screen");
-            Assert.Contains("#chatLineBody \"On my way\"", screen);
+            Assert.Contains("#chatLineBody \"On my way\"", ScreenOnceItShows("On my way"));
         }
     }
 }

@@ -190,10 +190,11 @@ namespace CaldaTia.Droid.Activities.Messages
 
         public void NewMessageHasBeenAdded(InstantMessageDTO instantMessage) => RunOnUiThread(async () =>
         {
-            if (!ViewModel.AddChat(instantMessage.ToChatLineDto()))
+            var line = instantMessage.ToChatLineDto();
+            if (!ViewModel.AddChat(line))
                 return;
             ChatThreadHasChanged();
-            await ViewModel.ThreadAccessedAsync();
+            await ViewModel.ChatLineReadAsync(line);
         });
 
         public void MessagesHaveBeenRead(List<int> readMessageIds) => RunOnUiThread(() =>
