@@ -73,13 +73,13 @@ namespace CaldaTia.Tests.Jobs
         [Fact(Skip = "needs the Device's pick")]
         public void SendPhoto_UploadsThePickedFile()
         {
+            StartSignedIn();
             var photo = Path.Combine(_data, "lab.png");
             File.WriteAllBytes(photo, Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mNk+M9QDwADhgGAWjR9awAAAABJRU5ErkJggg=="));
-            OpenThread(0);
-            Do("tap attachmentButton", "dialog Choose existing photo", $"pick {photo}");
+            Do("menu Messages", "tap list 0", "tap attachmentButton", "dialog Choose existing photo", $"pick {photo}");
 
             Assert.True(_server.Received("POST /api/instant-message-threads/801/image"));
-            Assert.Contains("\"Name\":\"lab.png\"", AsOwen(HttpMethod.Get, "api/GetInstantMessages?messageThreadId=801&numberOfMessages=1"));
+            Assert.Contains("\"MessageType\":1", AsOwen(HttpMethod.Get, "api/GetInstantMessages?messageThreadId=801&numberOfMessages=1"));
         }
 
         [Fact]
