@@ -38,7 +38,7 @@ public partial class Seed
 
 public partial class Store
 {
-    /// <summary>The users the online-indicator hub has joined (their SignalR user strings).</summary>
+    /// <summary>The users the online-indicator hub has joined (their SignalR user strings); locked on itself, not Lock.</summary>
     public HashSet<string> OnlineUsers { get; } = new();
 
     public MessageThread Thread(int id) => Data.MessageThreads.FirstOrDefault(t => t.Id == id);

@@ -27,13 +27,13 @@ public static class MessagingRoutes
         hubs.On(Hub, "LeaveMessageReadNotifications", (c, a) => c.Groups.Remove("thread:" + a[0]));
         hubs.On("OnlineIndicatorHub", "JoinOnlineStatus", (c, a) =>
         {
-            lock (store.Lock) store.OnlineUsers.Add((string)a[0]);
+            lock (store.OnlineUsers) store.OnlineUsers.Add((string)a[0]);
             return c.Groups.Add("online:" + a[0]);
         });
         hubs.On("OnlineIndicatorHub", "LeaveIndicatorToken", (c, a) =>
         {
             var joined = c.Groups.Where(g => g.StartsWith("online:")).ToList();
-            lock (store.Lock) joined.ForEach(g => store.OnlineUsers.Remove(g["online:".Length..]));
+            lock (store.OnlineUsers) joined.ForEach(g => store.OnlineUsers.Remove(g["online:".Length..]));
             return c.Groups.RemoveWhere(joined.Contains);
         });
 
