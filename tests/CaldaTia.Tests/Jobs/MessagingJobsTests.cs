@@ -154,7 +154,7 @@ namespace CaldaTia.Tests.Jobs
         }
 
         [Fact]
-        public void AMessageOwenSends_AppearsInTheInboxAndTheOpenConversation()
+        public void OwensMessageAndReadMark_AppearLiveInTheInboxAndTheOpenConversation()
         {
             StartApp();
             // A phone starts the app in a new process, whose IocCommon makes the messaging centre with
@@ -173,6 +173,11 @@ namespace CaldaTia.Tests.Jobs
             Do("tap list 0");
             AsOwen(HttpMethod.Put, "api/instant-message-threads/801", "{\"Body\":\"On+my+way\"}");
             Assert.Contains("#chatLineBody \"On my way\"", ScreenOnceItShows("On my way"));
+
+            // Ruby's reply turns from Sent to Read once Owen reads it.
+            Do("type edtNewMessageBody Great", "tap btnSendMessage");
+            AsOwen(HttpMethod.Post, "api/instant-message-threads/801/read");
+            Assert.Contains("#chatLineBody \"Great\"\n            TextView #chatLineStatus \"Read\"", ScreenOnceItShows("\"Great\"\n            TextView #chatLineStatus \"Read\""));
         }
     }
 }
