@@ -42,6 +42,9 @@ ProfileRoutes.Map(app, store, auth);
 GroupRoutes.Map(app, store, auth);
 PostRoutes.Map(app, store, auth);
 StudentSupportRoutes.Map(app, store, auth);
+var hubs = new Hubs();
+hubs.Map(app);
+MessagingRoutes.Map(app, store, auth, hubs);
 
 app.Lifetime.ApplicationStarted.Register(() =>
     Console.WriteLine($"Server stand-in listening on {string.Join(", ", app.Urls)} (seed: {seedPath})"));

@@ -124,10 +124,10 @@ namespace CaldaTia.Tests.Jobs
             Assert.Contains("#EnquiryNumberTextView \"ENQ-1002\"", Screen);
         }
 
-        [Fact(Skip = "needs the Device's pick")]
+        [Fact]
         public void LogEnquiry_WithAnAttachment_SendsIt()
         {
-            var file = Path.Combine(_data, "locker-receipt.txt");
+            var file = Path.Combine(Directory.CreateTempSubdirectory().FullName, "locker-receipt.txt");
             File.WriteAllText(file, "Receipt 4471");
             OpenHub();
             Do("tap SupportEnquiriesButton", "tap FloatingButton", "type EnquiryEditText My locker key is lost.",
@@ -182,10 +182,10 @@ namespace CaldaTia.Tests.Jobs
             Assert.True(_server.Received($"POST {Api}/enquiries/{Enquiry}/message -> 200"));
         }
 
-        [Fact(Skip = "needs the Device's pick")]
+        [Fact]
         public void EnquiryReply_WithAnAttachment_IsSent()
         {
-            var file = Path.Combine(_data, "photo-of-timetable.txt");
+            var file = Path.Combine(Directory.CreateTempSubdirectory().FullName, "photo-of-timetable.txt");
             File.WriteAllText(file, "Tuesday 10:00");
             OpenEnquiry();
             Do("tap EnquiryAttachButton", "dialog Choose document", $"pick {file}");

@@ -85,6 +85,7 @@ namespace CaldaTia.Droid.Activities.Main
             base.OnResume();
             RefreshCurrentFragmentIfPending();
             _ = AppEnvironment.Current.CheckTerms(() => AppEnvironment.Current.Logout());
+            IocCommon.OnlineIndicatorNotificationCenter.BeginObserving();
         }
 
         protected override async void OnStart()

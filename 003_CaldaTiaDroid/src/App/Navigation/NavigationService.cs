@@ -20,6 +20,7 @@ using CaldaTia.Droid.Activities.Main;
 using CaldaTia.Droid.Activities.Settings;
 using CaldaTia.Droid.Activities.Profile;
 using CaldaTia.Droid.Activities.Posts;
+using CaldaTia.Droid.Activities.Messages;
 using CaldaTia.Droid.Activities.SignIn;
 using CaldaTia.Droid.Activities.Search;
 using CaldaTia.Droid.Activities.Support;
@@ -94,6 +95,9 @@ namespace CaldaTia.Droid.Platform
             { AppPage.SupportHub, typeof(SupportActivity) },
             { AppPage.SupportEnquiries, typeof(SupportEnquiriesActivity) },
             { AppPage.SupportEnquiryDetails, typeof(SupportEnquiryActivity) },
+            { AppPage.InstantMessageThread, typeof(InstantMessageThreadActivity) },
+            { AppPage.InstantMessageThreadParticipants, typeof(MessageThreadParticipantsActivity) },
+            { AppPage.NewMessage, typeof(NewMessageActivity) },
         };
 
         /// <summary>
