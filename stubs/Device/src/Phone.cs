@@ -138,6 +138,7 @@ namespace CaldaTia.Device
                     "screen" => null,
                     "tap" => Tap(rest, args),
                     "type" => TypeInto(args, rest),
+                    "enter" => args.Length == 1 ? Enter(args[0]) : "usage: enter ID",
                     "refresh" => args.Length == 1 ? Refresh(args[0]) : "usage: refresh ID",
                     "back" => ActivityHost.PressBack() ? null : "no activity",
                     "menu" => rest.Length > 0 ? SelectMenu(Unquote(rest)) : "usage: menu TITLE",
@@ -155,7 +156,7 @@ namespace CaldaTia.Device
         }
 
         public const string Help =
-            "screen | tap ID [INDEX] | tap LISTID INDEX [ID] | type ID TEXT | refresh ID | back | menu TITLE | dialog BUTTON | quit\n";
+            "screen | tap ID [INDEX] | tap LISTID INDEX [ID] | type ID TEXT | enter ID | refresh ID | back | menu TITLE | dialog BUTTON | quit\n";
 
         // ---- commands ----
 
@@ -204,6 +205,13 @@ namespace CaldaTia.Device
             if (!field.IsShown) return $"#{id} is not shown";
             if (!field.Enabled) return $"#{id} is disabled";
             return field.TypeText(text) ? null : $"#{id} took no text";
+        }
+
+        /// <summary>The keyboard's action key (search, done) in a field.</summary>
+        private static string Enter(string id)
+        {
+            if (ViewFinder.FindById(id).FirstOrDefault() is not TextView field) return NoView(id);
+            return field.PressImeAction() ? null : $"#{id} took no action key";
         }
 
         private static string Refresh(string id)

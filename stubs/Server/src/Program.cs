@@ -33,6 +33,7 @@ SignInRoutes.Map(app, store, auth);
 HomeRoutes.Map(app, store, auth);
 DeviceRoutes.Map(app, store, auth);
 EventRoutes.Map(app, store, auth);
+PageRoutes.Map(app, store, auth);
 
 app.Lifetime.ApplicationStarted.Register(() =>
     Console.WriteLine($"Server stand-in listening on {string.Join(", ", app.Urls)} (seed: {seedPath})"));

@@ -15,6 +15,7 @@ using CaldaTia.Droid.Activities.Events;
 using CaldaTia.Droid.Activities.Groups;
 using CaldaTia.Droid.Activities.Institutions;
 using CaldaTia.Droid.Activities.Main;
+using CaldaTia.Droid.Activities.Pages;
 using CaldaTia.Droid.Activities.SignIn;
 using CaldaTia.Droid.Activities.Support;
 using CaldaTia.Droid.Infrastructure;
@@ -54,6 +55,9 @@ namespace CaldaTia.Droid.Platform
             { AppPage.ThingsToDo, typeof(ThingsToDoActivity) },
             { AppPage.ThingToDoDetails, typeof(ThingToDoDetailsActivity) },
             { AppPage.BenefitDetails, typeof(BenefitDetailsActivity) },
+            { AppPage.Pages, typeof(PagesActivity) },
+            { AppPage.PageDetails, typeof(PageDetailsActivity) },
+            { AppPage.PageLikes, typeof(PageLikesActivity) },
         };
 
         /// <summary>

@@ -1,0 +1,69 @@
+using System.Linq;
+using Android.Host;
+using Xunit;
+
+namespace CaldaTia.Tests.Jobs
+{
+    /// <summary>Organisation pages: browsing, a page, following, creating and publishing.</summary>
+    public sealed class PagesJobsTests : JobsTestBase
+    {
+        // Explore's "see more" buttons in order: suggested groups, suggested pages, ...
+        private const string SeeMorePages = "tap ExploreSectionShowMore 1";
+
+        [Fact]
+        public void Pages_TabsListLikedAndSuggestedAndSearchFiltersThem()
+        {
+            StartSignedIn();
+            Do("menu Explore", SeeMorePages);
+            Assert.Contains("Activity: PagesActivity", Screen);
+            Assert.Contains("\"Student Union\"", Screen);
+            Do("menu Liked");
+            Assert.Contains("\"Careers Service\"", Screen);
+
+            Do("type SearchEditText union", "enter SearchEditText");
+            Assert.DoesNotContain("\"Careers Service\"", Screen);
+            Do("menu Suggested");
+            Assert.Contains("\"Student Union\"", Screen);
+            Assert.True(_server.Received("GET /api/pages/search?searchTerm=union"));
+        }
+
+        [Fact]
+        public void Page_ShowsAboutAndPostsAndOpensItsMap()
+        {
+            StartSignedIn();
+            Do("menu Explore", SeeMorePages, "tap Student Union");
+            Assert.Contains("#PageName \"Student Union\"", Screen);
+            Assert.Contains("#PageOpeningHours \"Mon-Fri 9:00-17:00\"", Screen);
+
+            Do("tap PageLocation");
+            var map = ActivityHost.ExternalIntents.Last();
+            Assert.Equal("android.intent.action.VIEW geo:53.4806,-2.242?q=53.4806%2C%20-2.2420", $"{map.Action} {map.Data}");
+
+            Do("tap PagePostsTab");
+            Assert.Contains("Elections open on Monday.", Screen);
+        }
+
+        [Fact]
+        public void Page_FollowAndUnfollow()
+        {
+            StartSignedIn();
+            Do("menu Explore", SeeMorePages, "tap Student Union", "tap PageFollowButton");
+            Assert.Contains("#PageFollowButton \"Following this page\"", Screen);
+            Assert.Contains("#PageFollowers \"2 ", Screen);
+
+            Do("tap PageFollowButton");
+            Assert.Contains("#PageFollowButton \"Follow this page\"", Screen);
+            Assert.True(_server.Received("POST /api/pages/21/unlike -> 200"));
+        }
+        [Fact]
+        public void PageFollowers_ListThoseFollowing()
+        {
+            StartSignedIn();
+            Do("menu Explore", SeeMorePages, "menu Liked", "tap Careers Service", "tap PageFollowers");
+
+            Assert.Contains("Activity: PageLikesActivity", Screen);
+            Assert.Contains("#UserNameTextView \"Nia Lloyd\"", Screen);
+            Assert.Contains("#UserNameTextView \"Ruby Fenwick\"", Screen);
+        }
+    }
+}
