@@ -65,5 +65,46 @@ namespace CaldaTia.Tests.Jobs
             Assert.Contains("#UserNameTextView \"Nia Lloyd\"", Screen);
             Assert.Contains("#UserNameTextView \"Ruby Fenwick\"", Screen);
         }
+
+        // Ruby (101) runs Chess Society (23); Home's Pages tile opens the list with her pages.
+        private static readonly string[] MyChessPage = { "tap HomeFollowingButton", "menu My pages", "tap Chess Society" };
+
+        [Fact]
+        public void Page_MessageItsAdmins()
+        {
+            StartSignedIn();
+            Do("menu Explore", SeeMorePages, "tap Student Union", "tap More", "dialog Send message");
+            Assert.True(_server.Received("GET /api/pages/21/admins-thread -> 200"));
+        }
+
+        [Fact]
+        public void CreatePage_RefusesABlankNameThenOpensTheNewPage()
+        {
+            StartSignedIn();
+            Do("tap HomeFollowingButton", "tap FloatingButton", "tap PageUpdateButton");
+            Assert.Contains("Toast: \"Please enter a name for the page.\"", Screen);
+            Assert.False(_server.Received("POST /api/pages "));
+
+            Do("type PageNameEditText Film Club", "tap PageUpdateButton");
+            Assert.Contains("#PageName \"Film Club\"", Screen);
+            Do("back", "menu My pages");
+            Assert.Contains("\"Film Club\"", Screen);
+        }
+
+        [Fact]
+        public void EditPage_RenamesItThenDeleteLeavesForThePages()
+        {
+            StartSignedIn();
+            Do(MyChessPage);
+            Do("tap More", "dialog Page settings");
+            Assert.Contains("#PageNameEditText \"Chess Society\"", Screen);
+            Do("type PageNameEditText Chess and Go", "tap PageUpdateButton");
+            Assert.Contains("#PageName \"Chess and Go\"", Screen);
+
+            Do("tap More", "dialog Delete page", "dialog Yes");
+            Assert.Contains("Activity: PagesActivity", Screen);
+            Assert.DoesNotContain("My pages", Screen);
+            Assert.True(_server.Received("POST /api/pages/23/archive -> 200"));
+        }
     }
 }

@@ -58,6 +58,7 @@ namespace CaldaTia.Droid.Platform
             { AppPage.Pages, typeof(PagesActivity) },
             { AppPage.PageDetails, typeof(PageDetailsActivity) },
             { AppPage.PageLikes, typeof(PageLikesActivity) },
+            { AppPage.UpdatePage, typeof(UpdatePageActivity) },
         };
 
         /// <summary>

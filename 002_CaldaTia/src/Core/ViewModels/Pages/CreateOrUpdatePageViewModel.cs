@@ -162,7 +162,7 @@ namespace CaldaTia.Core.ViewModels.Pages
         public string PageName
         {
             get => pageName;
-            private set => this.RaiseAndSetIfChanged(ref pageName, value);
+            set => this.RaiseAndSetIfChanged(ref pageName, value);
         }
 
         [Reactive]
