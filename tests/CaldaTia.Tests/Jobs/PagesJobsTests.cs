@@ -106,5 +106,28 @@ namespace CaldaTia.Tests.Jobs
             Assert.DoesNotContain("My pages", Screen);
             Assert.True(_server.Received("POST /api/pages/23/archive -> 200"));
         }
+
+        [Fact]
+        public void PublishPost_ShowsOnThePage()
+        {
+            StartSignedIn();
+            Do(MyChessPage);
+            Do("tap PagePostsTab", "tap list_action_button", "type PostBodyEditText Puzzle night & prizes on Friday!", "tap PostPublishButton");
+            Assert.Contains("Activity: PageDetailsActivity", Screen);
+            Assert.Contains("#feed_textView \"Puzzle night & prizes on Friday!\"", Screen);
+        }
+
+        [Fact(Skip = "needs the Device's pick")]
+        public void PublishPost_WithAPhoto()
+        {
+            var photo = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "caldatia-poster.jpg");
+            System.IO.File.WriteAllBytes(photo, new byte[] { 0xFF, 0xD8, 0xFF, 0xD9 });
+            StartSignedIn();
+            Do(MyChessPage);
+            Do("tap PagePostsTab", "tap list_action_button", "tap PostAddPhotoButton", $"pick {photo}");
+            Assert.Contains("#PostImages \"Posted 1 images\"", Screen);
+            Do("tap PostPublishButton");
+            Assert.True(_server.Received("POST /api/pages/23/posts -> 200"));
+        }
     }
 }

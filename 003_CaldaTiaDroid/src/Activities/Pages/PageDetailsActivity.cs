@@ -120,11 +120,10 @@ namespace CaldaTia.Droid.Activities.Pages
         }
 
         /// <summary>Coming back from the page's settings or a new post shows the page as it is now.</summary>
-        protected override void OnActivityResult(int requestCode, Result resultCode, Intent data)
+        protected override void OnRestart()
         {
-            base.OnActivityResult(requestCode, resultCode, data);
-            if (resultCode == Result.Ok)
-                ViewModel.ExecuteRefreshCommand(true);
+            base.OnRestart();
+            ViewModel.ExecuteRefreshCommand(true);
         }
 
         public View Inflate(int resource) => LayoutInflater.Inflate(resource, null, false);

@@ -59,6 +59,7 @@ namespace CaldaTia.Droid.Platform
             { AppPage.PageDetails, typeof(PageDetailsActivity) },
             { AppPage.PageLikes, typeof(PageLikesActivity) },
             { AppPage.UpdatePage, typeof(UpdatePageActivity) },
+            { AppPage.PagePostPublish, typeof(PagePostPublishActivity) },
         };
 
         /// <summary>

@@ -173,7 +173,7 @@ public static class PageRoutes
                     FeedPostId = postId, PostType = PostType.Page, Timestamp = DateTime.UtcNow,
                     Poster = new BasicProfile { ProfileId = user.ProfileId, DisplayName = user.DisplayName, ImageURL = user.ImageUrl },
                     DisplayPoster = new DisplayPosterDTO { Id = p.PageId, Type = PosterType.Page, DisplayName = p.PageName, ImageUrl = p.ImageUrl },
-                    Content = new PostContentDTO { Body = dto.Body, AttachedImages = dto.Images.Select(i => new AttachedImage { Filename = i.FileName, Image = $"/images/page-posts/{postId}/{i.FileName}" }).ToList() },
+                    Content = new PostContentDTO { Body = System.Net.WebUtility.UrlDecode(dto.Body), AttachedImages = dto.Images.Select(i => new AttachedImage { Filename = i.FileName, Image = $"/images/page-posts/{postId}/{i.FileName}" }).ToList() },
                 });
                 return Results.Text("OK");
             });
