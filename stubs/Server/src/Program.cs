@@ -34,6 +34,7 @@ HomeRoutes.Map(app, store, auth);
 DeviceRoutes.Map(app, store, auth);
 EventRoutes.Map(app, store, auth);
 PageRoutes.Map(app, store, auth);
+PagePostRoutes.Map(app, store, auth);
 
 app.Lifetime.ApplicationStarted.Register(() =>
     Console.WriteLine($"Server stand-in listening on {string.Join(", ", app.Urls)} (seed: {seedPath})"));

@@ -129,5 +129,76 @@ namespace CaldaTia.Tests.Jobs
             Do("tap PostPublishButton");
             Assert.True(_server.Received("POST /api/pages/23/posts -> 200"));
         }
+
+        // Chess Society's post 702 comes with its two newest comments of three.
+        private static readonly string[] MyChessPost = { "tap HomeFollowingButton", "menu My pages", "tap Chess Society", "tap PagePostsTab", "tap list 0 comment_imageView" };
+
+        [Fact]
+        public void PagePost_ShowsItsCommentsThenMoreOfThem()
+        {
+            StartSignedIn();
+            Do(MyChessPost);
+            Assert.Contains("#PagePostBody \"Puzzle of the week: white to play and mate in two.\"", Screen);
+            Assert.Contains("#CommentBody \"Queen to h7 first?\"", Screen);
+            Assert.DoesNotContain("Knight to f7", Screen);
+
+            Do("tap PagePostMoreComments");
+            Assert.Contains("#CommentBody \"Knight to f7 looks strong.\"", Screen);
+            Assert.DoesNotContain("#PagePostMoreComments", Screen);
+            Assert.True(_server.Received("GET /api/page-posts/702/comments?startFromCommentId=902"));
+        }
+
+        [Fact]
+        public void PagePost_CommentShowsUnderThePost()
+        {
+            StartSignedIn();
+            Do(MyChessPost);
+            Do("type PagePostCommentEditText Mate with the rook & bishop", "tap PagePostSendButton");
+            Assert.Contains("#CommentBody \"Mate with the rook & bishop\"", Screen);
+            Assert.Contains("#PagePostCommentEditText \"\"", Screen);
+            Assert.True(_server.Received("POST /api/page-posts/702/comments -> 200"));
+        }
+
+        [Fact(Skip = "needs the Device's pick")]
+        public void PagePost_CommentWithAnImage()
+        {
+            var photo = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "caldatia-board.jpg");
+            System.IO.File.WriteAllBytes(photo, new byte[] { 0xFF, 0xD8, 0xFF, 0xD9 });
+            StartSignedIn();
+            Do(MyChessPost);
+            Do("tap PagePostAddPhotoButton", $"pick {photo}", "tap PagePostSendButton");
+            Assert.Contains("#CommentAttachments \"caldatia-board.jpg\"", Screen);
+        }
+
+        [Fact]
+        public void PagePost_LikeAndUnlikeThePostAndAComment()
+        {
+            StartSignedIn();
+            Do(MyChessPost);
+            Do("tap PagePostLikeButton");
+            Assert.Contains("#PagePostLikes \"2 Likes\"", Screen);
+            Assert.Contains("#PagePostLikeButton \"Unlike\"", Screen);
+            Do("tap PagePostLikeButton");
+            Assert.Contains("#PagePostLikes \"1 Likes\"", Screen);
+            Assert.True(_server.Received("POST /api/page-posts/702/unlike -> 200"));
+
+            Do("tap PagePostComments 1 CommentLikeButton");
+            Assert.Contains("#CommentLikeButton \"Unlike (1)\"", Screen);
+            Assert.True(_server.Received("POST /api/page-posts/comments/903/like -> 200"));
+        }
+
+        [Fact]
+        public void PagePost_RemoveACommentThenThePostOnMyPage()
+        {
+            StartSignedIn();
+            Do(MyChessPost);
+            Do("tap PagePostComments 0 CommentRemoveButton", "dialog Yes");
+            Assert.DoesNotContain("Buy cheap chess sets here!", Screen);
+            Assert.True(_server.Received("POST /api/page-posts/comments/902/archive -> 200"));
+
+            Do("back", "tap list 0 action_imageView", "dialog Remove", "refresh list");
+            Assert.DoesNotContain("Puzzle of the week", Screen);
+            Assert.True(_server.Received("POST /api/page-posts/702/archive -> 200"));
+        }
     }
 }

@@ -5,6 +5,7 @@ using Android.App;
 using Android.Content;
 using Android.OS;
 using Plugin.CurrentActivity;
+using StudentEngage.Models;
 using CaldaTia.Core;
 using CaldaTia.Core.Environment;
 using CaldaTia.Core.Helper;
@@ -188,7 +189,9 @@ namespace CaldaTia.Droid.Platform
 
         private static void Start(AppPage page, object parameter, int? requestCode)
         {
-            if (!Activities.TryGetValue(page, out var activityType))
+            // A page post has its own screen; other posts open where ViewPost leads.
+            var activityType = page == AppPage.ViewPost && parameter is PostNavigationParameter { PostType: PostType.Page or PostType.PagePost } ? typeof(PagePostActivity) : null;
+            if (activityType == null && !Activities.TryGetValue(page, out activityType))
             {
                 Dbg.Write($"NavigationService: no screen for {page}");
                 return;

@@ -15,6 +15,7 @@ using StudentEngage.Models;
 using StudentEngage.Models.Property_Classes;
 using CaldaTia.Core;
 using CaldaTia.Core.Common;
+using CaldaTia.Core.Extensions;
 using CaldaTia.Core.ViewModels.Dto.Feed;
 using CaldaTia.Droid.Adapters;
 using CaldaTia.Droid.Infrastructure.Accessibility;
@@ -93,9 +94,17 @@ namespace CaldaTia.Droid.Views.Feed
                 _imagesAdapter = new FeedImagesPagerAdapter();
                 _postImageViewPager.Adapter = _imagesAdapter;
 
-                // Bindings subscribe on ViewModel here, so the view model must already be present
-                // when the holder is built.
+                // The bindings follow the view model the adapter hands this holder.
                 SetBindings();
+
+                // Taps act on the post the row shows when tapped.
+                _likeButtonImageLayout.Click += (s, e) => ViewModel?.ToggleLikeCommand.ExecuteCommand();
+                _likesNumberTextView.Click += (s, e) => ViewModel?.NavigateToPostLikesScreenCommand.ExecuteCommand();
+                _commentButtonImageView.Click += (s, e) => ViewModel?.NavigateToViewPostCommand.ExecuteCommand();
+                _commentsNumberTextView.Click += (s, e) => ViewModel?.NavigateToViewPostCommand.ExecuteCommand();
+                _actionImageView.Click += (s, e) => ViewModel?.ExpandButtonCommand.ExecuteCommand();
+                _posterNameTextView.Click += (s, e) => ViewModel?.NavigateToPosterCommand.ExecuteCommand();
+                _timelineTextView.Click += (s, e) => ViewModel?.NavigateToPostTimelineCommand.ExecuteCommand();
 
                 // Keeps the shadow overlay drawn above its siblings in the layout.
                 ShadowView.BringToFront();
