@@ -200,5 +200,24 @@ namespace CaldaTia.Tests.Jobs
             Assert.DoesNotContain("Puzzle of the week", Screen);
             Assert.True(_server.Received("POST /api/page-posts/702/archive -> 200"));
         }
+
+        [Fact]
+        public void PageAdmins_ChosenAdminIsSavedWithThePage()
+        {
+            StartSignedIn();
+            Do(MyChessPage);
+            Do("tap More", "dialog Page settings", "tap Edit page admins");
+            Assert.Contains("Activity: AddPageAdminsActivity", Screen);
+            Do("tap PageAdminsSuggested 1");
+            Assert.Contains("#PageAdminCheckBox \"Owen Pryce\" [checked]", Screen);
+            Assert.Contains("#PageAdminsChosen \"Owen Pryce\"", Screen);
+            Do("tap PageAdminsDoneButton", "tap PageUpdateButton");
+            Assert.True(_server.Received("POST /api/pages/edit -> 200"));
+
+            // Read back from the store: the page's admins are Ruby and Owen now.
+            Do("tap More", "dialog Page settings", "tap Edit page admins");
+            Assert.Contains("#PageAdminCheckBox \"Owen Pryce\" [checked]", Screen);
+            Assert.Contains("#PageAdminCheckBox \"Nia Lloyd\" [unchecked]", Screen);
+        }
     }
 }

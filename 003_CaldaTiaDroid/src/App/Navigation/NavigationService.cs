@@ -61,6 +61,7 @@ namespace CaldaTia.Droid.Platform
             { AppPage.PageLikes, typeof(PageLikesActivity) },
             { AppPage.UpdatePage, typeof(UpdatePageActivity) },
             { AppPage.PagePostPublish, typeof(PagePostPublishActivity) },
+            { AppPage.AddPageAdmin, typeof(AddPageAdminsActivity) },
         };
 
         /// <summary>
