@@ -107,6 +107,19 @@ namespace CaldaTia.Tests.Jobs
             Assert.True(_server.Received("POST /api/pages/23/archive -> 200"));
         }
 
+        [Fact(Skip = "needs the Device's pick")]
+        public void EditPage_NewPhotoIsSent()
+        {
+            var photo = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "caldatia-chess.jpg");
+            System.IO.File.WriteAllBytes(photo, new byte[] { 0xFF, 0xD8, 0xFF, 0xD9 });
+            StartSignedIn();
+            Do(MyChessPage);
+            Do("tap More", "dialog Page settings", "tap Edit page photo", $"pick {photo}");
+            Assert.Contains("ImageView #PagePhoto", Screen);
+            Do("tap PageUpdateButton", "tap More", "dialog Page settings");
+            Assert.Contains("ImageView #PagePhoto", Screen);
+        }
+
         [Fact]
         public void PublishPost_ShowsOnThePage()
         {

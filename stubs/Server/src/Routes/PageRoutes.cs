@@ -30,6 +30,17 @@ public static class PageRoutes
             return Json.Ok(new PageSummaryCollectionDTO { UserPages = page.Select(p => p.ToSummary()).ToList(), HasMoreResults = (skip ?? 0) + page.Count < all.Count });
         }
 
+        // A post's likes as the page post routes keep them (the seed's count where none were kept).
+        FeedPostDTO WithLikes(Page page, FeedPostDTO post, User user)
+        {
+            if (page.PostLikes.TryGetValue(post.FeedPostId, out var likes))
+            {
+                post.Likes = likes.Count;
+                post.LikedByUser = likes.Contains(user.ProfileId);
+            }
+            return post;
+        }
+
         UserProfileSummaryDTO Summary(int profileId) => store.UserById(profileId) is { } u
             ? new UserProfileSummaryDTO { Id = u.ProfileId, DisplayName = u.DisplayName, ImageUrl = u.ImageUrl }
             : null;
@@ -65,7 +76,7 @@ public static class PageRoutes
                 PageId = p.PageId, PageName = p.PageName, ImageUrl = p.ImageUrl, Information = p.Information, OpeningHours = p.OpeningHours,
                 Website = p.Website, WebsiteName = p.WebsiteName, Location = p.Location, Address = p.Address, ReadOnly = p.ReadOnly,
                 NumLikes = p.Followers.Count, IsMyPage = p.Admins.Contains(user.ProfileId), IsLiked = p.Followers.Contains(user.ProfileId),
-                Feed = p.Posts.Where(x => !x.Removed).Skip((pageNumber ?? 0) * rows).Take(rows).ToList(),
+                Feed = p.Posts.Where(x => !x.Removed).Skip((pageNumber ?? 0) * rows).Take(rows).Select(x => WithLikes(p, x, user)).ToList(),
             });
         }));
 
