@@ -262,7 +262,7 @@ namespace CaldaTia
         /// </summary>
         public async Task<bool> UpdateLikeStatusAsync(int postId, PostType postType, bool liked)
         {
-            if (postType == PostType.PagePost)
+            if (postType == PostType.PagePost || postType == PostType.Page)
             {
                 return liked ? await LikePagePost(postId) : await UnlikePagePost(postId);
             }

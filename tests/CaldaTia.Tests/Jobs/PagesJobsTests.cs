@@ -187,8 +187,10 @@ namespace CaldaTia.Tests.Jobs
         public void PagePost_LikeAndUnlikeThePostAndAComment()
         {
             StartSignedIn();
-            Do(MyChessPost);
-            Do("tap PagePostLikeButton");
+            Do(MyChessPage);
+            Do("tap PagePostsTab", "tap list 0 like_linearLayout");
+            Assert.True(_server.Received("POST /api/page-posts/702/like -> 200"));
+            Do("tap list 0 comment_imageView");
             Assert.Contains("#PagePostLikes \"2 Likes\"", Screen);
             Assert.Contains("#PagePostLikeButton \"Unlike\"", Screen);
             Do("tap PagePostLikeButton");
