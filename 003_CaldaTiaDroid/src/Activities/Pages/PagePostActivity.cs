@@ -66,7 +66,7 @@ namespace CaldaTia.Droid.Activities.Pages
 
             PagePostLikeButton.Click += async (s, e) => await Run(() => _post.Post.IsLikedByViewer ? _likes.UnlikePost(_post.Post) : _likes.LikePost(_post.Post));
             PagePostMoreComments.Click += async (s, e) => await Run(_post.LoadMoreComments);
-            PagePostAddPhotoButton.Click += async (s, e) => await AddPhoto();
+            PagePostAddPhotoButton.Click += (s, e) => _ = AddPhoto();
             PagePostSendButton.Click += async (s, e) => await Run(async () =>
             {
                 await _post.PostComment(PagePostCommentEditText.Text, _images);

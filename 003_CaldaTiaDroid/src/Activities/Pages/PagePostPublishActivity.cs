@@ -35,7 +35,7 @@ namespace CaldaTia.Droid.Activities.Pages
 
             this.Bind(ViewModel, vm => vm.Body, v => v.PostBodyEditText.Text);
             PostAddPhotoButton.Text = AppResources.AddPhotoButton;
-            PostAddPhotoButton.Click += async (s, e) => await AddPhoto();
+            PostAddPhotoButton.Click += (s, e) => _ = AddPhoto();
             PostPublishButton.Text = AppResources.PostTitle;
             this.BindCommand(ViewModel, vm => vm.PublishCommand, v => v.PostPublishButton);
         }
