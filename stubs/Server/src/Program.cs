@@ -45,6 +45,8 @@ StudentSupportRoutes.Map(app, store, auth);
 var hubs = new Hubs();
 hubs.Map(app);
 MessagingRoutes.Map(app, store, auth, hubs);
+PageRoutes.Map(app, store, auth);
+PagePostRoutes.Map(app, store, auth);
 
 app.Lifetime.ApplicationStarted.Register(() =>
     Console.WriteLine($"Server stand-in listening on {string.Join(", ", app.Urls)} (seed: {seedPath})"));

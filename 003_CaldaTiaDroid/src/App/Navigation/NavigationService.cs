@@ -6,6 +6,7 @@ using Android.App;
 using Android.Content;
 using Android.OS;
 using Plugin.CurrentActivity;
+using StudentEngage.Models;
 using CaldaTia.Core;
 using CaldaTia.Core.Environment;
 using CaldaTia.Core.Helper;
@@ -21,6 +22,7 @@ using CaldaTia.Droid.Activities.Settings;
 using CaldaTia.Droid.Activities.Profile;
 using CaldaTia.Droid.Activities.Posts;
 using CaldaTia.Droid.Activities.Messages;
+using CaldaTia.Droid.Activities.Pages;
 using CaldaTia.Droid.Activities.SignIn;
 using CaldaTia.Droid.Activities.Search;
 using CaldaTia.Droid.Activities.Support;
@@ -98,6 +100,12 @@ namespace CaldaTia.Droid.Platform
             { AppPage.InstantMessageThread, typeof(InstantMessageThreadActivity) },
             { AppPage.InstantMessageThreadParticipants, typeof(MessageThreadParticipantsActivity) },
             { AppPage.NewMessage, typeof(NewMessageActivity) },
+            { AppPage.Pages, typeof(PagesActivity) },
+            { AppPage.PageDetails, typeof(PageDetailsActivity) },
+            { AppPage.PageLikes, typeof(PageLikesActivity) },
+            { AppPage.UpdatePage, typeof(UpdatePageActivity) },
+            { AppPage.PagePostPublish, typeof(PagePostPublishActivity) },
+            { AppPage.AddPageAdmin, typeof(AddPageAdminsActivity) },
         };
 
         /// <summary>
@@ -229,7 +237,9 @@ namespace CaldaTia.Droid.Platform
 
         private static void Start(AppPage page, object parameter, int? requestCode)
         {
-            if (!Activities.TryGetValue(page, out var activityType))
+            // A page post has its own screen; other posts open where ViewPost leads.
+            var activityType = page == AppPage.ViewPost && parameter is PostNavigationParameter { PostType: PostType.Page or PostType.PagePost } ? typeof(PagePostActivity) : null;
+            if (activityType == null && !Activities.TryGetValue(page, out activityType))
             {
                 Dbg.Write($"NavigationService: no screen for {page}");
                 return;
