@@ -40,6 +40,9 @@ EdgeRoutes.Map(app, store, auth);
 PreLoginRoutes.Map(app, store, auth);
 ProfileRoutes.Map(app, store, auth);
 GroupRoutes.Map(app, store, auth);
+var hubs = new Hubs();
+hubs.Map(app);
+MessagingRoutes.Map(app, store, auth, hubs);
 
 app.Lifetime.ApplicationStarted.Register(() =>
     Console.WriteLine($"Server stand-in listening on {string.Join(", ", app.Urls)} (seed: {seedPath})"));
