@@ -15,11 +15,14 @@ public class TaskBoardNotificationClient
     private IHubProxy _proxy;
 
     /// <summary>
-    /// The body is empty, so no connection or proxy is created here and the callback is never
-    /// registered.
+    /// A new connection whose BoardHasChanged events (the board id) go to the callback.
     /// </summary>
     public async Task Connect(Action<int> onBoardHasChanged, string apiUrl)
     {
+        _connection = new HubConnection(apiUrl);
+        _proxy = _connection.CreateHubProxy(Hub);
+        _proxy.On<int>(BoardHasChangedAction, onBoardHasChanged);
+        await _connection.Start();
     }
 
     /// <summary>

@@ -144,8 +144,8 @@ namespace CaldaTia.Droid.Infrastructure
         public static Task ShowAsync(Activity activity, Action<string, string> action, string title, string firstInputTitle, string secondInputTitle)
         {
             var done = new TaskCompletionSource<bool>();
-            var first = new EditText(activity) { Hint = firstInputTitle };
-            var second = new EditText(activity) { Hint = secondInputTitle };
+            var first = new EditText(activity) { Id = Resource.Id.dialog_input, Hint = firstInputTitle };
+            var second = new EditText(activity) { Id = Resource.Id.dialog_input2, Hint = secondInputTitle };
             var fields = new LinearLayout(activity) { Orientation = Orientation.Vertical };
             fields.AddView(first);
             fields.AddView(second);

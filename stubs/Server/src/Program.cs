@@ -43,6 +43,7 @@ GroupRoutes.Map(app, store, auth);
 var hubs = new Hubs();
 hubs.Map(app);
 MessagingRoutes.Map(app, store, auth, hubs);
+TaskRoutes.Map(app, store, auth, hubs);
 
 app.Lifetime.ApplicationStarted.Register(() =>
     Console.WriteLine($"Server stand-in listening on {string.Join(", ", app.Urls)} (seed: {seedPath})"));

@@ -23,6 +23,7 @@ using CaldaTia.Droid.Activities.Messages;
 using CaldaTia.Droid.Activities.SignIn;
 using CaldaTia.Droid.Activities.Search;
 using CaldaTia.Droid.Activities.Support;
+using CaldaTia.Droid.Activities.UserTasks;
 using CaldaTia.Droid.Activities.Viewers;
 using CaldaTia.Droid.Infrastructure;
 using Uri = Android.Net.Uri;
@@ -80,6 +81,13 @@ namespace CaldaTia.Droid.Platform
             { AppPage.InstantMessageThread, typeof(InstantMessageThreadActivity) },
             { AppPage.InstantMessageThreadParticipants, typeof(MessageThreadParticipantsActivity) },
             { AppPage.NewMessage, typeof(NewMessageActivity) },
+            { AppPage.UserTaskBoard, typeof(UserTaskBoardActivity) },
+            { AppPage.EditTaskList, typeof(EditTaskListActivity) },
+            { AppPage.EditTaskMenu, typeof(UserTaskEditMenuActivity) },
+            { AppPage.ViewTaskMembers, typeof(ViewTaskMembersActivity) },
+            { AppPage.AddTaskMembers, typeof(AddTaskMembersActivity) },
+            { AppPage.RemoveTaskMembers, typeof(RemoveTaskMembersActivity) },
+            { AppPage.Tasks, typeof(TasksActivity) },
         };
 
         /// <summary>
