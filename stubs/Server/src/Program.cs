@@ -47,6 +47,7 @@ hubs.Map(app);
 MessagingRoutes.Map(app, store, auth, hubs);
 PageRoutes.Map(app, store, auth);
 PagePostRoutes.Map(app, store, auth);
+TaskRoutes.Map(app, store, auth, hubs);
 
 app.Lifetime.ApplicationStarted.Register(() =>
     Console.WriteLine($"Server stand-in listening on {string.Join(", ", app.Urls)} (seed: {seedPath})"));

@@ -26,6 +26,7 @@ using CaldaTia.Droid.Activities.Pages;
 using CaldaTia.Droid.Activities.SignIn;
 using CaldaTia.Droid.Activities.Search;
 using CaldaTia.Droid.Activities.Support;
+using CaldaTia.Droid.Activities.UserTasks;
 using CaldaTia.Droid.Activities.Viewers;
 using CaldaTia.Droid.Infrastructure;
 using Uri = Android.Net.Uri;
@@ -106,6 +107,13 @@ namespace CaldaTia.Droid.Platform
             { AppPage.UpdatePage, typeof(UpdatePageActivity) },
             { AppPage.PagePostPublish, typeof(PagePostPublishActivity) },
             { AppPage.AddPageAdmin, typeof(AddPageAdminsActivity) },
+            { AppPage.UserTaskBoard, typeof(UserTaskBoardActivity) },
+            { AppPage.EditTaskList, typeof(EditTaskListActivity) },
+            { AppPage.EditTaskMenu, typeof(UserTaskEditMenuActivity) },
+            { AppPage.ViewTaskMembers, typeof(ViewTaskMembersActivity) },
+            { AppPage.AddTaskMembers, typeof(AddTaskMembersActivity) },
+            { AppPage.RemoveTaskMembers, typeof(RemoveTaskMembersActivity) },
+            { AppPage.Tasks, typeof(TasksActivity) },
         };
 
         /// <summary>
