@@ -6,6 +6,9 @@ using Android.OS;
 using Android.Runtime;
 using Android.Views;
 using Android.Widget;
+using CaldaTia.Droid.Infrastructure.Ioc;
+using CaldaTia.Droid.Infrastructure.Interfaces;
+using Android.Webkit;
 using ReactiveUI;
 using ReactiveUI.AndroidX;
 using CaldaTia.Core;
@@ -24,7 +27,7 @@ namespace CaldaTia.Droid.Activities.Base
     /// screen's Title (the view model's ToolBarTitle when it has one). The toolbar's left icon goes
     /// back; back asks the view model first (ViewModelBase.GoBack).
     /// </summary>
-    public abstract class AppCompatActivityBase<TViewModel> : ReactiveAppCompatActivity<TViewModel>
+    public abstract class AppCompatActivityBase<TViewModel> : ReactiveAppCompatActivity<TViewModel>, IFileDownloadRequest
         where TViewModel : ViewModelBase
     {
         private View _toolBarRightButton1;
@@ -152,6 +155,29 @@ namespace CaldaTia.Droid.Activities.Base
         protected void OnCameraMediaPermissionRequest(int requestCode, string[] permissions, [GeneratedEnum] Permission[] grantResults)
         {
             base.OnRequestPermissionsResult(requestCode, permissions, grantResults);
+        }
+
+        private WebView _feedWebView;
+
+        /// <summary>
+        /// For the screens that show posts (their IFeedActivity): FeedListItem inflates its parts
+        /// here, a post's file is downloaded and opens in the app that views it, and the post's web
+        /// content pauses with the screen.
+        /// </summary>
+        public View Inflate(int resource) => LayoutInflater.Inflate(resource, null, false);
+
+        public void GoToViewFile(string fileUrl, string fileName)
+        {
+            if (!string.IsNullOrEmpty(fileUrl))
+                IocContainer.FileDownloadManager(this).DownloadFile(fileUrl, fileName);
+        }
+
+        public void AssignWebView(WebView webView) => _feedWebView = webView;
+
+        protected override void OnPause()
+        {
+            base.OnPause();
+            _feedWebView?.OnPause();
         }
 
         /// <summary>

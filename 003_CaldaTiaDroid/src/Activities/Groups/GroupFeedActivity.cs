@@ -34,8 +34,6 @@ namespace CaldaTia.Droid.Activities.Groups
     public class GroupFeedActivity : AppCompatActivityBase<GroupDetailViewModel>, IFeedActivity
     {
         private bool _loaded;
-        private WebView _webView;
-
         public TextView group_name { get; set; }
         public TextView group_members { get; set; }
         public Button group_switch_tab { get; set; }
@@ -102,23 +100,6 @@ namespace CaldaTia.Droid.Activities.Groups
             else
                 ViewModel.ExecuteLoadCommand();
             _loaded = true;
-        }
-
-        public View Inflate(int resource) => LayoutInflater.Inflate(resource, null, false);
-
-        /// <summary>A post's file opens in the app that views it.</summary>
-        public void GoToViewFile(string fileUrl, string fileName)
-        {
-            if (!string.IsNullOrEmpty(fileUrl))
-                StartActivity(new Intent(Intent.ActionView, Android.Net.Uri.Parse(fileUrl)));
-        }
-
-        public void AssignWebView(WebView webView) => _webView = webView;
-
-        protected override void OnPause()
-        {
-            base.OnPause();
-            _webView?.OnPause();
         }
     }
 }

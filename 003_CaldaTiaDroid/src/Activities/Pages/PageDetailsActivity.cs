@@ -36,8 +36,6 @@ namespace CaldaTia.Droid.Activities.Pages
     [Activity(Label = "Page", ScreenOrientation = ScreenOrientation.Portrait)]
     public class PageDetailsActivity : PagedListAppCompatActivityBase<PageDetailViewModel, FeedPostDtoViewModel, FeedPostDTO>, IFeedActivity
     {
-        private WebView _webView;
-
         public TextView PageName { get; set; }
         public TextView PageFollowers { get; set; }
         public Button PageFollowButton { get; set; }
@@ -124,23 +122,6 @@ namespace CaldaTia.Droid.Activities.Pages
         {
             base.OnRestart();
             ViewModel.ExecuteRefreshCommand(true);
-        }
-
-        public View Inflate(int resource) => LayoutInflater.Inflate(resource, null, false);
-
-        /// <summary>A post's file opens in the app that views it.</summary>
-        public void GoToViewFile(string fileUrl, string fileName)
-        {
-            if (!string.IsNullOrEmpty(fileUrl))
-                StartActivity(new Intent(Intent.ActionView, Android.Net.Uri.Parse(fileUrl)));
-        }
-
-        public void AssignWebView(WebView webView) => _webView = webView;
-
-        protected override void OnPause()
-        {
-            base.OnPause();
-            _webView?.OnPause();
         }
     }
 }

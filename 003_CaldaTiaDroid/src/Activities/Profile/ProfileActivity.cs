@@ -36,8 +36,6 @@ namespace CaldaTia.Droid.Activities.Profile
     [Activity(Label = "Profile", ScreenOrientation = ScreenOrientation.Portrait)]
     public class ProfileActivity : AppCompatActivityBase<ProfileViewModel>, IFeedActivity
     {
-        private WebView _webView;
-
         private TextView NameView => FindViewById<TextView>(Resource.Id.profile_name);
         private ImageView ImageView => FindViewById<ImageView>(Resource.Id.profile_image);
         private Button BlueButton => FindViewById<Button>(Resource.Id.profile_blue_button);
@@ -194,25 +192,6 @@ namespace CaldaTia.Droid.Activities.Profile
 
             ViewModel.UploadProfileImageCommand.Execute(Convert.ToBase64String(System.IO.File.ReadAllBytes(path)))
                 .Subscribe(_ => ViewModel.ExecuteRefreshCommand(), ex => { });
-        }
-
-        public View Inflate(int resource) => LayoutInflater.Inflate(resource, null, false);
-
-        public void GoToViewFile(string fileUrl, string fileName)
-        {
-            if (!string.IsNullOrEmpty(fileUrl))
-                StartActivity(new Intent(Intent.ActionView, Android.Net.Uri.Parse(fileUrl)));
-        }
-
-        public void AssignWebView(WebView webView)
-        {
-            _webView = webView;
-        }
-
-        protected override void OnPause()
-        {
-            base.OnPause();
-            _webView?.OnPause();
         }
     }
 }
