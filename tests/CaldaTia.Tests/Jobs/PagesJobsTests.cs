@@ -75,6 +75,7 @@ namespace CaldaTia.Tests.Jobs
             StartSignedIn();
             Do("menu Explore", SeeMorePages, "tap Student Union", "tap More", "dialog Send message");
             Assert.True(_server.Received("GET /api/pages/21/admins-thread -> 200"));
+            Assert.Contains("Activity: InstantMessageThreadActivity  \"Student Union\"", Screen);
         }
 
         [Fact]

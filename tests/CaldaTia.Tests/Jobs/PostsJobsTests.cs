@@ -85,6 +85,16 @@ namespace CaldaTia.Tests.Jobs
         }
 
         [Fact]
+        public void PostTimeline_OpensTheGroupItWasPostedIn()
+        {
+            StartSignedIn();
+            Do("menu Feed", "tap list 0 timeline_textView");
+
+            Assert.Contains("Activity: GroupFeedActivity", Screen);
+            Assert.Contains("#group_name \"Chess Club\"", Screen);
+        }
+
+        [Fact]
         public void Likes_ListsWhoLikedThePost()
         {
             StartOnTheFeed();

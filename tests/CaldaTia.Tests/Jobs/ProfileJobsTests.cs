@@ -189,6 +189,17 @@ namespace CaldaTia.Tests.Jobs
         }
 
         [Fact]
+        public void SendMessage_FromAConnectedProfileOpensTheConversation()
+        {
+            StartSignedIn();
+            OpenOwensProfileFromTheFeed();
+            Do("tap profile_action_button");
+
+            Assert.Contains("Activity: InstantMessageThreadActivity", Screen);
+            Assert.True(_server.Received("POST /api/instant-message-threads -> 200"));
+        }
+
+        [Fact]
         public void Disconnect_RemovesTheConnection()
         {
             StartSignedIn();

@@ -5,7 +5,6 @@
 using StudentEngage.Models;
 using StudentEngage.Models.Dtos.Feed;
 using StudentEngage.Models.Dtos.InstantMessaging;
-using StudentEngage.Models.Dtos.Messages;
 using StudentEngage.Models.Dtos.Pages;
 using StudentEngage.Models.Dtos.Pages.PageTimelines;
 using StudentEngage.Models.Dtos.Pages.Posts;
@@ -152,22 +151,22 @@ public static class PageRoutes
         app.MapGet("/api/pages/{id:int}/admins", (HttpContext context, int id) => WithUser(context, user =>
             store.Page(id) is { } p ? Json.Ok(p.Admins.Select(Summary).Where(s => s != null).ToList()) : Json.Error(404, "No such page.")));
 
-        // A conversation between the user and the page's admins: the one they have, or a new one.
+        // A conversation between the user and the page's admins, titled by the page: the one they have, or a new one.
         app.MapGet("/api/pages/{pageId:int}/admins-thread", (HttpContext context, int pageId) => WithUser(context, user =>
         {
             if (store.Page(pageId) is not { } p) return Json.Error(404, "No such page.");
-            var title = p.PageName;
-            var thread = user.MessageThreads.FirstOrDefault(t => t.Participants == title);
+            var thread = store.Data.MessageThreads.FirstOrDefault(t => t.Title == p.PageName && t.ParticipantIds.Contains(user.ProfileId) && !t.DeletedBy.Contains(user.ProfileId));
             if (thread == null)
             {
-                thread = new ApiMessageThreadDTO
+                thread = new MessageThread
                 {
-                    ID = store.Data.Users.SelectMany(u => u.MessageThreads).Select(t => t.ID).DefaultIfEmpty(800).Max() + 1,
-                    Participants = title, LatestMessageSentUtc = DateTime.UtcNow,
+                    Id = store.Data.MessageThreads.Select(t => t.Id).DefaultIfEmpty(800).Max() + 1,
+                    Title = p.PageName,
+                    ParticipantIds = p.Admins.Prepend(user.ProfileId).Distinct().ToList(),
                 };
-                user.MessageThreads.Add(thread);
+                store.Data.MessageThreads.Add(thread);
             }
-            return Json.Ok(new NewThreadCreationDTO { ThreadId = thread.ID });
+            return Json.Ok(new NewThreadCreationDTO { ThreadId = thread.Id });
         }));
 
         app.MapPost("/api/pages/{id:int}/posts", async (HttpContext context, int id) =>
