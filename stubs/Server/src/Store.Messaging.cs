@@ -49,6 +49,12 @@ public partial class Store
         return new UserProfileSummaryDTO { Id = profileId, DisplayName = user?.DisplayName, ImageUrl = user?.ImageUrl };
     }
 
+    /// <summary>The other people at the user's institution whose names hold the text, by name.</summary>
+    public IEnumerable<User> Colleagues(User user, string nameHolds) =>
+        Data.Users.Where(u => u.InstitutionId == user.InstitutionId && u.ProfileId != user.ProfileId
+                              && (u.DisplayName ?? "").Contains(nameHolds ?? "", StringComparison.OrdinalIgnoreCase))
+            .OrderBy(u => u.DisplayName);
+
     public string ThreadTitle(MessageThread thread, int viewerId) => thread.Title ??
         string.Join(", ", thread.ParticipantIds.Where(id => id != viewerId).Select(id => UserById(id)?.DisplayName));
 

@@ -4,7 +4,6 @@
 // /api/events/{eventId}/attendees. Every call here needs a signed-in user.
 using StudentEngage.Models.Dtos.Benefits;
 using StudentEngage.Models.Dtos.Events;
-using StudentEngage.Models.Dtos.Profile;
 using StudentEngage.Models.Dtos.ToDoItems;
 
 namespace CaldaTia.Server.Routes;
@@ -42,11 +41,11 @@ public static class EventRoutes
         {
             var e = store.Data.Events.FirstOrDefault(x => x.ID == eventId);
             if (e == null) return Json.Error(404, "No such event.");
-            var people = e.Attendees.Select(store.UserById).Where(u => u != null)
+            var people = e.Attendees.Select(store.Summary)
                 .Where(u => string.IsNullOrEmpty(startsWith) || u.DisplayName.StartsWith(startsWith, StringComparison.OrdinalIgnoreCase))
                 .OrderBy(u => u.DisplayName)
                 .Skip(skip ?? 0).Take(take is > 0 ? take.Value : int.MaxValue);
-            return Json.Ok(people.Select(u => new UserProfileSummaryDTO { Id = u.ProfileId, DisplayName = u.DisplayName, ImageUrl = u.ImageUrl }).ToList());
+            return Json.Ok(people.ToList());
         }));
 
         app.MapGet("/MobileAPI/ToDoItems/", (HttpContext context, int? id, int? pageNumber, int? pageSize) => HomeRoutes.WithUser(context, store, auth, user =>

@@ -114,9 +114,7 @@ public static class MessagingRoutes
         // People at the user's institution whose name holds the term.
         app.MapGet("/api/instant-message-threads/recipient-suggestions", (HttpContext context, string searchTerm, int? skip, int? take) => HomeRoutes.WithUser(context, store, auth, user =>
         {
-            var found = store.Data.Users.Where(u => u.InstitutionId == user.InstitutionId && u.ProfileId != user.ProfileId
-                    && (u.DisplayName ?? "").Contains(searchTerm ?? "", StringComparison.OrdinalIgnoreCase))
-                .OrderBy(u => u.DisplayName).Skip(skip ?? 0).ToList();
+            var found = store.Colleagues(user, searchTerm).Skip(skip ?? 0).ToList();
             var page = found.Take(take ?? int.MaxValue).Select(u => store.Summary(u.ProfileId)).ToList();
             return Json.Ok(new RecipientSuggestionDTO { Users = page, CanSuggestMore = found.Count > page.Count });
         }));

@@ -8,7 +8,6 @@ using StudentEngage.Models.Dtos.InstantMessaging;
 using StudentEngage.Models.Dtos.Pages;
 using StudentEngage.Models.Dtos.Pages.PageTimelines;
 using StudentEngage.Models.Dtos.Pages.Posts;
-using StudentEngage.Models.Dtos.Profile;
 using StudentEngage.Models.Dtos.UserSelection;
 using StudentEngage.Models.Property_Classes;
 
@@ -39,10 +38,6 @@ public static class PageRoutes
             }
             return post;
         }
-
-        UserProfileSummaryDTO Summary(int profileId) => store.UserById(profileId) is { } u
-            ? new UserProfileSummaryDTO { Id = u.ProfileId, DisplayName = u.DisplayName, ImageUrl = u.ImageUrl }
-            : null;
 
         app.MapGet("/api/pages/owned", (HttpContext context, int? skip, int? take) => WithUser(context, user =>
             Collection(Live().Where(p => p.Admins.Contains(user.ProfileId)), skip, take)));
@@ -96,7 +91,7 @@ public static class PageRoutes
         app.MapGet("/api/pages/{pageId:int}/likes", (HttpContext context, int pageId, int? skip, int? take) => WithUser(context, user =>
         {
             if (store.Page(pageId) is not { } p) return Json.Error(404, "No such page.");
-            var all = p.Followers.Select(Summary).Where(s => s != null).OrderBy(s => s.DisplayName).ToList();
+            var all = p.Followers.Select(store.Summary).OrderBy(s => s.DisplayName).ToList();
             var items = all.Skip(skip ?? 0).Take(take is > 0 ? take.Value : int.MaxValue).ToList();
             return Json.Ok(new { Items = items, CanFetchMore = (skip ?? 0) + items.Count < all.Count });
         }));
@@ -149,7 +144,7 @@ public static class PageRoutes
                 : Json.Error(404, "No such page.")));
 
         app.MapGet("/api/pages/{id:int}/admins", (HttpContext context, int id) => WithUser(context, user =>
-            store.Page(id) is { } p ? Json.Ok(p.Admins.Select(Summary).Where(s => s != null).ToList()) : Json.Error(404, "No such page.")));
+            store.Page(id) is { } p ? Json.Ok(p.Admins.Select(store.Summary).ToList()) : Json.Error(404, "No such page.")));
 
         // A conversation between the user and the page's admins, titled by the page: the one they have, or a new one.
         app.MapGet("/api/pages/{pageId:int}/admins-thread", (HttpContext context, int pageId) => WithUser(context, user =>
@@ -192,13 +187,11 @@ public static class PageRoutes
         // Everyone at the user's institution but the user, by name.
         app.MapGet("/api/profiles/suggestions", (HttpContext context, string searchTerm, int? skip, int? take) => WithUser(context, user =>
         {
-            var all = store.Data.Users.Where(u => u.InstitutionId == user.InstitutionId && u.ProfileId != user.ProfileId)
-                .Where(u => string.IsNullOrEmpty(searchTerm) || u.DisplayName.Contains(searchTerm, StringComparison.OrdinalIgnoreCase))
-                .OrderBy(u => u.DisplayName).ToList();
+            var all = store.Colleagues(user, searchTerm).ToList();
             var users = all.Skip(skip ?? 0).Take(take is > 0 ? take.Value : int.MaxValue).ToList();
             return Json.Ok(new UserSuggestionDTO
             {
-                Users = users.Select(u => Summary(u.ProfileId)).ToList(),
+                Users = users.Select(u => store.Summary(u.ProfileId)).ToList(),
                 CanSuggestMore = (skip ?? 0) + users.Count < all.Count,
             });
         }));
