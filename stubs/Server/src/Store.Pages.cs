@@ -1,5 +1,6 @@
 // Stands in for the backend's organisation pages (part of the in-memory store): each page with its
-// admins, followers and posts, the posts' comments and their likes.
+// category, admins, followers and posts, the posts' comments and their likes.
+using StudentEngage.Models;
 using StudentEngage.Models.Dtos.Feed;
 using StudentEngage.Models.Dtos.Pages;
 using StudentEngage.Models.Dtos.Pages.Posts;
@@ -19,6 +20,8 @@ public class Page
     public string Address { get; set; }
     public bool ReadOnly { get; set; }
     public bool Archived { get; set; }
+    /// <summary>The page lists ask by category: the app's own page screens for Premise (what a new page is), the support hub for SportsOrganisation.</summary>
+    public PageCategory Category { get; set; } = PageCategory.Premise;
     public List<int> Admins { get; set; } = new();
     public List<int> Followers { get; set; } = new();
     /// <summary>The page's posts, newest first.</summary>

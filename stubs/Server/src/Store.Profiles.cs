@@ -2,6 +2,7 @@
 // the hobby catalogue, connections (requests and their answers) and blocks.
 using StudentEngage.Models;
 using StudentEngage.Models.Dtos.Profile;
+using StudentEngage.Models.Property_Classes;
 
 namespace CaldaTia.Server;
 
@@ -68,4 +69,16 @@ public partial class Store
 
     public int ConnectionCount(int profileId) =>
         Data.Connections.Count(c => c.Status == ConnectionStatus.Approved && (c.From == profileId || c.To == profileId));
+
+    /// <summary>The people connected to both profiles (none for a profile and itself).</summary>
+    public int MutualConnections(int a, int b) => a == b ? 0 :
+        Data.Users.Count(u => ConnectionBetween(a, u.ProfileId)?.Status == ConnectionStatus.Approved && ConnectionBetween(b, u.ProfileId)?.Status == ConnectionStatus.Approved);
+
+    /// <summary>The profile's connections, the groups that hold it and the live pages it owns or follows.</summary>
+    public EngagementInfo Engagement(int profileId) => new()
+    {
+        TotalConnections = ConnectionCount(profileId),
+        TotalGroups = Data.Groups.Count(g => g.MemberIds.Contains(profileId)),
+        TotalPages = Data.Pages.Count(p => !p.Archived && (p.Admins.Contains(profileId) || p.Followers.Contains(profileId))),
+    };
 }

@@ -19,6 +19,8 @@ public class Institution : InstitutionDTO
     public bool TaskBoardsEnabled { get; set; }
     public bool PagesEnabled { get; set; }
     public bool SupportHubEnabled { get; set; }
+    /// <summary>The address Home's My college link opens (blank: no link).</summary>
+    public string CollegeUrl { get; set; }
 
     public InstitutionDTO ToDto() => new() { Id = Id, Name = Name, AuthenticationProviderCode = AuthenticationProviderCode, Subdomain = Subdomain };
 }
@@ -41,11 +43,6 @@ public partial class User
     public bool MustSetPassword { get; set; }
     public string LanguageCode { get; set; } = "en-GB";
     public string UserType { get; set; }
-    public int Connections { get; set; }
-    public int Groups { get; set; }
-    public int Pages { get; set; }
-    public int UnreadMessages { get; set; }
-    public int ConnectionRequests { get; set; }
     /// <summary>Edge role info (the app's UserEdgeRoleDto shape: RoleNames, Permissions, Interactions).</summary>
     public JObject EdgeRoles { get; set; }
     public List<Notification> Notifications { get; set; } = new();
@@ -64,9 +61,8 @@ public partial class Seed
     public List<Institution> Institutions { get; set; } = new();
     public List<User> Users { get; set; } = new();
     public Terms Terms { get; set; }
-    /// <summary>Home content every user sees; ProfileInfo and Engagement are filled per user.</summary>
+    /// <summary>Home content every user sees; the profile, counts, My college link and suggested groups are filled per user.</summary>
     public HomeDTO Home { get; set; }
-    public ExploreDTO Explore { get; set; }
     public List<FeedPostDTO> Feed { get; set; } = new();
 }
 

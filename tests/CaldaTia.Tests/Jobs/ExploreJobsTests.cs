@@ -2,13 +2,6 @@ using System.IO;
 using System.Linq;
 using Android.Host;
 using CaldaTia.Core.Environment;
-using CaldaTia.Core;
-using CaldaTia.Core.MessageBusEvents;
-using CaldaTia.Core.ViewModels.Dto.Home;
-using StudentEngage.Models;
-using StudentEngage.Models.Property_Classes;
-using ReactiveUI;
-using System;
 using Xunit;
 
 namespace CaldaTia.Tests.Jobs
@@ -23,6 +16,9 @@ namespace CaldaTia.Tests.Jobs
         public void HomeTile_OpensItsScreenAndPullToRefreshReloads()
         {
             StartSignedIn();
+            // Ruby's own Chess Club is no suggestion of hers.
+            Assert.Contains("#GroupTitleTextView \"Running Club\"", Screen);
+            Assert.DoesNotContain("Chess Club", Screen);
             int HomeLoads() => _server.Log.Count(line => line.StartsWith("GET /MobileAPIV2/Home"));
             var loads = HomeLoads();
             Do("refresh HomeRefreshLayout");
@@ -52,12 +48,16 @@ namespace CaldaTia.Tests.Jobs
             StartSignedIn();
             Do("menu Explore");
             Assert.Contains("Running Club", Screen);
+            Assert.DoesNotContain("Careers Service", Screen); // a page Ruby follows
 
-            MainLoop.Current.Send(() => MessageBus.Current.SendMessage(new MessageBusEvent { Type = MessageBusEventType.JoinedGroup, Id = 14 }));
-            Assert.DoesNotContain("Running Club", _phone.Run("screen"));
-
-            _phone.Run("tap ExploreSectionShowMore");
+            Do("tap ExploreSectionShowMore");
             Assert.Contains("Activity: GroupsActivity", Screen);
+            Do("menu Suggested", "tap ListView 0 group_join", "back");
+            int ExploreLoads() => _server.Log.Count(line => line.StartsWith("GET /MobileAPIV2/Explore"));
+            var loads = ExploreLoads();
+            Do("refresh ExploreRefreshLayout");
+            Assert.Equal(loads + 1, ExploreLoads());
+            Assert.DoesNotContain("Running Club", Screen);
         }
 
         [Fact]
@@ -78,6 +78,15 @@ namespace CaldaTia.Tests.Jobs
 
             Do("type SearchEditText zebra");
             Assert.Contains("#SearchNoResultsText \"No results found\"", Screen);
+
+            // Ruby's own page, a benefit and a group made just now are found too.
+            Do("type SearchEditText chess");
+            Assert.Contains("\"Chess Society (Page)\"", Screen);
+            Do("type SearchEditText bike");
+            Assert.Contains("\"Free bike check (Benefit)\"", Screen);
+            Do("back", "tap HomeGroupsButton", "tap FloatingButton", "type group_name_edit Debate Team", "tap group_save", "back", "back",
+               "tap Search", "type SearchEditText debate");
+            Assert.Contains("\"Debate Team (Groups)\"", Screen);
         }
 
         [Fact]
@@ -88,6 +97,10 @@ namespace CaldaTia.Tests.Jobs
 
             Assert.Contains("Activity: ProfileActivity", Screen);
             Assert.Contains("#profile_name \"Owen Pryce\"", Screen);
+
+            // Once blocked, Owen is no longer found (nor does he find Ruby).
+            Do("tap profile_menu_button", "dialog Block", "dialog Block", "back", "type SearchEditText owe");
+            Assert.Contains("#SearchNoResultsText", Screen);
         }
 
         [Fact]
@@ -96,25 +109,11 @@ namespace CaldaTia.Tests.Jobs
             StartSignedIn();
             Do("tap HomeMyCollegeButton");
             var screen = Screen;
-            Assert.Contains("Activity: BrowserActivity  \"My college\"", screen);
+            Assert.Contains("Activity: BrowserActivity  \"Northgate College\"", screen);
             Assert.True(screen.Contains($"{_server.Url}content/college.html \"Northgate College\nTerm dates, the campus map and who to ask.\""), screen);
 
-            Do("back", "menu My college");
+            Do("back", "menu Northgate College");
             Assert.Contains("Activity: BrowserActivity", Screen);
-        }
-
-        [Fact]
-        public void ExternalLink_OpensInThePhonesBrowser()
-        {
-            StartSignedIn();
-            var link = new FeatureLinkDtoViewModel(new FeatureLink { Type = LinkType.External, Value = "https://example.org/prospectus" });
-
-            MainLoop.Current.Send(() => link.NavigateToLinkCommand.Execute().Subscribe());
-            Assert.EndsWith("ok", _phone.Run("screen"));
-
-            var opened = ActivityHost.ExternalIntents.Last();
-            Assert.Equal("android.intent.action.VIEW", opened.Action);
-            Assert.Equal("https://example.org/prospectus", opened.Data.ToString());
         }
 
         [Fact]

@@ -175,7 +175,9 @@ namespace CaldaTia.Tests.Jobs
             Assert.Contains("Toast: \"Please set a password for a private group.\"", Screen);
             Assert.False(_server.Received("POST /api/groups "));
 
-            Do("tap group_private", "tap group_add_members", "tap list 1", "tap Done",
+            Do("tap group_private", "tap group_add_members");
+            Assert.Matches("\"Owen Pryce\"\\s+TextView #ConnectionsTextView \"1 mutual connection\"", Screen);
+            Do("tap list 1", "tap Done",
                "tap group_description", "type group_information_edit Weekly debates.", "tap Done", "tap group_save");
             Assert.Contains("Activity: GroupFeedActivity", Screen);
             Assert.Contains("#group_name \"Debate Team\"", Screen);

@@ -54,6 +54,10 @@ namespace CaldaTia.Tests.Jobs
             Do("back", "tap list 2");
             Assert.Contains("#replyDisabledText", Screen);
             Assert.DoesNotContain("#edtNewMessageBody", Screen);
+
+            // Read, the thread no longer counts on the Messages badge.
+            Do("back", "menu Home");
+            Assert.DoesNotContain("tab \"Messages\" (", Screen);
         }
 
         [Fact]
@@ -169,8 +173,10 @@ namespace CaldaTia.Tests.Jobs
 
             AsOwen(HttpMethod.Put, "api/instant-message-threads/801", "{\"Body\":\"Running+late\"}");
             Assert.Contains("#messagesDescriptionTextView \"Running late\"", ScreenOnceItShows("Running late"));
+            Do("menu Home");
+            Assert.Contains("tab \"Messages\" (2)", Screen);
 
-            Do("tap list 0");
+            Do("menu Messages", "tap list 0");
             AsOwen(HttpMethod.Put, "api/instant-message-threads/801", "{\"Body\":\"On+my+way\"}");
             Assert.Contains("#chatLineBody \"On my way\"", ScreenOnceItShows("On my way"));
 

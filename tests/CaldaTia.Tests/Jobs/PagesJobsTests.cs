@@ -17,6 +17,9 @@ namespace CaldaTia.Tests.Jobs
             Do("menu Explore", SeeMorePages);
             Assert.Contains("Activity: PagesActivity", Screen);
             Assert.Contains("\"Student Union\"", Screen);
+            // The premises' pages only: the rowing club is a sports organisation of the support hub.
+            Assert.DoesNotContain("Northgate Rowing Club", Screen);
+            Assert.True(_server.Received("GET /api/pages/suggested?category=Premise"));
             Do("menu Liked");
             Assert.Contains("\"Careers Service\"", Screen);
 

@@ -112,14 +112,20 @@ namespace CaldaTia.Tests.Jobs
         }
 
         [Fact]
-        public void Counts_OpenMyGroupsAndConnections()
+        public void Counts_OpenMyGroupsAndConnectionsAndFollowAJoin()
         {
             StartSignedIn();
             OpenOwnProfile();
-            _phone.Run("tap profile_groups"); // the groups list itself is the Groups area's
+            Assert.Contains("#profile_groups \"1 Groups\"", Screen);
+            Do("tap profile_groups");
             Assert.Contains("Activity: GroupsActivity", Screen);
 
-            Do("back", "tap profile_connections");
+            Do("menu Suggested", "tap ListView 0 group_join", "back", "back");
+            Assert.Contains("#HomeEngagementText \"3 Connections · 2 Groups · 2 Pages\"", Screen);
+            OpenOwnProfile();
+            Assert.Contains("#profile_groups \"2 Groups\"", Screen);
+
+            Do("tap profile_connections");
             Assert.Contains("Activity: ConnectionsActivity", Screen);
         }
 
@@ -173,6 +179,8 @@ namespace CaldaTia.Tests.Jobs
             Assert.True(_server.Received("POST /api/connections/status-by-profile-id/101?status=%3DConnected -> 200"));
             Do("back", "menu Connected");
             Assert.Contains("\"Ruby Fenwick\"", Screen);
+            Do("back", "back");
+            Assert.Contains("#HomeEngagementText \"1 Connections", Screen);
         }
 
         [Fact]

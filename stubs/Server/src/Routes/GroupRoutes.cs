@@ -199,12 +199,13 @@ public static class GroupRoutes
         return group.GroupImageURL = $"{context.Request.Scheme}://{context.Request.Host}/groups/{group.ID}/photo?v={Guid.NewGuid():N}";
     }
 
-    /// <summary>The people at the user's institution whose names hold the filter, by name.</summary>
+    /// <summary>The people at the user's institution whose names hold the filter, by name, with the connections they share with the user.</summary>
     private static IEnumerable<ApiProfileSummaryDTO> People(Store store, User user, string filter, Func<User, bool> which) =>
         store.Data.Users.Where(u => u.InstitutionId == user.InstitutionId && which(u)
                                     && (u.DisplayName ?? "").Contains(filter ?? "", StringComparison.OrdinalIgnoreCase))
             .OrderBy(u => u.DisplayName)
-            .Select(u => new ApiProfileSummaryDTO { ID = u.ProfileId, DisplayName = u.DisplayName, ImageURL = u.ImageUrl, Title = u.UserType, UserRoleId = u.UserRoleId });
+            .Select(u => new ApiProfileSummaryDTO { ID = u.ProfileId, DisplayName = u.DisplayName, ImageURL = u.ImageUrl, Title = u.UserType, UserRoleId = u.UserRoleId,
+                                                    MutualConnections = store.MutualConnections(user.ProfileId, u.ProfileId) });
 
     private static IEnumerable<PostedFileDTO> Sorted(IEnumerable<PostedFileDTO> files, string sortBy, string sortOrder)
     {

@@ -4,6 +4,7 @@
 // /api/GetMessageThreads. Every call here needs a signed-in user.
 using System.Globalization;
 using Newtonsoft.Json;
+using StudentEngage.Models;
 using StudentEngage.Models.Dtos.Feed;
 using StudentEngage.Models.Dtos.General;
 using StudentEngage.Models.Dtos.Home;
@@ -16,24 +17,40 @@ public static class HomeRoutes
 {
     public static void Map(WebApplication app, Store store, Auth auth)
     {
+        // The groups at the user's institution that the user is not in.
+        List<BasicGroup> GroupsNotIn(User user) => store.Data.Groups.Where(g => g.InstitutionId == user.InstitutionId && !g.MemberIds.Contains(user.ProfileId))
+            .Select(g => new BasicGroup { GroupId = g.ID, Name = g.GroupName, Description = g.Description, ImageUrl = g.GroupImageURL }).ToList();
+
         app.MapGet("/MobileAPIV2/Home", (HttpContext context) => WithUser(context, store, auth, user =>
         {
-            // The shared home content, with the user's own profile and counts.
+            // The shared home content, with the user's own profile, counts, institution and suggested groups.
             var home = Copy(store.Data.Home) ?? new HomeDTO();
+            var institution = store.Institution(user.InstitutionId);
             home.ProfileInfo = new BasicProfile { ProfileId = user.ProfileId, DisplayName = user.DisplayName, ImageURL = user.ImageUrl };
-            home.Engagement = new EngagementInfo { TotalConnections = user.Connections, TotalGroups = user.Groups, TotalPages = user.Pages };
-            home.SuggestedGroups ??= new();
+            home.Engagement = store.Engagement(user.ProfileId);
+            home.MyInstitution = string.IsNullOrEmpty(institution?.CollegeUrl) ? null
+                : new FeatureLink { IconId = "ic_college", Title = institution.Name, Type = LinkType.URL, Value = institution.CollegeUrl };
+            home.SuggestedGroups = GroupsNotIn(user);
             home.Applications ??= new();
             home.QuickLinks ??= new();
             return Json.Ok(home);
         }));
 
-        app.MapGet("/MobileAPIV2/Explore", (HttpContext context) => WithUser(context, store, auth, user =>
+        // What the user has not joined, attended or followed, every thing to do and benefit, and the
+        // people the user has no connection or block with.
+        app.MapGet("/MobileAPIV2/Explore", (HttpContext context) => WithUser(context, store, auth, user => Json.Ok(new ExploreDTO
         {
-            var explore = Copy(store.Data.Explore) ?? new ExploreDTO();
-            explore.SuggestedPeople = (explore.SuggestedPeople ?? new()).Where(p => p.ProfileId != user.ProfileId && store.ConnectionBetween(user.ProfileId, p.ProfileId) == null).ToList();
-            return Json.Ok(explore);
-        }));
+            SuggestedGroups = GroupsNotIn(user),
+            SuggestedPages = store.Data.Pages.Where(p => !p.Archived && !p.Admins.Contains(user.ProfileId) && !p.Followers.Contains(user.ProfileId))
+                .Select(p => new BasicPage { PageId = p.PageId, Name = p.PageName, Description = p.Information, ImageUrl = p.ImageUrl }).ToList(),
+            WhatsOn = store.Data.Events.Where(e => !e.Attendees.Contains(user.ProfileId)).OrderBy(e => e.StartsAtUtc)
+                .Select(e => new BasicEvent { EventId = e.ID, Title = e.Name, Description = e.EventDetails, DateOfEvent = e.StartsAtUtc }).ToList(),
+            ThingsToDo = store.Data.ThingsToDo.Select(t => new BasicThingToDo { ThingToDoId = t.ID, Title = t.Name, Description = t.Details, ImageUrl = t.ImageURL }).ToList(),
+            Benefits = store.Data.Benefits.Select(b => new BasicBenefit { BenefitId = b.ID, Name = b.Name, Description = b.Details, ImageUrl = b.ImageURL }).ToList(),
+            SuggestedPeople = store.Colleagues(user, null)
+                .Where(u => store.ConnectionBetween(user.ProfileId, u.ProfileId) == null && !store.IsBlocked(user.ProfileId, u.ProfileId) && !store.IsBlocked(u.ProfileId, user.ProfileId))
+                .Select(u => new SuggestedProfile { ProfileId = u.ProfileId, DisplayName = u.DisplayName, ImageURL = u.ImageUrl, UserType = u.UserType, MutualConnections = store.MutualConnections(user.ProfileId, u.ProfileId) }).ToList(),
+        })));
 
         app.MapPut("/MobileAPIV2/Profile/LanguagePref", (HttpContext context, string languageCode) => WithUser(context, store, auth, user =>
         {
@@ -46,8 +63,8 @@ public static class HomeRoutes
             Json.Ok(new NotificationTotal
             {
                 Notifications = user.Notifications.Count(n => n.Unread),
-                Messages = user.UnreadMessages,
-                ConnectionRequests = user.ConnectionRequests,
+                Messages = user.MessageThreads.Sum(t => t.UnreadMessagesCount),
+                ConnectionRequests = store.Data.Connections.Count(c => c.Status == ConnectionStatus.Requested && c.To == user.ProfileId),
             })));
 
         // Pages count from 0; fetching a page marks its notifications read unless MarkRead=false.

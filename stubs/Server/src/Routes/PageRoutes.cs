@@ -19,7 +19,8 @@ public static class PageRoutes
     {
         IResult WithUser(HttpContext context, Func<User, IResult> handler) => HomeRoutes.WithUser(context, store, auth, handler);
 
-        IEnumerable<Page> Live() => store.Data.Pages.Where(p => !p.Archived);
+        // The live pages, of the category the app asks for where it names one.
+        IEnumerable<Page> Live(PageCategory? category = null) => store.Data.Pages.Where(p => !p.Archived && (category == null || p.Category == category));
 
         IResult Collection(IEnumerable<Page> pages, int? skip, int? take)
         {
@@ -39,19 +40,19 @@ public static class PageRoutes
             return post;
         }
 
-        app.MapGet("/api/pages/owned", (HttpContext context, int? skip, int? take) => WithUser(context, user =>
-            Collection(Live().Where(p => p.Admins.Contains(user.ProfileId)), skip, take)));
+        app.MapGet("/api/pages/owned", (HttpContext context, int? skip, int? take, PageCategory? category) => WithUser(context, user =>
+            Collection(Live(category).Where(p => p.Admins.Contains(user.ProfileId)), skip, take)));
 
-        app.MapGet("/api/pages/liked", (HttpContext context, int? skip, int? take) => WithUser(context, user =>
-            Collection(Live().Where(p => p.Followers.Contains(user.ProfileId)), skip, take)));
+        app.MapGet("/api/pages/liked", (HttpContext context, int? skip, int? take, PageCategory? category) => WithUser(context, user =>
+            Collection(Live(category).Where(p => p.Followers.Contains(user.ProfileId)), skip, take)));
 
-        app.MapGet("/api/pages/suggested", (HttpContext context, int? skip, int? take) => WithUser(context, user =>
-            Collection(Live().Where(p => !p.Admins.Contains(user.ProfileId) && !p.Followers.Contains(user.ProfileId)), skip, take)));
+        app.MapGet("/api/pages/suggested", (HttpContext context, int? skip, int? take, PageCategory? category) => WithUser(context, user =>
+            Collection(Live(category).Where(p => !p.Admins.Contains(user.ProfileId) && !p.Followers.Contains(user.ProfileId)), skip, take)));
 
         // The pages whose names hold the term, split as the lists are.
-        app.MapGet("/api/pages/search", (HttpContext context, string searchTerm) => WithUser(context, user =>
+        app.MapGet("/api/pages/search", (HttpContext context, string searchTerm, PageCategory? category) => WithUser(context, user =>
         {
-            var found = Live().Where(p => p.PageName.Contains(searchTerm ?? "", StringComparison.OrdinalIgnoreCase)).OrderBy(p => p.PageName).ToList();
+            var found = Live(category).Where(p => p.PageName.Contains(searchTerm ?? "", StringComparison.OrdinalIgnoreCase)).OrderBy(p => p.PageName).ToList();
             return Json.Ok(new PageSearchResultDTO
             {
                 OwnedPages = found.Where(p => p.Admins.Contains(user.ProfileId)).Select(p => p.ToSummary()).ToList(),

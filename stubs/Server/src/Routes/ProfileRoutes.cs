@@ -39,7 +39,7 @@ public static class ProfileRoutes
             {
                 ProfileId = profileId, DisplayName = target.DisplayName, ImageUrl = target.ImageUrl, UserType = target.UserType,
                 ConnectionStatus = status, Private = target.Private, CanEditName = own && target.CanChangeDisplayName,
-                Engagement = new EngagementInfo { TotalConnections = store.ConnectionCount(profileId), TotalGroups = target.Groups, TotalPages = target.Pages },
+                Engagement = store.Engagement(profileId),
                 About = new AboutInfo { BioEnabled = true, Bio = open || !target.Private ? target.Bio : null },
                 Feed = posts.Skip((pageNumber ?? 0) * rows).Take(rows).ToList(),
                 TotalRows = posts.Count, PageNumber = pageNumber ?? 0,

@@ -43,15 +43,15 @@ public static class SearchRoutes
             bool Matches(string name) => words.Length > 0 && words.All(w =>
                 (name ?? "").Split(' ').Any(n => n.StartsWith(w, StringComparison.OrdinalIgnoreCase)));
 
-            var explore = store.Data.Explore ?? new();
-            var groups = (store.Data.Home?.SuggestedGroups ?? new()).Concat(explore.SuggestedGroups ?? new()).DistinctBy(g => g.GroupId);
-            var all = store.Data.Users.Where(u => u.InstitutionId == user.InstitutionId && u.ProfileId != user.ProfileId)
+            // People are found only where neither has blocked the other.
+            var all = store.Data.Users.Where(u => u.InstitutionId == user.InstitutionId && u.ProfileId != user.ProfileId
+                                                  && !store.IsBlocked(user.ProfileId, u.ProfileId) && !store.IsBlocked(u.ProfileId, user.ProfileId))
                     .Select(u => Hit(SearchableType.Profile, u.ProfileId, u.DisplayName, u.ImageUrl))
-                .Concat(groups.Select(g => Hit(SearchableType.Group, g.GroupId, g.Name, g.ImageUrl)))
-                .Concat((explore.SuggestedPages ?? new()).Select(p => Hit(SearchableType.UserPage, p.PageId, p.Name, p.ImageUrl)))
-                .Concat((explore.WhatsOn ?? new()).Select(e => Hit(SearchableType.Event, e.EventId, e.Title, null)))
-                .Concat((explore.Benefits ?? new()).Select(b => Hit(SearchableType.Benefit, b.BenefitId, b.Name, b.ImageUrl)))
-                .Concat((explore.ThingsToDo ?? new()).Select(t => Hit(SearchableType.ToDoItem, t.ThingToDoId, t.Title, t.ImageUrl)));
+                .Concat(store.Data.Groups.Where(g => g.InstitutionId == user.InstitutionId).Select(g => Hit(SearchableType.Group, g.ID, g.GroupName, g.GroupImageURL)))
+                .Concat(store.Data.Pages.Where(p => !p.Archived).Select(p => Hit(SearchableType.UserPage, p.PageId, p.PageName, p.ImageUrl)))
+                .Concat(store.Data.Events.Select(e => Hit(SearchableType.Event, e.ID, e.Name, e.ImageURL)))
+                .Concat(store.Data.Benefits.Select(b => Hit(SearchableType.Benefit, b.ID, b.Name, b.ImageURL)))
+                .Concat(store.Data.ThingsToDo.Select(t => Hit(SearchableType.ToDoItem, t.ID, t.Name, t.ImageURL)));
             return Json.Ok(all.Where(h => (kinds & h.ResultType) != 0 && Matches(h.Name)).ToList());
         }));
 

@@ -10,7 +10,7 @@ namespace CaldaTia.Core.DataProviders.Pages
     {
         protected override Task<PageSummaryCollectionDTO> GetPagesData(int count, int numOfPages)
         {
-            return TorrarelApi.GetLikedPages(count, numOfPages, PageCategory.Default);
+            return TorrarelApi.GetLikedPages(count, numOfPages, PageCategory.Premise);
         }
         /// <summary>
         /// Evaluated lazily over the current Pages, so enumerating after a reload reflects the new

@@ -35,7 +35,7 @@ namespace CaldaTia.Core.DataProviders.Pages
 
         public async Task Initialize()
         {
-            PageSummaryCollectionDTO suggestedPages = await TorrarelApi.GetSuggestedPages(0, SuggestedPagesTake, PageCategory.Default);
+            PageSummaryCollectionDTO suggestedPages = await TorrarelApi.GetSuggestedPages(0, SuggestedPagesTake, PageCategory.Premise);
             if (suggestedPages != null)
             {
                 HasMoreResults = suggestedPages.HasMoreResults;
@@ -47,7 +47,7 @@ namespace CaldaTia.Core.DataProviders.Pages
         {
             // Continues from the number of suggestions already loaded. A null result leaves the
             // list and HasMoreResults unchanged.
-            var suggestedPages = await TorrarelApi.GetSuggestedPages(SuggestedPages.Count, SuggestedPagesTake, PageCategory.Default);
+            var suggestedPages = await TorrarelApi.GetSuggestedPages(SuggestedPages.Count, SuggestedPagesTake, PageCategory.Premise);
             if (suggestedPages != null)
             {
                 HasMoreResults = suggestedPages.HasMoreResults;
@@ -67,7 +67,7 @@ namespace CaldaTia.Core.DataProviders.Pages
                 return;
             }
 
-            var searchResult = await TorrarelApi.SearchPages(searchTerm, PageCategory.Default);
+            var searchResult = await TorrarelApi.SearchPages(searchTerm, PageCategory.Premise);
             //Make sure to to update the filtered pages if the new search term has been changed since this task was made.
             if (searchResult == null || SearchTerm != searchTerm)
             {

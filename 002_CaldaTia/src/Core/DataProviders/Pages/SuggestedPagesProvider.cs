@@ -11,7 +11,7 @@ namespace CaldaTia.Core.DataProviders.Pages
         /// </summary>
         protected override Task<PageSummaryCollectionDTO> GetPagesData(int count, int numOfPages)
         {
-            return TorrarelApi.GetSuggestedPages(count, numOfPages, PageCategory.Default);
+            return TorrarelApi.GetSuggestedPages(count, numOfPages, PageCategory.Premise);
         }
     }
 }

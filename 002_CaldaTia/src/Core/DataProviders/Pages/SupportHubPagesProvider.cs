@@ -30,7 +30,7 @@ namespace CaldaTia.Core.DataProviders.Pages
             SupportHubPages = new List<PageSummaryDTO>();
             // Merges owned, liked and suggested SportsOrganisation pages from a single search call
             // and sorts them by name. There is no paging, so HasMorePages stays false.
-            PageSearchResultDTO externalSportsOrganisationsSearch = await TorrarelApi.SearchPages(string.Empty, PageCategory.SupportHub);
+            PageSearchResultDTO externalSportsOrganisationsSearch = await TorrarelApi.SearchPages(string.Empty, PageCategory.SportsOrganisation);
                 if (externalSportsOrganisationsSearch != null)
                 {
                     SupportHubPages.AddRange(externalSportsOrganisationsSearch.OwnedPages);
