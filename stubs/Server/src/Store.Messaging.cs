@@ -55,6 +55,9 @@ public partial class Store
                               && (u.DisplayName ?? "").Contains(nameHolds ?? "", StringComparison.OrdinalIgnoreCase))
             .OrderBy(u => u.DisplayName);
 
+    /// <summary>Whether the user may write in the thread: not where they and another participant are blocked, either way.</summary>
+    public bool CanMessage(MessageThread thread, int profileId) => !thread.ParticipantIds.Any(p => p != profileId && BlockedEitherWay(profileId, p));
+
     public string ThreadTitle(MessageThread thread, int viewerId) => thread.Title ??
         string.Join(", ", thread.ParticipantIds.Where(id => id != viewerId).Select(id => UserById(id)?.DisplayName));
 

@@ -44,6 +44,9 @@ public partial class Store
 
     public bool IsBlocked(int blocker, int blocked) => Data.Blocks.Any(b => b.Blocker == blocker && b.Blocked == blocked);
 
+    /// <summary>Whether either of the two has blocked the other.</summary>
+    public bool BlockedEitherWay(int a, int b) => IsBlocked(a, b) || IsBlocked(b, a);
+
     /// <summary>
     /// The state of target as viewer's profile screen reads it: Connected, Blocked (viewer blocked
     /// target), PendingRequest (viewer asked), NotConnected (target asked: viewer may accept or

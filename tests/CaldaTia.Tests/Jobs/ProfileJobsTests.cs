@@ -225,6 +225,19 @@ namespace CaldaTia.Tests.Jobs
             Do("tap profile_menu_button", "dialog Unblock");
             Assert.Contains("#profile_blue_button \"Connected\" [disabled]", Screen);
             Assert.True(_server.Received("POST /api/connections/102/unblock -> 200"));
+
+            // Blocked again, Owen no longer sees Ruby's post nor may write to her, and her profile shows her blocked.
+            Do("tap profile_menu_button", "dialog Block", "dialog Block");
+            StartApp();
+            SignIn("owen.pryce", "Northgate2");
+            Do("menu Feed");
+            Assert.DoesNotContain("The library is open until nine this week.", Screen);
+            Do("menu Messages", "tap list 0");
+            Assert.Contains("#replyDisabledText \"Your role does not allow you to reply to this conversation.\"", Screen);
+            Do("back", "menu Home", "tap HomeGroupsButton", "tap ListView 0", "tap group_switch_tab", "tap list 1 poster_name_textView");
+            Assert.Contains("#profile_name \"Ruby Fenwick\"", Screen);
+            Assert.Contains("#profile_blue_button \"Blocked\"", Screen);
+            Assert.DoesNotContain("Second-year art student", Screen);
         }
     }
 }

@@ -69,12 +69,14 @@ public static class HomeRoutes
             return Results.Text("OK");
         }));
 
-        // A time cursor: the posts older than pageStartDate (DateTime.MaxValue for the newest).
+        // A time cursor: the posts older than pageStartDate (DateTime.MaxValue for the newest), none
+        // by someone the user blocked or who blocked the user.
         app.MapGet("/MobileAPIV2/UnifiedFeed", (HttpContext context, string pageStartDate, int? pageNumber, int? numberOfRows) => WithUser(context, store, auth, user =>
         {
             var start = DateTime.TryParse(pageStartDate, CultureInfo.InvariantCulture, DateTimeStyles.None, out var parsed) ? parsed : DateTime.MaxValue;
             var rows = numberOfRows is > 0 ? numberOfRows.Value : 20;
-            var older = store.Data.Feed.Where(p => !p.Removed && p.Timestamp < start).OrderByDescending(p => p.Timestamp).ToList();
+            var older = store.Data.Feed.Where(p => !p.Removed && p.Timestamp < start && !store.BlockedEitherWay(user.ProfileId, p.Poster?.ProfileId ?? 0))
+                .OrderByDescending(p => p.Timestamp).ToList();
             var page = older.Take(rows).ToList();
             return Json.Ok(Paged(new FeedDTO { Posts = Copy(page).Select(p => store.ForUser(p, user)).ToList() }, older.Count, rows, pageNumber ?? 0, page.Count));
         }));

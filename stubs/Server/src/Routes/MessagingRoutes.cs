@@ -2,7 +2,8 @@
 // /api/instant-message-threads routes (send text and images, read marks, participants, title,
 // message details, recipient suggestions, create and delete), and the SignalR hubs
 // InstantMessageThreadHub (newMessage, messageInboxHasChanged, messagesRead, sent as the store
-// changes) and OnlineIndicatorHub (join and leave). Every route needs a signed-in participant.
+// changes) and OnlineIndicatorHub (join and leave). Every route needs a signed-in participant; one
+// blocked with another participant (either way) cannot send.
 using System.Web;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -46,7 +47,7 @@ public static class MessagingRoutes
                 {
                     Id = thread.Id, Title = store.ThreadTitle(thread, user.ProfileId), IsGroupThread = thread.ParticipantIds.Count > 2,
                     IsBlocked = thread.ParticipantIds.Any(id => id != user.ProfileId && store.UserById(id)?.Blocked == true),
-                    CanMessage = true, RequestedBy = user.ProfileId, ThreadHasEvenOlderMessages = older.Count > numberOfMessages,
+                    CanMessage = store.CanMessage(thread, user.ProfileId), RequestedBy = user.ProfileId, ThreadHasEvenOlderMessages = older.Count > numberOfMessages,
                     Messages = older.Take(numberOfMessages).Select(m => store.MessageDto(thread, m, user.ProfileId)).ToList(),
                 });
             }));
@@ -55,7 +56,7 @@ public static class MessagingRoutes
         app.MapPut("/api/instant-message-threads/{id:int}", async (HttpContext context, int id) =>
         {
             var sent = await Json.ReadBody<InstantMessageDTO>(context.Request);
-            return WithThread(context, store, auth, id, (user, thread) =>
+            return WithThread(context, store, auth, id, (user, thread) => !store.CanMessage(thread, user.ProfileId) ? NotAllowed() :
                 Sent(store, hubs, thread, user, store.AddMessage(thread, user.ProfileId, HttpUtility.UrlDecode(sent?.Body ?? ""))));
         });
 
@@ -66,7 +67,7 @@ public static class MessagingRoutes
             if (text.TrimStart().StartsWith('"')) text = JsonConvert.DeserializeObject<string>(text);
             var image = JsonConvert.DeserializeObject<Base64ImageFromFile>(text);
             if (string.IsNullOrEmpty(image?.ImageFile)) return Json.Error(400, "No file.");
-            return WithThread(context, store, auth, id, (user, thread) => Sent(store, hubs, thread, user, store.AddMessage(thread, user.ProfileId, null,
+            return WithThread(context, store, auth, id, (user, thread) => !store.CanMessage(thread, user.ProfileId) ? NotAllowed() : Sent(store, hubs, thread, user, store.AddMessage(thread, user.ProfileId, null,
                 new InstantMessageAttachmentDTO { Id = Guid.NewGuid().ToString(), Type = image.InstantMessageAttachmentType, Name = image.FileName, Base64Content = image.ImageFile })));
         });
 
@@ -111,10 +112,10 @@ public static class MessagingRoutes
         app.MapGet("/api/instant-message-threads/{id:int}/participants", (HttpContext context, int id, int? skip, int? take) => WithThread(context, store, auth, id, (user, thread) =>
             Json.Ok(thread.ParticipantIds.Select(store.Summary).OrderBy(p => p.DisplayName).Skip(skip ?? 0).Take(take ?? int.MaxValue).ToList())));
 
-        // People at the user's institution whose name holds the term.
+        // People at the user's institution whose name holds the term, but for those blocked either way.
         app.MapGet("/api/instant-message-threads/recipient-suggestions", (HttpContext context, string searchTerm, int? skip, int? take) => HomeRoutes.WithUser(context, store, auth, user =>
         {
-            var found = store.Colleagues(user, searchTerm).Skip(skip ?? 0).ToList();
+            var found = store.Colleagues(user, searchTerm).Where(u => !store.BlockedEitherWay(user.ProfileId, u.ProfileId)).Skip(skip ?? 0).ToList();
             var page = found.Take(take ?? int.MaxValue).Select(u => store.Summary(u.ProfileId)).ToList();
             return Json.Ok(new RecipientSuggestionDTO { Users = page, CanSuggestMore = found.Count > page.Count });
         }));
@@ -161,6 +162,8 @@ public static class MessagingRoutes
         InboxChanged(hubs, thread);
         return Json.Ok(store.MessageDto(thread, message, sender.ProfileId));
     }
+
+    private static IResult NotAllowed() => Json.Error(403, "You cannot message this person.");
 
     private static void InboxChanged(Hubs hubs, MessageThread thread)
     {

@@ -26,12 +26,14 @@ public static class ProfileRoutes
             return target == null || target.InstitutionId != viewer.InstitutionId || store.IsBlocked(profileId, viewer.ProfileId) ? null : target;
         }
 
-        // A private profile shows its bio and posts only to its owner and connections.
+        // A private profile shows its bio and posts only to its owner and connections; someone who
+        // blocked the viewer shows as Blocked, without bio or posts.
         app.MapGet("/MobileAPIV2/Profile", (HttpContext context, int profileId, int? pageNumber, int? numberOfRows) => WithUser(context, user =>
         {
-            if (Target(user, profileId) is not { } target) return Json.Error(404, "No such profile.");
+            var blockedBy = store.IsBlocked(profileId, user.ProfileId);
+            if ((blockedBy ? store.UserById(profileId) : Target(user, profileId)) is not { } target) return Json.Error(404, "No such profile.");
             var own = target == user;
-            var status = own ? ConnectionStatus.Connected : store.ProfileStatus(user.ProfileId, profileId);
+            var status = own ? ConnectionStatus.Connected : blockedBy ? ConnectionStatus.Blocked : store.ProfileStatus(user.ProfileId, profileId);
             var open = own || status == ConnectionStatus.Connected;
             var rows = numberOfRows is > 0 ? numberOfRows.Value : 20;
             var posts = store.Data.Feed.Where(p => open && !p.Removed && p.Poster?.ProfileId == profileId).OrderByDescending(p => p.Timestamp).ToList();
@@ -40,7 +42,7 @@ public static class ProfileRoutes
                 ProfileId = profileId, DisplayName = target.DisplayName, ImageUrl = target.ImageUrl, UserType = target.UserType,
                 ConnectionStatus = status, Private = target.Private, CanEditName = own && target.CanChangeDisplayName,
                 Engagement = new EngagementInfo { TotalConnections = store.ConnectionCount(profileId), TotalGroups = target.Groups, TotalPages = target.Pages },
-                About = new AboutInfo { BioEnabled = true, Bio = open || !target.Private ? target.Bio : null },
+                About = new AboutInfo { BioEnabled = true, Bio = !blockedBy && (open || !target.Private) ? target.Bio : null },
                 Feed = posts.Skip((pageNumber ?? 0) * rows).Take(rows).ToList(),
                 TotalRows = posts.Count, PageNumber = pageNumber ?? 0,
             });
