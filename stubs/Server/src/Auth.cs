@@ -43,8 +43,11 @@ public class Auth
 
     public static IResult Unauthorized() => Json.Error(StatusCodes.Status401Unauthorized, "Authorization has been denied for this request.");
 
-    /// <summary>An Edge access token for the user: a JWT whose claims the app reads (edgePersonGUID).</summary>
-    public (string Token, DateTime Expires) IssueAccessToken(User user)
+    /// <summary>
+    /// An Edge access token for the user: a JWT whose claims the app reads (edgePersonGUID); one of
+    /// the authority's session (sid) stops working when that session ends.
+    /// </summary>
+    public (string Token, DateTime Expires) IssueAccessToken(User user, string session = null)
     {
         var expires = DateTime.UtcNow.AddHours(1);
         var jwt = new JwtSecurityToken(Issuer, Issuer,
@@ -53,12 +56,12 @@ public class Auth
                 new Claim(JwtRegisteredClaimNames.Sub, user.ProfileId.ToString()),
                 new Claim("name", user.DisplayName ?? user.Username),
                 new Claim("edgePersonGUID", PersonGuid(user).ToString()),
-            },
+            }.Concat(session == null ? [] : [new Claim(JwtRegisteredClaimNames.Sid, session)]),
             DateTime.UtcNow, expires, new SigningCredentials(_key, SecurityAlgorithms.HmacSha256));
         return (new JwtSecurityTokenHandler().WriteToken(jwt), expires);
     }
 
-    /// <summary>The profile id in a valid access token this server signed, or null.</summary>
+    /// <summary>The profile id in a valid access token this server signed (its session not ended), or null.</summary>
     private int? ValidateAccessToken(string token)
     {
         try
@@ -68,6 +71,8 @@ public class Auth
                 ValidIssuer = Issuer, ValidAudience = Issuer, IssuerSigningKey = _key,
             }, out _);
             var sub = principal.FindFirst(ClaimTypes.NameIdentifier)?.Value ?? principal.FindFirst(JwtRegisteredClaimNames.Sub)?.Value;
+            var sid = principal.FindFirst(ClaimTypes.Sid)?.Value ?? principal.FindFirst(JwtRegisteredClaimNames.Sid)?.Value;
+            lock (_store.Lock) if (sid != null && _store.EndedSessions.Contains(sid)) return null;
             return int.TryParse(sub, out var id) ? id : null;
         }
         catch (Exception) { return null; }

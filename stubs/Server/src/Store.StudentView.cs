@@ -1,5 +1,6 @@
 // Stands in for the backend's Edge records of a user who has none (an applicant): the Edge API
-// answers such a user's StudentView info types with 404 and the timetable microservice with no class.
+// answers such a user's StudentView info types with the seed's empty objects (Edge.EmptyStudentView:
+// no exams) or else 404, and the timetable microservice with no class.
 namespace CaldaTia.Server;
 
 public partial class User

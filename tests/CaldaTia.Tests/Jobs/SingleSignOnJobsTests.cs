@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Net;
+using System.Net.Http;
 using StudentEngage.Models.Dtos.Authentication;
 using CaldaTia.Core.Environment;
 using Xunit;
@@ -81,6 +84,8 @@ namespace CaldaTia.Tests.Jobs
         {
             StartApp();
             SignInSso();
+            var accessToken = AppEnvironment.Current.AccessTokenService.GetAccessTokenAsync().Result.AccessToken;
+            var refreshToken = AppEnvironment.Current.SecureStore.Restore<string>("EdgeRefreshTokenStoreKey");
 
             Do("menu Log out");
             Assert.Contains(EndSession, Screen);
@@ -89,6 +94,15 @@ namespace CaldaTia.Tests.Jobs
             Assert.True(_server.Received("GET /openid/3/connect/endsession"));
             Assert.Contains("Activity: IntroActivity", Screen);
             Assert.False(AppEnvironment.Current.IsLoggedIn);
+
+            // The session's tokens ended with it.
+            using var http = new HttpClient { BaseAddress = new Uri(_server.Url) };
+            var refresh = http.PostAsync("openid/3/connect/token", new FormUrlEncodedContent(new Dictionary<string, string>
+            {
+                ["grant_type"] = "refresh_token", ["refresh_token"] = refreshToken,
+            })).Result;
+            Assert.Contains("invalid_grant", refresh.Content.ReadAsStringAsync().Result);
+            Assert.Equal(HttpStatusCode.Unauthorized, http.GetAsync("api/GetEdgeRoleInfo?accessToken=" + accessToken).Result.StatusCode);
         }
 
         [Fact]

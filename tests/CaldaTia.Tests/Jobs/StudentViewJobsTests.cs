@@ -23,6 +23,7 @@ namespace CaldaTia.Tests.Jobs
         {
             StartAsStudent();
             Assert.Contains("Late Study Hall", Screen);
+            Assert.DoesNotContain(DateTime.Today.DayOfWeek == DayOfWeek.Tuesday ? "Evening CAD Lab" : "Workshop Practice", Screen);
 
             Do("tap HomeTimetableList 0");
 
@@ -40,15 +41,17 @@ namespace CaldaTia.Tests.Jobs
             Do("tap HomeTimetableButton", "tap Monday");
             Assert.Contains($"\"M {monday.Day} •\"", Screen);
             Assert.Contains($"\"{monday:dddd d MMMM}\"", Screen);
-            Assert.Contains("4 scheduled events", Screen);
+            Assert.Contains("2 scheduled events", Screen);
             Assert.Contains("Engineering Maths", Screen);
+            Assert.DoesNotContain("Workshop Practice", Screen);
 
             Do("tap \"Next day\"");
-            Assert.Contains("Enjoy your free day", Screen);
-
-            Do("tap \"Next week\"", "tap Monday");
-            Assert.Contains($"\"{monday.AddDays(7):dddd d MMMM}\"", Screen);
             Assert.Contains("Workshop Practice", Screen);
+            Assert.DoesNotContain("Engineering Maths", Screen);
+
+            Do("tap \"Next week\"", "tap Wednesday");
+            Assert.Contains($"\"{monday.AddDays(9):dddd d MMMM}\"", Screen);
+            Assert.Contains("Evening CAD Lab", Screen);
             Assert.True(_server.Received($"GET /microservices/timetable/api/timetable?fromTime={monday.AddDays(7):yyyy-MM-dd}"));
         }
 
@@ -67,7 +70,7 @@ namespace CaldaTia.Tests.Jobs
             Do("tap \"Get directions\"", "tap 53.5,-2.25");
             Assert.Contains(Map, Screen);
             Do("back", "back", "back");
-            Assert.Contains("4 scheduled events", Screen);
+            Assert.Contains("2 scheduled events", Screen);
         }
 
         [Fact]
@@ -109,13 +112,18 @@ namespace CaldaTia.Tests.Jobs
         }
 
         [Fact]
-        public void NoStudyRoute_ShowsTheNoDataState()
+        public void NoStudyRouteOrExams_ShowTheirEmptyStates()
         {
             StartAsStudent("mia.hart");
             Do("tap \"Study route\"");
 
             Assert.Contains("\"No study route yet\"", Screen);
             Assert.DoesNotContain("#Name", Screen);
+
+            Do("back", "tap Exams");
+            Assert.Contains("\"Upcoming\"", Screen);
+            Assert.Contains("\"Finished\"", Screen);
+            Assert.DoesNotContain("There was a problem", Screen);
         }
 
         [Fact]

@@ -26,13 +26,14 @@ public static class EdgeRoutes
                         ["personGuid"] = Auth.PersonGuid(user).ToString(),
                         ["infoTypeList"] = new JArray(edge.Features.Select(f => new JObject { ["infoType"] = f, ["versionNumber"] = "1" })),
                     });
-                var key = edge.StudentView.Keys.FirstOrDefault(k => k.Equals(infoType, StringComparison.OrdinalIgnoreCase));
-                if (key == null || user.NoStudentView) return Json.Error(404, "No such information.");
+                var objects = user.NoStudentView ? edge.EmptyStudentView : edge.StudentView;
+                var key = objects.Keys.FirstOrDefault(k => k.Equals(infoType, StringComparison.OrdinalIgnoreCase));
+                if (key == null) return Json.Error(404, "No such information.");
                 return Json.Ok(new JObject
                 {
                     ["PersonGuid"] = Auth.PersonGuid(user).ToString(),
                     ["InfoType"] = key,
-                    ["InfoObject"] = Convert.ToBase64String(Encoding.UTF8.GetBytes(edge.StudentView[key].ToString(Formatting.None))),
+                    ["InfoObject"] = Convert.ToBase64String(Encoding.UTF8.GetBytes(objects[key].ToString(Formatting.None))),
                 });
             }
         }));
@@ -42,20 +43,21 @@ public static class EdgeRoutes
             lock (store.Lock) return Json.Ok(store.Data.Edge.QuickLinks);
         }));
 
-        // The seeded classes, moved to the day of fromTime; those still on (or, without
-        // includeCurrentOccurring, not yet started) before toTime.
+        // The weekly classes on each day from fromTime's to toTime's, at their times; those still on
+        // (or, without includeCurrentOccurring, not yet started) before toTime.
         app.MapGet("/microservices/timetable/api/timetable", (HttpContext context, DateTime fromTime, DateTime toTime, bool includeCurrentOccurring) =>
             WithUser(context, auth, user =>
             {
                 lock (store.Lock)
                 {
-                    var classes = store.Data.Edge.Timetable.Select(c =>
+                    var days = Enumerable.Range(0, Math.Max(0, (toTime.Date - fromTime.Date).Days + 1)).Select(d => fromTime.Date.AddDays(d));
+                    var classes = days.SelectMany(day => store.Data.Edge.Timetable.Where(c => c.DayOfWeek == day.DayOfWeek.ToString()).Select(c =>
                     {
                         var copy = JsonConvert.DeserializeObject<TimetableDTO>(JsonConvert.SerializeObject(c));
-                        copy.StartDateTime = fromTime.Date + c.StartDateTime?.TimeOfDay;
-                        copy.EndDateTime = fromTime.Date + c.EndDateTime?.TimeOfDay;
+                        copy.StartDateTime = day + c.StartDateTime?.TimeOfDay;
+                        copy.EndDateTime = day + c.EndDateTime?.TimeOfDay;
                         return copy;
-                    });
+                    }));
                     return Json.Ok(new TimetablesDTO
                     {
                         Timetable = classes.Where(c => !user.NoStudentView && c.StartDateTime < toTime && (includeCurrentOccurring ? c.EndDateTime > fromTime : c.StartDateTime >= fromTime)).ToArray()

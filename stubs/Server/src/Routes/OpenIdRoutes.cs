@@ -1,7 +1,8 @@
 // Stands in for the institutions' OpenID Connect authority (a plain sign-in stand-in, no real
 // identity server) at <self>/openid/{institutionId}/: discovery, connect/authorize (signs in the
 // institution's seeded user at once, or the user named by login_hint, and redirects with a code),
-// connect/token (authorization-code grant with PKCE, refresh-token grant) and the end-session page;
+// connect/token (authorization-code grant with PKCE, refresh-token grant) and end-session (ends the
+// browser's authority session and the tokens issued in it);
 // and for ITorrarelApi the token sign-ins /api/GetAuthToken (OPENID) and /api/GetUserIdentity
 // (EDGE) and /api/mobile-app/external-link.
 using System.Security.Cryptography;
@@ -13,6 +14,8 @@ namespace CaldaTia.Server.Routes;
 
 public static class OpenIdRoutes
 {
+    private const string SessionCookie = "authority.session";
+
     public static void Map(WebApplication app, Store store, Auth auth)
     {
         app.MapGet("/openid/{id:int}/.well-known/openid-configuration", (HttpRequest request, int id) =>
@@ -30,7 +33,8 @@ public static class OpenIdRoutes
             });
         });
 
-        app.MapGet("/openid/{id:int}/connect/authorize", (int id, string client_id, string redirect_uri, string response_type,
+        // Each sign-in opens an authority session, kept in the browser as a cookie that end-session reads.
+        app.MapGet("/openid/{id:int}/connect/authorize", (HttpResponse response, int id, string client_id, string redirect_uri, string response_type,
             string state, string code_challenge, string login_hint) =>
         {
             if (string.IsNullOrEmpty(redirect_uri) || string.IsNullOrEmpty(client_id)) return Json.Error(400, "client_id and redirect_uri are needed.");
@@ -44,7 +48,9 @@ public static class OpenIdRoutes
                     : store.UserByName(id, login_hint);
                 if (user == null || user.Blocked) return Results.Redirect(back + "error=access_denied" + stateQuery);
                 var code = Guid.NewGuid().ToString("N");
-                store.AuthorizationCodes[code] = new AuthorizationCode(user.ProfileId, redirect_uri, code_challenge);
+                var session = Guid.NewGuid().ToString("N");
+                response.Cookies.Append(SessionCookie, session, new CookieOptions { Path = $"/openid/{id}/", HttpOnly = true });
+                store.AuthorizationCodes[code] = new AuthorizationCode(user.ProfileId, redirect_uri, code_challenge, session);
                 return Results.Redirect(back + "code=" + code + stateQuery);
             }
         });
@@ -53,6 +59,7 @@ public static class OpenIdRoutes
         {
             var form = await request.ReadFormAsync();
             User user;
+            string session;
             lock (store.Lock)
             {
                 switch ((string)form["grant_type"])
@@ -62,18 +69,19 @@ public static class OpenIdRoutes
                             || (code.CodeChallenge != null && code.CodeChallenge != Base64UrlEncoder.Encode(SHA256.HashData(Encoding.ASCII.GetBytes((string)form["code_verifier"] ?? "")))))
                             return TokenError("invalid_grant");
                         user = store.UserById(code.ProfileId);
+                        session = code.Session;
                         break;
                     case "refresh_token":
-                        if (!store.RefreshTokens.Remove((string)form["refresh_token"] ?? "", out var profileId)) return TokenError("invalid_grant");
-                        user = store.UserById(profileId);
+                        if (!store.RefreshTokens.Remove((string)form["refresh_token"] ?? "", out var grant)) return TokenError("invalid_grant");
+                        (user, session) = (store.UserById(grant.ProfileId), grant.Session);
                         break;
                     default:
                         return TokenError("unsupported_grant_type");
                 }
             }
-            var (token, expires) = auth.IssueAccessToken(user);
+            var (token, expires) = auth.IssueAccessToken(user, session);
             var refresh = Guid.NewGuid().ToString("N");
-            lock (store.Lock) store.RefreshTokens[refresh] = user.ProfileId;
+            lock (store.Lock) store.RefreshTokens[refresh] = (user.ProfileId, session);
             return Json.Ok(new JObject
             {
                 ["access_token"] = token,
@@ -83,8 +91,21 @@ public static class OpenIdRoutes
             });
         });
 
-        app.MapGet("/openid/{id:int}/connect/endsession", () =>
-            Results.Content("<html><body><p>You are signed out.</p></body></html>", "text/html"));
+        // Ends the browser's authority session: its refresh tokens and access tokens stop working.
+        app.MapGet("/openid/{id:int}/connect/endsession", (HttpRequest request, HttpResponse response, int id) =>
+        {
+            if (request.Cookies[SessionCookie] is { } session)
+            {
+                lock (store.Lock)
+                {
+                    store.EndedSessions.Add(session);
+                    foreach (var refresh in store.RefreshTokens.Where(r => r.Value.Session == session).Select(r => r.Key).ToList())
+                        store.RefreshTokens.Remove(refresh);
+                }
+                response.Cookies.Delete(SessionCookie, new CookieOptions { Path = $"/openid/{id}/" });
+            }
+            return Results.Content("<html><body><p>You are signed out.</p></body></html>", "text/html");
+        });
 
         app.MapGet("/api/GetAuthToken", (string oAuthToken, int locationId) => TokenSignIn(store, auth, oAuthToken, locationId, "OPENID"));
         app.MapGet("/api/GetUserIdentity", (string oAuthToken, int locationId) => TokenSignIn(store, auth, oAuthToken, locationId, "EDGE"));

@@ -1,7 +1,8 @@
 // Stand-in for the phone's web browser: loads an http(s) page the app opens (ACTION_VIEW), following
 // its redirects; a redirect to a scheme an activity of the app declares ([IntentFilter] with
 // DataScheme) comes back to the app as an ACTION_VIEW intent for that activity, as Android delivers it.
-// Only pages on this machine (the server stand-in) are fetched; others count as shown.
+// Only pages on this machine (the server stand-in) are fetched; others count as shown. Like a browser,
+// it keeps the cookies the pages set (an identity provider's session) from one load to the next.
 using System;
 using System.Net.Http;
 using System.Reflection;
@@ -12,6 +13,8 @@ namespace Android.Host
 {
     public static class Browser
     {
+        private static readonly System.Net.CookieContainer Cookies = new();
+
         /// <summary>Whether the intent is a web page for the browser.</summary>
         public static bool Handles(Intent intent) =>
             intent.Action == Intent.ActionView && intent.Data?.Scheme is "http" or "https";
@@ -22,7 +25,7 @@ namespace Android.Host
         /// </summary>
         public static (int Status, string Redirect) Load(string url)
         {
-            using var client = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false }) { Timeout = TimeSpan.FromSeconds(10) };
+            using var client = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false, CookieContainer = Cookies }) { Timeout = TimeSpan.FromSeconds(10) };
             var address = new System.Uri(url);
             try
             {
