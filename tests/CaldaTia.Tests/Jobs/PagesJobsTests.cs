@@ -1,5 +1,11 @@
+using System;
+using System.IO;
 using System.Linq;
+using System.Net.Http;
+using System.Net.Http.Headers;
+using System.Text.RegularExpressions;
 using Android.Host;
+using CaldaTia.Core.Environment;
 using Xunit;
 
 namespace CaldaTia.Tests.Jobs
@@ -9,6 +15,21 @@ namespace CaldaTia.Tests.Jobs
     {
         // Explore's "see more" buttons in order: suggested groups, suggested pages, ...
         private const string SeeMorePages = "tap ExploreSectionShowMore 1";
+
+        /// <summary>The address that the server's answer to the signed-in app at that path gives under the JSON key.</summary>
+        private string AddressIn(string path, string key)
+        {
+            using var http = new HttpClient { BaseAddress = new Uri(_server.Url) };
+            http.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("TorrarelAuth", AppEnvironment.Current.AuthToken);
+            return Regex.Match(http.GetStringAsync(path).Result, $"\"{key}\":\"([^\"]+)\"").Groups[1].Value;
+        }
+
+        /// <summary>Fails unless the address serves the picked file's bytes.</summary>
+        private static void AssertServes(string photo, string address)
+        {
+            using var http = new HttpClient();
+            Assert.Equal(File.ReadAllBytes(photo), http.GetByteArrayAsync(address).Result);
+        }
 
         [Fact]
         public void Pages_TabsListLikedAndSuggestedAndSearchFiltersThem()
@@ -81,13 +102,16 @@ namespace CaldaTia.Tests.Jobs
         [Fact]
         public void CreatePage_RefusesABlankNameThenOpensTheNewPage()
         {
+            var photo = Path.Combine(_data, "..", "caldatia-film.jpg");
+            File.WriteAllBytes(photo, new byte[] { 0xFF, 0xD8, 0x46, 0x49, 0x4C, 0x4D, 0xFF, 0xD9 });
             StartSignedIn();
             Do("tap HomeFollowingButton", "tap FloatingButton", "tap PageUpdateButton");
             Assert.Contains("Toast: \"Please enter a name for the page.\"", Screen);
             Assert.False(_server.Received("POST /api/pages "));
 
-            Do("type PageNameEditText Film Club", "tap PageUpdateButton");
+            Do("type PageNameEditText Film Club", "tap Edit page photo", $"pick {photo}", "tap PageUpdateButton");
             Assert.Contains("#PageName \"Film Club\"", Screen);
+            AssertServes(photo, AddressIn("MobileAPI/Action/Pages/PageSettings/?id=24", "ImageUrl"));
             Do("back", "menu My pages");
             Assert.Contains("\"Film Club\"", Screen);
         }
@@ -119,6 +143,7 @@ namespace CaldaTia.Tests.Jobs
             Assert.Contains("ImageView #PagePhoto", Screen);
             Do("tap PageUpdateButton", "tap More", "dialog Page settings");
             Assert.Contains("ImageView #PagePhoto", Screen);
+            AssertServes(photo, AddressIn("MobileAPI/Action/Pages/PageSettings/?id=23", "ImageUrl"));
         }
 
         [Fact]
@@ -142,6 +167,7 @@ namespace CaldaTia.Tests.Jobs
             Assert.Contains("#PostImages \"Posted 1 images\"", Screen);
             Do("tap PostPublishButton");
             Assert.True(_server.Received("POST /api/pages/23/posts -> 200"));
+            AssertServes(photo, Regex.Match(Screen, @"image=(\S+/caldatia-poster\.jpg)").Groups[1].Value);
         }
 
         // Chess Society's post 702 comes with its two newest comments of three.
@@ -182,6 +208,7 @@ namespace CaldaTia.Tests.Jobs
             Do(MyChessPost);
             Do("tap PagePostAddPhotoButton", $"pick {photo}", "tap PagePostSendButton");
             Assert.Contains("#CommentAttachments \"caldatia-board.jpg\"", Screen);
+            AssertServes(photo, AddressIn("api/page-posts/702/comments?numberOfCommentsToFetch=1", "Url"));
         }
 
         [Fact]

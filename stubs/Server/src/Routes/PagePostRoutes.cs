@@ -75,7 +75,7 @@ public static class PagePostRoutes
                 {
                     CommentId = commentId, PostId = id, Body = WebUtility.UrlDecode(dto.BodyText), Created = DateTime.UtcNow,
                     Profile = new UserProfileSummaryDTO { Id = user.ProfileId, DisplayName = user.DisplayName, ImageUrl = user.ImageUrl },
-                    Attachments = dto.Images.Concat(dto.Files ?? new()).Select(i => new PagePostCommentAttachmentDTO { Name = i.FileName, Url = $"/images/page-comments/{commentId}/{i.FileName}" }).ToList(),
+                    Attachments = dto.Images.Concat(dto.Files ?? new()).Select(i => new PagePostCommentAttachmentDTO { Name = i.FileName, Url = PageRoutes.KeepImage(store, context, i.ImageFile, i.FileName) }).ToList(),
                 };
                 page.Comments.Insert(0, comment);
                 post.Comments++;

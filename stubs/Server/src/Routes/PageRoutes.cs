@@ -1,7 +1,8 @@
 // Stands in for the backend's organisation pages: ITorrarelApi's /api/pages (create, edit, archive,
 // owned, liked, suggested, search, admins, the admins' thread, like, unlike, followers, posts),
 // /api/profiles/suggestions, and ITorrarelApiV2's /MobileApiV2/PageInfo and
-// /MobileAPI/Action/Pages/PageSettings. Every call here needs a signed-in user.
+// /MobileAPI/Action/Pages/PageSettings. Every call here needs a signed-in user. The pictures sent
+// (a page's photo, its posts' and comments' pictures) are kept and served as uploads are.
 using StudentEngage.Models;
 using StudentEngage.Models.Dtos.Feed;
 using StudentEngage.Models.Dtos.InstantMessaging;
@@ -106,7 +107,7 @@ public static class PageRoutes
                 {
                     PageId = store.Data.Pages.Select(p => p.PageId).DefaultIfEmpty(20).Max() + 1,
                     PageName = dto.PageName.Trim(), ReadOnly = dto.PageIsReadOnly,
-                    ImageUrl = string.IsNullOrEmpty(dto.ImageFile) ? null : "/images/pages/new.jpg",
+                    ImageUrl = string.IsNullOrEmpty(dto.ImageFile) ? null : KeepImage(store, context, dto.ImageFile, "page.jpg"),
                     Admins = (dto.AdminUserIds ?? Enumerable.Empty<int>()).Append(user.ProfileId).Distinct().ToList(),
                 };
                 store.Data.Pages.Add(page);
@@ -124,7 +125,7 @@ public static class PageRoutes
                 if (string.IsNullOrWhiteSpace(dto.PageName)) return Json.Error(400, "A page needs a name.");
                 p.PageName = dto.PageName.Trim();
                 p.ReadOnly = dto.PageIsReadOnly;
-                if (dto.ImageHasChanged) p.ImageUrl = $"/images/pages/{p.PageId}.jpg";
+                if (dto.ImageHasChanged) p.ImageUrl = KeepImage(store, context, dto.ImageFile, "page.jpg");
                 if (dto.AdminUserIds?.Any() == true) p.Admins = dto.AdminUserIds.Distinct().ToList();
                 return Results.Text("OK");
             });
@@ -178,7 +179,7 @@ public static class PageRoutes
                     FeedPostId = postId, PostType = PostType.Page, Timestamp = DateTime.UtcNow,
                     Poster = new BasicProfile { ProfileId = user.ProfileId, DisplayName = user.DisplayName, ImageURL = user.ImageUrl },
                     DisplayPoster = new DisplayPosterDTO { Id = p.PageId, Type = PosterType.Page, DisplayName = p.PageName, ImageUrl = p.ImageUrl },
-                    Content = new PostContentDTO { Body = System.Net.WebUtility.UrlDecode(dto.Body), AttachedImages = dto.Images.Select(i => new AttachedImage { Filename = i.FileName, Image = $"/images/page-posts/{postId}/{i.FileName}" }).ToList() },
+                    Content = new PostContentDTO { Body = System.Net.WebUtility.UrlDecode(dto.Body), AttachedImages = dto.Images.Select(i => new AttachedImage { Filename = i.FileName, Image = KeepImage(store, context, i.ImageFile, i.FileName) }).ToList() },
                 });
                 return Results.Text("OK");
             });
@@ -195,5 +196,14 @@ public static class PageRoutes
                 CanSuggestMore = (skip ?? 0) + users.Count < all.Count,
             });
         }));
+    }
+
+    /// <summary>Keeps a picked image or file (base64) where /uploads/{key}/{name} serves it; its address.</summary>
+    public static string KeepImage(Store store, HttpContext context, string base64, string name)
+    {
+        var key = Guid.NewGuid().ToString("N");
+        name = Path.GetFileName(name ?? "");
+        store.Uploads[$"temp/{key}/{name}"] = Convert.FromBase64String(base64 ?? "");
+        return $"{context.Request.Scheme}://{context.Request.Host}/uploads/{key}/{Uri.EscapeDataString(name)}";
     }
 }
