@@ -45,7 +45,7 @@ public static class SearchRoutes
 
             // People are found only where neither has blocked the other.
             var all = store.Data.Users.Where(u => u.InstitutionId == user.InstitutionId && u.ProfileId != user.ProfileId
-                                                  && !store.IsBlocked(user.ProfileId, u.ProfileId) && !store.IsBlocked(u.ProfileId, user.ProfileId))
+                                                  && !store.BlockedEitherWay(user.ProfileId, u.ProfileId))
                     .Select(u => Hit(SearchableType.Profile, u.ProfileId, u.DisplayName, u.ImageUrl))
                 .Concat(store.Data.Groups.Where(g => g.InstitutionId == user.InstitutionId).Select(g => Hit(SearchableType.Group, g.ID, g.GroupName, g.GroupImageURL)))
                 .Concat(store.Data.Pages.Where(p => !p.Archived).Select(p => Hit(SearchableType.UserPage, p.PageId, p.PageName, p.ImageUrl)))
