@@ -40,7 +40,9 @@ namespace CaldaTia.Tests.Jobs
         {
             StartApp();
             OpenInstitutions();
-            Do("tap btn_select_institution", "tap select_institute_list 0", "type login_user_name ruby.fenwick");
+            // A single sign-on login opened and left first does not change the sign-in here.
+            Do("tap btn_select_institution", "tap select_institute_list 2", "back",
+               "tap select_institute_list 0", "type login_user_name ruby.fenwick");
             Assert.DoesNotContain("#login_button", Screen);
 
             Do("type login_password wrong", "tap login_button");

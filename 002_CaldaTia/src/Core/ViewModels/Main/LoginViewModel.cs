@@ -99,8 +99,6 @@ namespace CaldaTia.Core.ViewModels.Main
 				// providers store just the authority server.
 				if (IsEdgeLogin)
 				{
-					Environment.SelectedPremise = "EDGE";
-
 					SettingsHelper.Set(SettingKey.EdgeApiUrl, OpenIdSettings.EdgeApiUrl);
 
 					SettingsHelper.Set(SettingKey.EngageMicroserviceUrl, OpenIdSettings.EngageMicroserviceUrl);
@@ -157,6 +155,10 @@ namespace CaldaTia.Core.ViewModels.Main
 		{
 			if (loginResult != null)
 			{
+				// The premise is that of the institution signed in to, not of a login screen
+				// opened before.
+				Environment.SelectedPremise = loginResult.AuthenticationProviderCode;
+
 				// Login goes ahead only when the current terms id equals the latest one, and
 				// either the provider is EDGE (no mobile token needed) or a non-empty mobile token
 				// came back. Otherwise the branches below run in order: newer terms, then password
