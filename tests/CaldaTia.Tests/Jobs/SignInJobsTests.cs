@@ -15,10 +15,18 @@ namespace CaldaTia.Tests.Jobs
             StartApp($"http://127.0.0.1:{port}/");
             OpenInstitutions();
             var screen = Screen;
-            Assert.True(screen.Contains("#btn_load_retry_connection") && !screen.Contains("#btn_select_institution"), screen);
+            Assert.True(screen.Contains("#btn_load_retry_connection \"Try again\"") && !screen.Contains("#btn_select_institution"), screen);
+
+            // Back is the intro's feed, its toolbar and tabs, whose Account tab opens them again.
+            Do("back");
+            screen = Screen;
+            Assert.True(screen.Contains("#ToolbarTitle \"News feed\"") && screen.Contains("tab \"Account\""), screen);
+            Do("menu Account");
 
             _server = new ServerProcess(port);
-            Do("tap btn_load_retry_connection", "tap btn_select_institution");
+            Do("tap btn_load_retry_connection");
+            Assert.Contains("#btn_select_institution \"Select your institution\"", Screen);
+            Do("tap btn_select_institution");
 
             Assert.Contains("Northgate College", Screen);
             Assert.Contains("Westmoor Institute", Screen);

@@ -44,6 +44,10 @@ namespace CaldaTia.Droid.Activities.Intro
         protected override void OnResume()
         {
             base.OnResume();
+            // Back from the institutions (the Account tab) is back to the feed, as the view
+            // model's GoBack does for the Account state.
+            if (ViewModel.ViewState == AnonymousViewState.Account)
+                ViewModel.BottomMenuSelectedIndex = 0;
             _feedFragment.RefreshIfPending();
         }
     }

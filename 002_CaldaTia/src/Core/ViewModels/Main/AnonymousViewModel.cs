@@ -112,6 +112,7 @@ namespace CaldaTia.Core.ViewModels.Main
                     {
                         ToolBarTitle = AppResources.NewsFeedTitle;
                         ShowBottomMenu = true;
+                        IsToolbarVisible = true;
                         break;
                     }
                 case AnonymousViewState.Prospectus:
