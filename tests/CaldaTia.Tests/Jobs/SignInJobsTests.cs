@@ -122,6 +122,7 @@ namespace CaldaTia.Tests.Jobs
             Assert.Contains("Welcome to Northgate College.", Screen);
             Do("menu Home");
             Assert.Contains("#HomeProfileName \"Ruby Fenwick\"", Screen);
+            Assert.Contains("#ToolbarTitle \"Home\"", Screen);
         }
 
         [Fact]

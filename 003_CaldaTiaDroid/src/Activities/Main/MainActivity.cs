@@ -392,11 +392,10 @@ namespace CaldaTia.Droid.Activities.Main
                 SetHamburgerMenuIconToToolbarLeft();
             }
 
-            if (viewState == MainScreenViewState.Home)
+            if (viewState == MainScreenViewState.Home && ViewModel.ToolBarTitle.Split(',').Length == 2)
             {
-                // The Home title is expected as "first,second" and is shown with the second part
-                // in bold. With any other number of commas the title text and style are left as
-                // they were.
+                // A Home title "first,second" is shown with the second part in bold; any other
+                // title is shown as the other tabs' are.
                 var homePageToolbarTitles = ViewModel.ToolBarTitle.Split(',');
 
                 if (homePageToolbarTitles.Length == 2)

@@ -21,13 +21,13 @@ namespace CaldaTia.Core.ViewModels.Main
         private Dictionary<MainScreenViewState, string> _viewStateToToolBarTitle;
 
         /// <summary>
-        /// Built lazily so titles are read from AppResources in the current language. Home
-        /// deliberately has an empty title. Every state passed to HandleViewStateChanged needs an
-        /// entry here, or the lookup throws KeyNotFoundException.
+        /// Built lazily so titles are read from AppResources in the current language. Every state
+        /// passed to HandleViewStateChanged needs an entry here, or the lookup throws
+        /// KeyNotFoundException.
         /// </summary>
         private Dictionary<MainScreenViewState, string> ViewStateToToolBarTitle => _viewStateToToolBarTitle ??= new Dictionary<MainScreenViewState, string>()
         {
-            { MainScreenViewState.Home, string.Empty},
+            { MainScreenViewState.Home, AppResources.Home},
             { MainScreenViewState.Explore, AppResources.Explore },
             { MainScreenViewState.Feed, AppResources.NewsFeedTitle },
             { MainScreenViewState.Notifications, AppResources.notifications_title},
