@@ -26,6 +26,22 @@ namespace CaldaTia.Tests.Jobs
         }
 
         [Fact]
+        public void OpenIdSignIn_WithNewerTerms_DeclineStartsOverAndAcceptSignsIn()
+        {
+            StartApp();
+            SignInSso(3, "kai.morgan");
+            Assert.Contains("Activity: AcceptPolicyActivity", Screen);
+
+            Do("tap accept_policy_decline");
+            Assert.Contains("Activity: LoginOpenIdActivity", Screen);
+            Assert.False(AppEnvironment.Current.IsLoggedIn);
+
+            Do("tap login_button", "tap accept_policy_accept");
+            Assert.Contains("#HomeProfileName \"Kai Morgan\"", Screen);
+            Assert.True(_server.Received("POST /api/AcceptTermsAndConditionsForAuth"));
+        }
+
+        [Fact]
         public void EdgeSignIn_ShowsTheEdgeHomeSections()
         {
             StartApp();

@@ -1,17 +1,21 @@
 using System;
 using System.Net.Http;
+using System.Reactive.Linq;
 using System.Security.Cryptography;
 using System.Text;
+using System.Threading.Tasks;
 using Android.App;
 using Android.Content;
 using Android.Content.PM;
 using Android.OS;
+using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 using IdentityModel;
 using IdentityModel.Client;
 using ReactiveUI;
 using StudentEngage.Models.Dtos.Authentication;
+using CaldaTia.Core;
 using CaldaTia.Core.NavigationParameters;
 using CaldaTia.Core.ViewModels.Main;
 using CaldaTia.Droid.Activities.Base;
@@ -27,7 +31,8 @@ namespace CaldaTia.Droid.Activities.SignIn
     /// (PKCE) in the browser, the user name (if typed) as its login hint. The authority redirects
     /// to this app's scheme, which brings the code back here (OnNewIntent); its tokens then sign
     /// in through the view model, the Edge token first stored for AccessTokenService. A refused or
-    /// failed sign-in shows the login error and leaves the user here.
+    /// failed sign-in shows the login error and leaves the user here. Newer terms open the terms
+    /// step first, as on the password sign-in.
     /// </summary>
     [Activity(Label = "Log in", ScreenOrientation = ScreenOrientation.Portrait, LaunchMode = LaunchMode.SingleTop, WindowSoftInputMode = SoftInput.AdjustResize)]
     [IntentFilter(new[] { Intent.ActionView }, Categories = new[] { Intent.CategoryDefault, Intent.CategoryBrowsable }, DataScheme = RedirectScheme, DataHost = RedirectHost)]
@@ -64,6 +69,11 @@ namespace CaldaTia.Droid.Activities.SignIn
             this.OneWayBind(ViewModel, vm => vm.IsOpenIdSettingsUpdated, v => v.LoginButton.Visibility, v => v.ToVisibility());
             this.OneWayBind(ViewModel, vm => vm.IsBusy, v => v.Progress.Visibility, v => v.ToVisibility());
             LoginButton.Click += (s, e) => OpenAuthority();
+            // Newer terms open the terms step, which answers this screen (OnActivityResult).
+            this.WhenAnyValue(v => v.ViewModel.IsTermsAndConditionNotAccepted)
+                .Where(x => x)
+                .ObserveOn(RxApp.MainThreadScheduler)
+                .Subscribe(_ => ViewModel.NavigateToTermsAndCondition());
         }
 
         private void OpenAuthority()
@@ -136,12 +146,34 @@ namespace CaldaTia.Droid.Activities.SignIn
             }
 
             // A refused sign-in logs out, which also forgets the institutions and the OpenID
-            // settings: the screen starts over for the next attempt.
-            if (!Environment.IsLoggedIn)
-            {
-                await Environment.SetPremisesandSubDomainAsync();
-                ViewModel = new LoginViewModel(ViewModel.Premises.Id) { UserName = ViewModel.UserName };
-            }
+            // settings: the screen starts over for the next attempt. Newer terms wait for the
+            // terms step's answer.
+            if (!Environment.IsLoggedIn && !ViewModel.IsTermsAndConditionNotAccepted)
+                await StartOver();
+        }
+
+        private async Task StartOver()
+        {
+            await Environment.SetPremisesandSubDomainAsync();
+            ViewModel = new LoginViewModel(ViewModel.Premises.Id) { UserName = ViewModel.UserName };
+        }
+
+        /// <summary>
+        /// Accepted terms go on with the sign-in (accepting them with the authority's token); declined
+        /// or abandoned terms start the screen over, not signed in.
+        /// </summary>
+        protected override async void OnActivityResult(int requestCode, [GeneratedEnum] Result resultCode, Intent data)
+        {
+            base.OnActivityResult(requestCode, resultCode, data);
+            if (requestCode != (int)AppPage.TermsAndCondition || ViewModel == null)
+                return;
+
+            // Cleared here, so a second demand opens the terms step again.
+            ViewModel.IsTermsAndConditionNotAccepted = false;
+            if (resultCode == Result.Ok)
+                ViewModel.GetAcceptedTermsAndProceedLogin();
+            else
+                await StartOver();
         }
     }
 }
