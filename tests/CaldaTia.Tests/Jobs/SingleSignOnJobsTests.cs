@@ -138,6 +138,24 @@ namespace CaldaTia.Tests.Jobs
             Assert.False(AppEnvironment.Current.IsLoggedIn);
         }
 
+        [Fact]
+        public void RefusedRefreshAtStart_LogsOutToTheIntro()
+        {
+            StartApp();
+            SignInSso();
+            // The stored refresh token is one the authority never issued.
+            Expire("refused");
+
+            Assert.Equal("ok", _phone.Restart());
+            Assert.Contains("Your session has expired. Please sign in again.", Screen);
+            Do("dialog OK");
+            Assert.Contains(EndSession, Screen);
+
+            Do("back");
+            Assert.Contains("Activity: IntroActivity", Screen);
+            Assert.False(AppEnvironment.Current.IsLoggedIn);
+        }
+
         private static void Expire(string refreshToken) =>
             AppEnvironment.Current.AccessTokenService.StoreEdgeAuthToken(new EdgeTokenDTO
             {

@@ -52,6 +52,17 @@ namespace CaldaTia.Droid.Activities.Institutions
             Finish();
         }
 
+        /// <summary>
+        /// A session refused at start (its refresh token) logs out from here: when the end-session
+        /// page (request code 0) returns to this screen, the logout is completed, to the intro.
+        /// </summary>
+        protected override void OnActivityResult(int requestCode, Result resultCode, Intent data)
+        {
+            base.OnActivityResult(requestCode, resultCode, data);
+            if (requestCode == 0)
+                Environment.CompleteLogout();
+        }
+
         private void SetBindings()
         {
             Progress.SetProgressBarColor(this, Resource.Color.primary_app_color_2);

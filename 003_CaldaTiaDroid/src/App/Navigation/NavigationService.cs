@@ -126,7 +126,7 @@ namespace CaldaTia.Droid.Platform
             AppPage.SetPassword,
         };
 
-        /// <summary>The request code of the end-session page; MainActivity completes the logout when it returns.</summary>
+        /// <summary>The request code of the end-session page; MainActivity (or LoadInstitutionsActivity, for a session refused at start) completes the logout when it returns.</summary>
         private const int EndSessionRequestCode = 0;
 
         private static Activity CurrentActivity => CrossCurrentActivity.Current.Activity;
@@ -229,7 +229,7 @@ namespace CaldaTia.Droid.Platform
 
         /// <summary>
         /// The identity provider's end-session page opens in the browser; when it returns,
-        /// MainActivity (request code 0) completes the logout.
+        /// MainActivity or LoadInstitutionsActivity (request code 0) completes the logout.
         /// </summary>
         public void NavigateToEndSessionUrl(string url)
         {
