@@ -29,6 +29,22 @@ namespace CaldaTia.Tests.Jobs
         }
 
         [Fact]
+        public void OpenIdSignIn_WithNewerTerms_DeclineStartsOverAndAcceptSignsIn()
+        {
+            StartApp();
+            SignInSso(3, "kai.morgan");
+            Assert.Contains("Activity: AcceptPolicyActivity", Screen);
+
+            Do("tap accept_policy_decline");
+            Assert.Contains("Activity: LoginOpenIdActivity", Screen);
+            Assert.False(AppEnvironment.Current.IsLoggedIn);
+
+            Do("tap login_button", "tap accept_policy_accept");
+            Assert.Contains("#HomeProfileName \"Kai Morgan\"", Screen);
+            Assert.True(_server.Received("POST /api/AcceptTermsAndConditionsForAuth"));
+        }
+
+        [Fact]
         public void EdgeSignIn_ShowsTheEdgeHomeSections()
         {
             StartApp();
@@ -133,6 +149,24 @@ namespace CaldaTia.Tests.Jobs
             Expire(refreshToken);
             Do("refresh HomeRefreshLayout", "dialog OK");
             Assert.Contains(EndSession, Screen);
+            Assert.False(AppEnvironment.Current.IsLoggedIn);
+        }
+
+        [Fact]
+        public void RefusedRefreshAtStart_LogsOutToTheIntro()
+        {
+            StartApp();
+            SignInSso();
+            // The stored refresh token is one the authority never issued.
+            Expire("refused");
+
+            Assert.Equal("ok", _phone.Restart());
+            Assert.Contains("Your session has expired. Please sign in again.", Screen);
+            Do("dialog OK");
+            Assert.Contains(EndSession, Screen);
+
+            Do("back");
+            Assert.Contains("Activity: IntroActivity", Screen);
             Assert.False(AppEnvironment.Current.IsLoggedIn);
         }
 
