@@ -114,7 +114,7 @@ namespace CaldaTia.Tests.Jobs
 
             Do("type PageNameEditText Film Club", "tap Edit page photo", $"pick {photo}", "tap PageUpdateButton");
             Assert.Contains("#PageName \"Film Club\"", Screen);
-            AssertServes(photo, AddressIn("MobileAPI/Action/Pages/PageSettings/?id=24", "ImageUrl"));
+            AssertServes(photo, AddressIn("MobileAPI/Action/Pages/PageSettings/?id=25", "ImageUrl"));
             Do("back", "menu My pages");
             Assert.Contains("\"Film Club\"", Screen);
         }
