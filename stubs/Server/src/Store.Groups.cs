@@ -1,5 +1,6 @@
 // Stands in for the backend's groups table: each group with its members, admins, invitations,
-// password, posts, files and images; a user's status in a group follows from those lists.
+// password, files and images (its posts are those of Seed.Feed on its timeline); a user's status
+// in a group follows from those lists.
 using StudentEngage.Models;
 using StudentEngage.Models.Dtos.Feed;
 using StudentEngage.Models.Dtos.Groups;

@@ -1,5 +1,5 @@
 // Stands in for the backend's post tables: who liked each feed post, its comments, the attachments
-// uploaded for posts, and the abuse reports sent. The feed posts themselves are Seed.Feed.
+// uploaded for posts, and the abuse reports sent. The profile and group posts themselves are Seed.Feed.
 using StudentEngage.Models;
 using StudentEngage.Models.Dtos.Feed;
 using StudentEngage.Models.Dtos.Posts;
@@ -38,13 +38,14 @@ public partial class Store
         return activity;
     }
 
-    /// <summary>The post's counts and the user's like, as the user sees them.</summary>
+    /// <summary>The post's counts and the user's like, as the user sees them, and a group post's group name.</summary>
     public FeedPostDTO ForUser(FeedPostDTO post, User user)
     {
         var activity = Activity(post.FeedPostId);
         post.Likes = activity.LikedBy.Count;
         post.LikedByUser = activity.LikedBy.Contains(user.ProfileId);
         post.Comments = activity.Comments.Count;
+        if (post.PostType == PostType.Group && Data.Groups.FirstOrDefault(g => g.ID == post.FeedId) is { } group) post.TimelineOwnerText = group.GroupName;
         return post;
     }
 

@@ -90,6 +90,18 @@ namespace CaldaTia.Tests.Jobs
 
             Do("tap group_switch_tab");
             Assert.Contains("Tournament draw is up on the board.", Screen);
+            Assert.DoesNotContain("Posted on 's timeline", Screen);
+
+            // A post written on the group's page shows there, and is liked, commented on and removed there.
+            Do("tap list_action_button", "type new_post_text Board for tonight", "tap new_post_send", "tap list 0 like_linearLayout");
+            Assert.Contains("#feed_textView \"Board for tonight\"", Screen);
+            Assert.True(_server.Received("POST /api/groups/like-post?data=606 -> 200"));
+            Do("tap list 0 comments_number_textView", "type comment_text See you there", "tap comment_send");
+            Assert.Contains("#post_text \"Board for tonight\"", Screen);
+            Assert.Contains("\"Ruby Fenwick: See you there\"", Screen);
+            Do("back", "tap list 0 action_imageView", "dialog Remove", "refresh list");
+            Assert.True(_server.Received("DELETE /api/groups/posts/606 -> 200"));
+            Assert.DoesNotContain("Board for tonight", Screen);
 
             Do("tap group_switch_tab", "tap group_website");
             Assert.Contains(Android.Host.ActivityHost.ExternalIntents, i => i.Data?.ToString() == "https://example.org/chess");

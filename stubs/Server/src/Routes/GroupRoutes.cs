@@ -28,7 +28,8 @@ public static class GroupRoutes
             Json.Ok(group.ToDto(user.ProfileId))));
 
         app.MapGet("/MobileAPI/Action/Groups/GetGroup/id", (HttpContext context, int id, int? pageNumber, int? numberOfRows) => WithGroup(context, store, auth, id, false, (user, group) =>
-            Json.Ok(group.ToDto(user.ProfileId, Page((group.Feed ?? new()).Where(p => !p.Removed).OrderByDescending(p => p.Timestamp), pageNumber, numberOfRows)))));
+            Json.Ok(group.ToDto(user.ProfileId, Page(store.Data.Feed.Where(p => p.PostType == PostType.Group && p.FeedId == group.ID && !p.Removed).OrderByDescending(p => p.Timestamp), pageNumber, numberOfRows)
+                .Select(p => store.ForUser(p, user)).ToList()))));
 
         // A private group asks for its password: a wrong one answers false and changes nothing.
         app.MapPost("/api/groups/{id:int}/join", (HttpContext context, int id, string password) => WithGroup(context, store, auth, id, false, (user, group) =>
@@ -60,7 +61,7 @@ public static class GroupRoutes
                     ID = store.Data.Groups.Select(g => g.ID).DefaultIfEmpty(0).Max() + 1, InstitutionId = user.InstitutionId,
                     GroupName = create.GroupName, Description = create.Description, Private = create.Private,
                     Password = create.Private ? create.Password : null, GroupIsReadOnly = create.GroupIsReadOnly,
-                    Website = create.Website, WebsiteName = create.WebsiteName, Feed = new(),
+                    Website = create.Website, WebsiteName = create.WebsiteName,
                 };
                 group.MemberIds.Add(user.ProfileId);
                 group.AdminIds.Add(user.ProfileId);

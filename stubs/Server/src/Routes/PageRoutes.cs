@@ -28,9 +28,10 @@ public static class PageRoutes
             return Json.Ok(new PageSummaryCollectionDTO { UserPages = page.Select(p => p.ToSummary()).ToList(), HasMoreResults = (skip ?? 0) + page.Count < all.Count });
         }
 
-        // A post's likes as the page post routes keep them (the seed's count where none were kept).
+        // A post's likes as the page post routes keep them (the seed's count where none were kept), on the page's timeline.
         FeedPostDTO WithLikes(Page page, FeedPostDTO post, User user)
         {
+            post.TimelineOwnerText = page.PageName;
             if (page.PostLikes.TryGetValue(post.FeedPostId, out var likes))
             {
                 post.Likes = likes.Count;

@@ -81,8 +81,8 @@ public static class PostRoutes
             });
         }
 
-        app.MapGet("/api/profiles/posts/{id:int}", (HttpContext context, int id) => GetPost(context, store, auth, id));
-        app.MapGet("/api/groups/posts/{id:int}", (HttpContext context, int id) => GetPost(context, store, auth, id));
+        app.MapGet("/api/profiles/posts/{id:int}", (HttpContext context, int id) => GetPost(context, store, auth, id, PostType.Profile));
+        app.MapGet("/api/groups/posts/{id:int}", (HttpContext context, int id) => GetPost(context, store, auth, id, PostType.Group));
 
         // The post's likers (the route names its id "id" but sends it in the query).
         app.MapGet("/MobileAPI/Action/PostLikes/GetViewableLikes/id", (HttpContext context, int id, int? pageNumber, int? pageSize) =>
@@ -126,7 +126,7 @@ public static class PostRoutes
             if (string.IsNullOrWhiteSpace(HttpUtility.UrlDecode(update.Content ?? "")) && images.Count + files.Count == 0) return Json.Error(400, "A post needs text or an attachment.");
             var timelineId = update.TimelineOwnerID > 0 ? update.TimelineOwnerID : user.ProfileId;
             var timelineName = type == PostType.Group
-                ? store.Data.Feed.FirstOrDefault(p => p.PostType == PostType.Group && p.FeedId == timelineId)?.TimelineOwnerText ?? ""
+                ? store.Group(timelineId, user)?.GroupName ?? ""
                 : store.UserById(timelineId)?.DisplayName ?? "";
             var post = store.AddPost(user, type, timelineId, timelineName, update.Content, images.Count > 0 ? images : null, files.Count > 0 ? files : null);
             return Json.Ok(new ApiPostDTO
@@ -172,10 +172,12 @@ public static class PostRoutes
         });
     }
 
-    private static IResult GetPost(HttpContext context, Store store, Auth auth, int id) => HomeRoutes.WithUser(context, store, auth, user =>
+    /// <summary>A post of that kind (a profile or a group post); 404 for one of the other kind.</summary>
+    private static IResult GetPost(HttpContext context, Store store, Auth auth, int id, PostType type) => HomeRoutes.WithUser(context, store, auth, user =>
     {
         var post = store.Post(id);
-        if (post == null) return Json.Error(404, "No such post.");
+        if (post == null || post.PostType != type) return Json.Error(404, "No such post.");
+        store.ForUser(post, user);
         var activity = store.Activity(id);
         return Json.Ok(new ApiPostDTO
         {

@@ -41,7 +41,7 @@ public static class ProfileRoutes
                 ConnectionStatus = status, Private = target.Private, CanEditName = own && target.CanChangeDisplayName,
                 Engagement = new EngagementInfo { TotalConnections = store.ConnectionCount(profileId), TotalGroups = target.Groups, TotalPages = target.Pages },
                 About = new AboutInfo { BioEnabled = true, Bio = open || !target.Private ? target.Bio : null },
-                Feed = posts.Skip((pageNumber ?? 0) * rows).Take(rows).ToList(),
+                Feed = posts.Skip((pageNumber ?? 0) * rows).Take(rows).Select(p => store.ForUser(p, user)).ToList(),
                 TotalRows = posts.Count, PageNumber = pageNumber ?? 0,
             });
         }));
