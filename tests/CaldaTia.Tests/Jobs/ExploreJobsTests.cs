@@ -84,7 +84,7 @@ namespace CaldaTia.Tests.Jobs
         public void SearchResult_OpensWhatItIs()
         {
             StartSignedIn();
-            Do("tap Search", "type SearchEditText owen", "tap SearchResultsList 0");
+            Do("menu Explore", "tap Search", "type SearchEditText owen", "tap SearchResultsList 0");
 
             Assert.Contains("Activity: ProfileActivity", Screen);
             Assert.Contains("#profile_name \"Owen Pryce\"", Screen);

@@ -29,6 +29,11 @@ namespace CaldaTia.Tests.Jobs
             Assert.True(_server.Received("MarkRead?notificationId=5003"));
             Assert.Equal(opened, ActivityHost.ExternalIntents.Count);
             Assert.Contains("Activity: MainActivity", Screen);
+
+            // A liked group post opens through the group's posts.
+            Do("tap list 8");
+            Assert.Contains("#post_text \"Bring your own clocks on Thursday.\"", Screen);
+            Assert.True(_server.Received("GET /api/groups/posts/605 -> 200"));
         }
 
         [Fact]
@@ -112,6 +117,10 @@ namespace CaldaTia.Tests.Jobs
             Do("menu Home", "push Unknown 0 5001");
             Assert.Contains("tab \"Notifications\" [selected]", Screen);
             Assert.False(_server.Received("notificationId=5001"));
+
+            Do("push GroupPost 601 5002");
+            Assert.Contains("#post_text \"Anyone up for chess after lunch?\"", Screen);
+            Assert.True(_server.Received("GET /api/groups/posts/601 -> 200"));
         }
     }
 }

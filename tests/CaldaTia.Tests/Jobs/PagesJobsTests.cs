@@ -39,8 +39,9 @@ namespace CaldaTia.Tests.Jobs
             var map = ActivityHost.ExternalIntents.Last();
             Assert.Equal("android.intent.action.VIEW geo:53.4806,-2.242?q=53.4806%2C%20-2.2420", $"{map.Action} {map.Data}");
 
-            Do("tap PagePostsTab");
+            Do("tap PagePostsTab", "refresh list", "refresh list");
             Assert.Contains("Elections open on Monday.", Screen);
+            Assert.Contains("\"Posted on Student Union's timeline\"", Screen);
         }
 
         [Fact]

@@ -126,6 +126,11 @@ namespace CaldaTia.Tests.Jobs
 
             Assert.Contains("\"Open day tour\"", Screen);
             Assert.True(_server.Received("GET /og/Open-day-tour -> 200"));
+
+            // Each pull reloads the feed, and the preview shows again from the cache.
+            Do("refresh list", "refresh list");
+            Assert.Contains("\"Open day tour\"", Screen);
+            Assert.DoesNotContain("[refreshing]", Screen);
         }
 
         [Fact]

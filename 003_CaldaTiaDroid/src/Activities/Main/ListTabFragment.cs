@@ -44,8 +44,8 @@ namespace CaldaTia.Droid.Activities.Main
             EmptyView.CustomizeEmptyView(ViewModel.EmptyViewTitle, ViewModel.EmptyViewDescription, emptyIcon);
 
             SwipeRefreshLayout.Refresh += (s, e) => ViewModel.ExecuteRefreshCommand();
-            this.WhenAnyValue(x => x.ViewModel.IsBusy)
-                .Subscribe(busy => SwipeRefreshLayout.Refreshing = busy);
+            this.WhenAnyValue(x => x.ViewModel.IsLoading)
+                .Subscribe(loading => SwipeRefreshLayout.Refreshing = loading);
             this.WhenAnyValue(x => x.ViewModel.IsZeroStateViewVisible)
                 .Subscribe(empty => EmptyView.Visibility = empty.ToVisibility());
 

@@ -515,6 +515,15 @@ namespace CaldaTia.Droid.Activities.Main
                     ToolBarBindings.Add(editoptionbinding);
 
                     break;
+                case MainScreenViewState.Explore:
+                    AddSearchIconInToolbar();
+
+                    var bindingExplore = this.BindCommand(ViewModel,
+                                             x => x.ExploreViewModel.NavigateToSearch,
+                                             x => x.ToolBarRightButton1);
+
+                    ToolBarBindings.Add(bindingExplore);
+                    break;
                 default:
                     break;
             }

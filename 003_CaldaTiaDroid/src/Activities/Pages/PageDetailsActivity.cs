@@ -106,6 +106,8 @@ namespace CaldaTia.Droid.Activities.Pages
                 view => new FeedListItem(view, this, FeedName.Page),
                 (holder, item, position) => ((FeedListItem)holder).Initialise()));
             Posts.AddOnScrollListener(new RecyclerViewLoadMoreScrollListener(this));
+            this.WhenAnyValue(x => x.ViewModel.IsLoading)
+                .Subscribe(ShowSwipeToRefreshProgress);
             ActionButton.Text = Localization.Resources.AppResources.NewPost;
             this.OneWayBind(ViewModel, vm => vm.ActionButtonState, v => v.ActionButton.Visibility, x => (x == FloatingActionButtonState.Add).ToVisibility());
             this.BindCommand(ViewModel, vm => vm.ActionButtonCommand, v => v.ActionButton);

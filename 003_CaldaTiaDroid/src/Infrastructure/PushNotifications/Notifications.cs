@@ -95,7 +95,7 @@ namespace CaldaTia.Droid.Infrastructure.PushNotifications
                 case PushNotificationContext.Group:
                     return (AppPage.GroupFeed, new GroupFeedNavigationParameter { GroupId = id });
                 case PushNotificationContext.GroupPost:
-                    return (AppPage.ViewPost, new PostNavigationParameter { Id = id, PostType = PostType.GroupPost });
+                    return (AppPage.ViewPost, new PostNavigationParameter { Id = id, PostType = PostType.Group });
                 case PushNotificationContext.GroupInvite:
                     return (AppPage.Groups, new GroupsNavigationParameter { SelectedTab = GroupsTab.Pending });
                 case PushNotificationContext.UserPage:

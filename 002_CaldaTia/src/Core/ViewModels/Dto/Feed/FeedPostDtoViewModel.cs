@@ -338,7 +338,7 @@ namespace CaldaTia.Core.ViewModels.Dto.Feed
             }
             else if (OpenGraphUrl != null)
             {
-                contentType = FeedPostContentType.LoadingOpenGraph;
+                contentType = OpenGraphContent != null ? FeedPostContentType.OpenGraphContent : FeedPostContentType.LoadingOpenGraph;
 
                 FeedText = Content.URLDecodedBody;
                 FeedTextNumberOfLines = 4;
