@@ -112,6 +112,11 @@ namespace CaldaTia.Tests.Jobs
             Do("menu Home", "push Unknown 0 5001");
             Assert.Contains("tab \"Notifications\" [selected]", Screen);
             Assert.False(_server.Received("notificationId=5001"));
+
+            // A connection request opens the requests waiting for the user.
+            Do("push Connection 0 5007");
+            Assert.Contains("tab \"Pending\" [selected]", Screen);
+            Assert.Contains("\"Jack Reed\"", Screen);
         }
     }
 }

@@ -78,7 +78,7 @@ namespace CaldaTia.Core.ViewModels.Connections
             // parameter is read.
             IsCurrentProfileId = ProfileId == CurrentProfileId;
             // Taken as given from the parameter, with no range check here.
-            PagerIndex = navigationParameter.PagerIndex;
+            PagerIndex = navigationParameter.ConnectionTypeKey == ConnectionTypes.Pending ? Array.IndexOf(TabStatuses, ConnectionStatus.Pending) : navigationParameter.PagerIndex;
         }
     }
 }
