@@ -37,4 +37,13 @@ public class TaskBoardNotificationClient
     {
         return _proxy.Invoke(LeaveBoardAction, boardId.ToString());
     }
+
+    /// <summary>
+    /// Stops the connection, off the caller's thread (Stop waits for the server's answer).
+    /// </summary>
+    public Task Disconnect()
+    {
+        var connection = _connection;
+        return Task.Run(() => connection?.Stop());
+    }
 }

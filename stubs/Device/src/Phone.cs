@@ -5,7 +5,7 @@
 //   tap ID                  taps the view with that id name (or, if no id matches, the view showing that text)
 //   tap ID INDEX            taps the INDEX-th (from 0) of the views shown with that id, where they are no list
 //   tap LISTID INDEX [ID]   taps row INDEX (from 0) of a list, or the view ID inside that row
-//   type ID TEXT            types TEXT into the field (the rest of the line; "" for empty)
+//   type ID TEXT            types TEXT into the field (the rest of the line; "" for empty), then pauses as a person does
 //   refresh ID              pulls to refresh (ID: the SwipeRefreshLayout or a view in it)
 //   back                    the back key (leaves another app the app opened, else closes the top dialog first)
 //   menu TITLE              picks an entry: options menu, drawer (opened first if closed), bottom or tab bar
@@ -143,6 +143,7 @@ namespace CaldaTia.Device
             var before = Settle(null);
             var prefix = before.StartsWith("error", StringComparison.Ordinal) ? before + "\n" : "";
 
+            var typed = DateTime.UtcNow;
             string error;
             try
             {
@@ -168,6 +169,14 @@ namespace CaldaTia.Device
                 error = "the app crashed: " + Describe(e);
             }
             var result = Settle(error);
+            // A search box searches once the typing pauses (the app throttles its text, off the main loop):
+            // after typing, a person pauses that long, then the app settles again.
+            if (verb == "type" && error == null)
+            {
+                var pause = typed + TypingPause - DateTime.UtcNow;
+                if (pause > TimeSpan.Zero) Thread.Sleep(pause);
+                result = Settle(null);
+            }
             return prefix + (verb == "screen" ? Screen() + result : result);
         }
 
@@ -352,6 +361,9 @@ namespace CaldaTia.Device
             if (crashes.Count > 0) return "error: the app crashed: " + string.Join(" | ", crashes);
             return idle ? "ok" : $"ok (still busy after {Timeout.TotalSeconds:0}s)";
         }
+
+        /// <summary>The pause after typing, longer than the app's search throttles (250 and 300 ms).</summary>
+        public TimeSpan TypingPause { get; set; } = TimeSpan.FromMilliseconds(400);
 
         /// <summary>How long a command waits for work on other threads (after the main loop went quiet) to come back to it.</summary>
         public TimeSpan BackgroundWait { get; set; } = TimeSpan.FromSeconds(5);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Linq;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Reflection;
@@ -73,7 +74,9 @@ namespace CaldaTia.Tests.Jobs
         public void AddList_AsksItsNameAndSelectsIt()
         {
             OpenBoard();
-            Do("tap task_board_more", "dialog Add list", "type dialog_input Fixtures", "dialog OK");
+            Do("tap task_board_more", "dialog Add list");
+            Assert.Contains("#dialog_input \"\"", Screen);
+            Do("type dialog_input Fixtures", "dialog OK");
 
             Assert.Contains("tab \"Fixtures\" [selected]", Screen);
             Assert.Contains("\"ListTitle\":\"Fixtures\",\"Position\":3", AsOwen(HttpMethod.Get, "api/user-task-boards/501"));
@@ -87,7 +90,9 @@ namespace CaldaTia.Tests.Jobs
             Assert.Contains("Activity: EditTaskListActivity", Screen);
             Assert.Contains("#edit_list_title \"To do\"", Screen);
 
-            Do("tap edit_list_title", "type dialog_input Next up", "dialog OK", "tap edit_list_position", "dialog 2");
+            Do("tap edit_list_title");
+            Assert.Contains("#dialog_input \"\"", Screen);
+            Do("type dialog_input Next up", "dialog OK", "tap edit_list_position", "dialog 2");
             Assert.Contains("#edit_list_title \"Next up\"", Screen);
             Assert.Contains("#edit_list_position \"2\"", Screen);
 
@@ -109,6 +114,12 @@ namespace CaldaTia.Tests.Jobs
             Assert.Contains("tab \"Done\" [selected]", Screen);
             Assert.Contains("\"Order new clocks\"", Screen);
             Assert.True(_server.Received("DELETE /api/user-task-lists/601"));
+
+            // The last list, deleted from its Edit list screen: the board selects the one before it.
+            Do("tap task_board_more", "dialog Add list", "type dialog_input Spare", "dialog OK",
+               "tap task_board_more", "dialog Edit list", "tap edit_list_delete", "dialog Yes",
+               "tap task_board_more", "dialog Edit list");
+            Assert.Contains("#edit_list_title \"Done\"", Screen);
         }
 
         [Fact]
@@ -131,8 +142,11 @@ namespace CaldaTia.Tests.Jobs
             Assert.Contains("#task_description \"For the spring tournament.\"", Screen);
             Assert.Contains("#task_list \"To do\"", Screen);
 
-            Do("tap task_title", "type dialog_input Book the sports hall", "dialog OK",
-               "tap task_description", "type dialog_input Ask at reception.", "dialog OK");
+            Do("tap task_title");
+            Assert.Contains("#dialog_input \"\"", Screen);
+            Do("type dialog_input Book the sports hall", "dialog OK", "tap task_description");
+            Assert.Contains("#dialog_input \"\"", Screen);
+            Do("type dialog_input Ask at reception.", "dialog OK");
             Assert.Contains("#task_title \"Book the sports hall\"", Screen);
             Assert.Contains("#task_description \"Ask at reception.\"", Screen);
 
@@ -188,7 +202,7 @@ namespace CaldaTia.Tests.Jobs
         public void TaskMembers_AddsFromSuggestionsAndRemoves()
         {
             OpenTask("Book the hall");
-            Do("tap task_add_members", "type task_members_search Nia", "enter task_members_search");
+            Do("tap task_add_members", "type task_members_search Nia");
             Assert.Contains("#MemberNameTextView \"Nia Lloyd\"", Screen);
             Assert.DoesNotContain("Owen Pryce", Screen);
 
@@ -239,6 +253,13 @@ namespace CaldaTia.Tests.Jobs
 
             AsOwen(HttpMethod.Put, "api/user-task-lists/601/tasks", "{\"Title\":\"Set up the boards\"}");
             WaitFor("\"Set up the boards\"");
+
+            // Each board left stops its connection: after leaving twice only the shown board's is open.
+            Do("back", "tap \"Task boards\"", "back", "tap \"Task boards\"");
+            int Hub(string verb) => _server.Log.Count(line => line.StartsWith(verb) && line.Contains("%22TaskBoardMobileHub%22"));
+            for (var i = 0; i < 50 && (Hub("POST /signalr/abort") < 2 || Hub("GET /signalr/negotiate") < 3); i++) Thread.Sleep(100);
+            Assert.Equal(3, Hub("GET /signalr/negotiate"));
+            Assert.Equal(2, Hub("POST /signalr/abort"));
         }
     }
 }

@@ -128,7 +128,7 @@ namespace CaldaTia.Core.ViewModels
         private async Task EditTitle()
         {
             // The field starts empty; UpdateTitle receives whatever the user entered.
-            await LangDialogService.ShowDialogWithOneEditField(UpdateTitle, AppResources.EditName, string.Empty, AppResources.EditName);
+            await LangDialogService.ShowDialogWithOneEditField(UpdateTitle, AppResources.EditName, string.Empty, string.Empty);
         }
 
         private async void UpdateTitle(string title)

@@ -203,6 +203,8 @@ namespace CaldaTia.Core.ViewModels
             }
 
             UserBoard = userBoard;
+            // A list deleted meanwhile (from its Edit list screen) may have held the selected tab.
+            SelectedTabPosition = Math.Clamp(SelectedTabPosition, 0, Math.Max((UserBoard?.Lists?.Count() ?? 0) - 1, 0));
 
             SetupTopRightMenu();
 
@@ -264,7 +266,7 @@ namespace CaldaTia.Core.ViewModels
              (task) => AddTaskListCommand.ExecuteCommand(task),
              AppResources.Title,
              string.Empty,
-             AppResources.Title,
+             string.Empty,
              false);
         }
 

@@ -89,7 +89,7 @@ public class UserTaskEditMenuViewModel : UserTaskEditViewModelBase
 	private void EditTaskTitle()
 	{
 		LangDialogService.ShowDialogWithOneEditField(UpdateTitle, AppResources.EditName,
-			string.Empty, AppResources.EditName, false);
+			string.Empty, string.Empty, false);
 	}
 
 	/// <summary>
@@ -121,7 +121,7 @@ public class UserTaskEditMenuViewModel : UserTaskEditViewModelBase
 	private void EditTaskDescription()
 	{
 		LangDialogService.ShowDialogWithOneEditField(UpdateDescription, AppResources.EditDescription,
-			string.Empty, AppResources.EditDescription, false);
+			string.Empty, string.Empty, false);
 	}
 
 	private async void UpdateDescription(string description)

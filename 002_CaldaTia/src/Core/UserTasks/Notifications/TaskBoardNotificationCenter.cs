@@ -102,6 +102,12 @@ namespace CaldaTia.Core.UserTasks.Notifications
                     _taskBaordChangedObservers.Remove(board.Key);
                 }
             }
+
+            // With no board observed the connection ends; the next observer connects anew.
+            if (_taskBaordChangedObservers.Count == 0)
+            {
+                _taskBoardNotificationClient.Disconnect();
+            }
         }
     }
 }

@@ -160,7 +160,7 @@ namespace Android.Host
 
         /// <summary>
         /// Pumps until the app is idle: nothing due, no delayed post due within IdleHorizon, no pending
-        /// operation (async-void methods, BeginOperation) but those awaiting an open picker, and nothing
+        /// operation (async-void methods, BeginOperation) but those awaiting an open picker or dialog, and nothing
         /// posted for QuietPeriod.
         /// Returns false if timeout passed first.
         /// </summary>
@@ -178,8 +178,8 @@ namespace Android.Host
                     var next = _queue.Count > 0 ? _queue[0].Due : DateTime.MaxValue;
                     if (next <= now) continue;
                     bool waitingForDelayed = next <= now + IdleHorizon;
-                    // Work awaiting an open picker waits for the person, not for the app.
-                    bool working = PendingOperations > 0 && Pickers.Open == null;
+                    // Work awaiting an open picker or dialog waits for the person, not for the app.
+                    bool working = PendingOperations > 0 && Pickers.Open == null && ActivityHost.TopDialog == null;
                     if (waitingForDelayed || working)
                     {
                         var until = next < end ? next : end;
@@ -192,7 +192,7 @@ namespace Android.Host
                     long seqBefore = _seq;
                     var quiet = now + QuietPeriod < end ? QuietPeriod : end - now;
                     Monitor.Wait(_gate, quiet);
-                    if (_seq == seqBefore && (PendingOperations == 0 || Pickers.Open != null)) return true;
+                    if (_seq == seqBefore && (PendingOperations == 0 || Pickers.Open != null || ActivityHost.TopDialog != null)) return true;
                 }
             }
         }
