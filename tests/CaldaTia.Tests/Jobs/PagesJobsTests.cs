@@ -103,9 +103,11 @@ namespace CaldaTia.Tests.Jobs
             Assert.Contains("#PageName \"Chess and Go\"", Screen);
 
             Do("tap More", "dialog Delete page", "dialog Yes");
-            Assert.Contains("Activity: PagesActivity", Screen);
-            Assert.DoesNotContain("My pages", Screen);
+            Assert.Contains("tab \"My pages\" [selected]", Screen);
+            Assert.DoesNotContain("Chess and Go", Screen);
             Assert.True(_server.Received("POST /api/pages/23/archive -> 200"));
+            Do("back");
+            Assert.Contains("Activity: PagesActivity", Screen);
         }
 
         [Fact]

@@ -241,8 +241,9 @@ public class PageDetailViewModel : FeedViewModelBase
 
         if (response)
         {
-            // The user leaves for the pages list only when the archive call reports success.
-            NavigationService.NavigateTo(AppPage.Pages, new PagesNavigationParameter());
+            // The user leaves the deleted page for their own pages only when the archive call reports success.
+            NavigationService.FinishCurrentAppPage();
+            NavigationService.NavigateTo(AppPage.Pages, new PagesNavigationParameter { SelectedTab = Home.PagesTab.Yours, UserOwnsPages = true });
         }
     }
 
