@@ -32,6 +32,7 @@ namespace CaldaTia.Tests.Jobs
             OpenGroups();
             Assert.Contains("Chess Club", Screen);
             Assert.DoesNotContain("Running Club", Screen);
+            Assert.DoesNotContain("No groups found", Screen);
 
             Do("menu Pending");
             Assert.Contains("Photography Society", Screen);

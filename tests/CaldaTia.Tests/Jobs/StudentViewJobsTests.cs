@@ -172,6 +172,7 @@ namespace CaldaTia.Tests.Jobs
 
             Do("tap \"Course details\"");
             Assert.Contains("#Requirements \"Five GCSEs at grade 4\"", Screen);
+            Assert.Contains("#TotalFee \"£1,350.00\"", Screen);
             Assert.Contains("\"Materials\"", Screen);
             Do("tap CourseDetailButtonLink");
             Assert.Contains("/edge/links/course-page?course=ENG3", Screen);

@@ -53,6 +53,9 @@ namespace CaldaTia.Tests.Jobs
             var intent = ActivityHost.ExternalIntents.Last();
             Assert.Equal("android.intent.action.VIEW https://example.org/student-services", $"{intent.Action} {intent.Data}");
             Assert.True(_server.Received($"GET {Api}/links"));
+
+            Do("back", "tap SupportPortalLinksList 1");
+            Assert.Contains("/content/westmoor-wellbeing.html \"Westmoor Institute wellbeing guide", Screen);
         }
 
         [Fact]
@@ -101,6 +104,13 @@ namespace CaldaTia.Tests.Jobs
             Assert.Contains("#ThankyouFeedbackTextView \"Thank you for your feedback.\"", screen);
             Assert.DoesNotContain("#FeedbackButtonLayout", screen);
             Assert.True(_server.Received($"POST {Api}/faq/f1000000-0000-0000-0000-000000000001/rating -> 200"));
+
+            // An FAQ that takes no comments is rated without the comment box.
+            Do("back", "back", "tap list 1", "tap list 0", "tap LikeButton");
+            Assert.DoesNotContain("#CommentEditText", Screen);
+            Do("tap submitFeedback");
+            Assert.Contains("#ThankyouFeedbackTextView \"Thank you for your feedback.\"", Screen);
+            Assert.True(_server.Received($"POST {Api}/faq/f1000000-0000-0000-0000-000000000003/rating -> 200"));
         }
 
         [Fact]
@@ -146,6 +156,7 @@ namespace CaldaTia.Tests.Jobs
             Do("tap SupportEnquiriesButton");
             var screen = Screen;
             Assert.Contains("#EnquiryNumberTextView \"ENQ-1001\"", screen);
+            Assert.Contains("#LastUpdatedTextView \"02/10/2024 10:00\"", screen);
             Assert.Contains("#StatusTextView \"Closed\"", screen);
             Assert.Contains("#FloatingButton \"Submit an enquiry\"", screen);
         }

@@ -133,6 +133,9 @@ namespace CaldaTia.Droid.Activities.Support
             this.BindCommand(ViewModel, v => v.NavigateToLogEnquiryCommand, v => v.SubmitAnEnquiryButton);
             this.OneWayBind(ViewModel, v => v.AllowRating, v => v.FeedbackButtonLayout.Visibility, v => v.ToVisibility());
             this.OneWayBind(ViewModel, v => v.FeedBackVisible, v => v.FeedBackResponseLayout.Visibility, v => v.ToVisibility());
+            // Submit shows once Like or Dislike is pressed, with or without the comment box, until the rating is sent.
+            this.WhenAnyValue(x => x.ViewModel.UserRating, x => x.ViewModel.AllowRating, (rating, allowed) => rating.HasValue && allowed)
+                .Subscribe(shown => SubmitFeedback.Visibility = shown.ToVisibility());
             this.OneWayBind(ViewModel, v => v.ThankyouTextVisible, v => v.ThankyouFeedbackTextView.Visibility, v => v.ToVisibility());
         
             // Two-way binding, so text typed in the comment box flows back into FeedbackComment

@@ -1,4 +1,4 @@
-// Stand-in for Java.Util.Locale (Mono.Android): a language tag; Default is the process's current culture.
+// Stand-in for Java.Util.Locale (Mono.Android): a language tag; Default is the phone's locale (en-GB until set), which the process's current culture follows.
 using System.Globalization;
 
 namespace Java.Util
@@ -19,10 +19,10 @@ namespace Java.Util
         public string Country { get; }
         public string DisplayName => TryCulture()?.DisplayName ?? ToLanguageTag();
 
-        /// <summary>The default locale; setting it also sets the current .NET culture (as Java formatting follows it).</summary>
+        /// <summary>The default locale: the phone's, English (United Kingdom), until set; setting it (or its first use) also sets the current .NET culture, the locale's full one (as Java formatting follows it).</summary>
         public static Locale Default
         {
-            get => _default ??= new Locale(CultureInfo.CurrentCulture.TwoLetterISOLanguageName, "");
+            get => _default ?? (Default = new Locale("en", "GB"));
             set
             {
                 _default = value;
