@@ -143,7 +143,6 @@ namespace CaldaTia.Device
             var before = Settle(null);
             var prefix = before.StartsWith("error", StringComparison.Ordinal) ? before + "\n" : "";
 
-            var typed = DateTime.UtcNow;
             string error;
             try
             {
@@ -169,12 +168,12 @@ namespace CaldaTia.Device
                 error = "the app crashed: " + Describe(e);
             }
             var result = Settle(error);
-            // A search box searches once the typing pauses (the app throttles its text, off the main loop):
-            // after typing, a person pauses that long, then the app settles again.
+            // A search box searches once the typing pauses (the app throttles its text on a timer, off the
+            // main loop): wait for the timer the typing started to fire (else a person's pause), then settle again.
             if (verb == "type" && error == null)
             {
-                var pause = typed + TypingPause - DateTime.UtcNow;
-                if (pause > TimeSpan.Zero) Thread.Sleep(pause);
+                var end = _typingTimers > 0 ? _typed + MainLoop.Current.IdleHorizon : _typed + TypingPause;
+                while (DateTime.UtcNow < end && (_typingTimers <= 0 || Timer.ActiveCount >= _typingTimers)) Thread.Sleep(20);
                 result = Settle(null);
             }
             return prefix + (verb == "screen" ? Screen() + result : result);
@@ -219,7 +218,7 @@ namespace CaldaTia.Device
             return ViewFinder.TapNearestClickable(v) ? null : $"nothing handles a tap on {name}";
         }
 
-        private static string TypeInto(string[] args, string rest)
+        private string TypeInto(string[] args, string rest)
         {
             if (args.Length == 0) return "usage: type ID TEXT";
             var id = args[0];
@@ -229,8 +228,16 @@ namespace CaldaTia.Device
             if (v is not TextView field) return $"#{id} is a {v.GetType().Name}, not a text field";
             if (!field.IsShown) return $"#{id} is not shown";
             if (!field.Enabled) return $"#{id} is disabled";
-            return field.TypeText(text) ? null : $"#{id} took no text";
+            var timers = Timer.ActiveCount;
+            _typed = DateTime.UtcNow;
+            if (!field.TypeText(text)) return $"#{id} took no text";
+            _typingTimers = Timer.ActiveCount > timers ? Timer.ActiveCount : 0;
+            return null;
         }
+
+        /// <summary>When the last text was typed, and the timer count once the typing started a timer (0: it started none).</summary>
+        private DateTime _typed;
+        private long _typingTimers;
 
         /// <summary>The keyboard's action key (search, done) in a field.</summary>
         private static string Enter(string id)
@@ -362,8 +369,8 @@ namespace CaldaTia.Device
             return idle ? "ok" : $"ok (still busy after {Timeout.TotalSeconds:0}s)";
         }
 
-        /// <summary>The pause after typing, longer than the app's search throttles (250 and 300 ms).</summary>
-        public TimeSpan TypingPause { get; set; } = TimeSpan.FromMilliseconds(400);
+        /// <summary>The pause after typing that started no timer of its own, longer than the app's search throttles (250 and 300 ms).</summary>
+        public TimeSpan TypingPause { get; set; } = TimeSpan.FromMilliseconds(500);
 
         /// <summary>How long a command waits for work on other threads (after the main loop went quiet) to come back to it.</summary>
         public TimeSpan BackgroundWait { get; set; } = TimeSpan.FromSeconds(5);
