@@ -5,7 +5,7 @@
 //   tap ID                  taps the view with that id name (or, if no id matches, the view showing that text)
 //   tap ID INDEX            taps the INDEX-th (from 0) of the views shown with that id, where they are no list
 //   tap LISTID INDEX [ID]   taps row INDEX (from 0) of a list, or the view ID inside that row
-//   type ID TEXT            types TEXT into the field (the rest of the line; "" for empty)
+//   type ID TEXT            types TEXT into the field (the rest of the line; "" for empty), then pauses as a person does
 //   refresh ID              pulls to refresh (ID: the SwipeRefreshLayout or a view in it)
 //   back                    the back key (leaves another app the app opened, else closes the top dialog first)
 //   menu TITLE              picks an entry: options menu, drawer (opened first if closed), bottom or tab bar
@@ -168,6 +168,14 @@ namespace CaldaTia.Device
                 error = "the app crashed: " + Describe(e);
             }
             var result = Settle(error);
+            // A search box searches once the typing pauses (the app throttles its text on a timer, off the
+            // main loop): wait for the timer the typing started to fire (else a person's pause), then settle again.
+            if (verb == "type" && error == null)
+            {
+                var end = _typingTimers > 0 ? _typed + MainLoop.Current.IdleHorizon : _typed + TypingPause;
+                while (DateTime.UtcNow < end && (_typingTimers <= 0 || Timer.ActiveCount >= _typingTimers)) Thread.Sleep(20);
+                result = Settle(null);
+            }
             return prefix + (verb == "screen" ? Screen() + result : result);
         }
 
@@ -210,7 +218,7 @@ namespace CaldaTia.Device
             return ViewFinder.TapNearestClickable(v) ? null : $"nothing handles a tap on {name}";
         }
 
-        private static string TypeInto(string[] args, string rest)
+        private string TypeInto(string[] args, string rest)
         {
             if (args.Length == 0) return "usage: type ID TEXT";
             var id = args[0];
@@ -220,8 +228,16 @@ namespace CaldaTia.Device
             if (v is not TextView field) return $"#{id} is a {v.GetType().Name}, not a text field";
             if (!field.IsShown) return $"#{id} is not shown";
             if (!field.Enabled) return $"#{id} is disabled";
-            return field.TypeText(text) ? null : $"#{id} took no text";
+            var timers = Timer.ActiveCount;
+            _typed = DateTime.UtcNow;
+            if (!field.TypeText(text)) return $"#{id} took no text";
+            _typingTimers = Timer.ActiveCount > timers ? Timer.ActiveCount : 0;
+            return null;
         }
+
+        /// <summary>When the last text was typed, and the timer count once the typing started a timer (0: it started none).</summary>
+        private DateTime _typed;
+        private long _typingTimers;
 
         /// <summary>The keyboard's action key (search, done) in a field.</summary>
         private static string Enter(string id)
@@ -352,6 +368,9 @@ namespace CaldaTia.Device
             if (crashes.Count > 0) return "error: the app crashed: " + string.Join(" | ", crashes);
             return idle ? "ok" : $"ok (still busy after {Timeout.TotalSeconds:0}s)";
         }
+
+        /// <summary>The pause after typing that started no timer of its own, longer than the app's search throttles (250 and 300 ms).</summary>
+        public TimeSpan TypingPause { get; set; } = TimeSpan.FromMilliseconds(500);
 
         /// <summary>How long a command waits for work on other threads (after the main loop went quiet) to come back to it.</summary>
         public TimeSpan BackgroundWait { get; set; } = TimeSpan.FromSeconds(5);

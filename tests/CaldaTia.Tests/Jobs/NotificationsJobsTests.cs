@@ -121,6 +121,10 @@ namespace CaldaTia.Tests.Jobs
             Do("push GroupPost 601 5002");
             Assert.Contains("#post_text \"Anyone up for chess after lunch?\"", Screen);
             Assert.True(_server.Received("GET /api/groups/posts/601 -> 200"));
+            // A connection request opens the requests waiting for the user.
+            Do("push Connection 0 5007");
+            Assert.Contains("tab \"Pending\" [selected]", Screen);
+            Assert.Contains("\"Jack Reed\"", Screen);
         }
     }
 }
