@@ -5,6 +5,7 @@
 using StudentEngage.Models.Dtos.Benefits;
 using StudentEngage.Models.Dtos.Events;
 using StudentEngage.Models.Dtos.ToDoItems;
+using static CaldaTia.Server.Routes.HomeRoutes;
 
 namespace CaldaTia.Server.Routes;
 
@@ -73,8 +74,4 @@ public static class EventRoutes
             return Json.Ok(new { });
         });
     }
-
-    /// <summary>Page pageNumber (from 0) of pageSize items; all of them without a size.</summary>
-    private static IEnumerable<T> Page<T>(IEnumerable<T> items, int? pageNumber, int? pageSize) =>
-        pageSize is > 0 ? items.Skip((pageNumber ?? 0) * pageSize.Value).Take(pageSize.Value) : items;
 }

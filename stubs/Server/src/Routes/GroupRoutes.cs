@@ -7,6 +7,7 @@ using StudentEngage.Models;
 using StudentEngage.Models.Dtos.Groups;
 using StudentEngage.Models.Dtos.Posts;
 using StudentEngage.Models.Dtos.Profile;
+using static CaldaTia.Server.Routes.HomeRoutes;
 
 namespace CaldaTia.Server.Routes;
 
@@ -164,9 +165,6 @@ public static class GroupRoutes
             Json.Ok(Sorted(group.Images, sortBy, sortOrder).Skip(skip ?? 0).Take(take ?? int.MaxValue).ToList())));
     }
 
-    private static IResult WithUser(HttpContext context, Store store, Auth auth, Func<User, IResult> handler) =>
-        HomeRoutes.WithUser(context, store, auth, handler);
-
     /// <summary>Runs the handler with the user and the group: 404 for no such group, 403 when it needs an admin and the user is none.</summary>
     private static IResult WithGroup(HttpContext context, Store store, Auth auth, int id, bool adminOnly, Func<User, Group, IResult> handler) =>
         WithUser(context, store, auth, user =>
@@ -212,12 +210,6 @@ public static class GroupRoutes
     {
         Func<PostedFileDTO, object> key = sortBy switch { "FileName" => f => f.FileName, "Author" => f => f.PostedBy, _ => f => f.PostedOn };
         return string.Equals(sortOrder, "Asc", StringComparison.OrdinalIgnoreCase) ? files.OrderBy(key) : files.OrderByDescending(key);
-    }
-
-    private static List<T> Page<T>(IEnumerable<T> items, int? pageNumber, int? pageSize)
-    {
-        var size = pageSize is > 0 ? pageSize.Value : int.MaxValue;
-        return items.Skip((int)Math.Min((long)(pageNumber ?? 0) * size, int.MaxValue)).Take(size).ToList();
     }
 
     /// <summary>A value the app sends as a JSON literal ("\"name\"", "42"), as plain text.</summary>

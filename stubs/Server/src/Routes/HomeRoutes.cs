@@ -100,9 +100,7 @@ public static class HomeRoutes
 
         app.MapGet("/api/GetMessageThreads", (HttpContext context, int? pageNumber, int? pageSize) => WithUser(context, store, auth, user =>
         {
-            var rows = pageSize is > 0 ? pageSize.Value : int.MaxValue;
-            return Json.Ok(user.MessageThreads.OrderByDescending(t => t.LatestMessageSentUtc)
-                .Skip((int)Math.Min((long)(pageNumber ?? 0) * rows, int.MaxValue)).Take(rows).ToList());
+            return Json.Ok(Page(user.MessageThreads.OrderByDescending(t => t.LatestMessageSentUtc), pageNumber, pageSize));
         }));
     }
 
@@ -112,6 +110,13 @@ public static class HomeRoutes
         var user = auth.CurrentUser(context);
         if (user == null) return Auth.Unauthorized();
         lock (store.Lock) return handler(user);
+    }
+
+    /// <summary>Page pageNumber (from 0) of pageSize items; every item without a pageSize.</summary>
+    public static List<T> Page<T>(IEnumerable<T> items, int? pageNumber, int? pageSize)
+    {
+        var size = pageSize is > 0 ? pageSize.Value : int.MaxValue;
+        return items.Skip((int)Math.Min((long)(pageNumber ?? 0) * size, int.MaxValue)).Take(size).ToList();
     }
 
     private static T Paged<T>(T dto, int totalRows, int rows, int pageNumber, int pageRows) where T : StudentEngage.Models.Base_Classes.PagedResponseDTO

@@ -4,6 +4,7 @@
 using System.Net;
 using StudentEngage.Models.Dtos.Pages.Posts;
 using StudentEngage.Models.Dtos.Profile;
+using static CaldaTia.Server.Routes.HomeRoutes;
 
 namespace CaldaTia.Server.Routes;
 
@@ -14,7 +15,6 @@ public static class PagePostRoutes
 
     public static void Map(WebApplication app, Store store, Auth auth)
     {
-        IResult WithUser(HttpContext context, Func<User, IResult> handler) => HomeRoutes.WithUser(context, store, auth, handler);
 
         UserPagePostCommentDTO Comment(Page page, UserPagePostCommentDTO c, User user)
         {
@@ -39,7 +39,7 @@ public static class PagePostRoutes
             };
         }
 
-        app.MapGet("/api/page-posts/{id:int}", (HttpContext context, int id) => WithUser(context, user =>
+        app.MapGet("/api/page-posts/{id:int}", (HttpContext context, int id) => WithUser(context, store, auth, user =>
         {
             if (store.PagePost(id) is not ({ } page, { } post)) return Json.Error(404, "No such post.");
             var likes = page.PostLikes.GetValueOrDefault(id) ?? new List<int>();
@@ -58,7 +58,7 @@ public static class PagePostRoutes
             });
         }));
 
-        app.MapGet("/api/page-posts/{id:int}/comments", (HttpContext context, int id, int? startFromCommentId, int numberOfCommentsToFetch) => WithUser(context, user =>
+        app.MapGet("/api/page-posts/{id:int}/comments", (HttpContext context, int id, int? startFromCommentId, int numberOfCommentsToFetch) => WithUser(context, store, auth, user =>
             store.PagePost(id) is ({ } page, not null)
                 ? Json.Ok(Comments(page, id, startFromCommentId, numberOfCommentsToFetch > 0 ? numberOfCommentsToFetch : 10, user))
                 : Json.Error(404, "No such post.")));
@@ -66,7 +66,7 @@ public static class PagePostRoutes
         app.MapPost("/api/page-posts/{id:int}/comments", async (HttpContext context, int id) =>
         {
             var dto = await Json.ReadBody<NewUserPagePostCommentDTO>(context.Request);
-            return WithUser(context, user =>
+            return WithUser(context, store, auth, user =>
             {
                 if (store.PagePost(id) is not ({ } page, { } post)) return Json.Error(404, "No such post.");
                 if (string.IsNullOrWhiteSpace(dto?.BodyText) && dto?.Images?.Any() != true) return Json.Error(400, "A comment needs text or an image.");
@@ -94,17 +94,17 @@ public static class PagePostRoutes
 
         foreach (var like in new[] { true, false })
         {
-            app.MapPost($"/api/page-posts/{{id:int}}/{(like ? "like" : "unlike")}", (HttpContext context, int id) => WithUser(context, user =>
+            app.MapPost($"/api/page-posts/{{id:int}}/{(like ? "like" : "unlike")}", (HttpContext context, int id) => WithUser(context, store, auth, user =>
                 store.PagePost(id) is ({ } page, { } post)
                     ? SetLike(page.PostLikes, id, user, like)
                     : Json.Error(404, "No such post.")));
-            app.MapPost($"/api/page-posts/comments/{{id:int}}/{(like ? "like" : "unlike")}", (HttpContext context, int id) => WithUser(context, user =>
+            app.MapPost($"/api/page-posts/comments/{{id:int}}/{(like ? "like" : "unlike")}", (HttpContext context, int id) => WithUser(context, store, auth, user =>
                 store.PageComment(id) is ({ } page, not null)
                     ? SetLike(page.CommentLikes, id, user, like)
                     : Json.Error(404, "No such comment.")));
         }
 
-        app.MapPost("/api/page-posts/{id:int}/archive", (HttpContext context, int id) => WithUser(context, user =>
+        app.MapPost("/api/page-posts/{id:int}/archive", (HttpContext context, int id) => WithUser(context, store, auth, user =>
         {
             if (store.PagePost(id) is not ({ } page, { } post)) return Json.Error(404, "No such post.");
             if (!page.Admins.Contains(user.ProfileId)) return Json.Error(403, "Only the page's admins can remove its posts.");
@@ -113,7 +113,7 @@ public static class PagePostRoutes
         }));
 
         // The page's admins remove any comment; others only their own.
-        app.MapPost("/api/page-posts/comments/{id:int}/archive", (HttpContext context, int id) => WithUser(context, user =>
+        app.MapPost("/api/page-posts/comments/{id:int}/archive", (HttpContext context, int id) => WithUser(context, store, auth, user =>
         {
             if (store.PageComment(id) is not ({ } page, { } comment)) return Json.Error(404, "No such comment.");
             if (!page.Admins.Contains(user.ProfileId) && comment.Profile?.Id != user.ProfileId) return Json.Error(403, "Only the page's admins or its writer can remove a comment.");

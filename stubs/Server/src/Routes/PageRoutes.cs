@@ -11,6 +11,7 @@ using StudentEngage.Models.Dtos.Pages.PageTimelines;
 using StudentEngage.Models.Dtos.Pages.Posts;
 using StudentEngage.Models.Dtos.UserSelection;
 using StudentEngage.Models.Property_Classes;
+using static CaldaTia.Server.Routes.HomeRoutes;
 
 namespace CaldaTia.Server.Routes;
 
@@ -18,7 +19,6 @@ public static class PageRoutes
 {
     public static void Map(WebApplication app, Store store, Auth auth)
     {
-        IResult WithUser(HttpContext context, Func<User, IResult> handler) => HomeRoutes.WithUser(context, store, auth, handler);
 
         // The live pages, of the category the app asks for where it names one.
         IEnumerable<Page> Live(PageCategory? category = null) => store.Data.Pages.Where(p => !p.Archived && (category == null || p.Category == category));
@@ -42,17 +42,17 @@ public static class PageRoutes
             return post;
         }
 
-        app.MapGet("/api/pages/owned", (HttpContext context, int? skip, int? take, PageCategory? category) => WithUser(context, user =>
+        app.MapGet("/api/pages/owned", (HttpContext context, int? skip, int? take, PageCategory? category) => WithUser(context, store, auth, user =>
             Collection(Live(category).Where(p => p.Admins.Contains(user.ProfileId)), skip, take)));
 
-        app.MapGet("/api/pages/liked", (HttpContext context, int? skip, int? take, PageCategory? category) => WithUser(context, user =>
+        app.MapGet("/api/pages/liked", (HttpContext context, int? skip, int? take, PageCategory? category) => WithUser(context, store, auth, user =>
             Collection(Live(category).Where(p => p.Followers.Contains(user.ProfileId)), skip, take)));
 
-        app.MapGet("/api/pages/suggested", (HttpContext context, int? skip, int? take, PageCategory? category) => WithUser(context, user =>
+        app.MapGet("/api/pages/suggested", (HttpContext context, int? skip, int? take, PageCategory? category) => WithUser(context, store, auth, user =>
             Collection(Live(category).Where(p => !p.Admins.Contains(user.ProfileId) && !p.Followers.Contains(user.ProfileId)), skip, take)));
 
         // The pages whose names hold the term, split as the lists are.
-        app.MapGet("/api/pages/search", (HttpContext context, string searchTerm, PageCategory? category) => WithUser(context, user =>
+        app.MapGet("/api/pages/search", (HttpContext context, string searchTerm, PageCategory? category) => WithUser(context, store, auth, user =>
         {
             var found = Live(category).Where(p => p.PageName.Contains(searchTerm ?? "", StringComparison.OrdinalIgnoreCase)).OrderBy(p => p.PageName).ToList();
             return Json.Ok(new PageSearchResultDTO
@@ -64,7 +64,7 @@ public static class PageRoutes
         }));
 
         // The page and a page of its posts (pages count from 0).
-        app.MapGet("/MobileApiV2/PageInfo", (HttpContext context, int pageId, int? pageNumber, int? numberOfRows) => WithUser(context, user =>
+        app.MapGet("/MobileApiV2/PageInfo", (HttpContext context, int pageId, int? pageNumber, int? numberOfRows) => WithUser(context, store, auth, user =>
         {
             if (store.Page(pageId) is not { } p) return Json.Error(404, "No such page.");
             var rows = numberOfRows is > 0 ? numberOfRows.Value : 20;
@@ -77,21 +77,21 @@ public static class PageRoutes
             });
         }));
 
-        app.MapPost("/api/pages/{id:int}/like", (HttpContext context, int id) => WithUser(context, user =>
+        app.MapPost("/api/pages/{id:int}/like", (HttpContext context, int id) => WithUser(context, store, auth, user =>
         {
             if (store.Page(id) is not { } p) return Json.Error(404, "No such page.");
             if (!p.Followers.Contains(user.ProfileId)) p.Followers.Add(user.ProfileId);
             return Results.Text("OK");
         }));
 
-        app.MapPost("/api/pages/{id:int}/unlike", (HttpContext context, int id) => WithUser(context, user =>
+        app.MapPost("/api/pages/{id:int}/unlike", (HttpContext context, int id) => WithUser(context, store, auth, user =>
         {
             if (store.Page(id) is not { } p) return Json.Error(404, "No such page.");
             p.Followers.Remove(user.ProfileId);
             return Results.Text("OK");
         }));
 
-        app.MapGet("/api/pages/{pageId:int}/likes", (HttpContext context, int pageId, int? skip, int? take) => WithUser(context, user =>
+        app.MapGet("/api/pages/{pageId:int}/likes", (HttpContext context, int pageId, int? skip, int? take) => WithUser(context, store, auth, user =>
         {
             if (store.Page(pageId) is not { } p) return Json.Error(404, "No such page.");
             var all = p.Followers.Select(store.Summary).OrderBy(s => s.DisplayName).ToList();
@@ -102,7 +102,7 @@ public static class PageRoutes
         app.MapPost("/api/pages", async (HttpContext context) =>
         {
             var dto = await Json.ReadBody<CreatePageDTO>(context.Request);
-            return WithUser(context, user =>
+            return WithUser(context, store, auth, user =>
             {
                 if (string.IsNullOrWhiteSpace(dto?.PageName)) return Json.Error(400, "A page needs a name.");
                 var page = new Page
@@ -120,7 +120,7 @@ public static class PageRoutes
         app.MapPost("/api/pages/edit", async (HttpContext context) =>
         {
             var dto = await Json.ReadBody<EditPageDTO>(context.Request);
-            return WithUser(context, user =>
+            return WithUser(context, store, auth, user =>
             {
                 if (dto == null || store.Page(dto.PageId) is not { } p) return Json.Error(404, "No such page.");
                 if (!p.Admins.Contains(user.ProfileId)) return Json.Error(403, "Only the page's admins can change it.");
@@ -133,7 +133,7 @@ public static class PageRoutes
             });
         });
 
-        app.MapPost("/api/pages/{id:int}/archive", (HttpContext context, int id) => WithUser(context, user =>
+        app.MapPost("/api/pages/{id:int}/archive", (HttpContext context, int id) => WithUser(context, store, auth, user =>
         {
             if (store.Page(id) is not { } p) return Json.Error(404, "No such page.");
             if (!p.Admins.Contains(user.ProfileId)) return Json.Error(403, "Only the page's admins can delete it.");
@@ -141,16 +141,16 @@ public static class PageRoutes
             return Results.Text("OK");
         }));
 
-        app.MapGet("/MobileAPI/Action/Pages/PageSettings/", (HttpContext context, int id) => WithUser(context, user =>
+        app.MapGet("/MobileAPI/Action/Pages/PageSettings/", (HttpContext context, int id) => WithUser(context, store, auth, user =>
             store.Page(id) is { } p
                 ? Json.Ok(new PageSettingsDTO { PageId = p.PageId, PageName = p.PageName, ImageUrl = p.ImageUrl, PageIsReadOnly = p.ReadOnly })
                 : Json.Error(404, "No such page.")));
 
-        app.MapGet("/api/pages/{id:int}/admins", (HttpContext context, int id) => WithUser(context, user =>
+        app.MapGet("/api/pages/{id:int}/admins", (HttpContext context, int id) => WithUser(context, store, auth, user =>
             store.Page(id) is { } p ? Json.Ok(p.Admins.Select(store.Summary).ToList()) : Json.Error(404, "No such page.")));
 
         // A conversation between the user and the page's admins, titled by the page: the one they have, or a new one.
-        app.MapGet("/api/pages/{pageId:int}/admins-thread", (HttpContext context, int pageId) => WithUser(context, user =>
+        app.MapGet("/api/pages/{pageId:int}/admins-thread", (HttpContext context, int pageId) => WithUser(context, store, auth, user =>
         {
             if (store.Page(pageId) is not { } p) return Json.Error(404, "No such page.");
             var thread = store.Data.MessageThreads.FirstOrDefault(t => t.Title == p.PageName && t.ParticipantIds.Contains(user.ProfileId) && !t.DeletedBy.Contains(user.ProfileId));
@@ -170,7 +170,7 @@ public static class PageRoutes
         app.MapPost("/api/pages/{id:int}/posts", async (HttpContext context, int id) =>
         {
             var dto = await Json.ReadBody<NewUserPagePostDTO>(context.Request);
-            return WithUser(context, user =>
+            return WithUser(context, store, auth, user =>
             {
                 if (store.Page(id) is not { } p) return Json.Error(404, "No such page.");
                 if (!p.Admins.Contains(user.ProfileId)) return Json.Error(403, "Only the page's admins can publish on it.");
@@ -188,7 +188,7 @@ public static class PageRoutes
         });
 
         // Everyone at the user's institution but the user, by name.
-        app.MapGet("/api/profiles/suggestions", (HttpContext context, string searchTerm, int? skip, int? take) => WithUser(context, user =>
+        app.MapGet("/api/profiles/suggestions", (HttpContext context, string searchTerm, int? skip, int? take) => WithUser(context, store, auth, user =>
         {
             var all = store.Colleagues(user, searchTerm).ToList();
             var users = all.Skip(skip ?? 0).Take(take is > 0 ? take.Value : int.MaxValue).ToList();

@@ -53,8 +53,7 @@ public static class PostRoutes
                 HomeRoutes.WithUser(context, store, auth, user =>
                 {
                     if (store.Post(postId) == null) return Json.Error(404, "No such post.");
-                    var rows = pageSize is > 0 ? pageSize.Value : int.MaxValue;
-                    return Json.Ok(store.Activity(postId).Comments.Skip((int)Math.Min((long)(pageNumber ?? 0) * rows, int.MaxValue)).Take(rows).ToList());
+                    return Json.Ok(HomeRoutes.Page(store.Activity(postId).Comments, pageNumber, pageSize));
                 }));
 
             app.MapPost($"/api/{timeline}/comments", async (HttpContext context) =>

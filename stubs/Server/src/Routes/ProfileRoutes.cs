@@ -8,6 +8,7 @@ using StudentEngage.Models.Dtos.Connections;
 using StudentEngage.Models.Dtos.General;
 using StudentEngage.Models.Dtos.Profile;
 using StudentEngage.Models.Property_Classes;
+using static CaldaTia.Server.Routes.HomeRoutes;
 
 namespace CaldaTia.Server.Routes;
 
@@ -17,7 +18,6 @@ public static class ProfileRoutes
 
     public static void Map(WebApplication app, Store store, Auth auth)
     {
-        IResult WithUser(HttpContext context, Func<User, IResult> handler) => HomeRoutes.WithUser(context, store, auth, handler);
 
         // Whom the viewer may see: not someone who blocked them, and only at their own institution.
         User Target(User viewer, int profileId)
@@ -28,7 +28,7 @@ public static class ProfileRoutes
 
         // A private profile shows its bio and posts only to its owner and connections; someone who
         // blocked the viewer shows as Blocked, without bio or posts.
-        app.MapGet("/MobileAPIV2/Profile", (HttpContext context, int profileId, int? pageNumber, int? numberOfRows) => WithUser(context, user =>
+        app.MapGet("/MobileAPIV2/Profile", (HttpContext context, int profileId, int? pageNumber, int? numberOfRows) => WithUser(context, store, auth, user =>
         {
             var blockedBy = store.IsBlocked(profileId, user.ProfileId);
             if ((blockedBy ? store.UserById(profileId) : Target(user, profileId)) is not { } target) return Json.Error(404, "No such profile.");
@@ -48,10 +48,10 @@ public static class ProfileRoutes
             });
         }));
 
-        app.MapGet("/api/CanChangeDisplayName", (HttpContext context) => WithUser(context, user =>
+        app.MapGet("/api/CanChangeDisplayName", (HttpContext context) => WithUser(context, store, auth, user =>
             Results.Text(user.CanChangeDisplayName ? "true" : "false", "application/json")));
 
-        app.MapPut("/MobileAPIV2/Profile/DisplayName", (HttpContext context, string name) => WithUser(context, user =>
+        app.MapPut("/MobileAPIV2/Profile/DisplayName", (HttpContext context, string name) => WithUser(context, store, auth, user =>
         {
             if (!user.CanChangeDisplayName) return Json.Error(403, "Your display name cannot be changed.");
             if (string.IsNullOrWhiteSpace(name)) return Json.Error(400, "A display name is needed.");
@@ -59,7 +59,7 @@ public static class ProfileRoutes
             return Json.Ok(new { });
         }));
 
-        app.MapPut("/MobileAPIV2/Profile/Bio", (HttpContext context, string bio) => WithUser(context, user =>
+        app.MapPut("/MobileAPIV2/Profile/Bio", (HttpContext context, string bio) => WithUser(context, store, auth, user =>
         {
             if ((bio ?? "").Length > BioLimit) return Json.Ok(new ApiResponseDTO { Success = false, Message = $"A bio has at most {BioLimit} characters." });
             user.Bio = bio;
@@ -67,7 +67,7 @@ public static class ProfileRoutes
         }));
 
         // The catalogue, each entry marked when the profile has chosen it.
-        app.MapGet("/MobileAPIV2/Profile/Hobbies", (HttpContext context, int profileId) => WithUser(context, user =>
+        app.MapGet("/MobileAPIV2/Profile/Hobbies", (HttpContext context, int profileId) => WithUser(context, store, auth, user =>
         {
             if (Target(user, profileId) is not { } target) return Json.Error(404, "No such profile.");
             return Json.Ok(new HobbiesAndInterestsDTO
@@ -79,14 +79,14 @@ public static class ProfileRoutes
         app.MapPut("/MobileAPIV2/Profile/Hobbies", async (HttpContext context) =>
         {
             var chosen = await Json.ReadBody<List<HobbyDTO>>(context.Request) ?? new();
-            return WithUser(context, user =>
+            return WithUser(context, store, auth, user =>
             {
                 user.HobbyIds = chosen.Where(h => h.IsSelected && store.Data.Hobbies.Any(c => c.Id == h.Id)).Select(h => h.Id).Distinct().ToList();
                 return Json.Ok(new { });
             });
         });
 
-        app.MapPut("/MobileAPIV2/Profile/Privacy", (HttpContext context, bool privateProfile) => WithUser(context, user =>
+        app.MapPut("/MobileAPIV2/Profile/Privacy", (HttpContext context, bool privateProfile) => WithUser(context, store, auth, user =>
         {
             user.Private = privateProfile;
             return Json.Ok(new { });
@@ -99,7 +99,7 @@ public static class ProfileRoutes
             if (text.StartsWith('"')) text = JsonConvert.DeserializeObject<string>(text);
             var bytes = new Span<byte>(new byte[text?.Length ?? 0]);
             if (string.IsNullOrEmpty(text) || !Convert.TryFromBase64String(text, bytes, out _)) return Json.Error(400, "The image is not base64.");
-            return WithUser(context, user =>
+            return WithUser(context, store, auth, user =>
             {
                 user.ImageData = text;
                 user.ImageUrl = $"{context.Request.Scheme}://{context.Request.Host}/profile-images/{user.ProfileId}";
@@ -115,7 +115,7 @@ public static class ProfileRoutes
 
         // A profile's connections whose list status is among the status flags, by name; another
         // person's list shows their connections only.
-        app.MapGet("/MobileAPIV2/Connections", (HttpContext context, int status, int? pageNumber, int profileId, int? numberOfRows, string nameFilter) => WithUser(context, user =>
+        app.MapGet("/MobileAPIV2/Connections", (HttpContext context, int status, int? pageNumber, int profileId, int? numberOfRows, string nameFilter) => WithUser(context, store, auth, user =>
         {
             if (profileId != user.ProfileId) status &= (int)ConnectionStatus.Approved;
             var rows = numberOfRows is > 0 ? numberOfRows.Value : 20;
@@ -140,7 +140,7 @@ public static class ProfileRoutes
         });
 
         // A request to the profile; asking someone who already asked the user connects the two.
-        app.MapPost("/api/connections/by-profile-id/{id:int}", (HttpContext context, int id) => WithUser(context, user =>
+        app.MapPost("/api/connections/by-profile-id/{id:int}", (HttpContext context, int id) => WithUser(context, store, auth, user =>
         {
             if (id == user.ProfileId || Target(user, id) == null || store.IsBlocked(user.ProfileId, id)) return Json.Error(404, "No such profile.");
             var c = store.ConnectionBetween(user.ProfileId, id);
@@ -155,7 +155,7 @@ public static class ProfileRoutes
         }));
 
         // The answer to a request the profile sent the user: "=Connected" accepts, "=Rejected" declines.
-        app.MapPost("/api/connections/status-by-profile-id/{profileId:int}", (HttpContext context, int profileId, string status) => WithUser(context, user =>
+        app.MapPost("/api/connections/status-by-profile-id/{profileId:int}", (HttpContext context, int profileId, string status) => WithUser(context, store, auth, user =>
         {
             var c = store.ConnectionBetween(user.ProfileId, profileId);
             if (c == null || c.Status != ConnectionStatus.Requested || c.To != user.ProfileId) return Json.Error(404, "No request from this profile.");
@@ -165,7 +165,7 @@ public static class ProfileRoutes
             return Answer(user, c);
         }));
 
-        app.MapDelete("/api/connections/by-profile-id/{id:int}", (HttpContext context, int id) => WithUser(context, user =>
+        app.MapDelete("/api/connections/by-profile-id/{id:int}", (HttpContext context, int id) => WithUser(context, store, auth, user =>
         {
             var c = store.ConnectionBetween(user.ProfileId, id);
             if (c == null) return Json.Error(404, "No connection with this profile.");
@@ -173,14 +173,14 @@ public static class ProfileRoutes
             return Results.Text("OK");
         }));
 
-        app.MapPost("/api/connections/{id:int}/block", (HttpContext context, int id) => WithUser(context, user =>
+        app.MapPost("/api/connections/{id:int}/block", (HttpContext context, int id) => WithUser(context, store, auth, user =>
         {
             if (id == user.ProfileId || Target(user, id) == null) return Json.Error(404, "No such profile.");
             if (!store.IsBlocked(user.ProfileId, id)) store.Data.Blocks.Add(new Block(user.ProfileId, id));
             return Results.Text("OK");
         }));
 
-        app.MapPost("/api/connections/{id:int}/unblock", (HttpContext context, int id) => WithUser(context, user =>
+        app.MapPost("/api/connections/{id:int}/unblock", (HttpContext context, int id) => WithUser(context, store, auth, user =>
             store.Data.Blocks.Remove(new Block(user.ProfileId, id)) ? Results.Text("OK") : Json.Error(404, "This profile is not blocked.")));
     }
 }

@@ -3,6 +3,7 @@
 // member suggestions), and the TaskBoardMobileHub (JoinBoard/LeaveBoard, BoardHasChanged to the
 // board's viewers on each change). Boards are those of the groups the signed-in user can see.
 using StudentEngage.Models.Dtos.UserTasks;
+using static CaldaTia.Server.Routes.HomeRoutes;
 
 namespace CaldaTia.Server.Routes;
 
@@ -134,7 +135,4 @@ public static class TaskRoutes
     }
 
     private static IResult NotFound => Json.Error(404, "There is no such task board, list or task.");
-
-    private static IResult WithUser(HttpContext context, Store store, Auth auth, Func<User, IResult> handler) =>
-        HomeRoutes.WithUser(context, store, auth, handler);
 }
