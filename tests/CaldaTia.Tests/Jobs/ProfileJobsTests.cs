@@ -242,7 +242,7 @@ namespace CaldaTia.Tests.Jobs
             Assert.DoesNotContain("The library is open until nine this week.", Screen);
             Do("menu Messages", "tap list 0");
             Assert.Contains("#replyDisabledText \"Your role does not allow you to reply to this conversation.\"", Screen);
-            Do("back", "menu Home", "tap HomeGroupsButton", "tap ListView 0", "tap group_switch_tab", "tap list 1 poster_name_textView");
+            Do("back", "menu Home", "tap HomeGroupsButton", "tap ListView 0", "tap group_switch_tab", "tap list 2 poster_name_textView");
             Assert.Contains("#profile_name \"Ruby Fenwick\"", Screen);
             Assert.Contains("#profile_blue_button \"Blocked\"", Screen);
             Assert.DoesNotContain("Second-year art student", Screen);
