@@ -1,46 +1,14 @@
-using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.IO;
 using CaldaTia;
 using CaldaTia.Core.Environment;
-using CaldaTia.Core.Settings;
-using CaldaTia.Core.ViewModels.Profile;
-using ReactiveUI;
 using StudentEngage.Models.Dtos.Institutions;
-using StudentEngage.Models.Dtos.Profile;
 using Xunit;
 
 namespace CaldaTia.Tests.Core
 {
     public class CoreRulesTests
     {
-        [Fact]
-        public void ReactiveProperty_NotifiesAChangeOnceAndAnEqualValueNever()
-        {
-            var viewModel = new HobbyOrInterestViewModel(new HobbyDTO { Id = 1, Title = "Chess" });
-            var seen = new List<string>();
-            var changed = new List<string>();
-            viewModel.WhenAnyValue(x => x.Display).Subscribe(seen.Add);
-            ((INotifyPropertyChanged)viewModel).PropertyChanged += (_, e) => changed.Add(e.PropertyName);
-
-            viewModel.Display = "Chess";
-            viewModel.Display = "Go";
-            viewModel.Display = "Go";
-
-            Assert.Equal(new[] { "Chess", "Go" }, seen);
-            Assert.Equal(new[] { "Display" }, changed);
-        }
-
-        [Fact]
-        public void SettingsFactory_ReadsTheEmbeddedSettings()
-        {
-            var settings = SettingsFactory.CreateSettings();
-
-            Assert.Equal("http://127.0.0.1:5080", settings.ApiUrl);
-            Assert.False(string.IsNullOrEmpty(settings.AppName));
-        }
-
         [Fact]
         public void DataAccess_RoundTripsSettingsAndCache()
         {

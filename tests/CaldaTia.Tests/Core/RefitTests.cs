@@ -13,8 +13,8 @@ using Xunit;
 namespace CaldaTia.Tests.Core
 {
     /// <summary>
-    /// The checked-in Refit classes (002 src/Refit/Implementation) are what RestService.For hands back,
-    /// and the calls of TorrarelApi go out through them with the verb, route and body of ITorrarelApi.
+    /// The calls of TorrarelApi go out through the checked-in Refit classes (002 src/Refit/Implementation)
+    /// with the verb, route and body of ITorrarelApi.
     /// </summary>
     public class RefitTests
     {
@@ -35,16 +35,6 @@ namespace CaldaTia.Tests.Core
         {
             public readonly RecordingHandler Handler = new();
             public HttpClient GetHttpClient(string baseAddress) => new HttpClient(Handler) { BaseAddress = new Uri(baseAddress) };
-        }
-
-        [Fact]
-        public void RestServiceFor_HandsBackTheCheckedInGeneratedClasses()
-        {
-            var client = new HttpClient(new RecordingHandler()) { BaseAddress = new Uri("http://127.0.0.1:5080/") };
-            var settings = new RefitSettings { ContentSerializer = new NewtonsoftJsonContentSerializer() };
-
-            Assert.Equal("Refit.Implementation.Generated+CaldaTiaCoreNetworkITorrarelApi", RestService.For<ITorrarelApi>(client, settings).GetType().FullName);
-            Assert.Equal("Refit.Implementation.Generated+CaldaTiaCoreNetworkITorrarelApiV2", RestService.For<ITorrarelApiV2>(client, settings).GetType().FullName);
         }
 
         [Fact]

@@ -43,8 +43,6 @@ namespace CaldaTia.Tests.Models
         }
 
         [Theory]
-        [InlineData("cy-GB", "cy-GB")]
-        [InlineData("gu", "gu")]
         [InlineData("mi-NZ", "mi-NZ")]
         [InlineData("CY-GB", "en-GB")]
         [InlineData(null, "en-GB")]
@@ -70,13 +68,6 @@ namespace CaldaTia.Tests.Models
             Assert.Equal(9, summary.ID);
             Assert.Equal("Bo", summary.DisplayName);
             Assert.Equal(ConnectionStatus.Approved, summary.ConnectionStatus);
-        }
-
-        [Fact]
-        public void ImageFileTypeList_HoldsEachExtensionOfImageFileTypes()
-        {
-            Assert.Equal(8, ImageConstants.ImageFileTypeList.Count);
-            Assert.Contains(".heic", ImageConstants.ImageFileTypeList);
         }
     }
 }

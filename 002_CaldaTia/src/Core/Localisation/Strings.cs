@@ -9,12 +9,9 @@ public static class Strings
     public const string GroupAdmins = nameof(GroupAdmins);
     public const string GroupsTitle = nameof(GroupsTitle);
     public const string ImagesDirectory = nameof(ImagesDirectory);
-    public const string Likes = nameof(Likes);
     public const string MutualConnectionString = nameof(MutualConnectionString);
     public const string MutualConnectionWithSpace = nameof(MutualConnectionWithSpace);
     public const string NoGroupMembersFound = nameof(NoGroupMembersFound);
-    public const string NoItems = nameof(NoItems);
-    public const string NoLikes = nameof(NoLikes);
     public const string PhotoPrefix = nameof(PhotoPrefix);
     public const string blocked_title = nameof(blocked_title);
     public const string group_members = nameof(group_members);

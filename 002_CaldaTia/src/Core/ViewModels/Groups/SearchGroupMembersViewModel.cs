@@ -6,6 +6,7 @@ namespace CaldaTia.Core.ViewModels.Groups
 
     using CaldaTia.Core.Environment;
     using CaldaTia.Core.NavigationParameters;
+    using CaldaTia.Core.Localisation;
     using CaldaTia.Core.ViewModels.Base;
 
     using CaldaTia.Localization.Resources;
@@ -20,7 +21,7 @@ namespace CaldaTia.Core.ViewModels.Groups
         /// <summary>
         /// Gets EmptyViewTitle
         /// </summary>
-        public override string EmptyViewTitle => AppResources.NoGroupMemberFound;
+        public override string EmptyViewTitle => Lang.Get(Strings.NoGroupMembersFound);
 
         #endregion Base Properties
 
@@ -55,20 +56,20 @@ namespace CaldaTia.Core.ViewModels.Groups
             switch (this.SearchType)
             {
                 case MemberSearchType.People:
-                    this.ToolBarTitle = AppResources.FindUsers;
+                    this.ToolBarTitle = Lang.Get(Strings.FindUsers);
                     break;
                 case MemberSearchType.Groups:
-                    this.ToolBarTitle = AppResources.GroupsTitle;
+                    this.ToolBarTitle = Lang.Get(Strings.GroupsTitle);
                     break;
                 // Adding and removing admins share one title.
                 case MemberSearchType.GroupAdminsToAdd:
                 case MemberSearchType.GroupAdminsToRemove:
-                    this.ToolBarTitle = AppResources.GroupAdmins;
+                    this.ToolBarTitle = Lang.Get(Strings.GroupAdmins);
                     break;
                 // Any other search type, including values added later, falls back to the group
                 // members title.
                 default:
-                    this.ToolBarTitle = AppResources.group_members;
+                    this.ToolBarTitle = Lang.Get(Strings.group_members);
                     break;
             }
         }

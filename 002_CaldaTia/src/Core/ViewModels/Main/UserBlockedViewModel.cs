@@ -1,5 +1,6 @@
 namespace CaldaTia.Core.ViewModels.Main
 {
+    using CaldaTia.Core.Localisation;
     using CaldaTia.Core.ViewModels.Base;
     using CaldaTia.Localization.Resources;
 
@@ -14,7 +15,7 @@ namespace CaldaTia.Core.ViewModels.Main
         public UserBlockedViewModel()
         {
             // The title is fixed at construction; this screen only offers a way back.
-            this.ToolBarTitle = AppResources.Blocked;
+            this.ToolBarTitle = Lang.Get(Strings.blocked_title);
             this.TopLeftButtonState = TopLeftButtonState.Back;
         }
     }
