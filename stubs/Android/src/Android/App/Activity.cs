@@ -52,28 +52,16 @@ namespace Android.App
         public Application Application => ActivityHost.Application;
         public bool IsFinishing { get; private set; }
         public bool IsDestroyed => State == ActivityState.Destroyed;
-        public bool IsChangingConfigurations => false;
         public Window Window => _window ??= new Window(this);
         public virtual LayoutInflater LayoutInflater => _inflater ??= LayoutInflater.From(this);
         public virtual MenuInflater MenuInflater => new MenuInflater(this);
         public View CurrentFocus { get; internal set; }
-        public ScreenOrientation RequestedOrientation { get; set; }
-        public Activity Parent => null;
-        public virtual Android.Content.ComponentName ComponentName => new Android.Content.ComponentName(PackageName, GetType().FullName);
 
         public string Title
         {
             get => _title ?? GetType().GetCustomAttributes(typeof(ActivityAttribute), true).OfType<ActivityAttribute>().FirstOrDefault()?.Label;
             set { _title = value; OnTitleChanged(value == null ? null : new Android.Text.SpannableString(value), Color.Black); }
         }
-
-        public Java.Lang.ICharSequence TitleFormatted
-        {
-            get => Title == null ? null : new Android.Text.SpannableString(Title);
-            set => Title = value?.ToString();
-        }
-
-        public void SetTitle(int titleId) => Title = GetString(titleId);
 
         protected virtual void OnTitleChanged(Java.Lang.ICharSequence title, Color color) { }
 
@@ -83,22 +71,6 @@ namespace Android.App
             LayoutInflater.Inflate(layoutResID, ContentRoot, true);
             OnContentChanged();
         }
-
-        public virtual void SetContentView(View view)
-        {
-            ContentRoot.RemoveAllViews();
-            ContentRoot.AddView(view);
-            OnContentChanged();
-        }
-
-        public virtual void SetContentView(View view, ViewGroup.LayoutParams @params)
-        {
-            ContentRoot.RemoveAllViews();
-            ContentRoot.AddView(view, @params);
-            OnContentChanged();
-        }
-
-        public virtual void AddContentView(View view, ViewGroup.LayoutParams @params) => ContentRoot.AddView(view, @params);
 
         public virtual void OnContentChanged() { }
 
@@ -117,11 +89,6 @@ namespace Android.App
         protected virtual void OnDestroy() { }
         protected virtual void OnNewIntent(Intent intent) { }
         protected virtual void OnActivityResult(int requestCode, [GeneratedEnum] Result resultCode, Intent data) { }
-        protected virtual void OnSaveInstanceState(Bundle outState) { }
-        protected virtual void OnRestoreInstanceState(Bundle savedInstanceState) { }
-        protected virtual void OnUserLeaveHint() { }
-        public virtual void OnWindowFocusChanged(bool hasFocus) { }
-        public virtual void OnConfigurationChanged(Android.Content.Res.Configuration newConfig) { }
         public virtual void OnRequestPermissionsResult(int requestCode, string[] permissions, [GeneratedEnum] Permission[] grantResults) { }
 
         /// <summary>Back: by default finishes the activity.</summary>
@@ -154,21 +121,9 @@ namespace Android.App
             dialog.Show();
         }
 
-        public void DismissDialog(int id)
-        {
-            if (_managedDialogs.TryGetValue(id, out var d)) d.Dismiss();
-        }
-
-        public void RemoveDialog(int id)
-        {
-            if (_managedDialogs.Remove(id, out var d)) d.Dismiss();
-        }
-
         public override void StartActivity(Intent intent) => ActivityHost.StartActivity(this, intent, -1, this);
         public virtual void StartActivityForResult(Intent intent, int requestCode) => ActivityHost.StartActivity(this, intent, requestCode, this);
-        public void StartActivityForResult(Type activityType, int requestCode) => StartActivityForResult(new Intent(this, activityType), requestCode);
 
-        public void SetResult([GeneratedEnum] Result resultCode) { ResultCode = resultCode; ResultData = null; }
         public void SetResult([GeneratedEnum] Result resultCode, Intent data) { ResultCode = resultCode; ResultData = data; }
 
         /// <summary>Finishes the activity: ActivityHost takes it off the stack on the next loop turn.</summary>
@@ -180,17 +135,11 @@ namespace Android.App
         }
 
         public void FinishAffinity() => ActivityHost.FinishAll();
-        public void FinishAndRemoveTask() => ActivityHost.FinishAll();
-        public bool MoveTaskToBack(bool nonRoot) => true;
-        public virtual void OverridePendingTransition(int enterAnim, int exitAnim) { }
 
         public void RunOnUiThread(Action action) => MainLoop.Current.RunOnMainThread(action);
-        public void RunOnUiThread(Java.Lang.IRunnable action) => MainLoop.Current.RunOnMainThread(action.Run);
 
         public void RequestPermissions(string[] permissions, int requestCode) => ActivityHost.RequestPermissions(this, permissions, requestCode);
         public virtual bool ShouldShowRequestPermissionRationale(string permission) => false;
-
-        public void Recreate() { }
 
         // ---- driven by ActivityHost ----
 
@@ -293,9 +242,7 @@ namespace Android.Content
     public class ComponentName : Java.Lang.Object
     {
         public ComponentName(string pkg, string cls) { PackageName = pkg; ClassName = cls; }
-        public ComponentName(Context pkg, Type cls) : this(pkg?.PackageName, cls.FullName) { }
         public string PackageName { get; }
         public string ClassName { get; }
-        public string ShortClassName => ClassName;
     }
 }

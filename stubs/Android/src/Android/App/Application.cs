@@ -17,14 +17,10 @@ namespace Android.App
 
         public virtual void OnCreate() { }
         public virtual void OnTerminate() { }
-        public virtual void OnLowMemory() { }
 
         public override Context ApplicationContext => this;
 
         internal readonly List<IActivityLifecycleCallbacks> LifecycleCallbacks = new();
-
-        public void RegisterActivityLifecycleCallbacks(IActivityLifecycleCallbacks callback) => LifecycleCallbacks.Add(callback);
-        public void UnregisterActivityLifecycleCallbacks(IActivityLifecycleCallbacks callback) => LifecycleCallbacks.Remove(callback);
 
         public interface IActivityLifecycleCallbacks
         {
@@ -33,27 +29,20 @@ namespace Android.App
             void OnActivityResumed(Activity activity);
             void OnActivityPaused(Activity activity);
             void OnActivityStopped(Activity activity);
-            void OnActivitySaveInstanceState(Activity activity, Bundle outState);
             void OnActivityDestroyed(Activity activity);
         }
     }
 
     [Flags]
-    public enum StartCommandFlags { Redelivery = 1, Retry = 2 }
+    public enum StartCommandFlags { }
 
-    public enum StartCommandResult { NotSticky = 2, Sticky = 1, RedeliverIntent = 3 }
+    public enum StartCommandResult { NotSticky = 2 }
 
     /// <summary>A background service; nothing starts services here unless the host does.</summary>
     public class Service : ContextWrapper
     {
         public Service() : base(null) { }
-        protected Service(IntPtr javaReference, JniHandleOwnership transfer) : base(null) { }
 
         public override Context BaseContext => (Context)Application.Context ?? this;
-        public virtual void OnCreate() { }
-        public virtual StartCommandResult OnStartCommand(Intent intent, StartCommandFlags flags, int startId) => StartCommandResult.NotSticky;
-        public virtual IBinder OnBind(Intent intent) => null;
-        public virtual void OnDestroy() { }
-        public void StopSelf() { }
     }
 }

@@ -28,7 +28,6 @@ namespace Android.App
         public bool IsShowing { get; private set; }
         public bool Cancelable { get; private set; } = true;
         public bool CanceledOnTouchOutside { get; private set; } = true;
-        public Window Window => (Context as Activity)?.Window;
 
         /// <summary>Host: the title and message shown.</summary>
         public string Title { get; private set; }
@@ -51,10 +50,7 @@ namespace Android.App
         public event EventHandler CancelEvent;
 
         public virtual void SetTitle(string title) => Title = title;
-        public void SetTitle(int titleId) => Title = Context.GetString(titleId);
-        public void SetTitle(Java.Lang.ICharSequence title) => Title = title?.ToString();
         public void SetCancelable(bool flag) => Cancelable = flag;
-        public void SetCanceledOnTouchOutside(bool cancel) => CanceledOnTouchOutside = cancel;
         public void SetOnCancelListener(IDialogInterfaceOnCancelListener listener) => _cancelListener = listener;
         public void SetOnDismissListener(IDialogInterfaceOnDismissListener listener) => _dismissListener = listener;
 
@@ -69,9 +65,6 @@ namespace Android.App
             ContentView.RemoveAllViews();
             if (view != null) ContentView.AddView(view);
         }
-
-        public View FindViewById(int id) => _content?.FindViewById(id);
-        public T FindViewById<T>(int id) where T : View => _content?.FindViewById<T>(id);
 
         protected virtual void OnCreate(Android.OS.Bundle savedInstanceState) { }
         private bool _created;
@@ -90,8 +83,6 @@ namespace Android.App
             ActivityHost.DialogShown(this);
             ShowEvent?.Invoke(this, EventArgs.Empty);
         }
-
-        public virtual void Hide() { }
 
         public virtual void Dismiss()
         {
@@ -166,29 +157,8 @@ namespace Android.App
     public class AlertDialog : Dialog
     {
         protected internal AlertDialog(Context context) : base(context) { }
-        protected internal AlertDialog(Context context, int themeResId) : base(context, themeResId) { }
 
-        public void SetMessage(string message) => Message = message;
-        public void SetMessage(Java.Lang.ICharSequence message) => Message = message?.ToString();
-        public void SetView(View view) => SetContentView(view);
         public void SetButton(int whichButton, string text, EventHandler<DialogClickEventArgs> handler) => ButtonHandlers[whichButton] = (text, handler);
-        public void SetIcon(int resId) { }
-
-        /// <summary>The dialog's button (a Button view whose click presses it), or null.</summary>
-        public Button GetButton(int whichButton)
-        {
-            if (!ButtonHandlers.TryGetValue(whichButton, out var b)) return null;
-            var button = new Button(Context) { Text = b.Text };
-            button.Click += (s, e) => ClickButton(whichButton);
-            return button;
-        }
-
-        public class Builder : AlertBuilder<Builder, AlertDialog>
-        {
-            public Builder(Context context) : base(context) { }
-            public Builder(Context context, int themeResId) : base(context) { }
-            protected override AlertDialog NewDialog(Context context) => new AlertDialog(context);
-        }
     }
 
     public class TimePickerDialog : AlertDialog
@@ -231,42 +201,6 @@ namespace Android.App
             public int Minute { get; }
         }
     }
-
-    public class DatePickerDialog : AlertDialog
-    {
-        private readonly EventHandler<DateSetEventArgs> _callBack;
-
-        public DatePickerDialog(Context context, EventHandler<DateSetEventArgs> callBack, int year, int monthOfYear, int dayOfMonth) : base(context)
-        {
-            _callBack = callBack;
-            Date = new DateTime(year, monthOfYear + 1, dayOfMonth);
-            SetButton(DialogInterface.ButtonPositive, "OK", null);
-            SetButton(DialogInterface.ButtonNegative, "Cancel", null);
-            Message = Date.ToString("yyyy-MM-dd");
-        }
-
-        public DateTime Date { get; private set; }
-
-        public void UpdateDate(int year, int monthOfYear, int dayOfMonth)
-        {
-            Date = new DateTime(year, monthOfYear + 1, dayOfMonth);
-            Message = Date.ToString("yyyy-MM-dd");
-        }
-
-        protected override void OnButtonClicked(int which)
-        {
-            if (which == DialogInterface.ButtonPositive) _callBack?.Invoke(this, new DateSetEventArgs(Date.Year, Date.Month - 1, Date.Day));
-        }
-
-        public class DateSetEventArgs : EventArgs
-        {
-            public DateSetEventArgs(int year, int monthOfYear, int dayOfMonth) { Year = year; MonthOfYear = monthOfYear; DayOfMonth = dayOfMonth; }
-            public int Year { get; }
-            public int MonthOfYear { get; }
-            public int DayOfMonth { get; }
-            public DateTime Date => new DateTime(Year, MonthOfYear + 1, DayOfMonth);
-        }
-    }
 }
 
 namespace Android.Host
@@ -299,35 +233,16 @@ namespace Android.Host
         protected abstract TDialog NewDialog(Context context);
 
         public TBuilder SetTitle(string title) { _title = title; return This; }
-        public TBuilder SetTitle(int titleId) => SetTitle(S(titleId));
-        public TBuilder SetTitle(Java.Lang.ICharSequence title) => SetTitle(title?.ToString());
         public TBuilder SetMessage(string message) { _message = message; return This; }
-        public TBuilder SetMessage(int messageId) => SetMessage(S(messageId));
-        public TBuilder SetMessage(Java.Lang.ICharSequence message) => SetMessage(message?.ToString());
-        public TBuilder SetIcon(int iconId) => This;
-        public TBuilder SetIcon(Android.Graphics.Drawables.Drawable icon) => This;
         public TBuilder SetView(View view) { _view = view; return This; }
-        public TBuilder SetView(int layoutResId) { _viewLayout = layoutResId; return This; }
-        public TBuilder SetCustomTitle(View customTitleView) => This;
         public TBuilder SetCancelable(bool cancelable) { _cancelable = cancelable; return This; }
-        public TBuilder SetOnCancelListener(IDialogInterfaceOnCancelListener l) { _onCancel = l; return This; }
-        public TBuilder SetOnDismissListener(IDialogInterfaceOnDismissListener l) { _onDismiss = l; return This; }
 
         public TBuilder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler) { _buttons[DialogInterface.ButtonPositive] = (text, handler); return This; }
-        public TBuilder SetPositiveButton(int textId, EventHandler<DialogClickEventArgs> handler) => SetPositiveButton(S(textId), handler);
-        public TBuilder SetPositiveButton(Java.Lang.ICharSequence text, EventHandler<DialogClickEventArgs> handler) => SetPositiveButton(text?.ToString(), handler);
         public TBuilder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> handler) { _buttons[DialogInterface.ButtonNegative] = (text, handler); return This; }
-        public TBuilder SetNegativeButton(int textId, EventHandler<DialogClickEventArgs> handler) => SetNegativeButton(S(textId), handler);
-        public TBuilder SetNegativeButton(Java.Lang.ICharSequence text, EventHandler<DialogClickEventArgs> handler) => SetNegativeButton(text?.ToString(), handler);
         public TBuilder SetNeutralButton(string text, EventHandler<DialogClickEventArgs> handler) { _buttons[DialogInterface.ButtonNeutral] = (text, handler); return This; }
-        public TBuilder SetNeutralButton(int textId, EventHandler<DialogClickEventArgs> handler) => SetNeutralButton(S(textId), handler);
-        public TBuilder SetNeutralButton(Java.Lang.ICharSequence text, EventHandler<DialogClickEventArgs> handler) => SetNeutralButton(text?.ToString(), handler);
 
         public TBuilder SetItems(string[] items, EventHandler<DialogClickEventArgs> handler) { _items = items; _itemsMode = 0; _itemHandler = handler; return This; }
-        public TBuilder SetItems(Java.Lang.ICharSequence[] items, EventHandler<DialogClickEventArgs> handler) => SetItems(items.Select(i => i?.ToString()).ToArray(), handler);
         public TBuilder SetSingleChoiceItems(string[] items, int checkedItem, EventHandler<DialogClickEventArgs> handler) { _items = items; _itemsMode = 1; _checkedItem = checkedItem; _itemHandler = handler; return This; }
-        public TBuilder SetSingleChoiceItems(Java.Lang.ICharSequence[] items, int checkedItem, EventHandler<DialogClickEventArgs> handler) => SetSingleChoiceItems(items.Select(i => i?.ToString()).ToArray(), checkedItem, handler);
-        public TBuilder SetMultiChoiceItems(string[] items, bool[] checkedItems, EventHandler<DialogMultiChoiceClickEventArgs> handler) { _items = items; _itemsMode = 2; _checkedItems = checkedItems; _multiHandler = handler; return This; }
 
         public TDialog Create()
         {
@@ -346,13 +261,6 @@ namespace Android.Host
             d.MultiChoiceHandler = _multiHandler;
             if (_onCancel != null) d.SetOnCancelListener(_onCancel);
             if (_onDismiss != null) d.SetOnDismissListener(_onDismiss);
-            return d;
-        }
-
-        public TDialog Show()
-        {
-            var d = Create();
-            d.Show();
             return d;
         }
     }
