@@ -11,20 +11,13 @@ using Android.Views;
 
 namespace Android.Content
 {
-    public enum FileCreationMode { Private = 0, Append = 32768 }
+    public enum FileCreationMode { Private = 0 }
 
     public abstract class Context : Java.Lang.Object
     {
         public const string AccessibilityService = "accessibility";
         public const string InputMethodService = "input_method";
         public const string LayoutInflaterService = "layout_inflater";
-        public const string NotificationService = "notification";
-        public const string ClipboardService = "clipboard";
-        public const string ConnectivityService = "connectivity";
-        public const string WindowService = "window";
-        public const string DownloadService = "download";
-        public const string VibratorService = "vibrator";
-        public const string AudioService = "audio";
 
         public virtual Context ApplicationContext => (Context)Application.Context ?? this;
         public virtual Context BaseContext => this;
@@ -33,18 +26,12 @@ namespace Android.Content
         public virtual string PackageName => ActivityHost.PackageName;
         public virtual PackageManager PackageManager => PackageManager.Instance;
         public virtual ApplicationInfo ApplicationInfo => new ApplicationInfo { PackageName = PackageName };
-        public virtual AssetManager Assets => AssetManager.Instance;
-        public virtual Resources.Theme Theme => null;
 
         public virtual Java.IO.File FilesDir => Dir("files");
         public virtual Java.IO.File CacheDir => Dir("cache");
-        public virtual Java.IO.File ExternalCacheDir => Dir("external/cache");
-        public virtual Java.IO.File DataDir => Dir("");
 
         /// <summary>The app's external files folder (type: a sub-folder such as Environment.DirectoryPictures, or null).</summary>
         public virtual Java.IO.File GetExternalFilesDir(string type) => Dir(type == null ? "external/files" : Path.Combine("external/files", type));
-
-        public virtual Java.IO.File GetDir(string name, FileCreationMode mode) => Dir("app_" + name);
 
         private static Java.IO.File Dir(string sub)
         {
@@ -68,25 +55,17 @@ namespace Android.Content
                 throw new Java.Lang.RuntimeException("AndroidRuntimeException: Calling startActivity() from outside of an Activity context requires the FLAG_ACTIVITY_NEW_TASK flag.");
             ActivityHost.StartActivity(this, intent, -1, null);
         }
-        public void StartActivity(Type type) => StartActivity(new Intent(this, type));
 
         public string GetString(int resId) => Resources.GetString(resId);
-        public string GetString(int resId, params Java.Lang.Object[] formatArgs) => Resources.GetString(resId, formatArgs);
-        public Java.Lang.ICharSequence GetText(int resId) => new Android.Text.SpannableString(GetString(resId));
 
         public virtual Context CreateConfigurationContext(Configuration overrideConfiguration) => new ContextWrapper(this, overrideConfiguration);
 
         public virtual Permission CheckSelfPermission(string permission) => ActivityHost.GetPermission(permission);
-        public virtual Permission CheckCallingOrSelfPermission(string permission) => ActivityHost.GetPermission(permission);
 
         public virtual ISharedPreferences GetSharedPreferences(string name, FileCreationMode mode) => SharedPreferences.Open(name);
 
         public virtual Intent RegisterReceiver(BroadcastReceiver receiver, IntentFilter filter) { ActivityHost.RegisterReceiver(this, receiver, filter); return null; }
         public virtual void UnregisterReceiver(BroadcastReceiver receiver) => ActivityHost.UnregisterReceiver(receiver);
-        public virtual void SendBroadcast(Intent intent) => ActivityHost.SendBroadcast(this, intent);
-
-        public Android.Content.Res.TypedArray ObtainStyledAttributes(Android.Util.IAttributeSet set, int[] attrs) => new TypedArray(set, attrs);
-        public Android.Content.Res.TypedArray ObtainStyledAttributes(Android.Util.IAttributeSet set, int[] attrs, int defStyleAttr, int defStyleRes) => new TypedArray(set, attrs);
     }
 
     public class ContextWrapper : Context
@@ -118,7 +97,6 @@ namespace Android.Content
 
     public class ContextThemeWrapper : ContextWrapper
     {
-        public ContextThemeWrapper(Context @base, int themeResId) : base(@base) { }
         protected ContextThemeWrapper() : base(null) { }
     }
 }

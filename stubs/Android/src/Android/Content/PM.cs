@@ -5,24 +5,23 @@ using System;
 
 namespace Android.Content.PM
 {
-    public enum Permission { Denied = -1, Granted = 0 }
+    public enum Permission { Granted = 0 }
 
-    public enum ScreenOrientation { Unspecified = -1, Landscape = 0, Portrait = 1, User = 2, Behind = 3, Sensor = 4, Nosensor = 5, FullSensor = 10, Locked = 14 }
-
-    [Flags]
-    public enum PackageInfoFlags { Activities = 1, MetaData = 128, Permissions = 4096 }
+    public enum ScreenOrientation { Portrait = 1 }
 
     [Flags]
-    public enum ConfigChanges { Orientation = 128, ScreenSize = 1024, KeyboardHidden = 32, Keyboard = 16, Locale = 4, UiMode = 512, ScreenLayout = 256 }
+    public enum PackageInfoFlags { }
 
-    public enum LaunchMode { Multiple = 0, SingleTop = 1, SingleTask = 2, SingleInstance = 3 }
+    [Flags]
+    public enum ConfigChanges { }
+
+    public enum LaunchMode { SingleTop = 1 }
 
     public class PackageInfo : Java.Lang.Object
     {
         public string PackageName { get; set; }
         public string VersionName { get; set; }
         public int VersionCode { get; set; }
-        public long LongVersionCode => VersionCode;
     }
 
     public class ApplicationInfo : Java.Lang.Object
@@ -50,7 +49,5 @@ namespace Android.Content.PM
             if (packageName != Android.Host.ActivityHost.PackageName) throw new NameNotFoundException(packageName);
             return new PackageInfo { PackageName = packageName, VersionName = Android.Host.ActivityHost.VersionName, VersionCode = Android.Host.ActivityHost.VersionCode };
         }
-
-        public Permission CheckPermission(string permName, string packageName) => Android.Host.ActivityHost.GetPermission(permName);
     }
 }

@@ -8,27 +8,15 @@ namespace Android.Content
 {
     public interface ISharedPreferences
     {
-        IDictionary<string, object> All { get; }
-        bool Contains(string key);
         string GetString(string key, string defValue);
-        bool GetBoolean(string key, bool defValue);
-        int GetInt(string key, int defValue);
-        long GetLong(string key, long defValue);
-        float GetFloat(string key, float defValue);
         ISharedPreferencesEditor Edit();
     }
 
     public interface ISharedPreferencesEditor
     {
         ISharedPreferencesEditor PutString(string key, string value);
-        ISharedPreferencesEditor PutBoolean(string key, bool value);
-        ISharedPreferencesEditor PutInt(string key, int value);
-        ISharedPreferencesEditor PutLong(string key, long value);
-        ISharedPreferencesEditor PutFloat(string key, float value);
         ISharedPreferencesEditor Remove(string key);
-        ISharedPreferencesEditor Clear();
         bool Commit();
-        void Apply();
     }
 
     internal sealed class SharedPreferences : Java.Lang.Object, ISharedPreferences
@@ -55,14 +43,8 @@ namespace Android.Content
             }
         }
 
-        public IDictionary<string, object> All { get { lock (_values) return _values.ToDictionary(k => k.Key, k => (object)k.Value.ToString()); } }
-        public bool Contains(string key) { lock (_values) return _values.ContainsKey(key); }
         private bool TryGet(string key, out JsonElement e) { lock (_values) return _values.TryGetValue(key, out e); }
         public string GetString(string key, string defValue) => TryGet(key, out var e) && e.ValueKind == JsonValueKind.String ? e.GetString() : defValue;
-        public bool GetBoolean(string key, bool defValue) => TryGet(key, out var e) && (e.ValueKind == JsonValueKind.True || e.ValueKind == JsonValueKind.False) ? e.GetBoolean() : defValue;
-        public int GetInt(string key, int defValue) => TryGet(key, out var e) && e.ValueKind == JsonValueKind.Number ? e.GetInt32() : defValue;
-        public long GetLong(string key, long defValue) => TryGet(key, out var e) && e.ValueKind == JsonValueKind.Number ? e.GetInt64() : defValue;
-        public float GetFloat(string key, float defValue) => TryGet(key, out var e) && e.ValueKind == JsonValueKind.Number ? e.GetSingle() : defValue;
         public ISharedPreferencesEditor Edit() => new Editor(this);
 
         private void Save(Dictionary<string, object> puts, HashSet<string> removes, bool clear)
@@ -85,14 +67,8 @@ namespace Android.Content
             private bool _clear;
             public Editor(SharedPreferences prefs) { _prefs = prefs; }
             public ISharedPreferencesEditor PutString(string key, string value) { if (value == null) return Remove(key); _puts[key] = value; return this; }
-            public ISharedPreferencesEditor PutBoolean(string key, bool value) { _puts[key] = value; return this; }
-            public ISharedPreferencesEditor PutInt(string key, int value) { _puts[key] = value; return this; }
-            public ISharedPreferencesEditor PutLong(string key, long value) { _puts[key] = value; return this; }
-            public ISharedPreferencesEditor PutFloat(string key, float value) { _puts[key] = value; return this; }
             public ISharedPreferencesEditor Remove(string key) { _puts.Remove(key); _removes.Add(key); return this; }
-            public ISharedPreferencesEditor Clear() { _clear = true; return this; }
             public bool Commit() { _prefs.Save(_puts, _removes, _clear); return true; }
-            public void Apply() => Commit();
         }
     }
 }
