@@ -16,21 +16,6 @@ namespace Android.Graphics
         public Color(int argb) { _argb = argb; }
         public Color(int r, int g, int b) : this(r, g, b, 255) { }
         public Color(int r, int g, int b, int a) { _argb = (a & 255) << 24 | (r & 255) << 16 | (g & 255) << 8 | (b & 255); }
-        public Color(byte r, byte g, byte b, byte a) : this((int)r, g, b, a) { }
-
-        public byte A => (byte)(_argb >> 24);
-        public byte R => (byte)(_argb >> 16);
-        public byte G => (byte)(_argb >> 8);
-        public byte B => (byte)_argb;
-
-        public int ToArgb() => _argb;
-
-        public static Color Argb(int alpha, int red, int green, int blue) => new Color(red, green, blue, alpha);
-        public static Color Rgb(int red, int green, int blue) => new Color(red, green, blue);
-        public static int GetAlphaComponent(int color) => (color >> 24) & 255;
-        public static int GetRedComponent(int color) => (color >> 16) & 255;
-        public static int GetGreenComponent(int color) => (color >> 8) & 255;
-        public static int GetBlueComponent(int color) => color & 255;
 
         /// <summary>#RRGGBB or #AARRGGBB (and the colour names Android knows); throws on anything else, as Android does.</summary>
         public static Color ParseColor(string colorString) =>
@@ -70,14 +55,11 @@ namespace Android.Graphics
         public static Color Red => new Color(unchecked((int)0xFFFF0000));
         public static Color Green => new Color(unchecked((int)0xFF00FF00));
         public static Color Blue => new Color(unchecked((int)0xFF0000FF));
-        public static Color Yellow => new Color(unchecked((int)0xFFFFFF00));
         public static Color Gray => new Color(unchecked((int)0xFF888888));
         public static Color DarkGray => new Color(unchecked((int)0xFF444444));
         public static Color LightGray => new Color(unchecked((int)0xFFCCCCCC));
 
         public static implicit operator int(Color c) => c._argb;
-        public static bool operator ==(Color a, Color b) => a._argb == b._argb;
-        public static bool operator !=(Color a, Color b) => a._argb != b._argb;
         public bool Equals(Color other) => _argb == other._argb;
         public override bool Equals(object obj) => obj is Color c && Equals(c);
         public override int GetHashCode() => _argb;
@@ -87,8 +69,8 @@ namespace Android.Graphics
     /// <summary>An image: its size, and the encoded bytes it was read from (written back unchanged by Compress).</summary>
     public class Bitmap : Java.Lang.Object
     {
-        public enum CompressFormat { Jpeg = 0, Png = 1, Webp = 2 }
-        public enum Config { Alpha8 = 1, Rgb565 = 3, Argb4444 = 4, Argb8888 = 5 }
+        public enum CompressFormat { Jpeg = 0 }
+        public enum Config { Argb8888 = 5 }
 
         internal Bitmap(int width, int height, byte[] encoded, string source)
         {
@@ -98,8 +80,6 @@ namespace Android.Graphics
         public int Width { get; }
         public int Height { get; }
         public bool IsRecycled { get; private set; }
-        public int ByteCount => Width * Height * 4;
-        public Config GetConfig() => Config.Argb8888;
 
         /// <summary>Host: where the image came from (a file path, URL, or how it was made).</summary>
         public string Source { get; }
@@ -116,8 +96,6 @@ namespace Android.Graphics
         }
 
         public static Bitmap CreateBitmap(int width, int height, Config config) => new Bitmap(width, height, null, $"new {width}x{height}");
-        public static Bitmap CreateBitmap(Bitmap source) => new Bitmap(source.Width, source.Height, source.Encoded, source.Source);
-        public static Bitmap CreateBitmap(Bitmap source, int x, int y, int width, int height) => new Bitmap(width, height, source.Encoded, source.Source);
         public static Bitmap CreateBitmap(Bitmap source, int x, int y, int width, int height, Matrix m, bool filter)
         {
             bool swap = m != null && Math.Abs(m.Rotation % 180) == 90;
@@ -137,8 +115,6 @@ namespace Android.Graphics
             public int OutWidth { get; set; }
             public int OutHeight { get; set; }
             public string OutMimeType { get; set; }
-            public Bitmap.Config InPreferredConfig { get; set; } = Bitmap.Config.Argb8888;
-            public bool InMutable { get; set; }
         }
 
         public static Bitmap DecodeStream(Stream stream) => DecodeStream(stream, null, null);
@@ -152,7 +128,6 @@ namespace Android.Graphics
 
         public static Bitmap DecodeFile(string pathName) => DecodeFile(pathName, null);
         public static Bitmap DecodeFile(string pathName, Options opts) => File.Exists(pathName) ? Decode(File.ReadAllBytes(pathName), pathName, opts) : null;
-        public static Bitmap DecodeByteArray(byte[] data, int offset, int length) => DecodeByteArray(data, offset, length, null);
         public static Bitmap DecodeByteArray(byte[] data, int offset, int length, Options opts) => Decode(data.Skip(offset).Take(length).ToArray(), "bytes", opts);
         public static Bitmap DecodeResource(Resources res, int id) => new Bitmap(1, 1, null, "@drawable/" + Android.Host.ResourceRegistry.GetName(id));
 
@@ -208,8 +183,6 @@ namespace Android.Graphics
         public Rect() { }
         public Rect(int left, int top, int right, int bottom) { Left = left; Top = top; Right = right; Bottom = bottom; }
         public int Left, Top, Right, Bottom;
-        public int Width() => Right - Left;
-        public int Height() => Bottom - Top;
     }
 
     public class RectF : Java.Lang.Object
@@ -217,25 +190,17 @@ namespace Android.Graphics
         public RectF() { }
         public RectF(float left, float top, float right, float bottom) { Left = left; Top = top; Right = right; Bottom = bottom; }
         public float Left, Top, Right, Bottom;
-        public float Width() => Right - Left;
-        public float Height() => Bottom - Top;
     }
 
     public class Matrix : Java.Lang.Object
     {
         internal float Rotation { get; private set; }
         public bool PostRotate(float degrees) { Rotation += degrees; return true; }
-        public bool PreRotate(float degrees) { Rotation += degrees; return true; }
-        public void SetRotate(float degrees) => Rotation = degrees;
-        public bool PostScale(float sx, float sy) => true;
-        public bool PreScale(float sx, float sy) => true;
-        public void SetScale(float sx, float sy) { }
-        public bool PostTranslate(float dx, float dy) => true;
     }
 
     public class PorterDuff : Java.Lang.Object
     {
-        public enum Mode { Clear, Src, Dst, SrcOver, DstOver, SrcIn, DstIn, SrcOut, DstOut, SrcAtop, DstAtop, Xor, Darken, Lighten, Multiply, Screen, Add, Overlay }
+        public enum Mode { SrcIn, SrcAtop, Overlay }
     }
 
     public class ColorFilter : Java.Lang.Object { }
@@ -249,14 +214,9 @@ namespace Android.Graphics
 
     public class Xfermode : Java.Lang.Object { }
 
-    public class PorterDuffXfermode : Xfermode
-    {
-        public PorterDuffXfermode(PorterDuff.Mode mode) { }
-    }
-
     public class Shader : Java.Lang.Object
     {
-        public enum TileMode { Clamp = 0, Repeat = 1, Mirror = 2 }
+        public enum TileMode { Clamp = 0 }
     }
 
     public class BitmapShader : Shader
@@ -265,30 +225,21 @@ namespace Android.Graphics
         public Bitmap Bitmap { get; }
     }
 
-    public enum PaintStyle { Fill = 0, Stroke = 1, FillAndStroke = 2 }
+    public enum PaintStyle { }
 
     [Flags]
-    public enum PaintFlags { AntiAlias = 1, FilterBitmap = 2, Dither = 4, UnderlineText = 8, StrikeThruText = 16, FakeBoldText = 32 }
+    public enum PaintFlags { }
 
     public class Paint : Java.Lang.Object
     {
         public Paint() { }
-        public Paint(PaintFlags flags) { Flags = flags; }
         public bool AntiAlias { get; set; }
-        public bool FilterBitmap { get; set; }
-        public bool Dither { get; set; }
         public Color Color { get; set; }
-        public float StrokeWidth { get; set; }
-        public float TextSize { get; set; }
         public PaintFlags Flags { get; set; }
         public Typeface Typeface { get; private set; }
         public Shader Shader { get; private set; }
         public Shader SetShader(Shader shader) { Shader = shader; return shader; }
-        public void SetStyle(PaintStyle style) { }
-        public Xfermode SetXfermode(Xfermode xfermode) => xfermode;
         public Typeface SetTypeface(Typeface typeface) { Typeface = typeface; return typeface; }
-        public void SetARGB(int a, int r, int g, int b) => Color = new Color(r, g, b, a);
-        public ColorFilter SetColorFilter(ColorFilter filter) => filter;
     }
 
     public class Canvas : Java.Lang.Object
@@ -296,38 +247,18 @@ namespace Android.Graphics
         public Canvas() { }
         public Canvas(Bitmap bitmap) { Bitmap = bitmap; }
         public Bitmap Bitmap { get; }
-        public int Width => Bitmap?.Width ?? 0;
-        public int Height => Bitmap?.Height ?? 0;
         public void DrawRoundRect(RectF rect, float rx, float ry, Paint paint) { }
-        public void DrawRect(RectF rect, Paint paint) { }
-        public void DrawRect(Rect rect, Paint paint) { }
-        public void DrawCircle(float cx, float cy, float radius, Paint paint) { }
-        public void DrawBitmap(Bitmap bitmap, float left, float top, Paint paint) { }
-        public void DrawBitmap(Bitmap bitmap, Rect src, Rect dst, Paint paint) { }
-        public void DrawBitmap(Bitmap bitmap, Matrix matrix, Paint paint) { }
-        public void DrawColor(Color color) { }
-        public void DrawColor(Color color, PorterDuff.Mode mode) { }
-        public void DrawText(string text, float x, float y, Paint paint) { }
-        public int Save() => 1;
-        public void Restore() { }
-        public void Translate(float dx, float dy) { }
-        public bool ClipRect(Rect rect) => true;
     }
 
-    public enum TypefaceStyle { Normal = 0, Bold = 1, Italic = 2, BoldItalic = 3 }
+    public enum TypefaceStyle { Normal = 0, Bold = 1, Italic = 2 }
 
     public class Typeface : Java.Lang.Object
     {
         private Typeface(string family, TypefaceStyle style) { Family = family; Style = style; }
         public string Family { get; }
         public TypefaceStyle Style { get; }
-        public bool IsBold => (Style & TypefaceStyle.Bold) != 0;
-        public bool IsItalic => (Style & TypefaceStyle.Italic) != 0;
         public static Typeface Default { get; } = new Typeface("sans-serif", TypefaceStyle.Normal);
-        public static Typeface DefaultBold { get; } = new Typeface("sans-serif", TypefaceStyle.Bold);
-        public static Typeface Create(string familyName, TypefaceStyle style) => new Typeface(familyName, style);
         public static Typeface Create(Typeface family, TypefaceStyle style) => new Typeface(family?.Family, style);
-        public static Typeface CreateFromAsset(AssetManager mgr, string path) => new Typeface(path, TypefaceStyle.Normal);
         internal static Typeface FromResource(int id) => new Typeface("@font/" + Android.Host.ResourceRegistry.GetName(id), TypefaceStyle.Normal);
         public override string ToString() => Family;
     }
