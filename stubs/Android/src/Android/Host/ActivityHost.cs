@@ -31,7 +31,6 @@ namespace Android.Host
 
         /// <summary>The answer to permission checks and requests not set in Permissions (default: granted).</summary>
         public static Permission DefaultPermission { get; set; } = Permission.Granted;
-        public static IDictionary<string, Permission> Permissions => PermissionMap;
         public static Permission GetPermission(string permission) => PermissionMap.TryGetValue(permission ?? "", out var p) ? p : DefaultPermission;
 
         /// <summary>Answers StartActivityForResult for intents no app activity handles (camera, gallery, browser ...). Default: Canceled.</summary>
@@ -39,18 +38,12 @@ namespace Android.Host
 
         public static Application Application { get; private set; }
 
-        /// <summary>The back stack, bottom first (finishing activities stay until destroyed).</summary>
-        public static IReadOnlyList<Activity> Activities => Stack.ToList();
-
         /// <summary>The activity on top (not finishing), or null.</summary>
         public static Activity Current => Stack.LastOrDefault(a => !a.IsFinishing);
 
         /// <summary>Dialogs showing, oldest first.</summary>
         public static IReadOnlyList<Dialog> Dialogs => OpenDialogs.ToList();
         public static Dialog TopDialog => OpenDialogs.LastOrDefault();
-
-        /// <summary>Every toast shown, in order.</summary>
-        public static IReadOnlyList<string> Toasts => ToastLog.ToList();
 
         /// <summary>Toasts shown since the last call.</summary>
         public static List<string> TakeToasts()
@@ -169,12 +162,6 @@ namespace Android.Host
         {
             activity ??= Current;
             return activity != null && item != null && item.IsEnabled && activity.DispatchOptionsItemSelected(item);
-        }
-
-        public static bool SelectOptionsItem(string title, Activity activity = null)
-        {
-            var item = GetOptionsMenu(activity)?.FindItemByTitle(title);
-            return item != null && SelectOptionsItem(item, activity);
         }
 
         /// <summary>The toolbar's up/home button (android.R.id.home).</summary>

@@ -21,8 +21,6 @@ namespace Android.Host
             return path.EndsWith("/connect", StringComparison.OrdinalIgnoreCase) || path.EndsWith("/poll", StringComparison.OrdinalIgnoreCase) || path.EndsWith("/reconnect", StringComparison.OrdinalIgnoreCase);
         };
 
-        public static int Count { get { lock (Gate) return InFlight.Count; } }
-
         /// <summary>Stops waiting for the requests in flight (the main loop was cleared).</summary>
         internal static void Forget() { lock (Gate) InFlight.Clear(); }
 

@@ -140,12 +140,6 @@ namespace Android.Host
         /// <summary>The name of a view id (Resource.Id), or null.</summary>
         public static string IdName(int id) => id == 0 || id == -1 ? null : Describe(id) is { } d && d.Kind == "id" ? d.Name : GetName(id);
 
-        public static int[] GetStyleable(string name)
-        {
-            EnsureRegistered();
-            lock (Gate) return Styleables.TryGetValue(name, out var s) ? s : null;
-        }
-
         /// <summary>The XML file of a layout or menu resource id.</summary>
         public static string GetFile(int id)
         {

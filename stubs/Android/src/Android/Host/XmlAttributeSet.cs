@@ -48,39 +48,12 @@ namespace Android.Host
             return unit switch { "dp" or "dip" or "sp" => (int)(f * density + 0.5f), _ => (int)f };
         }
 
-        public int AttributeCount => _attrs.Count;
-        public string ClassAttribute => (string)Element.Attribute("class");
-        public string IdAttribute => Android("id");
-        public string StyleAttribute => (string)Element.Attribute("style");
         public string PositionDescription => $"line {((System.Xml.IXmlLineInfo)Element).LineNumber}";
-
-        public string GetAttributeName(int index) => _attrs[index].Name.LocalName;
-        public string GetAttributeValue(int index) => _attrs[index].Value;
-        public string GetAttributeNamespace(int index) => _attrs[index].Name.NamespaceName;
 
         public string GetAttributeValue(string namespaceURI, string name) =>
             namespaceURI == null ? Get(name) : (string)Element.Attribute(XName.Get(name, namespaceURI));
 
-        public bool GetAttributeBooleanValue(string namespaceURI, string attribute, bool defaultValue) =>
-            bool.TryParse(ResourceRegistry.ResolveValue(GetAttributeValue(namespaceURI, attribute)), out var b) ? b : defaultValue;
-
         public int GetAttributeIntValue(string namespaceURI, string attribute, int defaultValue) =>
             int.TryParse(ResourceRegistry.ResolveValue(GetAttributeValue(namespaceURI, attribute)), NumberStyles.Integer, CultureInfo.InvariantCulture, out var i) ? i : defaultValue;
-
-        public float GetAttributeFloatValue(string namespaceURI, string attribute, float defaultValue) =>
-            float.TryParse(ResourceRegistry.ResolveValue(GetAttributeValue(namespaceURI, attribute)), NumberStyles.Float, CultureInfo.InvariantCulture, out var f) ? f : defaultValue;
-
-        public int GetAttributeResourceValue(string namespaceURI, string attribute, int defaultValue)
-        {
-            var v = GetAttributeValue(namespaceURI, attribute);
-            var id = v == null ? 0 : ResourceRegistry.ResolveReference(v);
-            return id != 0 ? id : defaultValue;
-        }
-
-        public int GetAttributeResourceValue(int index, int defaultValue)
-        {
-            var id = ResourceRegistry.ResolveReference(_attrs[index].Value);
-            return id != 0 ? id : defaultValue;
-        }
     }
 }

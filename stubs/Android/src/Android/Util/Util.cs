@@ -6,18 +6,9 @@ namespace Android.Util
 {
     public interface IAttributeSet
     {
-        int AttributeCount { get; }
-        string GetAttributeName(int index);
-        string GetAttributeValue(int index);
-        string GetAttributeValue(string namespaceURI, string name);
-        bool GetAttributeBooleanValue(string namespaceURI, string attribute, bool defaultValue);
-        int GetAttributeIntValue(string namespaceURI, string attribute, int defaultValue);
-        int GetAttributeResourceValue(string namespaceURI, string attribute, int defaultValue);
-        string IdAttribute { get; }
-        string PositionDescription { get; }
     }
 
-    public enum DisplayMetricsDensity { Low = 120, Medium = 160, Default = 160, Tv = 213, High = 240, Xhigh = 320, Xxhigh = 480, Xxxhigh = 640 }
+    public enum DisplayMetricsDensity { Default = 160, Xhigh = 320 }
 
     public class DisplayMetrics : Java.Lang.Object
     {
@@ -27,10 +18,7 @@ namespace Android.Util
         public float Density { get; set; } = DefaultDensity;
         public DisplayMetricsDensity DensityDpi { get; set; } = DisplayMetricsDensity.Xhigh;
         public float ScaledDensity { get; set; } = DefaultDensity;
-        public int WidthPixels { get; set; } = 720;
-        public int HeightPixels { get; set; } = 1280;
         public float Xdpi { get; set; } = 320;
-        public float Ydpi { get; set; } = 320;
     }
 
     public enum ComplexUnitType { Px = 0, Dip = 1, Sp = 2, Pt = 3, In = 4, Mm = 5 }
@@ -52,10 +40,6 @@ namespace Android.Util
     public static class Log
     {
         public static int Debug(string tag, string msg) => Write("D", tag, msg);
-        public static int Info(string tag, string msg) => Write("I", tag, msg);
-        public static int Warn(string tag, string msg) => Write("W", tag, msg);
-        public static int Error(string tag, string msg) => Write("E", tag, msg);
-        public static int Verbose(string tag, string msg) => Write("V", tag, msg);
 
         /// <summary>Host: whether log lines are written to standard error (default true).</summary>
         public static bool Enabled { get; set; } = true;
