@@ -54,8 +54,6 @@ namespace Android.Host
         public bool IsMainThread => Thread.CurrentThread == _thread;
         public int PendingOperations => Volatile.Read(ref _pendingOperations);
 
-        public int QueuedCount { get { lock (_gate) return _queue.Count(i => !i.Cancelled); } }
-
         /// <summary>Makes the calling thread the main thread: sets its SynchronizationContext and RxApp.MainThreadScheduler (and registers the View command binder with ReactiveUI; HTTP requests in flight count as pending operations, see HttpWork).</summary>
         public void Install()
         {
@@ -196,9 +194,6 @@ namespace Android.Host
                 }
             }
         }
-
-        /// <summary>RunUntilIdle with a 30-second limit.</summary>
-        public bool RunUntilIdle() => RunUntilIdle(TimeSpan.FromSeconds(30));
 
         /// <summary>Removes every queued action (used when a host restarts the app).</summary>
         public void Clear()
