@@ -11,8 +11,6 @@ namespace Android
             public const string WriteExternalStorage = "android.permission.WRITE_EXTERNAL_STORAGE";
             public const string ReadMediaImages = "android.permission.READ_MEDIA_IMAGES";
             public const string ReadMediaVideo = "android.permission.READ_MEDIA_VIDEO";
-            public const string Internet = "android.permission.INTERNET";
-            public const string AccessNetworkState = "android.permission.ACCESS_NETWORK_STATE";
         }
     }
 

@@ -3,12 +3,10 @@ using Android.Graphics;
 
 namespace Android.Media
 {
-    public enum ThumnailExtractOptions { None = 0, RecycleInput = 2 }
+    public enum ThumnailExtractOptions { RecycleInput = 2 }
 
     public static class ThumbnailUtils
     {
-        public static Bitmap ExtractThumbnail(Bitmap source, int width, int height) => Bitmap.CreateScaledBitmap(source, width, height, true);
-
         public static Bitmap ExtractThumbnail(Bitmap source, int width, int height, ThumnailExtractOptions options)
         {
             var thumb = Bitmap.CreateScaledBitmap(source, width, height, true);

@@ -11,7 +11,6 @@ namespace Android.Net
 
         public static Uri Parse(string uriString) => new Uri(uriString);
         public static Uri FromFile(Java.IO.File file) => new Uri("file://" + file.AbsolutePath);
-        public static readonly Uri Empty = new Uri("");
 
         private System.Uri Sys => System.Uri.TryCreate(_s, UriKind.Absolute, out var u) ? u : null;
 

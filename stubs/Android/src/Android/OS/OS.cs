@@ -15,14 +15,8 @@ namespace Android.OS
         public Bundle() { }
         public Bundle(Bundle b) { if (b != null) foreach (var kv in b._map) _map[kv.Key] = kv.Value; }
 
-        public static readonly Bundle Empty = new Bundle();
-
-        public int Size() => _map.Count;
-        public bool IsEmpty => _map.Count == 0;
-        public ICollection<string> KeySet() => _map.Keys.ToList();
         public bool ContainsKey(string key) => _map.ContainsKey(key);
         public void Remove(string key) => _map.Remove(key);
-        public void Clear() => _map.Clear();
         public void PutAll(Bundle b) { foreach (var kv in b._map) _map[kv.Key] = kv.Value; }
 
         internal void Put(string key, object value) => _map[key] = value;
@@ -37,26 +31,19 @@ namespace Android.OS
 
         public void PutString(string key, string value) => _map[key] = value;
         public string GetString(string key) => GetValue<string>(key, null);
-        public string GetString(string key, string defaultValue) => _map.TryGetValue(key, out var v) && v is string s ? s : defaultValue;
         public void PutInt(string key, int value) => _map[key] = value;
         public int GetInt(string key) => GetValue(key, 0);
         public int GetInt(string key, int defaultValue) => GetValue(key, defaultValue);
         public void PutLong(string key, long value) => _map[key] = value;
-        public long GetLong(string key) => GetValue(key, 0L);
         public long GetLong(string key, long defaultValue) => GetValue(key, defaultValue);
         public void PutBoolean(string key, bool value) => _map[key] = value;
-        public bool GetBoolean(string key) => GetValue(key, false);
         public bool GetBoolean(string key, bool defaultValue) => GetValue(key, defaultValue);
         public void PutDouble(string key, double value) => _map[key] = value;
-        public double GetDouble(string key) => GetValue(key, 0d);
         public double GetDouble(string key, double defaultValue) => GetValue(key, defaultValue);
         public void PutFloat(string key, float value) => _map[key] = value;
-        public float GetFloat(string key) => GetValue(key, 0f);
-        public float GetFloat(string key, float defaultValue) => GetValue(key, defaultValue);
         public void PutStringArray(string key, string[] value) => _map[key] = value;
         public string[] GetStringArray(string key) => GetValue<string[]>(key, null);
         public void PutIntArray(string key, int[] value) => _map[key] = value;
-        public int[] GetIntArray(string key) => GetValue<int[]>(key, null);
         public void PutStringArrayList(string key, IList<string> value) => _map[key] = value?.ToList();
         public IList<string> GetStringArrayList(string key) => GetValue<List<string>>(key, null);
         public void PutBundle(string key, Bundle value) => _map[key] = value;
@@ -73,8 +60,6 @@ namespace Android.OS
         public static Looper MainLooper { get; } = new Looper();
 
         public static Looper MyLooper() => MainLoop.Current.IsMainThread ? MainLooper : null;
-
-        public bool IsCurrentThread => MainLoop.Current.IsMainThread;
     }
 
     /// <summary>Posts to the main loop (the only looper here).</summary>
@@ -88,8 +73,6 @@ namespace Android.OS
         public Looper Looper { get; } = Looper.MainLooper;
 
         public bool Post(Action action) => PostDelayed(action, 0);
-        public bool Post(Java.Lang.IRunnable r) => PostDelayed(r.Run, 0);
-        public bool PostDelayed(Java.Lang.IRunnable r, long delayMillis) => PostDelayed(r.Run, delayMillis);
 
         public bool PostDelayed(Action action, long delayMillis)
         {
@@ -99,35 +82,19 @@ namespace Android.OS
             lock (_posted) _posted.Add(entry);
             return true;
         }
-
-        public void RemoveCallbacks(Action action)
-        {
-            lock (_posted)
-                foreach (var p in _posted.Where(p => p.Action == action).ToList()) { p.Posted.Dispose(); _posted.Remove(p); }
-        }
-
-        public void RemoveCallbacksAndMessages(Java.Lang.Object token)
-        {
-            lock (_posted) { foreach (var p in _posted) p.Posted.Dispose(); _posted.Clear(); }
-        }
     }
 
     public enum BuildVersionCodes
     {
-        Base = 1, Kitkat = 19, Lollipop = 21, LollipopMr1 = 22, M = 23, N = 24, NMr1 = 25, O = 26, OMr1 = 27, P = 28, Q = 29, R = 30, S = 31, SV2 = 32, Tiramisu = 33, UpsideDownCake = 34
+        N = 24, UpsideDownCake = 34
     }
 
     public static class Build
     {
-        public static string Manufacturer => "CaldaTia";
-        public static string Model => "Device stand-in";
-        public static string Brand => "CaldaTia";
-
         public static class VERSION
         {
             /// <summary>The API level the stand-in reports (Android 14).</summary>
             public static BuildVersionCodes SdkInt { get; set; } = BuildVersionCodes.UpsideDownCake;
-            public static string Release => "14";
         }
     }
 
@@ -138,11 +105,8 @@ namespace Android.OS
         public static string DirectoryPictures => "Pictures";
         public static string DirectoryDocuments => "Documents";
         public static string DirectoryDownloads => "Download";
-        public static string DirectoryDcim => "DCIM";
-        public static string DirectoryMovies => "Movies";
         public static string ExternalStorageState => MediaMounted;
 
-        public static Java.IO.File ExternalStorageDirectory => Dir("sdcard");
         public static Java.IO.File GetExternalStoragePublicDirectory(string type) => Dir(Path.Combine("sdcard", type ?? ""));
 
         private static Java.IO.File Dir(string sub)
@@ -157,15 +121,9 @@ namespace Android.OS
     {
         private readonly Locale[] _locales;
         public LocaleList(params Locale[] list) { _locales = list; }
-        public int Size() => _locales.Length;
-        public Locale Get(int index) => _locales[index];
-        public bool IsEmpty => _locales.Length == 0;
-        public static LocaleList Default => new LocaleList(Locale.Default);
     }
 
     public interface IBinder { }
 
     public class Binder : Java.Lang.Object, IBinder { }
-
-    public interface IParcelable { }
 }

@@ -7,7 +7,7 @@ using Android.Graphics;
 
 namespace Android.Provider
 {
-    public enum ThumbnailKind { MiniKind = 1, FullScreenKind = 2, MicroKind = 3 }
+    public enum ThumbnailKind { MiniKind = 1, MicroKind = 3 }
 
     public static class MediaStore
     {
@@ -45,15 +45,8 @@ namespace Android.Provider
             public static class Thumbnails
             {
                 public static Bitmap GetThumbnail(ContentResolver cr, long origId, int kind, ThumbnailKind thumbKind, BitmapFactory.Options options) => null;
-                public static Bitmap GetThumbnail(ContentResolver cr, long origId, ThumbnailKind kind, BitmapFactory.Options options) => null;
                 public static void CancelThumbnailRequest(ContentResolver cr, long origId, long groupId) { }
-                public static void CancelThumbnailRequest(ContentResolver cr, long origId) { }
             }
         }
-    }
-
-    public static class Settings
-    {
-        public const string ActionApplicationDetailsSettings = "android.settings.APPLICATION_DETAILS_SETTINGS";
     }
 }
