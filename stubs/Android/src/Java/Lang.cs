@@ -8,7 +8,6 @@ namespace Java.Lang
     public interface ICharSequence : IEnumerable<char>
     {
         int Length();
-        char CharAt(int index);
         string ToString();
     }
 
@@ -19,16 +18,10 @@ namespace Java.Lang
         public Object() { }
         protected Object(object value) { _value = value; }
 
-        public IntPtr Handle => IntPtr.Zero;
         public bool IsDisposed { get; private set; }
-
-        /// <summary>The .NET value this object was made from by an implicit conversion (string, int ...), else null.</summary>
-        public object Value => _value;
 
         public void Dispose() { Dispose(true); IsDisposed = true; GC.SuppressFinalize(this); }
         protected virtual void Dispose(bool disposing) { }
-
-        public T JavaCast<T>() where T : class => this as T;
 
         public override string ToString() => _value != null ? Convert.ToString(_value, System.Globalization.CultureInfo.InvariantCulture) : base.ToString();
         public override bool Equals(object obj) => _value != null ? obj is Object o && Equals(_value, o._value) : ReferenceEquals(this, obj);
@@ -39,11 +32,7 @@ namespace Java.Lang
         public static implicit operator Object(long value) => new Object(value);
         public static implicit operator Object(bool value) => new Object(value);
         public static implicit operator Object(double value) => new Object(value);
-        public static explicit operator string(Object value) => value?.ToString();
         public static explicit operator int(Object value) => Convert.ToInt32(value._value, System.Globalization.CultureInfo.InvariantCulture);
-        public static explicit operator long(Object value) => Convert.ToInt64(value._value, System.Globalization.CultureInfo.InvariantCulture);
-        public static explicit operator bool(Object value) => Convert.ToBoolean(value._value, System.Globalization.CultureInfo.InvariantCulture);
-        public static explicit operator double(Object value) => Convert.ToDouble(value._value, System.Globalization.CultureInfo.InvariantCulture);
     }
 
     /// <summary>A Java class handle; here it wraps the .NET type.</summary>
@@ -52,8 +41,6 @@ namespace Java.Lang
         public Type Type { get; }
         private Class(Type type) { Type = type; }
         public static Class FromType(Type type) => new Class(type);
-        public string Name => Type.FullName;
-        public string SimpleName => Type.Name;
     }
 
     public class Throwable : System.Exception
@@ -86,19 +73,10 @@ namespace Java.Lang
     public class OutOfMemoryError : Error
     {
         public OutOfMemoryError() { }
-        public OutOfMemoryError(string message) : base(message) { }
     }
 
     public interface IRunnable
     {
         void Run();
-    }
-
-    /// <summary>Runnable wrapping an Action (Xamarin's Java.Lang.Runnable).</summary>
-    public class Runnable : Object, IRunnable
-    {
-        private readonly Action _action;
-        public Runnable(Action action) { _action = action; }
-        public virtual void Run() => _action?.Invoke();
     }
 }

@@ -11,16 +11,15 @@ using Java.Lang;
 
 namespace Android.Text
 {
-    public enum SpanTypes { InclusiveExclusive = 17, InclusiveInclusive = 18, ExclusiveExclusive = 33, ExclusiveInclusive = 34, Paragraph = 51 }
+    public enum SpanTypes { InclusiveInclusive = 18, ExclusiveExclusive = 33 }
 
-    public enum FromHtmlOptions { ModeLegacy = 0, ModeCompact = 63 }
+    public enum FromHtmlOptions { ModeLegacy = 0 }
 
     [Flags]
     public enum InputTypes
     {
-        Null = 0, ClassText = 1, ClassNumber = 2, ClassPhone = 3, ClassDatetime = 4,
-        TextVariationEmailAddress = 32, TextVariationPassword = 128, TextVariationVisiblePassword = 144,
-        TextFlagCapSentences = 16384, TextFlagMultiLine = 131072, NumberVariationPassword = 16
+        ClassText = 1,
+        TextVariationPassword = 128
     }
 
     public interface ISpanned : ICharSequence
@@ -33,14 +32,10 @@ namespace Android.Text
 
     public interface ISpannable : ISpanned
     {
-        void SetSpan(Java.Lang.Object what, int start, int end, SpanTypes flags);
-        void RemoveSpan(Java.Lang.Object what);
     }
 
     public interface IEditable : ISpannable
     {
-        IEditable Append(string text);
-        void Clear();
     }
 
     public class SpannableString : Java.Lang.Object, ISpannable
@@ -57,11 +52,7 @@ namespace Android.Text
                     _spans.Add((s, sp.GetSpanStart(s), sp.GetSpanEnd(s), sp.GetSpanFlags(s)));
         }
 
-        public static SpannableString ValueOf(ICharSequence source) => source as SpannableString ?? new SpannableString(source);
-
         public int Length() => Chars.Length;
-        public char CharAt(int index) => Chars[index];
-        public ICharSequence SubSequence(int start, int end) => new SpannableString(Chars.ToString(start, end - start));
         public override string ToString() => Chars.ToString();
         public IEnumerator<char> GetEnumerator() => Chars.ToString().GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
@@ -85,20 +76,10 @@ namespace Android.Text
 
     }
 
-    public class SpannedString : SpannableString
-    {
-        public SpannedString(ICharSequence source) : base(source) { }
-        public SpannedString(string source) : base(source) { }
-    }
-
     public class SpannableStringBuilder : SpannableString, IEditable
     {
         public SpannableStringBuilder() : base("") { }
-        public SpannableStringBuilder(string text) : base(text) { }
         public SpannableStringBuilder(ICharSequence text) : base(text) { }
-        public IEditable Append(string text) { Chars.Append(text); return this; }
-        public SpannableStringBuilder Append(ICharSequence text) { Chars.Append(text?.ToString()); return this; }
-        public void Clear() => Chars.Clear();
     }
 
     public static class Html
@@ -145,16 +126,12 @@ namespace Android.Text
     public class TextPaint : Android.Graphics.Paint
     {
         public bool UnderlineText { get; set; }
-        public int LinkColor { get; set; }
         public int BgColor { get; set; }
     }
 
     public static class TextUtils
     {
-        public enum TruncateAt { Start = 0, Middle = 1, End = 2, Marquee = 3 }
-        public static bool IsEmpty(string str) => string.IsNullOrEmpty(str);
-        public static bool IsEmpty(ICharSequence str) => str == null || str.Length() == 0;
-        public static string Join(string delimiter, IEnumerable<object> tokens) => string.Join(delimiter, tokens);
+        public enum TruncateAt { End = 2 }
     }
 
     public class TextChangedEventArgs : EventArgs
@@ -182,8 +159,6 @@ namespace Android.Text
         void OnTextChanged(ICharSequence s, int start, int before, int count);
     }
 
-    public interface IInputFilter { }
-
     /// <summary>A text's lines, split at new lines (there is no wrapping: nothing is measured).</summary>
     public class Layout : Java.Lang.Object
     {
@@ -199,11 +174,7 @@ namespace Android.Text
         }
 
         public int LineCount => _starts.Length;
-        public int GetLineStart(int line) => _starts[Math.Clamp(line, 0, _starts.Length - 1)];
         public int GetLineEnd(int line) => line + 1 < _starts.Length ? _starts[line + 1] : _text.Length;
-        public int GetLineVisibleEnd(int line) => line + 1 < _starts.Length ? _starts[line + 1] - 1 : _text.Length;
-        public int GetEllipsisCount(int line) => 0;
-        public int Height => 0;
     }
 }
 
@@ -217,16 +188,12 @@ namespace Android.Text.Method
         public static LinkMovementMethod Instance { get; } = new LinkMovementMethod();
     }
 
-    public class ScrollingMovementMethod : Java.Lang.Object, IMovementMethod { }
-
     public class PasswordTransformationMethod : Java.Lang.Object, ITransformationMethod
     {
-        public static PasswordTransformationMethod Instance { get; } = new PasswordTransformationMethod();
     }
 
     public class HideReturnsTransformationMethod : Java.Lang.Object, ITransformationMethod
     {
-        public static HideReturnsTransformationMethod Instance { get; } = new HideReturnsTransformationMethod();
     }
 }
 
@@ -267,41 +234,12 @@ namespace Android.Text.Style
         public override void UpdateDrawState(TextPaint tp) => tp.Color = ForegroundColor;
     }
 
-    public class BackgroundColorSpan : CharacterStyle
-    {
-        public BackgroundColorSpan(Color color) { BackgroundColor = color; }
-        public Color BackgroundColor { get; }
-        public override void UpdateDrawState(TextPaint tp) => tp.BgColor = BackgroundColor;
-    }
-
     public class TypefaceSpan : MetricAffectingSpan
     {
         public TypefaceSpan(string family) { Family = family; }
-        public TypefaceSpan(Typeface typeface) { Typeface = typeface; }
         public string Family { get; }
         public Typeface Typeface { get; }
         public override void UpdateDrawState(TextPaint ds) { if (Typeface != null) ds.SetTypeface(Typeface); }
         public override void UpdateMeasureState(TextPaint paint) { if (Typeface != null) paint.SetTypeface(Typeface); }
-    }
-
-    public class StyleSpan : MetricAffectingSpan
-    {
-        public StyleSpan(TypefaceStyle style) { Style = style; }
-        public TypefaceStyle Style { get; }
-        public override void UpdateDrawState(TextPaint ds) { }
-        public override void UpdateMeasureState(TextPaint paint) { }
-    }
-
-    public class UnderlineSpan : CharacterStyle
-    {
-        public override void UpdateDrawState(TextPaint ds) => ds.UnderlineText = true;
-    }
-
-    public class RelativeSizeSpan : MetricAffectingSpan
-    {
-        public RelativeSizeSpan(float proportion) { SizeChange = proportion; }
-        public float SizeChange { get; }
-        public override void UpdateDrawState(TextPaint ds) { }
-        public override void UpdateMeasureState(TextPaint ds) { }
     }
 }
