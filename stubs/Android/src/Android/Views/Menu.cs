@@ -8,52 +8,27 @@ using Android.Host;
 
 namespace Android.Views
 {
-    public enum ShowAsAction { Never = 0, IfRoom = 1, Always = 2, WithText = 4, CollapseActionView = 8 }
+    public enum ShowAsAction { }
 
     public interface IMenuItem
     {
         int ItemId { get; }
-        int GroupId { get; }
         int Order { get; }
-        string Title { get; }
         Java.Lang.ICharSequence TitleFormatted { get; }
-        bool IsVisible { get; }
         bool IsEnabled { get; }
-        bool IsChecked { get; }
         bool IsCheckable { get; }
-        Drawable Icon { get; }
-        IMenuItem SetTitle(string title);
         IMenuItem SetTitle(Java.Lang.ICharSequence title);
-        IMenuItem SetTitle(int titleRes);
         IMenuItem SetIcon(int iconRes);
-        IMenuItem SetIcon(Drawable icon);
-        IMenuItem SetVisible(bool visible);
-        IMenuItem SetEnabled(bool enabled);
-        IMenuItem SetChecked(bool @checked);
-        IMenuItem SetCheckable(bool checkable);
-        IMenuItem SetShowAsAction(ShowAsAction actionEnum);
-        void SetShowAsAction(int actionEnum);
-        IMenuItem SetActionView(View view);
-        View ActionView { get; }
-        bool HasSubMenu { get; }
-        IMenu SubMenu { get; }
     }
 
     public interface IMenu
     {
         IMenuItem Add(string title);
-        IMenuItem Add(Java.Lang.ICharSequence title);
         IMenuItem Add(int groupId, int itemId, int order, string title);
-        IMenuItem Add(int groupId, int itemId, int order, Java.Lang.ICharSequence title);
         IMenuItem FindItem(int id);
         IMenuItem GetItem(int index);
         int Size();
-        bool HasVisibleItems { get; }
-        void RemoveItem(int id);
-        void RemoveGroup(int groupId);
         void Clear();
-        void SetGroupVisible(int group, bool visible);
-        void SetGroupCheckable(int group, bool checkable, bool exclusive);
     }
 
     /// <summary>The menu implementation every menu here uses.</summary>
@@ -68,8 +43,6 @@ namespace Android.Views
         public event EventHandler Changed;
 
         public IMenuItem Add(string title) => Add(0, 0, 0, title);
-        public IMenuItem Add(Java.Lang.ICharSequence title) => Add(0, 0, 0, title?.ToString());
-        public IMenuItem Add(int groupId, int itemId, int order, Java.Lang.ICharSequence title) => Add(groupId, itemId, order, title?.ToString());
 
         public IMenuItem Add(int groupId, int itemId, int order, string title)
         {
@@ -104,12 +77,7 @@ namespace Android.Views
 
         public IMenuItem GetItem(int index) => _items[index];
         public int Size() => _items.Count;
-        public bool HasVisibleItems => _items.Any(i => i.IsVisible);
-        public void RemoveItem(int id) { _items.RemoveAll(i => i.ItemId == id); Changed?.Invoke(this, EventArgs.Empty); }
-        public void RemoveGroup(int groupId) { _items.RemoveAll(i => i.GroupId == groupId); Changed?.Invoke(this, EventArgs.Empty); }
         public void Clear() { _items.Clear(); Changed?.Invoke(this, EventArgs.Empty); }
-        public void SetGroupVisible(int group, bool visible) { foreach (var i in _items.Where(i => i.GroupId == group)) i.SetVisible(visible); }
-        public void SetGroupCheckable(int group, bool checkable, bool exclusive) { foreach (var i in _items.Where(i => i.GroupId == group)) i.SetCheckable(checkable); }
 
         /// <summary>Adds the items of a menu XML resource (res/menu/name.xml).</summary>
         public void Inflate(int menuRes)
@@ -174,20 +142,14 @@ namespace Android.Views
         public int IconResourceId { get; private set; }
         public View ActionView { get; private set; }
         public ShowAsAction ShowAsActionFlags { get; private set; }
-        public bool HasSubMenu => SubMenu != null;
         public IMenu SubMenu { get; internal set; }
 
         public IMenuItem SetTitle(string title) { _title = title; _titleFormatted = null; return this; }
         public IMenuItem SetTitle(Java.Lang.ICharSequence title) { _title = title?.ToString(); _titleFormatted = title; return this; }
-        public IMenuItem SetTitle(int titleRes) => SetTitle(Android.App.Application.Context?.GetString(titleRes));
         public IMenuItem SetIcon(int iconRes) { IconResourceId = iconRes; Icon = Drawable.FromResource(iconRes); return this; }
-        public IMenuItem SetIcon(Drawable icon) { Icon = icon; return this; }
         public IMenuItem SetVisible(bool visible) { IsVisible = visible; return this; }
         public IMenuItem SetEnabled(bool enabled) { IsEnabled = enabled; return this; }
         public IMenuItem SetCheckable(bool checkable) { IsCheckable = checkable; return this; }
-        public IMenuItem SetShowAsAction(ShowAsAction actionEnum) { ShowAsActionFlags = actionEnum; return this; }
-        public void SetShowAsAction(int actionEnum) => ShowAsActionFlags = (ShowAsAction)actionEnum;
-        public IMenuItem SetActionView(View view) { ActionView = view; return this; }
 
         public IMenuItem SetChecked(bool @checked)
         {
@@ -201,6 +163,5 @@ namespace Android.Views
     public class MenuInflater : Java.Lang.Object
     {
         public MenuInflater(Android.Content.Context context) { }
-        public void Inflate(int menuRes, IMenu menu) => ((Menu)menu).Inflate(menuRes);
     }
 }

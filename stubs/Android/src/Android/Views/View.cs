@@ -14,11 +14,10 @@ namespace Android.Views
 {
     public enum ViewStates { Visible = 0, Invisible = 4, Gone = 8 }
 
-    public enum ImportantForAccessibility { Auto = 0, Yes = 1, No = 2, NoHideDescendants = 4 }
+    public enum ImportantForAccessibility { Yes = 1, NoHideDescendants = 4 }
 
     public interface IViewParent
     {
-        IViewParent Parent { get; }
     }
 
     public class View : Java.Lang.Object, INotifyPropertyChanged
@@ -45,18 +44,11 @@ namespace Android.Views
             if (attrs != null) ApplyViewAttributes(attrs);
         }
 
-        public View(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : this(context, attrs, defStyleAttr) { }
-
         protected View(IntPtr javaReference, JniHandleOwnership transfer) { }
 
         public interface IOnClickListener
         {
             void OnClick(View v);
-        }
-
-        public interface IOnLongClickListener
-        {
-            bool OnLongClick(View v);
         }
 
         public event PropertyChangedEventHandler PropertyChanged;
@@ -84,16 +76,6 @@ namespace Android.Views
 
         public IViewParent Parent { get; internal set; }
 
-        public View RootView
-        {
-            get
-            {
-                View v = this;
-                while (v.Parent is View p) v = p;
-                return v;
-            }
-        }
-
         public virtual ViewStates Visibility
         {
             get => _visibility;
@@ -110,18 +92,10 @@ namespace Android.Views
         }
 
         public bool Clickable { get; set; }
-        public bool LongClickable { get; set; }
         public bool Focusable { get; set; }
-        public bool FocusableInTouchMode { get; set; }
-        public bool Selected { get; set; }
-        public bool Activated { get; set; }
-        public float Alpha { get; set; } = 1f;
         public float Elevation { get; set; }
         public float TranslationX { get; set; }
         public float TranslationY { get; set; }
-        public float Rotation { get; set; }
-        public float ScaleX { get; set; } = 1f;
-        public float ScaleY { get; set; } = 1f;
 
         public Java.Lang.Object Tag { get; set; }
 
@@ -133,12 +107,6 @@ namespace Android.Views
         {
             get => _contentDescription;
             set => SetField(ref _contentDescription, value);
-        }
-
-        public Java.Lang.ICharSequence ContentDescriptionFormatted
-        {
-            get => _contentDescription == null ? null : new Android.Text.SpannableString(_contentDescription);
-            set => ContentDescription = value?.ToString();
         }
 
         public ImportantForAccessibility ImportantForAccessibility { get; set; }
@@ -162,7 +130,6 @@ namespace Android.Views
         }
 
         public void SetBackgroundColor(Color color) => Background = new ColorDrawable(color);
-        public void SetBackgroundDrawable(Drawable d) => Background = d;
 
         public ViewGroup.LayoutParams LayoutParameters { get; set; }
 
@@ -170,43 +137,31 @@ namespace Android.Views
         public int PaddingTop { get; private set; }
         public int PaddingRight { get; private set; }
         public int PaddingBottom { get; private set; }
-        public int PaddingStart => PaddingLeft;
-        public int PaddingEnd => PaddingRight;
 
         public void SetPadding(int left, int top, int right, int bottom)
         {
             PaddingLeft = left; PaddingTop = top; PaddingRight = right; PaddingBottom = bottom;
         }
 
-        public void SetPaddingRelative(int start, int top, int end, int bottom) => SetPadding(start, top, end, bottom);
-
         // Nothing is measured or laid out.
         public int Width => 0;
         public int Height => 0;
-        public int MeasuredWidth => 0;
         public int MeasuredHeight => 0;
         public int Top => 0;
-        public int Left => 0;
-        public int Bottom => 0;
-        public int Right => 0;
         public void Measure(int widthMeasureSpec, int heightMeasureSpec) { }
         public virtual void RequestLayout() { }
-        public void Invalidate() { }
         public void BringToFront() { }
 
         public ViewTreeObserver ViewTreeObserver => _viewTreeObserver ??= new ViewTreeObserver(this);
 
         public Android.OS.IBinder WindowToken => new Android.OS.Binder();
 
-        public bool IsFocused => _isFocused;
-        public bool HasFocus => _isFocused;
         public bool RequestFocus()
         {
             _isFocused = true;
             if (Context is Android.App.Activity a) a.CurrentFocus = this;
             return true;
         }
-        public void ClearFocus() => _isFocused = false;
 
         public object AccessibilityDelegate { get; set; }
 
@@ -221,21 +176,6 @@ namespace Android.Views
 
         /// <summary>Touch handling (nothing sends real touches; host gestures such as swipes ask it).</summary>
         public virtual bool OnTouchEvent(MotionEvent e) => false;
-
-        public virtual bool DispatchTouchEvent(MotionEvent e)
-        {
-            var h = Touch;
-            if (h != null)
-            {
-                var args = new TouchEventArgs(true, e);
-                h(this, args);
-                if (args.Handled) return true;
-            }
-            return OnTouchEvent(e);
-        }
-
-        public bool Post(Action action) { Android.Host.MainLoop.Current.Post(action); return true; }
-        public bool PostDelayed(Action action, long delayMillis) { Android.Host.MainLoop.Current.Post(action, TimeSpan.FromMilliseconds(delayMillis)); return true; }
 
         public event EventHandler Click;
         public event EventHandler<LongClickEventArgs> LongClick;
@@ -264,17 +204,6 @@ namespace Android.Views
             return handled;
         }
 
-        public bool CallOnClick() => PerformClick();
-
-        public bool PerformLongClick()
-        {
-            var h = LongClick;
-            if (h == null) return false;
-            var args = new LongClickEventArgs(true);
-            h(this, args);
-            return args.Handled;
-        }
-
         /// <summary>Host: a finger tap. Only a shown, enabled view takes it; then PerformClick.</summary>
         public bool Tap()
         {
@@ -292,11 +221,7 @@ namespace Android.Views
             return v as T ?? throw new InvalidCastException($"View {Android.Host.ResourceRegistry.IdName(id) ?? id.ToString()} is a {v.GetType().FullName}, not a {typeof(T).FullName}");
         }
 
-        public T RequireViewById<T>(int id) where T : View => FindViewById<T>(id) ?? throw new ArgumentException($"ID {id} does not reference a View inside this View");
-
         protected internal virtual View FindViewTraversal(int id) => id != NoId && id == Id ? this : null;
-
-        public View FindViewWithTag(Java.Lang.Object tag) => FindViewWithTagTraversal(tag);
 
         protected internal virtual View FindViewWithTagTraversal(Java.Lang.Object tag) => tag != null && tag.Equals(Tag) ? this : null;
 
@@ -352,8 +277,6 @@ namespace Android.Views
 
         public event EventHandler GlobalLayout;
 
-        public bool IsAlive => true;
-
         /// <summary>The listener is called after the next layout pass (posted to the main loop).</summary>
         public void AddOnGlobalLayoutListener(IOnGlobalLayoutListener listener)
         {
@@ -362,7 +285,6 @@ namespace Android.Views
         }
 
         public void RemoveOnGlobalLayoutListener(IOnGlobalLayoutListener listener) => _listeners.Remove(listener);
-        public void RemoveGlobalOnLayoutListener(IOnGlobalLayoutListener listener) => _listeners.Remove(listener);
 
         private void PostPass()
         {

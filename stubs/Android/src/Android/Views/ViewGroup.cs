@@ -16,16 +16,12 @@ namespace Android.Views
         public ViewGroup(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
         protected ViewGroup(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
-        IViewParent IViewParent.Parent => Parent;
-
         public int ChildCount => _children.Count;
 
         /// <summary>Host: the children in order.</summary>
         public IReadOnlyList<View> Children => _children;
 
         public View GetChildAt(int index) => index >= 0 && index < _children.Count ? _children[index] : null;
-
-        public int IndexOfChild(View child) => _children.IndexOf(child);
 
         public virtual void AddView(View child) => AddView(child, -1);
 
@@ -47,31 +43,15 @@ namespace Android.Views
             AddView(child, -1);
         }
 
-        public virtual void AddView(View child, int index, LayoutParams @params)
-        {
-            child.LayoutParameters = @params;
-            AddView(child, index);
-        }
-
-        public virtual void AddView(View child, int width, int height) => AddView(child, new LayoutParams(width, height));
-
         public virtual void RemoveView(View view)
         {
             if (_children.Remove(view)) { view.Parent = null; OnViewRemoved(view); }
-        }
-
-        public virtual void RemoveViewAt(int index)
-        {
-            var v = GetChildAt(index);
-            if (v != null) RemoveView(v);
         }
 
         public virtual void RemoveAllViews()
         {
             foreach (var v in _children.ToArray()) RemoveView(v);
         }
-
-        public void RemoveAllViewsInLayout() => RemoveAllViews();
 
         public virtual void OnViewAdded(View child) { }
         public virtual void OnViewRemoved(View child) { }
@@ -109,17 +89,13 @@ namespace Android.Views
         }
 
         public virtual bool OnInterceptTouchEvent(MotionEvent ev) => false;
-        public virtual void RequestDisallowInterceptTouchEvent(bool disallowIntercept) { }
 
         public bool ClipToPadding { get; set; } = true;
         public void SetClipToPadding(bool clip) => ClipToPadding = clip;
-        public void SetClipChildren(bool clip) { }
-        public DescendantFocusability DescendantFocusability { get; set; }
 
         public class LayoutParams : Java.Lang.Object
         {
             public const int MatchParent = -1;
-            public const int FillParent = -1;
             public const int WrapContent = -2;
 
             public LayoutParams(int width, int height) { Width = width; Height = height; }
@@ -156,8 +132,6 @@ namespace Android.Views
             public int TopMargin { get; set; }
             public int RightMargin { get; set; }
             public int BottomMargin { get; set; }
-            public int MarginStart { get => LeftMargin; set => LeftMargin = value; }
-            public int MarginEnd { get => RightMargin; set => RightMargin = value; }
 
             public void SetMargins(int left, int top, int right, int bottom)
             {
@@ -166,5 +140,5 @@ namespace Android.Views
         }
     }
 
-    public enum DescendantFocusability { BeforeDescendants = 131072, AfterDescendants = 262144, BlockDescendants = 393216 }
+    public enum DescendantFocusability { }
 }

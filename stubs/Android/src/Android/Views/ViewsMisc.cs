@@ -8,28 +8,26 @@ namespace Android.Views
     [Flags]
     public enum GravityFlags
     {
-        NoGravity = 0, CenterHorizontal = 1, Left = 3, Right = 5, CenterVertical = 16, Center = 17,
-        Top = 48, Bottom = 80, FillVertical = 112, FillHorizontal = 7, Fill = 119,
-        Start = 8388611, End = 8388613
+        Left = 3, CenterVertical = 16, Center = 17,
+        Top = 48, Bottom = 80,
+        Start = 8388611
     }
 
     [Flags]
     public enum SoftInput
     {
-        StateUnspecified = 0, StateUnchanged = 1, StateHidden = 2, StateAlwaysHidden = 3, StateVisible = 4, StateAlwaysVisible = 5,
-        AdjustUnspecified = 0, AdjustResize = 16, AdjustPan = 32, AdjustNothing = 48
+        StateUnspecified = 0, StateHidden = 2,
+        AdjustResize = 16, AdjustPan = 32
     }
 
     [Flags]
     public enum WindowManagerFlags
     {
-        Fullscreen = 1024, KeepScreenOn = 128, Secure = 8192, TranslucentStatus = 67108864,
-        DrawsSystemBarBackgrounds = int.MinValue, LayoutNoLimits = 512
     }
 
-    public enum Keycode { Unknown = 0, Back = 4, Enter = 66, Del = 67, Search = 84 }
+    public enum Keycode { Back = 4 }
 
-    public enum KeyEventActions { Down = 0, Up = 1 }
+    public enum KeyEventActions { Down = 0 }
 
     public class KeyEvent : Java.Lang.Object
     {
@@ -38,19 +36,16 @@ namespace Android.Views
         public Keycode KeyCode { get; }
     }
 
-    public enum MotionEventActions { Down = 0, Up = 1, Move = 2, Cancel = 3 }
+    public enum MotionEventActions { Move = 2 }
 
     public class MotionEvent : Java.Lang.Object
     {
         public MotionEvent(MotionEventActions action, float x = 0, float y = 0) { Action = action; RawX = X = x; RawY = Y = y; }
         public MotionEventActions Action { get; }
-        public MotionEventActions ActionMasked => Action;
         public float X { get; }
         public float Y { get; }
         public float RawX { get; }
         public float RawY { get; }
-        public float GetX() => X;
-        public float GetY() => Y;
     }
 
     /// <summary>An activity's window: soft-input mode, flags and status bar colour are kept; DecorView is the content root.</summary>
@@ -62,30 +57,23 @@ namespace Android.Views
         public SoftInput SoftInputMode { get; private set; }
         public WindowManagerFlags Flags { get; private set; }
         public Color StatusBarColor { get; private set; }
-        public View DecorView => _activity.ContentRoot;
-        public View CurrentFocus => _activity.CurrentFocus;
 
         public void SetSoftInputMode(SoftInput mode) => SoftInputMode = mode;
-        public void AddFlags(WindowManagerFlags flags) => Flags |= flags;
-        public void ClearFlags(WindowManagerFlags flags) => Flags &= ~flags;
-        public void SetFlags(WindowManagerFlags flags, WindowManagerFlags mask) => Flags = (Flags & ~mask) | (flags & mask);
-        public void SetStatusBarColor(Color color) => StatusBarColor = color;
-        public View FindViewById(int id) => _activity.FindViewById(id);
     }
 }
 
 namespace Android.Views.InputMethods
 {
     [Flags]
-    public enum HideSoftInputFlags { None = 0, ImplicitOnly = 1, NotAlways = 2 }
+    public enum HideSoftInputFlags { None = 0 }
 
     [Flags]
-    public enum ShowFlags { Implicit = 1, Forced = 2 }
+    public enum ShowFlags { }
 
     [Flags]
-    public enum ShowSoftInputFlags { None = 0, Implicit = 1, Forced = 2 }
+    public enum ShowSoftInputFlags { }
 
-    public enum ImeAction { Unspecified = 0, None = 1, Go = 2, Search = 3, Send = 4, Next = 5, Done = 6, Previous = 7 }
+    public enum ImeAction { Done = 6 }
 
     /// <summary>The soft keyboard: only whether it is shown is kept (Host: IsKeyboardShown).</summary>
     public class InputMethodManager : Java.Lang.Object
@@ -96,11 +84,6 @@ namespace Android.Views.InputMethods
         public static bool IsKeyboardShown { get; private set; }
 
         public bool HideSoftInputFromWindow(Android.OS.IBinder windowToken, HideSoftInputFlags flags) { var was = IsKeyboardShown; IsKeyboardShown = false; return was; }
-        public bool HideSoftInputFromWindow(Android.OS.IBinder windowToken, int flags) => HideSoftInputFromWindow(windowToken, (HideSoftInputFlags)flags);
-        public bool ShowSoftInput(View view, ShowFlags flags) { IsKeyboardShown = true; return true; }
-        public bool ShowSoftInput(View view, ShowSoftInputFlags flags) { IsKeyboardShown = true; return true; }
-        public void ToggleSoftInput(ShowFlags showFlags, HideSoftInputFlags hideFlags) => IsKeyboardShown = !IsKeyboardShown;
-        public bool IsActive => IsKeyboardShown;
     }
 }
 
