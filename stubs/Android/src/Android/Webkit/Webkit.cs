@@ -15,20 +15,12 @@ namespace Android.Webkit
     public interface IWebResourceRequest
     {
         Android.Net.Uri Url { get; }
-        bool IsForMainFrame { get; }
-        bool HasGesture { get; }
-        string Method { get; }
-        IDictionary<string, string> RequestHeaders { get; }
     }
 
     internal sealed class WebResourceRequest : Java.Lang.Object, IWebResourceRequest
     {
         public WebResourceRequest(string url) { Url = Android.Net.Uri.Parse(url); }
         public Android.Net.Uri Url { get; }
-        public bool IsForMainFrame => true;
-        public bool HasGesture => true;
-        public string Method => "GET";
-        public IDictionary<string, string> RequestHeaders { get; } = new Dictionary<string, string>();
     }
 
     public class WebViewClient : Java.Lang.Object
@@ -41,27 +33,15 @@ namespace Android.Webkit
 
     public class WebChromeClient : Java.Lang.Object
     {
-        public virtual void OnProgressChanged(WebView view, int newProgress) { }
     }
 
-    public enum CacheModes { Default = -1, NoCache = 2, CacheElseNetwork = 1, CacheOnly = 3 }
+    public enum CacheModes { Default = -1 }
 
     public class WebSettings : Java.Lang.Object
     {
         public bool JavaScriptEnabled { get; set; }
         public bool DomStorageEnabled { get; set; }
-        public bool LoadWithOverviewMode { get; set; }
-        public bool UseWideViewPort { get; set; }
-        public bool BuiltInZoomControls { get; set; }
-        public bool DisplayZoomControls { get; set; } = true;
-        public bool AllowFileAccess { get; set; }
         public bool MediaPlaybackRequiresUserGesture { get; set; } = true;
-        public string DefaultTextEncodingName { get; set; } = "UTF-8";
-        public string UserAgentString { get; set; } = "Mozilla/5.0 (Linux; Android 14) stand-in";
-        public CacheModes CacheMode { get; set; } = CacheModes.Default;
-        public int TextZoom { get; set; } = 100;
-        public void SetSupportZoom(bool support) { }
-        public void SetAppCacheEnabled(bool flag) { }
     }
 
     public class WebView : ViewGroup
@@ -71,12 +51,9 @@ namespace Android.Webkit
 
         public WebView(Context context) : base(context) { }
         public WebView(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public WebView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
-        protected WebView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
         public WebSettings Settings { get; } = new WebSettings();
         public string Url { get; private set; }
-        public string Title { get; private set; }
 
         /// <summary>Host: the HTML last loaded with LoadData/LoadDataWithBaseURL (null after LoadUrl).</summary>
         public string Html { get; private set; }
@@ -90,19 +67,12 @@ namespace Android.Webkit
         private static readonly System.Net.Http.HttpClient Http = new();
 
         public void SetWebViewClient(WebViewClient client) => _client = client ?? new WebViewClient();
-        public WebViewClient WebViewClient => _client;
-        public void SetWebChromeClient(WebChromeClient client) { }
-        public void SetLayerType(LayerType layerType, Paint paint) { }
 
         public void LoadUrl(string url)
         {
             Html = null;
             Navigate(url);
         }
-
-        public void LoadUrl(string url, IDictionary<string, string> additionalHttpHeaders) => LoadUrl(url);
-
-        public void LoadData(string data, string mimeType, string encoding) => LoadDataWithBaseURL(null, data, mimeType, encoding, null);
 
         public void LoadDataWithBaseURL(string baseUrl, string data, string mimeType, string encoding, string historyUrl)
         {
@@ -146,34 +116,17 @@ namespace Android.Webkit
             });
         }
 
-        /// <summary>Host: a tap on a link in the page: the client may take it (ShouldOverrideUrlLoading), else the view loads it.</summary>
-        public bool TapLink(string url)
-        {
-            if (_client.ShouldOverrideUrlLoading(this, new WebResourceRequest(url))) return true;
-            if (_client.ShouldOverrideUrlLoading(this, url)) return true;
-            LoadUrl(url);
-            return true;
-        }
-
         public bool CanGoBack() => _history.Count > 1;
         public void GoBack() { if (CanGoBack()) { _history.RemoveAt(_history.Count - 1); var url = _history[^1]; _history.RemoveAt(_history.Count - 1); Navigate(url); } }
-        public void Reload() { if (Url != null) Navigate(Url); }
-        public void StopLoading() { }
-        public void ClearCache(bool includeDiskFiles) { }
-        public void ClearHistory() => _history.Clear();
-        public void Destroy() { }
         public void OnPause() { }
-        public void OnResume() { }
-        public void EvaluateJavascript(string script, Android.Webkit.IValueCallback resultCallback) { }
     }
 
     public interface IValueCallback
     {
-        void OnReceiveValue(Java.Lang.Object value);
     }
 }
 
 namespace Android.Views
 {
-    public enum LayerType { None = 0, Software = 1, Hardware = 2 }
+    public enum LayerType { }
 }
