@@ -92,9 +92,7 @@ namespace ReactiveUI
                 ncc.CollectionChanged += (s, e) => NotifyDataSetChanged();
         }
 
-        public override bool HasStableIds => true;
         public override int Count => _list.Count();
-        public TViewModel this[int index] => _list.ElementAt(index);
         public override Java.Lang.Object GetItem(int position) => null;
         public override long GetItemId(int position) => _list.ElementAt(position)?.GetHashCode() ?? 0;
 
@@ -111,13 +109,12 @@ namespace ReactiveUI
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
 
-    public enum ResolveStrategy { Implicit, ExplicitOptIn, ExplicitOptOut }
+    public enum ResolveStrategy { Implicit, ExplicitOptIn }
 
     [AttributeUsage(AttributeTargets.Property | AttributeTargets.Field)]
     public sealed class WireUpResourceAttribute : Attribute
     {
         public WireUpResourceAttribute() { }
-        public WireUpResourceAttribute(string resourceNameOverride) { ResourceNameOverride = resourceNameOverride; }
         public string ResourceNameOverride { get; }
     }
 
@@ -135,18 +132,11 @@ namespace ReactiveUI
         public static void WireUpControls(this ILayoutViewHost layoutHost, ResolveStrategy resolveMembers = ResolveStrategy.Implicit) =>
             WireUp(layoutHost, layoutHost.View, resolveMembers);
 
-        public static void WireUpControls(this View view, ResolveStrategy resolveMembers = ResolveStrategy.Implicit) => WireUp(view, view, resolveMembers);
-
         public static void WireUpControls(this Android.App.Activity activity, ResolveStrategy resolveMembers = ResolveStrategy.Implicit) =>
             WireUp(activity, activity.ContentRoot, resolveMembers);
 
         public static void WireUpControls(this global::AndroidX.Fragment.App.Fragment fragment, View inflatedView, ResolveStrategy resolveMembers = ResolveStrategy.Implicit) =>
             WireUp(fragment, inflatedView, resolveMembers);
-
-        /// <summary>The view whose Resource.Id name is the calling property's name.</summary>
-        public static View GetControl(this Android.App.Activity activity, [CallerMemberName] string propertyName = null) => Find(activity.ContentRoot, propertyName);
-
-        public static View GetControl(this View view, Assembly assembly, [CallerMemberName] string propertyName = null) => Find(view, propertyName);
 
         private static View Find(View root, string name)
         {
@@ -237,8 +227,6 @@ namespace ReactiveUI.AndroidX
             _n.Changed.OnNext(new ReactivePropertyChangedEventArgs<ReactiveAppCompatActivity>(this, args.PropertyName));
         }
 
-        public IObservable<IReactivePropertyChangedEventArgs<ReactiveAppCompatActivity>> Changing => _n.Changing;
-        public IObservable<IReactivePropertyChangedEventArgs<ReactiveAppCompatActivity>> Changed => _n.Changed;
         public IObservable<Unit> Activated => _n.Activated;
         public IObservable<Unit> Deactivated => _n.Deactivated;
 
@@ -295,8 +283,6 @@ namespace ReactiveUI.AndroidX
             _n.Changed.OnNext(new ReactivePropertyChangedEventArgs<ReactiveFragment>(this, args.PropertyName));
         }
 
-        public IObservable<IReactivePropertyChangedEventArgs<ReactiveFragment>> Changing => _n.Changing;
-        public IObservable<IReactivePropertyChangedEventArgs<ReactiveFragment>> Changed => _n.Changed;
         public IObservable<Unit> Activated => _n.Activated;
         public IObservable<Unit> Deactivated => _n.Deactivated;
 
@@ -358,9 +344,6 @@ namespace ReactiveUI.AndroidX
             PropertyChanged?.Invoke(this, args);
             _n.Changed.OnNext(new ReactivePropertyChangedEventArgs<ReactiveRecyclerViewViewHolder<TViewModel>>(this, args.PropertyName));
         }
-
-        public IObservable<IReactivePropertyChangedEventArgs<ReactiveRecyclerViewViewHolder<TViewModel>>> Changing => _n.Changing;
-        public IObservable<IReactivePropertyChangedEventArgs<ReactiveRecyclerViewViewHolder<TViewModel>>> Changed => _n.Changed;
 
         /// <summary>The row's position each time its view is clicked.</summary>
         public IObservable<int> Selected { get; }

@@ -29,10 +29,6 @@ namespace Android.Host
         Android.Views.View GetItemView(int position);
         /// <summary>Taps a row (item click for lists; the row view's click for recycler views).</summary>
         bool TapItem(int position);
-        /// <summary>Lays the rows out now (instead of on the next loop turn).</summary>
-        void LayoutNow();
-        /// <summary>Scrolls to the last row (scroll listeners see it: load-more).</summary>
-        void ScrollToEnd();
     }
 }
 
@@ -42,8 +38,6 @@ namespace Android.Widget
     {
         int Count { get; }
         bool IsEmpty { get; }
-        bool HasStableIds { get; }
-        int ViewTypeCount { get; }
         Java.Lang.Object GetItem(int position);
         long GetItemId(int position);
         int GetItemViewType(int position);
@@ -54,13 +48,11 @@ namespace Android.Widget
 
     public interface IListAdapter : IAdapter
     {
-        bool AreAllItemsEnabled();
         bool IsEnabled(int position);
     }
 
     public interface ISpinnerAdapter : IAdapter
     {
-        View GetDropDownView(int position, View convertView, ViewGroup parent);
     }
 
     public abstract class BaseAdapter : Java.Lang.Object, IListAdapter, ISpinnerAdapter
@@ -69,21 +61,16 @@ namespace Android.Widget
 
         public abstract int Count { get; }
         public virtual bool IsEmpty => Count == 0;
-        public virtual bool HasStableIds => false;
-        public virtual int ViewTypeCount => 1;
         public abstract Java.Lang.Object GetItem(int position);
         public abstract long GetItemId(int position);
         public virtual int GetItemViewType(int position) => 0;
         public abstract View GetView(int position, View convertView, ViewGroup parent);
-        public virtual View GetDropDownView(int position, View convertView, ViewGroup parent) => GetView(position, convertView, parent);
-        public virtual bool AreAllItemsEnabled() => true;
         public virtual bool IsEnabled(int position) => true;
 
         public virtual void RegisterDataSetObserver(DataSetObserver observer) => _observers.Add(observer);
         public virtual void UnregisterDataSetObserver(DataSetObserver observer) => _observers.Remove(observer);
 
         public virtual void NotifyDataSetChanged() { foreach (var o in _observers.ToArray()) o.OnChanged(); }
-        public virtual void NotifyDataSetInvalidated() { foreach (var o in _observers.ToArray()) o.OnInvalidated(); }
     }
 
     public abstract class BaseAdapter<T> : BaseAdapter
@@ -98,16 +85,11 @@ namespace Android.Widget
         private readonly int _resource;
         private readonly List<T> _items;
 
-        public ArrayAdapter(Context context, int resource) : this(context, resource, new List<T>()) { }
         public ArrayAdapter(Context context, int resource, IList<T> objects) { _context = context; _resource = resource; _items = objects.ToList(); }
-        public ArrayAdapter(Context context, int resource, T[] objects) : this(context, resource, (IList<T>)objects) { }
 
         public override T this[int position] => _items[position];
         public override int Count => _items.Count;
         public override long GetItemId(int position) => position;
-        public void Add(T item) { _items.Add(item); NotifyDataSetChanged(); }
-        public void Clear() { _items.Clear(); NotifyDataSetChanged(); }
-        public void SetDropDownViewResource(int resource) { }
 
         public override View GetView(int position, View convertView, ViewGroup parent)
         {
@@ -142,7 +124,6 @@ namespace Android.Widget
 
         public class ItemLongClickEventArgs : EventArgs
         {
-            public ItemLongClickEventArgs(bool handled, AdapterView parent, View view, int position, long id) { Handled = handled; Parent = parent; View = view; Position = position; Id = id; }
             public bool Handled { get; set; }
             public AdapterView Parent { get; }
             public View View { get; }
@@ -165,29 +146,16 @@ namespace Android.Widget
         }
 
         public event EventHandler<ItemClickEventArgs> ItemClick;
-        public event EventHandler<ItemLongClickEventArgs> ItemLongClick;
         public event EventHandler<ItemSelectedEventArgs> ItemSelected;
         private IOnItemClickListener _itemClickListener;
-        public IOnItemClickListener OnItemClickListener { get => _itemClickListener; set => _itemClickListener = value; }
 
         /// <summary>The adapter, whatever its type.</summary>
         protected internal abstract IAdapter RawAdapter { get; }
 
         public int Count => RawAdapter?.Count ?? 0;
-        public int FirstVisiblePosition => 0;
-        public int LastVisiblePosition => Count - 1;
         public int SelectedItemPosition { get; protected set; } = InvalidPosition;
         public Java.Lang.Object GetItemAtPosition(int position) => RawAdapter?.GetItem(position);
         public long GetItemIdAtPosition(int position) => RawAdapter?.GetItemId(position) ?? -1;
-        public int GetPositionForView(View view)
-        {
-            foreach (var kv in _rowViews)
-            {
-                for (View v = view; v != null; v = v.Parent as View)
-                    if (v == kv.Value) return kv.Key;
-            }
-            return InvalidPosition;
-        }
 
         public View EmptyView
         {
@@ -265,8 +233,6 @@ namespace Android.Widget
             return PerformItemClick(view, position, GetItemIdAtPosition(position));
         }
 
-        public virtual void ScrollToEnd() { }
-
         public virtual bool PerformItemClick(View view, int position, long id)
         {
             bool handled = false;
@@ -274,12 +240,6 @@ namespace Android.Widget
             var h = ItemClick;
             if (h != null) { h(this, new ItemClickEventArgs(this, view, position, id)); handled = true; }
             return handled;
-        }
-
-        public void SetSelection(int position)
-        {
-            SelectedItemPosition = position;
-            ItemSelected?.Invoke(this, new ItemSelectedEventArgs(this, GetItemView(position), position, GetItemIdAtPosition(position)));
         }
 
         private sealed class AdapterObserver : DataSetObserver
@@ -314,7 +274,7 @@ namespace Android.Widget
         protected internal override IAdapter RawAdapter => _adapter;
     }
 
-    public enum ScrollState { Idle = 0, TouchScroll = 1, Fling = 2 }
+    public enum ScrollState { Idle = 0, TouchScroll = 1 }
 
     public abstract class AbsListView : AdapterView<IListAdapter>
     {
@@ -348,12 +308,6 @@ namespace Android.Widget
 
         public void SetOnScrollListener(IOnScrollListener listener) => _scrollListener = listener;
 
-        public new int FirstVisiblePosition => _firstVisible;
-
-        public bool SmoothScrollbarEnabled { get; set; }
-        public bool FastScrollEnabled { get; set; }
-        public ChoiceMode ChoiceMode { get; set; }
-
         protected override void OnLaidOut() => ReportScroll();
 
         private void ReportScroll()
@@ -373,40 +327,14 @@ namespace Android.Widget
             ReportScroll();
             _scrollListener?.OnScrollStateChanged(this, ScrollState.Idle);
         }
-
-        public override void ScrollToEnd() => ScrollToPosition(Math.Max(0, Count - RowsPerScreen));
-
-        public void SmoothScrollToPosition(int position) => ScrollToPosition(position);
     }
 
-    public enum ChoiceMode { None = 0, Single = 1, Multiple = 2 }
+    public enum ChoiceMode { }
 
     public class ListView : AbsListView
     {
-        public ListView(Context context) : base(context) { }
         public ListView(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public ListView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
-        protected ListView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
         public int DividerHeight { get; set; }
-        public Android.Graphics.Drawables.Drawable Divider { get; set; }
-        public int HeaderViewsCount => 0;
-        public int FooterViewsCount => 0;
-        public bool ItemsCanFocus { get; set; }
-    }
-
-    public class GridView : AbsListView
-    {
-        public GridView(Context context) : base(context) { }
-        public GridView(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public int NumColumns { get; set; } = 1;
-        public void SetNumColumns(int numColumns) => NumColumns = numColumns;
-    }
-
-    public class Spinner : AdapterView<ISpinnerAdapter>
-    {
-        public Spinner(Context context) : base(context) { }
-        public Spinner(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public Java.Lang.Object SelectedItem => SelectedItemPosition >= 0 ? GetItemAtPosition(SelectedItemPosition) : null;
     }
 }

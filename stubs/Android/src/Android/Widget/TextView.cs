@@ -35,7 +35,7 @@ namespace Android.Widget
         }
         protected TextView(System.IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
-        public enum BufferType { Normal = 0, Spannable = 1, Editable = 2 }
+        public enum BufferType { Spannable = 1 }
 
         public class EditorActionEventArgs : System.EventArgs
         {
@@ -66,12 +66,9 @@ namespace Android.Widget
         public BufferType CurrentBufferType { get; private set; }
 
         public void SetText(string text) => Text = text;
-        public void SetText(string text, BufferType type) { CurrentBufferType = type; Text = text; }
         public void SetText(ICharSequence text, BufferType type) { CurrentBufferType = type; TextFormatted = text; }
-        public void SetText(int resid) => Text = Context.GetString(resid);
 
         public void Append(string text) => Text = Text + text;
-        public void Append(ICharSequence text) => Text = Text + text;
 
         private void SetTextInternal(ICharSequence value)
         {
@@ -93,50 +90,25 @@ namespace Android.Widget
 
         internal virtual void OnTextChangedInternal() { }
 
-        public void AddTextChangedListener(ITextWatcher watcher) => _watchers.Add(watcher);
-        public void RemoveTextChangedListener(ITextWatcher watcher) => _watchers.Remove(watcher);
-
         public string Hint
         {
             get => _hint;
             set => SetField(ref _hint, value);
         }
 
-        public ICharSequence HintFormatted
-        {
-            get => _hint == null ? null : new SpannableString(_hint);
-            set => Hint = value?.ToString();
-        }
-
         public GravityFlags Gravity { get; set; } = GravityFlags.Top | GravityFlags.Start;
         public TextUtils.TruncateAt Ellipsize { get; set; }
         public IMovementMethod MovementMethod { get; set; }
-        public ITransformationMethod TransformationMethod { get; set; }
         public InputTypes InputType { get; set; } = InputTypes.ClassText;
-        public ImeAction ImeOptions { get; set; }
         public int MaxLines { get; set; } = int.MaxValue;
         public int MinLines { get; set; }
         public void SetLines(int lines) { MaxLines = lines; MinLines = lines; }
         public void SetMaxLines(int maxLines) => MaxLines = maxLines;
-        public void SetMinLines(int minLines) => MinLines = minLines;
-        public void SetSingleLine() => SetSingleLine(true);
         public void SetSingleLine(bool singleLine) { if (singleLine) MaxLines = 1; }
         public bool AllCaps { get; set; }
-        public void SetAllCaps(bool allCaps) => AllCaps = allCaps;
-        public bool LinksClickable { get; set; } = true;
-        public int AutoLinkMask { get; set; }
-        public PaintFlags PaintFlags { get; set; }
         public float TextSize { get; set; } = 28f;
         public void SetTextSize(ComplexUnitType unit, float size) => TextSize = TypedValue.ApplyDimension(unit, size, new DisplayMetrics());
         public Typeface Typeface { get; set; } = Typeface.Default;
-        public void SetTypeface(Typeface tf) => Typeface = tf;
-        public void SetTypeface(Typeface tf, TypefaceStyle style) => Typeface = Typeface.Create(tf, style);
-        public void SetTextAppearance(int resId) { }
-        public void SetTextAppearance(Context context, int resId) { }
-        public void SetHorizontallyScrolling(bool whether) { }
-        public void SetSelectAllOnFocus(bool selectAllOnFocus) { }
-        public int CompoundDrawablePadding { get; set; }
-        public void SetLineSpacing(float add, float mult) { }
 
         /// <summary>The line layout of the current text (lines end at '\n').</summary>
         public Android.Text.Layout Layout => new Android.Text.Layout(Text);
@@ -144,21 +116,12 @@ namespace Android.Widget
 
         public Color CurrentTextColor { get; private set; } = Color.Black;
         public void SetTextColor(Color color) => CurrentTextColor = color;
-        public void SetTextColor(int color) => CurrentTextColor = new Color(color);
-        public void SetTextColor(Android.Content.Res.ColorStateList colors) => CurrentTextColor = colors.DefaultColor;
-        public void SetHintTextColor(Color color) { }
-        public void SetLinkTextColor(Color color) { }
 
         /// <summary>Host: the drawables left, top, right, bottom (resource ids; 0 = none).</summary>
         public int[] CompoundDrawableResources { get; private set; } = new int[4];
         public void SetCompoundDrawablesWithIntrinsicBounds(int left, int top, int right, int bottom) => CompoundDrawableResources = new[] { left, top, right, bottom };
-        public void SetCompoundDrawablesWithIntrinsicBounds(Drawable left, Drawable top, Drawable right, Drawable bottom) =>
-            CompoundDrawableResources = new[] { left?.ResourceId ?? 0, top?.ResourceId ?? 0, right?.ResourceId ?? 0, bottom?.ResourceId ?? 0 };
-        public void SetCompoundDrawablesRelativeWithIntrinsicBounds(int start, int top, int end, int bottom) => SetCompoundDrawablesWithIntrinsicBounds(start, top, end, bottom);
 
         public string Error { get; set; }
-        public void SetError(string error) => Error = error;
-        public void SetError(ICharSequence error) => Error = error?.ToString();
 
         /// <summary>Host: the user types: the field's text becomes text (events raised as on a phone).</summary>
         public bool TypeText(string text)
@@ -179,22 +142,6 @@ namespace Android.Widget
             return e.Handled;
         }
 
-        public bool OnEditorAction(ImeAction actionCode) => PressImeAction(actionCode);
-
-        /// <summary>Host: the links (URLSpans) in the text.</summary>
-        public Android.Text.Style.URLSpan[] Links =>
-            _text is ISpanned s ? s.GetSpans(0, s.Length(), Class.FromType(typeof(Android.Text.Style.URLSpan))).Cast<Android.Text.Style.URLSpan>().ToArray() : new Android.Text.Style.URLSpan[0];
-
-        /// <summary>Host: taps a clickable span (a link) of the text.</summary>
-        public bool TapLink(int index)
-        {
-            if (!(_text is ISpanned s)) return false;
-            var spans = s.GetSpans(0, s.Length(), Class.FromType(typeof(Android.Text.Style.ClickableSpan)));
-            if (index < 0 || index >= spans.Length) return false;
-            ((Android.Text.Style.ClickableSpan)spans[index]).OnClick(this);
-            return true;
-        }
-
         public override string ToString() => $"{GetType().Name}({IdName ?? "no id"}: \"{Text}\")";
     }
 
@@ -203,23 +150,14 @@ namespace Android.Widget
         public EditText(Context context) : base(context) { Focusable = true; }
         public EditText(Context context, IAttributeSet attrs) : base(context, attrs) { Focusable = true; }
         public EditText(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { Focusable = true; }
-        protected EditText(System.IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
         public int SelectionStart { get; private set; }
         public int SelectionEnd { get; private set; }
-        public IEditable EditableText => new SpannableStringBuilder(TextFormatted);
 
         public void SetSelection(int index) { SelectionStart = SelectionEnd = System.Math.Clamp(index, 0, Text.Length); }
         public void SetSelection(int start, int stop) { SelectionStart = start; SelectionEnd = stop; }
-        public void SelectAll() => SetSelection(0, Text.Length);
 
         internal override void OnTextChangedInternal() => SelectionStart = SelectionEnd = Text.Length;
-    }
-
-    public class AutoCompleteTextView : EditText
-    {
-        public AutoCompleteTextView(Context context) : base(context) { }
-        public AutoCompleteTextView(Context context, IAttributeSet attrs) : base(context, attrs) { }
     }
 
     public class Button : TextView

@@ -35,14 +35,7 @@ namespace Android.Widget
         {
             private readonly string _name;
             private ScaleType(string name) { _name = name; }
-            public static ScaleType Center { get; } = new ScaleType("CENTER");
-            public static ScaleType CenterCrop { get; } = new ScaleType("CENTER_CROP");
-            public static ScaleType CenterInside { get; } = new ScaleType("CENTER_INSIDE");
             public static ScaleType FitCenter { get; } = new ScaleType("FIT_CENTER");
-            public static ScaleType FitXy { get; } = new ScaleType("FIT_XY");
-            public static ScaleType FitStart { get; } = new ScaleType("FIT_START");
-            public static ScaleType FitEnd { get; } = new ScaleType("FIT_END");
-            public static ScaleType Matrix { get; } = new ScaleType("MATRIX");
             public override string ToString() => _name;
         }
 
@@ -55,11 +48,7 @@ namespace Android.Widget
 
         public Drawable Drawable { get; private set; }
         public ColorFilter ColorFilter { get; private set; }
-        public ColorStateList ImageTintList { get; set; }
         private ScaleType _scaleType = ScaleType.FitCenter;
-        public void SetScaleType(ScaleType scaleType) => _scaleType = scaleType;
-        public ScaleType GetScaleType() => _scaleType;
-        public void SetAdjustViewBounds(bool adjustViewBounds) { }
 
         public void SetImageResource(int resId)
         {
@@ -96,7 +85,6 @@ namespace Android.Widget
         public ImageButton(Context context) : base(context) { Clickable = true; }
         public ImageButton(Context context, IAttributeSet attrs) : base(context, attrs) { Clickable = true; }
         public ImageButton(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { Clickable = true; }
-        protected ImageButton(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
     }
 
     public abstract class CompoundButton : Button
@@ -123,7 +111,6 @@ namespace Android.Widget
 
         public event EventHandler<CheckedChangeEventArgs> CheckedChange;
         private IOnCheckedChangeListener _listener;
-        public void SetOnCheckedChangeListener(IOnCheckedChangeListener listener) => _listener = listener;
 
         public bool Checked
         {
@@ -157,15 +144,11 @@ namespace Android.Widget
 
     public class Switch : CompoundButton
     {
-        public Switch(Context context) : base(context) { }
         public Switch(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public string TextOn { get; set; }
-        public string TextOff { get; set; }
     }
 
     public class RadioButton : CompoundButton
     {
-        public RadioButton(Context context) : base(context) { }
         public RadioButton(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public override void Toggle() { if (!Checked) base.Toggle(); }
     }
@@ -177,14 +160,10 @@ namespace Android.Widget
         {
             if (attrs is Android.Host.XmlAttributeSet a && a.Android("indeterminate") == "false") Indeterminate = false;
         }
-        public ProgressBar(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
 
         public bool Indeterminate { get; set; } = true;
         public int Progress { get; set; }
         public int Max { get; set; } = 100;
-        public void SetProgress(int progress, bool animate) => Progress = progress;
-        public Drawable IndeterminateDrawable { get; set; } = new ColorDrawable(Color.Black);
-        public Drawable ProgressDrawable { get; set; } = new ColorDrawable(Color.Black);
         public ColorStateList IndeterminateTintList { get; set; }
         public ColorStateList ProgressTintList { get; set; }
     }
@@ -197,14 +176,9 @@ namespace Android.Widget
         {
             if (attrs is Android.Host.XmlAttributeSet a && a.Android("orientation") == "vertical") Orientation = Orientation.Vertical;
         }
-        protected LinearLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
         public Orientation Orientation { get; set; }
-        public float WeightSum { get; set; }
         public GravityFlags Gravity { get; private set; }
-        public void SetGravity(GravityFlags gravity) => Gravity = gravity;
-        public void SetHorizontalGravity(GravityFlags gravity) => Gravity = gravity;
-        public void SetVerticalGravity(GravityFlags gravity) => Gravity = gravity;
 
         public override ViewGroup.LayoutParams GenerateLayoutParams(IAttributeSet attrs) => new LayoutParams(Context, attrs);
         protected override bool CheckLayoutParams(ViewGroup.LayoutParams p) => p is LayoutParams;
@@ -213,7 +187,6 @@ namespace Android.Widget
         public new class LayoutParams : MarginLayoutParams
         {
             public LayoutParams(int width, int height) : base(width, height) { }
-            public LayoutParams(int width, int height, float weight) : base(width, height) { Weight = weight; }
             public LayoutParams(ViewGroup.LayoutParams p) : base(p) { }
             public LayoutParams(MarginLayoutParams source) : base(source) { }
             public LayoutParams(Context c, IAttributeSet attrs) : base(c, attrs)
@@ -227,19 +200,11 @@ namespace Android.Widget
 
     public enum LayoutRules
     {
-        LeftOf = 0, RightOf = 1, Above = 2, Below = 3, AlignBaseline = 4, AlignLeft = 5, AlignTop = 6, AlignRight = 7, AlignBottom = 8,
-        AlignParentLeft = 9, AlignParentTop = 10, AlignParentRight = 11, AlignParentBottom = 12, CenterInParent = 13, CenterHorizontal = 14, CenterVertical = 15,
-        StartOf = 16, EndOf = 17, AlignStart = 18, AlignEnd = 19, AlignParentStart = 20, AlignParentEnd = 21
     }
 
     public class RelativeLayout : ViewGroup
     {
-        public RelativeLayout(Context context) : base(context) { }
         public RelativeLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public RelativeLayout(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
-        protected RelativeLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-
-        public void SetGravity(GravityFlags gravity) { }
 
         public override ViewGroup.LayoutParams GenerateLayoutParams(IAttributeSet attrs) => new LayoutParams(Context, attrs);
         protected override bool CheckLayoutParams(ViewGroup.LayoutParams p) => p is LayoutParams;
@@ -248,14 +213,9 @@ namespace Android.Widget
         public new class LayoutParams : MarginLayoutParams
         {
             private readonly Dictionary<LayoutRules, int> _rules = new();
-            public LayoutParams(int width, int height) : base(width, height) { }
             public LayoutParams(ViewGroup.LayoutParams p) : base(p) { }
             public LayoutParams(MarginLayoutParams source) : base(source) { }
             public LayoutParams(Context c, IAttributeSet attrs) : base(c, attrs) { }
-            public void AddRule(LayoutRules verb) => _rules[verb] = -1;
-            public void AddRule(LayoutRules verb, int subject) => _rules[verb] = subject;
-            public void RemoveRule(LayoutRules verb) => _rules.Remove(verb);
-            public int[] GetRules() => Enumerable.Range(0, 22).Select(i => _rules.TryGetValue((LayoutRules)i, out var v) ? v : 0).ToArray();
         }
     }
 
@@ -272,8 +232,6 @@ namespace Android.Widget
 
         public new class LayoutParams : MarginLayoutParams
         {
-            public LayoutParams(int width, int height) : base(width, height) { }
-            public LayoutParams(int width, int height, GravityFlags gravity) : base(width, height) { Gravity = gravity; }
             public LayoutParams(ViewGroup.LayoutParams p) : base(p) { }
             public LayoutParams(MarginLayoutParams source) : base(source) { }
             public LayoutParams(Context c, IAttributeSet attrs) : base(c, attrs) { }
@@ -283,20 +241,12 @@ namespace Android.Widget
 
     public class GridLayout : ViewGroup
     {
-        public GridLayout(Context context) : base(context) { }
         public GridLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public int ColumnCount { get; set; }
-        public int RowCount { get; set; }
     }
 
     public class ScrollView : FrameLayout
     {
-        public ScrollView(Context context) : base(context) { }
         public ScrollView(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        protected ScrollView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-        public void ScrollTo(int x, int y) { }
-        public void SmoothScrollTo(int x, int y) { }
-        public bool FullScroll(FocusSearchDirection direction) => true;
     }
 
     public class HorizontalScrollView : FrameLayout
@@ -305,18 +255,10 @@ namespace Android.Widget
         public HorizontalScrollView(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public HorizontalScrollView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
         protected HorizontalScrollView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-        public void ScrollTo(int x, int y) { }
-        public void SmoothScrollTo(int x, int y) { }
         public bool FullScroll(FocusSearchDirection direction) => true;
     }
 
-    public enum FocusSearchDirection { Backward = 1, Forward = 2, Left = 17, Up = 33, Right = 66, Down = 130 }
-
-    public class Space : View
-    {
-        public Space(Context context) : base(context) { }
-        public Space(Context context, IAttributeSet attrs) : base(context, attrs) { }
-    }
+    public enum FocusSearchDirection { Right = 66 }
 
     public enum ToastLength { Short = 0, Long = 1 }
 
@@ -330,12 +272,8 @@ namespace Android.Widget
         public ToastLength Duration { get; set; }
 
         public static Toast MakeText(Context context, string text, ToastLength duration) => new Toast(context, text, duration);
-        public static Toast MakeText(Context context, Java.Lang.ICharSequence text, ToastLength duration) => new Toast(context, text?.ToString(), duration);
         public static Toast MakeText(Context context, int resId, ToastLength duration) => new Toast(context, context.GetString(resId), duration);
 
-        public void SetText(string s) => Text = s;
-        public void SetGravity(GravityFlags gravity, int xOffset, int yOffset) { }
         public void Show() => Android.Host.ActivityHost.ToastShown(Text);
-        public void Cancel() { }
     }
 }
