@@ -23,28 +23,19 @@ namespace AndroidX.Fragment.App
         private FragmentManager _child;
 
         public Fragment() { }
-        protected Fragment(IntPtr javaReference, JniHandleOwnership transfer) { }
 
         public FragmentActivity Activity { get; internal set; }
         public Context Context => Activity;
-        public Android.Content.Res.Resources Resources => (Activity ?? throw new Java.Lang.RuntimeException($"IllegalStateException: Fragment {this} not attached to a context.")).Resources;
         public View View { get; private set; }
         public Bundle Arguments { get; set; }
         public string Tag { get; internal set; }
-        public int Id => ContainerId;
         public bool IsAdded => Activity != null && Manager != null;
         public bool IsDetached { get; internal set; }
         public bool IsRemoving { get; internal set; }
         public bool IsHidden { get; internal set; }
-        public bool IsResumed => State == FragState.Resumed;
-        public bool IsVisible => IsAdded && !IsHidden && View != null;
         public bool HasOptionsMenu { get; private set; }
         public bool MenuVisibility { get; private set; } = true;
-        public bool RetainInstance { get; set; }
         public Fragment ParentFragment { get; internal set; }
-        public FragmentManager FragmentManager => Manager;
-        public FragmentManager ParentFragmentManager => Manager ?? throw new Java.Lang.RuntimeException("IllegalStateException: Fragment not associated with a fragment manager.");
-        public FragmentManager ChildFragmentManager => _child ??= new FragmentManager(Activity, this);
         public LayoutInflater LayoutInflater => LayoutInflater.From(Activity);
 
         private bool _userVisibleHint = true;
@@ -56,11 +47,7 @@ namespace AndroidX.Fragment.App
 
         public FragmentActivity RequireActivity() => Activity ?? throw new Java.Lang.RuntimeException($"IllegalStateException: Fragment {this} not attached to an activity.");
         public Context RequireContext() => RequireActivity();
-        public View RequireView() => View ?? throw new Java.Lang.RuntimeException($"IllegalStateException: Fragment {this} did not return a View from onCreateView()");
-        public Bundle RequireArguments() => Arguments ?? throw new Java.Lang.RuntimeException("IllegalStateException: Fragment does not have any arguments.");
-        public string GetString(int resId) => RequireContext().GetString(resId);
 
-        public void SetHasOptionsMenu(bool hasMenu) { HasOptionsMenu = hasMenu; Activity?.InvalidateOptionsMenu(); }
         public virtual void SetMenuVisibility(bool menuVisible) => MenuVisibility = menuVisible;
 
         public virtual void OnAttach(Context context) { }
@@ -76,16 +63,9 @@ namespace AndroidX.Fragment.App
         public virtual void OnDestroy() { }
         public virtual void OnDetach() { }
         public virtual void OnHiddenChanged(bool hidden) { }
-        public virtual void OnSaveInstanceState(Bundle outState) { }
         public virtual void OnActivityResult(int requestCode, int resultCode, Intent data) { }
-        public virtual void OnRequestPermissionsResult(int requestCode, string[] permissions, [GeneratedEnum] Permission[] grantResults) { }
         public virtual void OnCreateOptionsMenu(IMenu menu, MenuInflater inflater) { }
-        public virtual void OnPrepareOptionsMenu(IMenu menu) { }
         public virtual bool OnOptionsItemSelected(IMenuItem item) => false;
-
-        public void StartActivity(Intent intent) => RequireActivity().StartActivity(intent);
-        public void StartActivityForResult(Intent intent, int requestCode) => RequireActivity().StartActivityFromFragment(this, intent, requestCode);
-        public void RequestPermissions(string[] permissions, int requestCode) => RequireActivity().RequestPermissions(permissions, requestCode);
 
         internal void MoveTo(FragState target)
         {
@@ -153,24 +133,6 @@ namespace AndroidX.Fragment.App
         }
 
         public override string ToString() => GetType().Name + (Tag != null ? " (" + Tag + ")" : "");
-    }
-
-    public class DialogFragment : Fragment
-    {
-        public Dialog Dialog { get; private set; }
-        public bool Cancelable { get; set; } = true;
-        public virtual Dialog OnCreateDialog(Bundle savedInstanceState) => new Dialog(Activity);
-        public void Show(FragmentManager manager, string tag)
-        {
-            manager.BeginTransaction().Add(this, tag).CommitNow();
-            Dialog = OnCreateDialog(null);
-            Dialog.SetCancelable(Cancelable);
-            var view = OnCreateView(LayoutInflater.From(Activity), null, null);
-            if (view != null) Dialog.SetContentView(view);
-            Dialog.Show();
-        }
-        public void Dismiss() => Dialog?.Dismiss();
-        public void DismissAllowingStateLoss() => Dismiss();
     }
 
     public class FragmentActivity : Android.App.Activity
@@ -260,14 +222,10 @@ namespace AndroidX.Fragment.App
         internal FragmentManager(FragmentActivity activity, Fragment parent) { _activity = activity; _parent = parent; }
 
         public IList<Fragment> Fragments => _fragments.ToList();
-        public int BackStackEntryCount => _backStack.Count;
-        public bool IsDestroyed => _activity?.IsDestroyed ?? false;
-        public bool IsStateSaved => false;
 
         public FragmentTransaction BeginTransaction() => new FragmentTransaction(this);
 
         public Fragment FindFragmentByTag(string tag) => _fragments.FirstOrDefault(f => f.Tag == tag);
-        public Fragment FindFragmentById(int id) => _fragments.LastOrDefault(f => f.ContainerId == id);
 
         public bool ExecutePendingTransactions()
         {
@@ -281,7 +239,6 @@ namespace AndroidX.Fragment.App
             return any;
         }
 
-        public void PopBackStack() => MainLoop.Current.Post(() => PopBackStackImmediate());
         public bool PopBackStackImmediate()
         {
             if (_backStack.Count == 0) return false;
@@ -385,14 +342,6 @@ namespace AndroidX.Fragment.App
         public FragmentTransaction Remove(Fragment fragment) { _ops.Add(() => _manager.Remove(fragment)); return this; }
         public FragmentTransaction Detach(Fragment fragment) { _ops.Add(() => _manager.Detach(fragment)); return this; }
         public FragmentTransaction Attach(Fragment fragment) { _ops.Add(() => _manager.Attach(fragment)); return this; }
-        public FragmentTransaction Hide(Fragment fragment) { _ops.Add(() => _manager.SetHidden(fragment, true)); return this; }
-        public FragmentTransaction Show(Fragment fragment) { _ops.Add(() => _manager.SetHidden(fragment, false)); return this; }
-        public FragmentTransaction AddToBackStack(string name) { _ops.Add(() => _manager.AddToBackStack(name)); return this; }
-        public FragmentTransaction SetCustomAnimations(int enter, int exit) => this;
-        public FragmentTransaction SetCustomAnimations(int enter, int exit, int popEnter, int popExit) => this;
-        public FragmentTransaction SetTransition(int transit) => this;
-        public FragmentTransaction SetReorderingAllowed(bool reorderingAllowed) => this;
-        public bool IsEmpty => _ops.Count == 0;
 
         private void Run(bool now)
         {
@@ -403,7 +352,6 @@ namespace AndroidX.Fragment.App
         }
 
         public int Commit() { Run(false); return 0; }
-        public int CommitAllowingStateLoss() { Run(false); return 0; }
         public void CommitNow() => Run(true);
         public void CommitNowAllowingStateLoss() => Run(true);
     }
@@ -412,7 +360,6 @@ namespace AndroidX.Fragment.App
     public abstract class FragmentPagerAdapter : AndroidX.ViewPager.Widget.PagerAdapter
     {
         public const int BehaviorSetUserVisibleHint = 0;
-        public const int BehaviorResumeOnlyCurrentFragment = 1;
 
         private readonly FragmentManager _fm;
         private readonly int _behavior;
@@ -421,7 +368,6 @@ namespace AndroidX.Fragment.App
 
         protected FragmentPagerAdapter(FragmentManager fm) : this(fm, BehaviorSetUserVisibleHint) { }
         protected FragmentPagerAdapter(FragmentManager fm, int behavior) { _fm = fm; _behavior = behavior; }
-        protected FragmentPagerAdapter(IntPtr javaReference, JniHandleOwnership transfer) { }
 
         public abstract Fragment GetItem(int position);
         public virtual long GetItemId(int position) => position;
@@ -464,46 +410,6 @@ namespace AndroidX.Fragment.App
             fragment.SetMenuVisibility(true);
             if (_behavior == BehaviorSetUserVisibleHint) fragment.UserVisibleHint = true;
             _primary = fragment;
-        }
-
-        public override void FinishUpdate(ViewGroup container)
-        {
-            if (_cur == null) return;
-            var t = _cur;
-            _cur = null;
-            t.CommitNowAllowingStateLoss();
-        }
-
-        public override bool IsViewFromObject(View view, Java.Lang.Object @object) => ((Fragment)@object).View == view;
-    }
-
-    /// <summary>As FragmentPagerAdapter, but off-screen pages' fragments are removed (recreated when shown again).</summary>
-    public abstract class FragmentStatePagerAdapter : AndroidX.ViewPager.Widget.PagerAdapter
-    {
-        private readonly FragmentManager _fm;
-        private readonly Dictionary<int, Fragment> _fragments = new();
-        private FragmentTransaction _cur;
-
-        protected FragmentStatePagerAdapter(FragmentManager fm) { _fm = fm; }
-        protected FragmentStatePagerAdapter(FragmentManager fm, int behavior) { _fm = fm; }
-
-        public abstract Fragment GetItem(int position);
-
-        public override Java.Lang.Object InstantiateItem(ViewGroup container, int position)
-        {
-            if (_fragments.TryGetValue(position, out var f)) return f;
-            _cur ??= _fm.BeginTransaction();
-            f = GetItem(position);
-            _fragments[position] = f;
-            _cur.Add(container.Id, f);
-            return f;
-        }
-
-        public override void DestroyItem(ViewGroup container, int position, Java.Lang.Object @object)
-        {
-            _cur ??= _fm.BeginTransaction();
-            _fragments.Remove(position);
-            _cur.Remove((Fragment)@object);
         }
 
         public override void FinishUpdate(ViewGroup container)

@@ -17,15 +17,8 @@ namespace AndroidX.CardView.Widget
 {
     public class CardView : FrameLayout
     {
-        public CardView(Context context) : base(context) { }
         public CardView(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public CardView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
-        public float CardElevation { get; set; }
-        public float Radius { get; set; }
         public Color CardBackgroundColor { get; private set; }
-        public void SetCardBackgroundColor(Color color) => CardBackgroundColor = color;
-        public void SetCardBackgroundColor(int color) => CardBackgroundColor = new Color(color);
-        public bool UseCompatPadding { get; set; }
     }
 }
 
@@ -33,12 +26,7 @@ namespace AndroidX.Core.Widget
 {
     public class NestedScrollView : FrameLayout
     {
-        public NestedScrollView(Context context) : base(context) { }
         public NestedScrollView(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public NestedScrollView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
-        public void ScrollTo(int x, int y) { }
-        public void SmoothScrollTo(int x, int y) { }
-        public bool FullScroll(FocusSearchDirection direction) => true;
     }
 }
 
@@ -61,24 +49,6 @@ namespace AndroidX.Core.View
     {
         public static void SetAccessibilityDelegate(Android.Views.View v, AccessibilityDelegateCompat @delegate) => v.AccessibilityDelegate = @delegate;
         public static void SetAccessibilityHeading(Android.Views.View v, bool isHeading) => v.AccessibilityHeading = isHeading;
-        public static void SetImportantForAccessibility(Android.Views.View v, int mode) => v.ImportantForAccessibility = (ImportantForAccessibility)mode;
-        public static void SetElevation(Android.Views.View v, float elevation) => v.Elevation = elevation;
-        public static void SetBackgroundTintList(Android.Views.View v, Android.Content.Res.ColorStateList tint) { }
-        public static void SetNestedScrollingEnabled(Android.Views.View v, bool enabled) { }
-        public static int GenerateViewId() => Android.Host.ResourceRegistry.GetOrAddViewId("generated_" + Guid.NewGuid().ToString("N"));
-
-        /// <summary>Host: the accessibility actions a view's delegate offers (label per action id).</summary>
-        public static IReadOnlyList<AndroidX.Core.View.Accessibility.AccessibilityNodeInfoCompat.AccessibilityActionCompat> GetAccessibilityActions(Android.Views.View v)
-        {
-            if (v.AccessibilityDelegate is not AccessibilityDelegateCompat d) return Array.Empty<AndroidX.Core.View.Accessibility.AccessibilityNodeInfoCompat.AccessibilityActionCompat>();
-            var info = new AndroidX.Core.View.Accessibility.AccessibilityNodeInfoCompat();
-            d.OnInitializeAccessibilityNodeInfo(v, info);
-            return info.ActionList;
-        }
-
-        /// <summary>Host: performs an accessibility action (as TalkBack's actions menu would).</summary>
-        public static bool PerformAccessibilityAction(Android.Views.View v, int action, Bundle args) =>
-            v.AccessibilityDelegate is AccessibilityDelegateCompat d && d.PerformAccessibilityAction(v, action, args);
     }
 }
 
@@ -89,18 +59,12 @@ namespace AndroidX.Core.View.Accessibility
         private readonly List<AccessibilityActionCompat> _actions = new();
         public IReadOnlyList<AccessibilityActionCompat> ActionList => _actions;
         public void AddAction(AccessibilityActionCompat action) => _actions.Add(action);
-        public bool RemoveAction(AccessibilityActionCompat action) => _actions.Remove(action);
-        public string ContentDescription { get; set; }
-        public bool Heading { get; set; }
-        public string ClassName { get; set; }
 
         public class AccessibilityActionCompat : Java.Lang.Object
         {
             public AccessibilityActionCompat(int actionId, string label) { Id = actionId; Label = label; }
-            public AccessibilityActionCompat(int actionId, Java.Lang.ICharSequence label) : this(actionId, label?.ToString()) { }
             public int Id { get; }
             public string Label { get; }
-            public static AccessibilityActionCompat ActionClick { get; } = new AccessibilityActionCompat(16, (string)null);
         }
     }
 }
@@ -111,10 +75,6 @@ namespace AndroidX.Core.Content
     {
         public static Color GetColor(Context context, int id) => context.Resources.GetColor(id);
         public static Drawable GetDrawable(Context context, int id) => context.Resources.GetDrawable(id);
-        public static Android.Content.Res.ColorStateList GetColorStateList(Context context, int id) => Android.Content.Res.ColorStateList.ValueOf(GetColor(context, id));
-        public static Permission CheckSelfPermission(Context context, string permission) => context.CheckSelfPermission(permission);
-        public static void StartActivity(Context context, Intent intent, Bundle options) => context.StartActivity(intent);
-        public static Java.IO.File[] GetExternalFilesDirs(Context context, string type) => new[] { context.GetExternalFilesDir(type) };
     }
 
     /// <summary>Shares a file with other apps; here its URI is the file's own file:// URI.</summary>
@@ -129,19 +89,11 @@ namespace AndroidX.Core.Content.Resources
     public static class ResourcesCompat
     {
         public static Typeface GetFont(Context context, int id) => Typeface.FromResource(id);
-        public static Drawable GetDrawable(Android.Content.Res.Resources res, int id, Android.Content.Res.Resources.Theme theme) => res.GetDrawable(id);
-        public static Color GetColor(Android.Content.Res.Resources res, int id, Android.Content.Res.Resources.Theme theme) => res.GetColor(id);
     }
 }
 
 namespace AndroidX.Core.App
 {
-    public static class ActivityCompat
-    {
-        public static void RequestPermissions(Activity activity, string[] permissions, int requestCode) => activity.RequestPermissions(permissions, requestCode);
-        public static bool ShouldShowRequestPermissionRationale(Activity activity, string permission) => activity.ShouldShowRequestPermissionRationale(permission);
-        public static void FinishAffinity(Activity activity) => activity.FinishAffinity();
-    }
 }
 
 namespace AndroidX.DrawerLayout.Widget
@@ -151,22 +103,17 @@ namespace AndroidX.DrawerLayout.Widget
     {
         public const int LockModeUnlocked = 0;
         public const int LockModeLockedClosed = 1;
-        public const int LockModeLockedOpen = 2;
 
         private readonly HashSet<Android.Views.View> _open = new();
         private readonly List<IDrawerListener> _listeners = new();
 
-        public DrawerLayout(Context context) : base(context) { }
         public DrawerLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public DrawerLayout(Context context, IAttributeSet attrs, int defStyle) : base(context, attrs, defStyle) { }
-        protected DrawerLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
         public interface IDrawerListener
         {
             void OnDrawerClosed(Android.Views.View drawerView);
             void OnDrawerOpened(Android.Views.View drawerView);
             void OnDrawerSlide(Android.Views.View drawerView, float slideOffset);
-            void OnDrawerStateChanged(int newState);
         }
 
         public class DrawerOpenedEventArgs : EventArgs { public DrawerOpenedEventArgs(Android.Views.View v) { DrawerView = v; } public Android.Views.View DrawerView { get; } }
@@ -175,14 +122,8 @@ namespace AndroidX.DrawerLayout.Widget
         public event EventHandler<DrawerOpenedEventArgs> DrawerOpened;
         public event EventHandler<DrawerClosedEventArgs> DrawerClosed;
 
-        public void AddDrawerListener(IDrawerListener listener) => _listeners.Add(listener);
-        public void RemoveDrawerListener(IDrawerListener listener) => _listeners.Remove(listener);
-        public void SetDrawerListener(IDrawerListener listener) { _listeners.Clear(); if (listener != null) _listeners.Add(listener); }
         public int DrawerLockMode { get; private set; }
         public void SetDrawerLockMode(int lockMode) => DrawerLockMode = lockMode;
-        public void SetDrawerLockMode(int lockMode, int edgeGravity) => DrawerLockMode = lockMode;
-        public void SetScrimColor(Color color) { }
-        public void SetDrawerShadow(int resId, int gravity) { }
 
         public override ViewGroup.LayoutParams GenerateLayoutParams(IAttributeSet attrs) => new LayoutParams(Context, attrs);
         protected override bool CheckLayoutParams(ViewGroup.LayoutParams p) => p is LayoutParams;
@@ -190,7 +131,6 @@ namespace AndroidX.DrawerLayout.Widget
 
         public new class LayoutParams : MarginLayoutParams
         {
-            public LayoutParams(int width, int height) : base(width, height) { }
             public LayoutParams(ViewGroup.LayoutParams p) : base(p) { }
             public LayoutParams(MarginLayoutParams source) : base(source) { if (source is LayoutParams l) Gravity = l.Gravity; }
             public LayoutParams(Context c, IAttributeSet attrs) : base(c, attrs)
@@ -225,10 +165,8 @@ namespace AndroidX.DrawerLayout.Widget
 
         public bool IsDrawerOpen(Android.Views.View drawer) => _open.Contains(drawer);
         public bool IsDrawerOpen(int drawerGravity) => FindDrawer(drawerGravity) is { } d && _open.Contains(d);
-        public bool IsDrawerVisible(int drawerGravity) => IsDrawerOpen(drawerGravity);
 
         public void OpenDrawer(int gravity) { if (FindDrawer(gravity) is { } d) OpenDrawer(d); }
-        public void OpenDrawer(int gravity, bool animate) => OpenDrawer(gravity);
         public void OpenDrawer(Android.Views.View drawer)
         {
             if (!_open.Add(drawer)) return;
@@ -237,15 +175,12 @@ namespace AndroidX.DrawerLayout.Widget
         }
 
         public void CloseDrawer(int gravity) { if (FindDrawer(gravity) is { } d) CloseDrawer(d); }
-        public void CloseDrawer(int gravity, bool animate) => CloseDrawer(gravity);
         public void CloseDrawer(Android.Views.View drawer)
         {
             if (!_open.Remove(drawer)) return;
             foreach (var l in _listeners.ToArray()) { l.OnDrawerSlide(drawer, 0f); l.OnDrawerClosed(drawer); }
             DrawerClosed?.Invoke(this, new DrawerClosedEventArgs(drawer));
         }
-
-        public void CloseDrawers() { foreach (var d in _open.ToArray()) CloseDrawer(d); }
     }
 }
 
@@ -259,7 +194,6 @@ namespace AndroidX.SwipeRefreshLayout.Widget
 
         public SwipeRefreshLayout(Context context) : base(context) { }
         public SwipeRefreshLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        protected SwipeRefreshLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
         public interface IOnRefreshListener
         {
@@ -273,13 +207,6 @@ namespace AndroidX.SwipeRefreshLayout.Widget
             get => _refreshing;
             set => SetField(ref _refreshing, value);
         }
-
-        public void SetOnRefreshListener(IOnRefreshListener listener) => _listener = listener;
-        public void SetColorSchemeColors(params int[] colors) { }
-        public void SetColorSchemeResources(params int[] colorResIds) { }
-        public void SetProgressBackgroundColorSchemeColor(int color) { }
-        public void SetProgressViewOffset(bool scale, int start, int end) { }
-        public void SetDistanceToTriggerSync(int distance) { }
 
         /// <summary>Whether the child can still scroll up (then a pull scrolls it instead of refreshing).</summary>
         public virtual bool CanChildScrollUp() => false;

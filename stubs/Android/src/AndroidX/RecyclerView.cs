@@ -20,8 +20,6 @@ namespace AndroidX.RecyclerView.Widget
         public const int ScrollStateIdle = 0;
         public const int ScrollStateDragging = 1;
         public const int ScrollStateSettling = 2;
-        public const int Horizontal = 0;
-        public const int Vertical = 1;
 
         /// <summary>Host: how many rows a screen shows (for the visible-position answers and scroll listeners).</summary>
         public static int RowsPerScreen { get; set; } = 10;
@@ -38,16 +36,9 @@ namespace AndroidX.RecyclerView.Widget
 
         public RecyclerView(Context context) : base(context) { }
         public RecyclerView(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public RecyclerView(Context context, IAttributeSet attrs, int defStyle) : base(context, attrs, defStyle) { }
-        protected RecyclerView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
         public bool HasFixedSize { get; set; }
-        public bool NestedScrollingEnabled { get; set; } = true;
         public int ScrollState { get; private set; }
-
-        public void SetHasFixedSize(bool hasFixedSize) => HasFixedSize = hasFixedSize;
-        public void SetItemAnimator(ItemAnimator animator) { }
-        public ItemAnimator GetItemAnimator() => null;
 
         public virtual void SetAdapter(Adapter adapter)
         {
@@ -68,7 +59,6 @@ namespace AndroidX.RecyclerView.Widget
             RequestLayout();
         }
 
-        public void SwapAdapter(Adapter adapter, bool removeAndRecycleExistingViews) => SetAdapter(adapter);
         public Adapter GetAdapter() => _adapter;
 
         public void SetLayoutManager(LayoutManager layout)
@@ -81,12 +71,8 @@ namespace AndroidX.RecyclerView.Widget
         public LayoutManager GetLayoutManager() => _layout;
 
         public void AddItemDecoration(ItemDecoration decor) => _decorations.Add(decor);
-        public void RemoveItemDecoration(ItemDecoration decor) => _decorations.Remove(decor);
-        public int ItemDecorationCount => _decorations.Count;
 
         public void AddOnScrollListener(OnScrollListener listener) => _scrollListeners.Add(listener);
-        public void RemoveOnScrollListener(OnScrollListener listener) => _scrollListeners.Remove(listener);
-        public void ClearOnScrollListeners() => _scrollListeners.Clear();
 
         public class ScrollEventArgs : EventArgs
         {
@@ -162,17 +148,6 @@ namespace AndroidX.RecyclerView.Widget
             DispatchScrolled(0, 0);
         }
 
-        public void SmoothScrollToPosition(int position)
-        {
-            int before = FirstVisible;
-            DispatchScrollState(ScrollStateSettling);
-            FirstVisible = Math.Max(0, position);
-            DispatchScrolled(0, FirstVisible - before);
-            DispatchScrollState(ScrollStateIdle);
-        }
-
-        public void ScrollBy(int x, int y) => DispatchScrolled(x, y);
-
         /// <summary>Host: a finger scroll to the end of the list (scroll listeners see dy &gt; 0: load-more).</summary>
         public void ScrollToEnd()
         {
@@ -186,15 +161,8 @@ namespace AndroidX.RecyclerView.Widget
         }
 
         public ViewHolder FindViewHolderForAdapterPosition(int position) => _holders.FirstOrDefault(h => h.AdapterPositionValue == position);
-        public ViewHolder FindViewHolderForLayoutPosition(int position) => FindViewHolderForAdapterPosition(position);
-        public ViewHolder FindViewHolderForItemId(long id) => _holders.FirstOrDefault(h => h.ItemId == id);
         public ViewHolder GetChildViewHolder(View child) => _holders.FirstOrDefault(h => h.ItemView == child);
         public int GetChildAdapterPosition(View child) => GetChildViewHolder(child)?.AdapterPositionValue ?? NoPosition;
-        public int GetChildLayoutPosition(View child) => GetChildAdapterPosition(child);
-        public View FindChildViewUnder(float x, float y) => null;
-
-        /// <summary>Host: the holders laid out, in row order.</summary>
-        public IReadOnlyList<ViewHolder> ViewHolders => _holders;
 
         public int ItemCount => _adapter?.ItemCount ?? 0;
 
@@ -239,7 +207,6 @@ namespace AndroidX.RecyclerView.Widget
             private readonly List<AdapterDataObserver> _observers = new();
 
             protected Adapter() { }
-            protected Adapter(IntPtr javaReference, JniHandleOwnership transfer) { }
 
             public abstract int ItemCount { get; }
             public abstract ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType);
@@ -247,27 +214,18 @@ namespace AndroidX.RecyclerView.Widget
             public virtual void OnBindViewHolder(ViewHolder holder, int position, IList<Java.Lang.Object> payloads) => OnBindViewHolder(holder, position);
             public virtual int GetItemViewType(int position) => 0;
             public virtual long GetItemId(int position) => NoId;
-            public bool HasStableIds { get; set; }
             public virtual void OnAttachedToRecyclerView(RecyclerView recyclerView) { }
             public virtual void OnDetachedFromRecyclerView(RecyclerView recyclerView) { }
             public virtual void OnViewRecycled(Java.Lang.Object holder) { }
-            public virtual void OnViewAttachedToWindow(Java.Lang.Object holder) { }
-            public virtual void OnViewDetachedFromWindow(Java.Lang.Object holder) { }
 
             internal void Register(AdapterDataObserver o) { if (o != null && !_observers.Contains(o)) _observers.Add(o); }
             internal void Unregister(AdapterDataObserver o) => _observers.Remove(o);
             public void RegisterAdapterDataObserver(AdapterDataObserver observer) => Register(observer);
-            public void UnregisterAdapterDataObserver(AdapterDataObserver observer) => Unregister(observer);
 
             public void NotifyDataSetChanged() { foreach (var o in _observers.ToArray()) o.OnChanged(); }
             public void NotifyItemChanged(int position) { foreach (var o in _observers.ToArray()) o.OnItemRangeChanged(position, 1); }
-            public void NotifyItemChanged(int position, Java.Lang.Object payload) => NotifyItemChanged(position);
-            public void NotifyItemRangeChanged(int positionStart, int itemCount) { foreach (var o in _observers.ToArray()) o.OnItemRangeChanged(positionStart, itemCount); }
-            public void NotifyItemInserted(int position) { foreach (var o in _observers.ToArray()) o.OnItemRangeInserted(position, 1); }
             public void NotifyItemRangeInserted(int positionStart, int itemCount) { foreach (var o in _observers.ToArray()) o.OnItemRangeInserted(positionStart, itemCount); }
-            public void NotifyItemRemoved(int position) { foreach (var o in _observers.ToArray()) o.OnItemRangeRemoved(position, 1); }
             public void NotifyItemRangeRemoved(int positionStart, int itemCount) { foreach (var o in _observers.ToArray()) o.OnItemRangeRemoved(positionStart, itemCount); }
-            public void NotifyItemMoved(int fromPosition, int toPosition) { foreach (var o in _observers.ToArray()) o.OnItemRangeMoved(fromPosition, toPosition, 1); }
         }
 
         public abstract class ViewHolder : Java.Lang.Object
@@ -277,48 +235,32 @@ namespace AndroidX.RecyclerView.Widget
             internal int OldPosition = NoPosition;
 
             protected ViewHolder(View itemView) { ItemView = itemView ?? throw new ArgumentNullException(nameof(itemView), "itemView may not be null"); }
-            protected ViewHolder(IntPtr javaReference, JniHandleOwnership transfer) { }
 
             public View ItemView { get; }
             public int AdapterPosition => Owner == null ? NoPosition : AdapterPositionValue;
-            public int BindingAdapterPosition => AdapterPosition;
-            public int AbsoluteAdapterPosition => AdapterPosition;
             public int LayoutPosition => Owner == null ? NoPosition : AdapterPositionValue;
-            public int Position => LayoutPosition;
-            public int OldPositionValue => OldPosition;
             public int ItemViewType { get; internal set; }
             public long ItemId { get; internal set; } = NoId;
             public bool IsRecyclable { get; private set; } = true;
-            public void SetIsRecyclable(bool recyclable) => IsRecyclable = recyclable;
             public override string ToString() => $"{GetType().Name}{{position={LayoutPosition}}}";
         }
 
         public abstract class LayoutManager : Java.Lang.Object
         {
             internal RecyclerView RecyclerView;
-            public int ChildCount => RecyclerView?.ChildCount ?? 0;
             public int ItemCount => RecyclerView?.ItemCount ?? 0;
-            public View GetChildAt(int index) => RecyclerView?.GetChildAt(index);
-            public View FindViewByPosition(int position) => RecyclerView?.FindViewHolderForAdapterPosition(position)?.ItemView;
             public virtual void ScrollToPosition(int position) => RecyclerView?.ScrollToPosition(position);
-            public virtual bool CanScrollVertically() => true;
-            public virtual bool CanScrollHorizontally() => false;
             public virtual bool SupportsPredictiveItemAnimations() => false;
-            public bool AutoMeasureEnabled { get; set; } = true;
-            public bool ItemPrefetchEnabled { get; set; } = true;
         }
 
         public class State : Java.Lang.Object
         {
-            internal State(int count) { ItemCount = count; }
             public int ItemCount { get; }
         }
 
         public abstract class ItemDecoration : Java.Lang.Object
         {
             public virtual void GetItemOffsets(Rect outRect, View view, RecyclerView parent, State state) { }
-            public virtual void OnDraw(Canvas c, RecyclerView parent, State state) { }
-            public virtual void OnDrawOver(Canvas c, RecyclerView parent, State state) { }
         }
 
         public abstract class OnScrollListener : Java.Lang.Object
@@ -330,8 +272,6 @@ namespace AndroidX.RecyclerView.Widget
         public abstract class ItemAnimator : Java.Lang.Object { }
     }
 
-    public class DefaultItemAnimator : RecyclerView.ItemAnimator { }
-
     public class LinearLayoutManager : RecyclerView.LayoutManager
     {
         public const int Horizontal = 0;
@@ -339,28 +279,14 @@ namespace AndroidX.RecyclerView.Widget
 
         public LinearLayoutManager(Context context) : this(context, Vertical, false) { }
         public LinearLayoutManager(Context context, int orientation, bool reverseLayout) { Orientation = orientation; ReverseLayout = reverseLayout; }
-        protected LinearLayoutManager(IntPtr javaReference, JniHandleOwnership transfer) { }
 
         public int Orientation { get; set; }
         public bool ReverseLayout { get; set; }
-        public bool StackFromEnd { get; set; }
-        public override bool CanScrollVertically() => Orientation == Vertical;
-        public override bool CanScrollHorizontally() => Orientation == Horizontal;
 
         private int First => ItemCount == 0 ? RecyclerView.NoPosition : RecyclerView.FirstVisible;
         private int Last => ItemCount == 0 ? RecyclerView.NoPosition : Math.Min(ItemCount - 1, RecyclerView.FirstVisible + AndroidX.RecyclerView.Widget.RecyclerView.RowsPerScreen - 1);
         public int FindFirstVisibleItemPosition() => First;
-        public int FindFirstCompletelyVisibleItemPosition() => First;
         public int FindLastVisibleItemPosition() => Last;
-        public int FindLastCompletelyVisibleItemPosition() => Last;
-        public void ScrollToPositionWithOffset(int position, int offset) => ScrollToPosition(position);
-    }
-
-    public class GridLayoutManager : LinearLayoutManager
-    {
-        public GridLayoutManager(Context context, int spanCount) : base(context) { SpanCount = spanCount; }
-        public GridLayoutManager(Context context, int spanCount, int orientation, bool reverseLayout) : base(context, orientation, reverseLayout) { SpanCount = spanCount; }
-        public int SpanCount { get; set; }
     }
 
     public class StaggeredGridLayoutManager : RecyclerView.LayoutManager
@@ -370,16 +296,6 @@ namespace AndroidX.RecyclerView.Widget
         public StaggeredGridLayoutManager(int spanCount, int orientation) { SpanCount = spanCount; Orientation = orientation; }
         public int SpanCount { get; set; }
         public int Orientation { get; set; }
-        public override bool CanScrollVertically() => Orientation == Vertical;
-        public override bool CanScrollHorizontally() => Orientation == Horizontal;
-    }
-
-    public class DividerItemDecoration : RecyclerView.ItemDecoration
-    {
-        public const int Horizontal = 0;
-        public const int Vertical = 1;
-        public DividerItemDecoration(Context context, int orientation) { }
-        public void SetDrawable(Android.Graphics.Drawables.Drawable drawable) { }
     }
 
     public interface IItemTouchUIUtil
@@ -392,7 +308,7 @@ namespace AndroidX.RecyclerView.Widget
 
     public class ItemTouchHelper : RecyclerView.ItemDecoration
     {
-        public const int Up = 1, Down = 2, Left = 4, Right = 8, Start = 16, End = 32;
+        public const int Left = 4, Right = 8, Start = 16, End = 32;
         public const int ActionStateIdle = 0, ActionStateSwipe = 1, ActionStateDrag = 2;
 
         private readonly Callback _callback;
@@ -406,9 +322,6 @@ namespace AndroidX.RecyclerView.Widget
             _rv = recyclerView;
             if (_rv != null) _rv.TouchHelper = this;
         }
-
-        public void StartSwipe(RecyclerView.ViewHolder viewHolder) { }
-        public void StartDrag(RecyclerView.ViewHolder viewHolder) { }
 
         internal bool Swipe(RecyclerView.ViewHolder holder, int direction)
         {
@@ -446,8 +359,6 @@ namespace AndroidX.RecyclerView.Widget
             public static int MakeMovementFlags(int dragFlags, int swipeFlags) => MakeFlag(ActionStateIdle, swipeFlags | dragFlags) | MakeFlag(ActionStateSwipe, swipeFlags) | MakeFlag(ActionStateDrag, dragFlags);
             public static int MakeFlag(int actionState, int directions) => directions << (actionState * 8);
             public virtual bool IsItemViewSwipeEnabled => true;
-            public virtual bool IsLongPressDragEnabled => true;
-            public virtual float GetSwipeThreshold(RecyclerView.ViewHolder viewHolder) => 0.5f;
 
             private sealed class UIUtil : Java.Lang.Object, IItemTouchUIUtil
             {
@@ -456,13 +367,6 @@ namespace AndroidX.RecyclerView.Widget
                 public void OnDrawOver(Canvas c, RecyclerView recyclerView, View view, float dX, float dY, int actionState, bool isCurrentlyActive) { }
                 public void OnSelected(View view) { }
             }
-        }
-
-        public abstract class SimpleCallback : Callback
-        {
-            private readonly int _drag, _swipe;
-            protected SimpleCallback(int dragDirs, int swipeDirs) { _drag = dragDirs; _swipe = swipeDirs; }
-            public override int GetMovementFlags(RecyclerView recyclerView, RecyclerView.ViewHolder viewHolder) => MakeMovementFlags(_drag, _swipe);
         }
     }
 }

@@ -20,7 +20,6 @@ namespace AndroidX.ViewPager.Widget
         private readonly List<DataSetObserver> _observers = new();
 
         protected PagerAdapter() { }
-        protected PagerAdapter(IntPtr javaReference, JniHandleOwnership transfer) { }
 
         public abstract int Count { get; }
         public abstract bool IsViewFromObject(View view, Java.Lang.Object @object);
@@ -30,7 +29,6 @@ namespace AndroidX.ViewPager.Widget
         public virtual void FinishUpdate(ViewGroup container) { }
         public virtual void SetPrimaryItem(ViewGroup container, int position, Java.Lang.Object @object) { }
         public virtual int GetItemPosition(Java.Lang.Object @object) => PositionUnchanged;
-        public virtual float GetPageWidth(int position) => 1f;
         public virtual Java.Lang.ICharSequence GetPageTitleFormatted(int position) => GetPageTitle(position) is { } s ? new Android.Text.SpannableString(s) : null;
         public virtual string GetPageTitle(int position) => null;
 
@@ -43,7 +41,6 @@ namespace AndroidX.ViewPager.Widget
     {
         public const int ScrollStateIdle = 0;
         public const int ScrollStateDragging = 1;
-        public const int ScrollStateSettling = 2;
 
         private PagerAdapter _adapter;
         private int _current;
@@ -55,20 +52,12 @@ namespace AndroidX.ViewPager.Widget
 
         public ViewPager(Context context) : base(context) { }
         public ViewPager(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        protected ViewPager(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
         public interface IOnPageChangeListener
         {
             void OnPageScrolled(int position, float positionOffset, int positionOffsetPixels);
             void OnPageScrollStateChanged(int state);
             void OnPageSelected(int position);
-        }
-
-        public class SimpleOnPageChangeListener : Java.Lang.Object, IOnPageChangeListener
-        {
-            public virtual void OnPageScrolled(int position, float positionOffset, int positionOffsetPixels) { }
-            public virtual void OnPageScrollStateChanged(int state) { }
-            public virtual void OnPageSelected(int position) { }
         }
 
         public class PageSelectedEventArgs : EventArgs
@@ -96,8 +85,6 @@ namespace AndroidX.ViewPager.Widget
         public event EventHandler<PageScrollStateChangedEventArgs> PageScrollStateChanged;
 
         public void AddOnPageChangeListener(IOnPageChangeListener listener) => _listeners.Add(listener);
-        public void RemoveOnPageChangeListener(IOnPageChangeListener listener) => _listeners.Remove(listener);
-        public void ClearOnPageChangeListeners() => _listeners.Clear();
 
         public PagerAdapter Adapter
         {
@@ -149,10 +136,6 @@ namespace AndroidX.ViewPager.Widget
             if (changed) DispatchPageSelected(item);
         }
 
-        public bool BeginFakeDrag() => true;
-        public void EndFakeDrag() { }
-        public int PageMargin { get; set; }
-
         private void DispatchPageSelected(int position)
         {
             foreach (var l in _listeners.ToArray()) l.OnPageSelected(position);
@@ -171,9 +154,6 @@ namespace AndroidX.ViewPager.Widget
             _populatePosted = true;
             MainLoop.Current.Post(Populate);
         }
-
-        /// <summary>Host: instantiates the pages around the current one now.</summary>
-        public void LayoutNow() => Populate();
 
         private void Populate()
         {
@@ -225,7 +205,6 @@ namespace AndroidX.ViewPager.Widget
         public int ItemCount => _adapter?.Count ?? 0;
         public View GetItemView(int position) => GetPageView(position);
         public bool TapItem(int position) { SetCurrentItem(position, true); return true; }
-        public void ScrollToEnd() => SwipeTo(ItemCount - 1);
 
         /// <summary>Host: a swipe to another page. The pager takes it unless its OnTouchEvent refuses the move.</summary>
         public bool SwipeTo(int position)
