@@ -15,9 +15,7 @@ namespace Google.Android.Material.BottomNavigation
     public static class LabelVisibilityMode
     {
         public const int LabelVisibilityAuto = -1;
-        public const int LabelVisibilitySelected = 0;
         public const int LabelVisibilityLabeled = 1;
-        public const int LabelVisibilityUnlabeled = 2;
     }
 
     public class BottomNavigationView : FrameLayout
@@ -27,14 +25,12 @@ namespace Google.Android.Material.BottomNavigation
         private IOnNavigationItemReselectedListener _reselected;
         private int _selectedId;
 
-        public BottomNavigationView(Context context) : base(context) { _menu.Changed += OnMenuChanged; }
         public BottomNavigationView(Context context, IAttributeSet attrs) : this(context, attrs, 0) { }
         public BottomNavigationView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr)
         {
             _menu.Changed += OnMenuChanged;
             if (attrs is XmlAttributeSet a && a.App("menu") is { } m && ResourceRegistry.ResolveReference(m) is var id && id != 0) InflateMenu(id);
         }
-        protected BottomNavigationView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
         public interface IOnNavigationItemSelectedListener
         {
@@ -68,8 +64,6 @@ namespace Google.Android.Material.BottomNavigation
         }
         public int LabelVisibilityMode { get; set; } = BottomNavigation.LabelVisibilityMode.LabelVisibilityAuto;
         public bool ItemHorizontalTranslationEnabled { get; set; }
-        public global::Android.Content.Res.ColorStateList ItemIconTintList { get; set; }
-        public global::Android.Content.Res.ColorStateList ItemTextColor { get; set; }
 
         public void InflateMenu(int resId) => _menu.Inflate(resId);
 
@@ -108,17 +102,12 @@ namespace Google.Android.Material.BottomNavigation
             return accept;
         }
 
-        public bool SelectItem(string title) => _menu.FindItemByTitle(title) is { } i && SelectItem(i);
-
         private readonly Dictionary<int, Badge.BadgeDrawable> _badges = new();
 
         /// <summary>The badge (a count) on a tab, made if missing. Host: Badges.</summary>
         public Badge.BadgeDrawable GetOrCreateBadge(int menuItemId) => _badges.TryGetValue(menuItemId, out var b) ? b : _badges[menuItemId] = new Badge.BadgeDrawable();
         public Badge.BadgeDrawable GetBadge(int menuItemId) => _badges.TryGetValue(menuItemId, out var b) ? b : null;
         public void RemoveBadge(int menuItemId) => _badges.Remove(menuItemId);
-
-        /// <summary>Host: the badges shown, by menu item id.</summary>
-        public IReadOnlyDictionary<int, Badge.BadgeDrawable> Badges => _badges;
     }
 }
 
@@ -129,12 +118,8 @@ namespace Google.Android.Material.Badge
     {
         public int Number { get; set; }
         public bool HasNumber => Number > 0;
-        public int MaxCharacterCount { get; set; } = 4;
-        public int BackgroundColor { get; set; }
-        public int BadgeTextColor { get; set; }
         public bool IsVisible { get; private set; } = true;
         public bool SetVisible(bool visible) { IsVisible = visible; return true; }
-        public void ClearNumber() => Number = 0;
         public override string Describe() => HasNumber ? Number.ToString() : "dot";
     }
 }
@@ -148,7 +133,6 @@ namespace Google.Android.Material.Navigation
         private IOnNavigationItemSelectedListener _listener;
         private readonly LinearLayout _headerContainer;
 
-        public NavigationView(Context context) : this(context, null) { }
         public NavigationView(Context context, IAttributeSet attrs) : this(context, attrs, 0) { }
         public NavigationView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr)
         {
@@ -160,7 +144,6 @@ namespace Google.Android.Material.Navigation
                 if (a.App("menu") is { } m && ResourceRegistry.ResolveReference(m) is var mid && mid != 0) InflateMenu(mid);
             }
         }
-        protected NavigationView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
         public interface IOnNavigationItemSelectedListener
         {
@@ -177,10 +160,7 @@ namespace Google.Android.Material.Navigation
         public event EventHandler<NavigationItemSelectedEventArgs> NavigationItemSelected;
 
         public IMenu Menu => _menu;
-        public int HeaderCount => _headers.Count;
         public IMenuItem CheckedItem { get; private set; }
-        public global::Android.Content.Res.ColorStateList ItemIconTintList { get; set; }
-        public global::Android.Content.Res.ColorStateList ItemTextColor { get; set; }
 
         public View GetHeaderView(int index) => index >= 0 && index < _headers.Count ? _headers[index] : null;
 
@@ -204,7 +184,6 @@ namespace Google.Android.Material.Navigation
                 AddHeaderView(first);
             }
         }
-        public void RemoveHeaderView(View view) { _headers.Remove(view); _headerContainer.RemoveView(view); }
         public void InflateMenu(int resId) => _menu.Inflate(resId);
         public void SetNavigationItemSelectedListener(IOnNavigationItemSelectedListener listener) => _listener = listener;
         public void SetCheckedItem(int id) { CheckedItem = _menu.FindItem(id); foreach (var i in _menu.Items) i.SetChecked(i.ItemId == id); }
@@ -224,8 +203,6 @@ namespace Google.Android.Material.Navigation
             if (handled && item.IsCheckable) SetCheckedItem(item);
             return handled;
         }
-
-        public bool SelectItem(string title) => _menu.FindItemByTitle(title) is { } i && SelectItem(i);
     }
 }
 
@@ -235,11 +212,8 @@ namespace Google.Android.Material.Tabs
 
     public class TabLayout : HorizontalScrollView
     {
-        public const int ModeScrollable = 0;
         public const int ModeFixed = 1;
-        public const int ModeAuto = 2;
         public const int GravityFill = 0;
-        public const int GravityCenter = 1;
 
         private readonly List<Tab> _tabs = new();
         private readonly List<IOnTabSelectedListener> _listeners = new();
@@ -248,8 +222,6 @@ namespace Google.Android.Material.Tabs
 
         public TabLayout(Context context) : base(context) { }
         public TabLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public TabLayout(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
-        protected TabLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
         public interface IOnTabSelectedListener
         {
@@ -278,20 +250,13 @@ namespace Google.Android.Material.Tabs
             public bool IsSelected => Parent?._selected == this;
             public Tab SetText(string text) { Text = text; return this; }
             public Tab SetText(Java.Lang.ICharSequence text) => SetText(text?.ToString());
-            public Tab SetText(int resId) => SetText(Parent?.Context.GetString(resId));
-            public Tab SetContentDescription(string d) { ContentDescription = d; return this; }
-            public Tab SetIcon(int resId) { IconResource = resId; return this; }
             public Tab SetCustomView(View view) { CustomView = view; return this; }
-            public Tab SetCustomView(int layoutResId) => SetCustomView(LayoutInflater.From(Parent.Context).Inflate(layoutResId, null, false));
-            public Tab SetTag(Java.Lang.Object tag) { Tag = tag; return this; }
             /// <summary>Selects the tab (what a tap does).</summary>
             public void Select() => Parent?.SelectTab(this);
         }
 
         public int TabCount => _tabs.Count;
         public int SelectedTabPosition => _selected?.Position ?? -1;
-        public int TabMode { get; set; } = ModeFixed;
-        public int TabGravity { get; set; } = GravityFill;
         public Tab GetTabAt(int index) => index >= 0 && index < _tabs.Count ? _tabs[index] : null;
         public Tab NewTab() => new Tab { Parent = this };
         public void AddTab(Tab tab) => AddTab(tab, _tabs.Count == 0);
@@ -303,11 +268,6 @@ namespace Google.Android.Material.Tabs
             if (setSelected) SelectTab(tab);
         }
         public void RemoveAllTabs() { _tabs.Clear(); _selected = null; }
-        public void SetSelectedTabIndicatorColor(int color) { }
-        public void SetTabTextColors(int normalColor, int selectedColor) { }
-        public void AddOnTabSelectedListener(IOnTabSelectedListener listener) => _listeners.Add(listener);
-        public void RemoveOnTabSelectedListener(IOnTabSelectedListener listener) => _listeners.Remove(listener);
-        public void ClearOnTabSelectedListeners() => _listeners.Clear();
 
         public void SelectTab(Tab tab)
         {
@@ -357,12 +317,4 @@ namespace Google.Android.Material.Tabs
 
 namespace Google.Android.Material.FloatingActionButton
 {
-    public class FloatingActionButton : ImageButton
-    {
-        public FloatingActionButton(Context context) : base(context) { }
-        public FloatingActionButton(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public FloatingActionButton(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
-        public void Show() => Visibility = ViewStates.Visible;
-        public void Hide() => Visibility = ViewStates.Gone;
-    }
 }
