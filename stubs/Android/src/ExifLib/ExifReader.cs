@@ -9,7 +9,6 @@ namespace ExifLib
     public enum ExifOrientation : ushort
     {
         Undefined = 0,
-        TopLeft = 1,
         BottomRight = 3,
         TopRight = 6,
         BottomLeft = 8

@@ -34,8 +34,6 @@ namespace Firebase.Iid
             }
         }
 
-        public string Id => Token.Substring(0, 20);
-
         /// <summary>Deletes the token (blocking on a phone: callers run it off the main thread).</summary>
         public void DeleteInstanceId()
         {
@@ -54,7 +52,5 @@ namespace Firebase
     public class FirebaseApp : Java.Lang.Object
     {
         private static FirebaseApp _instance;
-        public static FirebaseApp InitializeApp(Android.Content.Context context) => _instance ??= new FirebaseApp();
-        public static FirebaseApp Instance => _instance ??= new FirebaseApp();
     }
 }

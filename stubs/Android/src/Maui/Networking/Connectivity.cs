@@ -10,8 +10,6 @@ namespace Microsoft.Maui.Networking
     {
         Unknown = 0,
         None = 1,
-        Local = 2,
-        ConstrainedInternet = 3,
         Internet = 4
     }
 

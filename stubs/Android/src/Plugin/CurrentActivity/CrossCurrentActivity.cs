@@ -10,9 +10,7 @@ namespace Plugin.CurrentActivity
     public interface ICurrentActivity
     {
         Activity Activity { get; set; }
-        Context AppContext { get; }
         void Init(Application application);
-        void Init(Activity activity, Bundle bundle);
     }
 
     public static class CrossCurrentActivity
@@ -35,9 +33,6 @@ namespace Plugin.CurrentActivity
             set => _explicit = value == null ? null : new WeakReference<Activity>(value);
         }
 
-        public Context AppContext => Application.Context;
-
         public void Init(Application application) { }
-        public void Init(Activity activity, Bundle bundle) => Activity = activity;
     }
 }

@@ -19,10 +19,7 @@ namespace Plugin.Permissions.Abstractions
 
     public enum PermissionStatus
     {
-        Denied,
-        Disabled,
         Granted,
-        Restricted,
         Unknown
     }
 
