@@ -17,7 +17,6 @@ namespace Java.Util
 
         public string Language { get; }
         public string Country { get; }
-        public string DisplayName => TryCulture()?.DisplayName ?? ToLanguageTag();
 
         /// <summary>The default locale; setting it also sets the current .NET culture (as Java formatting follows it).</summary>
         public static Locale Default
