@@ -14,32 +14,25 @@ namespace Square.Picasso
 {
     public interface ITarget
     {
-        void OnBitmapFailed(Java.Lang.Exception e, Drawable errorDrawable);
-        void OnBitmapLoaded(Bitmap bitmap, Picasso.LoadedFrom from);
-        void OnPrepareLoad(Drawable placeHolderDrawable);
     }
 
     public interface ITransformation
     {
         string Key { get; }
-        Bitmap Transform(Bitmap source);
     }
 
     public class Picasso : Java.Lang.Object
     {
-        private static Picasso _singleton;
         internal static readonly HttpClient Http = new HttpClient();
 
         internal Picasso(Context context, HttpMessageHandler handler) { Context = context; Client = handler == null ? Http : new HttpClient(handler); }
 
-        public enum LoadedFrom { Disk = 1, Network = 2 }
+        public enum LoadedFrom { }
 
         internal Context Context { get; }
         internal HttpClient Client { get; }
         public bool LoggingEnabled { get; set; }
         public bool IndicatorsEnabled { get; set; }
-
-        public static Picasso Get() => _singleton ??= new Picasso(Android.App.Application.Context, null);
 
         public RequestCreator Load(string path)
         {
