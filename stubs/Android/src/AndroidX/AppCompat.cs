@@ -1,6 +1,5 @@
 // Stand-in for AndroidX.AppCompat (Xamarin.AndroidX.AppCompat): AppCompatActivity with its support action
-// bar (a Toolbar's title/up button, or a plain one), AlertDialog/AppCompatDialog, ActionBarDrawerToggle,
-// and the AppCompat widgets (Toolbar, SwitchCompat, AppCompat* views, SearchView).
+// bar (a title-only one), AlertDialog/AppCompatDialog and the AppCompat widgets (Toolbar, SwitchCompat).
 using System;
 using Android.Content;
 using Android.Graphics;
@@ -19,7 +18,7 @@ namespace AndroidX.AppCompat.App
 
         public AppCompatActivity() { }
 
-        /// <summary>The action bar: the toolbar set with SetSupportActionBar, else a title-only bar.</summary>
+        /// <summary>The action bar: a title-only bar.</summary>
         public ActionBar SupportActionBar => _actionBar ??= new ActionBar(null, this);
 
         protected override void OnTitleChanged(Java.Lang.ICharSequence title, Color color)
@@ -30,11 +29,6 @@ namespace AndroidX.AppCompat.App
 
         public virtual bool OnSupportNavigateUp() { OnBackPressed(); return true; }
         public override bool OnNavigateUp() => OnSupportNavigateUp();
-    }
-
-    public class AppCompatDelegate : Java.Lang.Object
-    {
-        public const int ModeNightNo = 1;
     }
 
     /// <summary>The support action bar; with a Toolbar it writes through to it.</summary>
@@ -56,16 +50,13 @@ namespace AndroidX.AppCompat.App
             set { if (_toolbar != null) _toolbar.Title = value; else _title = value; }
         }
 
-        public bool IsShowing { get; private set; } = true;
         public bool DisplayHomeAsUp { get; private set; }
         public bool DisplayShowTitle { get; private set; } = true;
-        public View CustomView { get; private set; }
     }
 
     public class AppCompatDialog : Android.App.Dialog
     {
         public AppCompatDialog(Context context) : base(context) { }
-        public AppCompatDialog(Context context, int theme) : base(context, theme) { }
     }
 
     public class AlertDialog : AppCompatDialog
@@ -101,19 +92,9 @@ namespace AndroidX.AppCompat.Widget
 
         public class NavigationClickEventArgs : EventArgs
         {
-            public NavigationClickEventArgs(View view) { View = view; }
-            public View View { get; }
-        }
-
-        public class MenuItemClickEventArgs : EventArgs
-        {
-            public MenuItemClickEventArgs(bool handled, IMenuItem item) { Handled = handled; Item = item; }
-            public bool Handled { get; set; }
-            public IMenuItem Item { get; }
         }
 
         public event EventHandler<NavigationClickEventArgs> NavigationClick;
-        public event EventHandler<MenuItemClickEventArgs> MenuItemClick;
 
         public string Title
         {

@@ -27,9 +27,7 @@ namespace AndroidX.Fragment.App
         public FragmentActivity Activity { get; internal set; }
         public Context Context => Activity;
         public View View { get; private set; }
-        public Bundle Arguments { get; set; }
         public string Tag { get; internal set; }
-        public bool IsAdded => Activity != null && Manager != null;
         public bool IsDetached { get; internal set; }
         public bool IsRemoving { get; internal set; }
         public bool IsHidden { get; internal set; }
@@ -45,9 +43,6 @@ namespace AndroidX.Fragment.App
             set => _userVisibleHint = value;
         }
 
-        public FragmentActivity RequireActivity() => Activity ?? throw new Java.Lang.RuntimeException($"IllegalStateException: Fragment {this} not attached to an activity.");
-        public Context RequireContext() => RequireActivity();
-
         public virtual void SetMenuVisibility(bool menuVisible) => MenuVisibility = menuVisible;
 
         public virtual void OnAttach(Context context) { }
@@ -62,7 +57,6 @@ namespace AndroidX.Fragment.App
         public virtual void OnDestroyView() { }
         public virtual void OnDestroy() { }
         public virtual void OnDetach() { }
-        public virtual void OnHiddenChanged(bool hidden) { }
         public virtual void OnActivityResult(int requestCode, int resultCode, Intent data) { }
         public virtual void OnCreateOptionsMenu(IMenu menu, MenuInflater inflater) { }
         public virtual bool OnOptionsItemSelected(IMenuItem item) => false;
@@ -139,20 +133,10 @@ namespace AndroidX.Fragment.App
     {
         private FragmentManager _fragments;
         private readonly Dictionary<int, Fragment> _resultFragments = new();
-        private int _nextFragmentRequest = 0x10000;
 
         public FragmentActivity() { }
-        protected FragmentActivity(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
         public FragmentManager SupportFragmentManager => _fragments ??= new FragmentManager(this, null);
-
-        internal void StartActivityFromFragment(Fragment fragment, Intent intent, int requestCode)
-        {
-            var code = _nextFragmentRequest++;
-            _resultFragments[code] = fragment;
-            fragmentRequestCodes[code] = requestCode;
-            StartActivityForResult(intent, code);
-        }
 
         private readonly Dictionary<int, int> fragmentRequestCodes = new();
 
@@ -217,7 +201,6 @@ namespace AndroidX.Fragment.App
         private readonly Fragment _parent;
         private readonly List<Fragment> _fragments = new();
         private readonly List<Action> _pending = new();
-        private readonly List<string> _backStack = new();
 
         internal FragmentManager(FragmentActivity activity, Fragment parent) { _activity = activity; _parent = parent; }
 
@@ -239,23 +222,12 @@ namespace AndroidX.Fragment.App
             return any;
         }
 
-        public bool PopBackStackImmediate()
-        {
-            if (_backStack.Count == 0) return false;
-            _backStack.RemoveAt(_backStack.Count - 1);
-            var last = _fragments.LastOrDefault();
-            if (last != null) Remove(last);
-            return true;
-        }
-
         internal void Enqueue(Action ops, bool now)
         {
             if (now) { ops(); return; }
             _pending.Add(ops);
             MainLoop.Current.Post(() => ExecutePendingTransactions());
         }
-
-        internal void AddToBackStack(string name) => _backStack.Add(name);
 
         private Fragment.FragState Max => _parent != null ? _parent.State : _activity.MaxFragmentState;
 
@@ -294,14 +266,6 @@ namespace AndroidX.Fragment.App
             if (_fragments.Contains(f)) f.MoveTo(Max); else Add(f, f.ContainerId, f.Tag);
         }
 
-        internal void SetHidden(Fragment f, bool hidden)
-        {
-            if (f.IsHidden == hidden) return;
-            f.IsHidden = hidden;
-            if (f.View != null) f.View.Visibility = hidden ? ViewStates.Gone : ViewStates.Visible;
-            f.OnHiddenChanged(hidden);
-        }
-
         internal void MoveAll(Fragment.FragState state)
         {
             foreach (var f in _fragments.ToArray())
@@ -324,9 +288,7 @@ namespace AndroidX.Fragment.App
 
         internal FragmentTransaction(FragmentManager manager) { _manager = manager; }
 
-        public FragmentTransaction Add(int containerViewId, Fragment fragment) => Add(containerViewId, fragment, null);
         public FragmentTransaction Add(int containerViewId, Fragment fragment, string tag) { _ops.Add(() => _manager.Add(fragment, containerViewId, tag)); return this; }
-        public FragmentTransaction Add(Fragment fragment, string tag) => Add(0, fragment, tag);
 
         public FragmentTransaction Replace(int containerViewId, Fragment fragment) => Replace(containerViewId, fragment, null);
         public FragmentTransaction Replace(int containerViewId, Fragment fragment, string tag)
@@ -339,7 +301,6 @@ namespace AndroidX.Fragment.App
             return this;
         }
 
-        public FragmentTransaction Remove(Fragment fragment) { _ops.Add(() => _manager.Remove(fragment)); return this; }
         public FragmentTransaction Detach(Fragment fragment) { _ops.Add(() => _manager.Detach(fragment)); return this; }
         public FragmentTransaction Attach(Fragment fragment) { _ops.Add(() => _manager.Attach(fragment)); return this; }
 

@@ -1,6 +1,6 @@
 // Stand-in for small AndroidX pieces (Xamarin.AndroidX.*): CardView, NestedScrollView, DrawerLayout
 // (drawers open/close; Host: OpenDrawer), SwipeRefreshLayout (Host: PullToRefresh), ContextCompat,
-// ActivityCompat, FileProvider, ResourcesCompat, GravityCompat, ViewCompat and the accessibility compat types.
+// FileProvider, ResourcesCompat, GravityCompat, ViewCompat and the accessibility compat types.
 using System;
 using Android.App;
 using Android.Content;
@@ -18,7 +18,6 @@ namespace AndroidX.CardView.Widget
     public class CardView : FrameLayout
     {
         public CardView(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public Color CardBackgroundColor { get; private set; }
     }
 }
 
@@ -57,7 +56,6 @@ namespace AndroidX.Core.View.Accessibility
     public class AccessibilityNodeInfoCompat : Java.Lang.Object
     {
         private readonly List<AccessibilityActionCompat> _actions = new();
-        public IReadOnlyList<AccessibilityActionCompat> ActionList => _actions;
         public void AddAction(AccessibilityActionCompat action) => _actions.Add(action);
 
         public class AccessibilityActionCompat : Java.Lang.Object

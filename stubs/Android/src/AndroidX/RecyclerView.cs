@@ -19,7 +19,6 @@ namespace AndroidX.RecyclerView.Widget
         public const long NoId = -1;
         public const int ScrollStateIdle = 0;
         public const int ScrollStateDragging = 1;
-        public const int ScrollStateSettling = 2;
 
         /// <summary>Host: how many rows a screen shows (for the visible-position answers and scroll listeners).</summary>
         public static int RowsPerScreen { get; set; } = 10;
@@ -199,7 +198,6 @@ namespace AndroidX.RecyclerView.Widget
             public virtual void OnItemRangeChanged(int positionStart, int itemCount) => OnChanged();
             public virtual void OnItemRangeInserted(int positionStart, int itemCount) => OnChanged();
             public virtual void OnItemRangeRemoved(int positionStart, int itemCount) => OnChanged();
-            public virtual void OnItemRangeMoved(int fromPosition, int toPosition, int itemCount) => OnChanged();
         }
 
         public abstract class Adapter : Java.Lang.Object
@@ -249,13 +247,11 @@ namespace AndroidX.RecyclerView.Widget
         {
             internal RecyclerView RecyclerView;
             public int ItemCount => RecyclerView?.ItemCount ?? 0;
-            public virtual void ScrollToPosition(int position) => RecyclerView?.ScrollToPosition(position);
             public virtual bool SupportsPredictiveItemAnimations() => false;
         }
 
         public class State : Java.Lang.Object
         {
-            public int ItemCount { get; }
         }
 
         public abstract class ItemDecoration : Java.Lang.Object
@@ -268,13 +264,10 @@ namespace AndroidX.RecyclerView.Widget
             public virtual void OnScrolled(RecyclerView recyclerView, int dx, int dy) { }
             public virtual void OnScrollStateChanged(RecyclerView recyclerView, int newState) { }
         }
-
-        public abstract class ItemAnimator : Java.Lang.Object { }
     }
 
     public class LinearLayoutManager : RecyclerView.LayoutManager
     {
-        public const int Horizontal = 0;
         public const int Vertical = 1;
 
         public LinearLayoutManager(Context context) : this(context, Vertical, false) { }
@@ -292,7 +285,6 @@ namespace AndroidX.RecyclerView.Widget
     public class StaggeredGridLayoutManager : RecyclerView.LayoutManager
     {
         public const int Horizontal = 0;
-        public const int Vertical = 1;
         public StaggeredGridLayoutManager(int spanCount, int orientation) { SpanCount = spanCount; Orientation = orientation; }
         public int SpanCount { get; set; }
         public int Orientation { get; set; }

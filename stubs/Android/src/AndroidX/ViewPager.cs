@@ -56,7 +56,6 @@ namespace AndroidX.ViewPager.Widget
         public interface IOnPageChangeListener
         {
             void OnPageScrolled(int position, float positionOffset, int positionOffsetPixels);
-            void OnPageScrollStateChanged(int state);
             void OnPageSelected(int position);
         }
 
@@ -74,15 +73,8 @@ namespace AndroidX.ViewPager.Widget
             public int PositionOffsetPixels { get; }
         }
 
-        public class PageScrollStateChangedEventArgs : EventArgs
-        {
-            public PageScrollStateChangedEventArgs(int state) { State = state; }
-            public int State { get; }
-        }
-
         public event EventHandler<PageSelectedEventArgs> PageSelected;
         public event EventHandler<PageScrolledEventArgs> PageScrolled;
-        public event EventHandler<PageScrollStateChangedEventArgs> PageScrollStateChanged;
 
         public void AddOnPageChangeListener(IOnPageChangeListener listener) => _listeners.Add(listener);
 
@@ -142,12 +134,6 @@ namespace AndroidX.ViewPager.Widget
             PageSelected?.Invoke(this, new PageSelectedEventArgs(position));
         }
 
-        private void DispatchScrollState(int state)
-        {
-            foreach (var l in _listeners.ToArray()) l.OnPageScrollStateChanged(state);
-            PageScrollStateChanged?.Invoke(this, new PageScrollStateChangedEventArgs(state));
-        }
-
         private void PostPopulate()
         {
             if (_populatePosted) return;
@@ -205,18 +191,6 @@ namespace AndroidX.ViewPager.Widget
         public int ItemCount => _adapter?.Count ?? 0;
         public View GetItemView(int position) => GetPageView(position);
         public bool TapItem(int position) { SetCurrentItem(position, true); return true; }
-
-        /// <summary>Host: a swipe to another page. The pager takes it unless its OnTouchEvent refuses the move.</summary>
-        public bool SwipeTo(int position)
-        {
-            if (_adapter == null || !IsShown || !Enabled) return false;
-            var move = new MotionEvent(MotionEventActions.Move);
-            if (!OnInterceptTouchEvent(move) && !OnTouchEvent(move)) return false;
-            DispatchScrollState(ScrollStateDragging);
-            SetCurrentItem(position, true);
-            DispatchScrollState(ScrollStateIdle);
-            return true;
-        }
 
         public override bool OnTouchEvent(MotionEvent e) => true;
         public override bool OnInterceptTouchEvent(MotionEvent ev) => false;

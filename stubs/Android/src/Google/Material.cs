@@ -1,6 +1,6 @@
 // Stand-in for Google.Android.Material (Xamarin.Google.Android.Material): BottomNavigationView and
 // NavigationView (a menu from app:menu, item-selected listeners; NavigationView's header from
-// app:headerLayout), TabLayout (tabs from a ViewPager's page titles) and FloatingActionButton.
+// app:headerLayout) and TabLayout (tabs from a ViewPager's page titles).
 // Host: SelectItem(item or title) on the menus, Tab.Select() on tabs.
 using System;
 using Android.Content;
@@ -104,7 +104,7 @@ namespace Google.Android.Material.BottomNavigation
 
         private readonly Dictionary<int, Badge.BadgeDrawable> _badges = new();
 
-        /// <summary>The badge (a count) on a tab, made if missing. Host: Badges.</summary>
+        /// <summary>The badge (a count) on a tab, made if missing.</summary>
         public Badge.BadgeDrawable GetOrCreateBadge(int menuItemId) => _badges.TryGetValue(menuItemId, out var b) ? b : _badges[menuItemId] = new Badge.BadgeDrawable();
         public Badge.BadgeDrawable GetBadge(int menuItemId) => _badges.TryGetValue(menuItemId, out var b) ? b : null;
         public void RemoveBadge(int menuItemId) => _badges.Remove(menuItemId);
@@ -212,9 +212,6 @@ namespace Google.Android.Material.Tabs
 
     public class TabLayout : HorizontalScrollView
     {
-        public const int ModeFixed = 1;
-        public const int GravityFill = 0;
-
         private readonly List<Tab> _tabs = new();
         private readonly List<IOnTabSelectedListener> _listeners = new();
         private ViewPager _pager;
@@ -242,15 +239,10 @@ namespace Google.Android.Material.Tabs
         {
             internal TabLayout Parent;
             public string Text { get; private set; }
-            public string ContentDescription { get; private set; }
             public int Position { get; internal set; } = -1;
-            public View CustomView { get; private set; }
-            public int IconResource { get; private set; }
-            public Java.Lang.Object Tag { get; set; }
             public bool IsSelected => Parent?._selected == this;
             public Tab SetText(string text) { Text = text; return this; }
             public Tab SetText(Java.Lang.ICharSequence text) => SetText(text?.ToString());
-            public Tab SetCustomView(View view) { CustomView = view; return this; }
             /// <summary>Selects the tab (what a tap does).</summary>
             public void Select() => Parent?.SelectTab(this);
         }
