@@ -17,25 +17,12 @@ namespace Android.Webkit
         Android.Net.Uri Url { get; }
     }
 
-    internal sealed class WebResourceRequest : Java.Lang.Object, IWebResourceRequest
-    {
-        public WebResourceRequest(string url) { Url = Android.Net.Uri.Parse(url); }
-        public Android.Net.Uri Url { get; }
-    }
-
     public class WebViewClient : Java.Lang.Object
     {
         public virtual void OnPageStarted(WebView view, string url, Bitmap favicon) { }
         public virtual void OnPageFinished(WebView view, string url) { }
         public virtual bool ShouldOverrideUrlLoading(WebView view, IWebResourceRequest request) => false;
-        public virtual bool ShouldOverrideUrlLoading(WebView view, string url) => false;
     }
-
-    public class WebChromeClient : Java.Lang.Object
-    {
-    }
-
-    public enum CacheModes { Default = -1 }
 
     public class WebSettings : Java.Lang.Object
     {
@@ -120,13 +107,8 @@ namespace Android.Webkit
         public void GoBack() { if (CanGoBack()) { _history.RemoveAt(_history.Count - 1); var url = _history[^1]; _history.RemoveAt(_history.Count - 1); Navigate(url); } }
         public void OnPause() { }
     }
-
-    public interface IValueCallback
-    {
-    }
 }
 
 namespace Android.Views
 {
-    public enum LayerType { }
 }

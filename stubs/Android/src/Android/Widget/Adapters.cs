@@ -1,5 +1,5 @@
 // Stand-in for Android.Widget adapters and adapter views (Mono.Android): BaseAdapter / IListAdapter,
-// AdapterView, AbsListView, ListView, GridView, Spinner. A list lays its rows out through its adapter
+// AdapterView, AbsListView, ListView. A list lays its rows out through its adapter
 // on the next main-loop turn after the adapter is set or changes (every row becomes a child: nothing is
 // measured, so all rows count as laid out); the Device taps a row with TapItem(position).
 using System;
@@ -14,7 +14,6 @@ namespace Android.Database
     public abstract class DataSetObserver : Java.Lang.Object
     {
         public virtual void OnChanged() { }
-        public virtual void OnInvalidated() { }
     }
 }
 
@@ -38,7 +37,6 @@ namespace Android.Widget
     {
         int Count { get; }
         bool IsEmpty { get; }
-        Java.Lang.Object GetItem(int position);
         long GetItemId(int position);
         int GetItemViewType(int position);
         View GetView(int position, View convertView, ViewGroup parent);
@@ -106,34 +104,11 @@ namespace Android.Widget
         private readonly Dictionary<int, View> _rowViews = new();
         private AdapterObserver _observer;
 
-        protected AdapterView(Context context) : base(context) { }
         protected AdapterView(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        protected AdapterView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
-        protected AdapterView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-
-        public const int InvalidPosition = -1;
 
         public class ItemClickEventArgs : EventArgs
         {
             public ItemClickEventArgs(AdapterView parent, View view, int position, long id) { Parent = parent; View = view; Position = position; Id = id; }
-            public AdapterView Parent { get; }
-            public View View { get; }
-            public int Position { get; }
-            public long Id { get; }
-        }
-
-        public class ItemLongClickEventArgs : EventArgs
-        {
-            public bool Handled { get; set; }
-            public AdapterView Parent { get; }
-            public View View { get; }
-            public int Position { get; }
-            public long Id { get; }
-        }
-
-        public class ItemSelectedEventArgs : EventArgs
-        {
-            public ItemSelectedEventArgs(AdapterView parent, View view, int position, long id) { Parent = parent; View = view; Position = position; Id = id; }
             public AdapterView Parent { get; }
             public View View { get; }
             public int Position { get; }
@@ -146,15 +121,12 @@ namespace Android.Widget
         }
 
         public event EventHandler<ItemClickEventArgs> ItemClick;
-        public event EventHandler<ItemSelectedEventArgs> ItemSelected;
         private IOnItemClickListener _itemClickListener;
 
         /// <summary>The adapter, whatever its type.</summary>
         protected internal abstract IAdapter RawAdapter { get; }
 
         public int Count => RawAdapter?.Count ?? 0;
-        public int SelectedItemPosition { get; protected set; } = InvalidPosition;
-        public Java.Lang.Object GetItemAtPosition(int position) => RawAdapter?.GetItem(position);
         public long GetItemIdAtPosition(int position) => RawAdapter?.GetItemId(position) ?? -1;
 
         public View EmptyView
@@ -247,16 +219,12 @@ namespace Android.Widget
             private readonly AdapterView _view;
             public AdapterObserver(AdapterView view) { _view = view; }
             public override void OnChanged() => _view.RequestLayout();
-            public override void OnInvalidated() => _view.RequestLayout();
         }
     }
 
     public abstract class AdapterView<T> : AdapterView where T : class, IAdapter
     {
-        protected AdapterView(Context context) : base(context) { }
         protected AdapterView(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        protected AdapterView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
-        protected AdapterView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
         private T _adapter;
 
@@ -274,17 +242,14 @@ namespace Android.Widget
         protected internal override IAdapter RawAdapter => _adapter;
     }
 
-    public enum ScrollState { Idle = 0, TouchScroll = 1 }
+    public enum ScrollState { }
 
     public abstract class AbsListView : AdapterView<IListAdapter>
     {
         private IOnScrollListener _scrollListener;
         private int _firstVisible;
 
-        protected AbsListView(Context context) : base(context) { }
         protected AbsListView(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        protected AbsListView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
-        protected AbsListView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
         /// <summary>Host: how many rows a screen shows (what scroll listeners are told is visible).</summary>
         public static int RowsPerScreen { get; set; } = 10;
@@ -292,7 +257,6 @@ namespace Android.Widget
         public interface IOnScrollListener
         {
             void OnScroll(AbsListView view, int firstVisibleItem, int visibleItemCount, int totalItemCount);
-            void OnScrollStateChanged(AbsListView view, ScrollState scrollState);
         }
 
         public class ScrollEventArgs : EventArgs
@@ -318,18 +282,7 @@ namespace Android.Widget
             _scrollListener?.OnScroll(this, _firstVisible, visible, total);
             Scroll?.Invoke(this, new ScrollEventArgs(this, _firstVisible, visible, total));
         }
-
-        /// <summary>Host: scrolls so that position is the first row shown.</summary>
-        public void ScrollToPosition(int position)
-        {
-            _scrollListener?.OnScrollStateChanged(this, ScrollState.TouchScroll);
-            _firstVisible = position;
-            ReportScroll();
-            _scrollListener?.OnScrollStateChanged(this, ScrollState.Idle);
-        }
     }
-
-    public enum ChoiceMode { }
 
     public class ListView : AbsListView
     {

@@ -33,7 +33,6 @@ namespace Android.Widget
             if (a.Android("maxLines") is { } ml && int.TryParse(ml, out var m)) MaxLines = m;
             if (a.Android("textAllCaps") == "true") AllCaps = true;
         }
-        protected TextView(System.IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
         public enum BufferType { Spannable = 1 }
 
@@ -104,7 +103,6 @@ namespace Android.Widget
         public int MinLines { get; set; }
         public void SetLines(int lines) { MaxLines = lines; MinLines = lines; }
         public void SetMaxLines(int maxLines) => MaxLines = maxLines;
-        public void SetSingleLine(bool singleLine) { if (singleLine) MaxLines = 1; }
         public bool AllCaps { get; set; }
         public float TextSize { get; set; } = 28f;
         public void SetTextSize(ComplexUnitType unit, float size) => TextSize = TypedValue.ApplyDimension(unit, size, new DisplayMetrics());
@@ -120,8 +118,6 @@ namespace Android.Widget
         /// <summary>Host: the drawables left, top, right, bottom (resource ids; 0 = none).</summary>
         public int[] CompoundDrawableResources { get; private set; } = new int[4];
         public void SetCompoundDrawablesWithIntrinsicBounds(int left, int top, int right, int bottom) => CompoundDrawableResources = new[] { left, top, right, bottom };
-
-        public string Error { get; set; }
 
         /// <summary>Host: the user types: the field's text becomes text (events raised as on a phone).</summary>
         public bool TypeText(string text)
@@ -149,13 +145,11 @@ namespace Android.Widget
     {
         public EditText(Context context) : base(context) { Focusable = true; }
         public EditText(Context context, IAttributeSet attrs) : base(context, attrs) { Focusable = true; }
-        public EditText(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { Focusable = true; }
 
         public int SelectionStart { get; private set; }
         public int SelectionEnd { get; private set; }
 
         public void SetSelection(int index) { SelectionStart = SelectionEnd = System.Math.Clamp(index, 0, Text.Length); }
-        public void SetSelection(int start, int stop) { SelectionStart = start; SelectionEnd = stop; }
 
         internal override void OnTextChangedInternal() => SelectionStart = SelectionEnd = Text.Length;
     }
@@ -164,7 +158,5 @@ namespace Android.Widget
     {
         public Button(Context context) : base(context) { Clickable = true; }
         public Button(Context context, IAttributeSet attrs) : base(context, attrs) { Clickable = true; }
-        public Button(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { Clickable = true; }
-        protected Button(System.IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
     }
 }

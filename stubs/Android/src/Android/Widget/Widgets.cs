@@ -29,15 +29,6 @@ namespace Android.Widget
                 if (id != 0) SetImageResource(id);
             }
         }
-        protected ImageView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-
-        public class ScaleType : Java.Lang.Object
-        {
-            private readonly string _name;
-            private ScaleType(string name) { _name = name; }
-            public static ScaleType FitCenter { get; } = new ScaleType("FIT_CENTER");
-            public override string ToString() => _name;
-        }
 
         /// <summary>Host: what the image shows: "@drawable/name", a URL (Picasso), a file, or null.</summary>
         public string ImageSource
@@ -48,7 +39,6 @@ namespace Android.Widget
 
         public Drawable Drawable { get; private set; }
         public ColorFilter ColorFilter { get; private set; }
-        private ScaleType _scaleType = ScaleType.FitCenter;
 
         public void SetImageResource(int resId)
         {
@@ -84,19 +74,16 @@ namespace Android.Widget
     {
         public ImageButton(Context context) : base(context) { Clickable = true; }
         public ImageButton(Context context, IAttributeSet attrs) : base(context, attrs) { Clickable = true; }
-        public ImageButton(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { Clickable = true; }
     }
 
     public abstract class CompoundButton : Button
     {
         private bool _checked;
 
-        protected CompoundButton(Context context) : base(context) { }
         protected CompoundButton(Context context, IAttributeSet attrs) : base(context, attrs)
         {
             if (attrs is Android.Host.XmlAttributeSet a && a.Android("checked") == "true") _checked = true;
         }
-        protected CompoundButton(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
         public interface IOnCheckedChangeListener
         {
@@ -138,7 +125,6 @@ namespace Android.Widget
 
     public class CheckBox : CompoundButton
     {
-        public CheckBox(Context context) : base(context) { }
         public CheckBox(Context context, IAttributeSet attrs) : base(context, attrs) { }
     }
 
@@ -178,7 +164,6 @@ namespace Android.Widget
         }
 
         public Orientation Orientation { get; set; }
-        public GravityFlags Gravity { get; private set; }
 
         public override ViewGroup.LayoutParams GenerateLayoutParams(IAttributeSet attrs) => new LayoutParams(Context, attrs);
         protected override bool CheckLayoutParams(ViewGroup.LayoutParams p) => p is LayoutParams;
@@ -198,10 +183,6 @@ namespace Android.Widget
         }
     }
 
-    public enum LayoutRules
-    {
-    }
-
     public class RelativeLayout : ViewGroup
     {
         public RelativeLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
@@ -212,7 +193,6 @@ namespace Android.Widget
 
         public new class LayoutParams : MarginLayoutParams
         {
-            private readonly Dictionary<LayoutRules, int> _rules = new();
             public LayoutParams(ViewGroup.LayoutParams p) : base(p) { }
             public LayoutParams(MarginLayoutParams source) : base(source) { }
             public LayoutParams(Context c, IAttributeSet attrs) : base(c, attrs) { }
@@ -224,7 +204,6 @@ namespace Android.Widget
         public FrameLayout(Context context) : base(context) { }
         public FrameLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public FrameLayout(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
-        protected FrameLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
         public override ViewGroup.LayoutParams GenerateLayoutParams(IAttributeSet attrs) => new LayoutParams(Context, attrs);
         protected override bool CheckLayoutParams(ViewGroup.LayoutParams p) => p is LayoutParams;
@@ -235,7 +214,6 @@ namespace Android.Widget
             public LayoutParams(ViewGroup.LayoutParams p) : base(p) { }
             public LayoutParams(MarginLayoutParams source) : base(source) { }
             public LayoutParams(Context c, IAttributeSet attrs) : base(c, attrs) { }
-            public GravityFlags Gravity { get; set; } = (GravityFlags)(-1);
         }
     }
 
@@ -253,8 +231,6 @@ namespace Android.Widget
     {
         public HorizontalScrollView(Context context) : base(context) { }
         public HorizontalScrollView(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public HorizontalScrollView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
-        protected HorizontalScrollView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public bool FullScroll(FocusSearchDirection direction) => true;
     }
 
@@ -262,7 +238,7 @@ namespace Android.Widget
 
     public enum ToastLength { Short = 0, Long = 1 }
 
-    /// <summary>A toast: Show() records its text in ActivityHost.Toasts.</summary>
+    /// <summary>A toast: Show() records its text for ActivityHost.TakeToasts.</summary>
     public class Toast : Java.Lang.Object
     {
         private Toast(Context context, string text, ToastLength duration) { Context = context; Text = text; Duration = duration; }
