@@ -27,7 +27,6 @@ namespace Android.App
         private LayoutInflater _inflater;
 
         public Activity() { }
-        protected Activity(IntPtr javaReference, JniHandleOwnership transfer) { }
 
         // ---- host-side state ----
 
@@ -134,12 +133,9 @@ namespace Android.App
             ActivityHost.ScheduleFinish(this);
         }
 
-        public void FinishAffinity() => ActivityHost.FinishAll();
-
         public void RunOnUiThread(Action action) => MainLoop.Current.RunOnMainThread(action);
 
         public void RequestPermissions(string[] permissions, int requestCode) => ActivityHost.RequestPermissions(this, permissions, requestCode);
-        public virtual bool ShouldShowRequestPermissionRationale(string permission) => false;
 
         // ---- driven by ActivityHost ----
 
@@ -239,10 +235,4 @@ namespace Android.App
 
 namespace Android.Content
 {
-    public class ComponentName : Java.Lang.Object
-    {
-        public ComponentName(string pkg, string cls) { PackageName = pkg; ClassName = cls; }
-        public string PackageName { get; }
-        public string ClassName { get; }
-    }
 }

@@ -33,11 +33,6 @@ namespace Android.App
         }
     }
 
-    [Flags]
-    public enum StartCommandFlags { }
-
-    public enum StartCommandResult { NotSticky = 2 }
-
     /// <summary>A background service; nothing starts services here unless the host does.</summary>
     public class Service : ContextWrapper
     {

@@ -1,4 +1,4 @@
-// Stand-in for Android.App.Dialog, AlertDialog, TimePickerDialog and DatePickerDialog (Mono.Android).
+// Stand-in for Android.App.Dialog, AlertDialog and TimePickerDialog (Mono.Android).
 // A shown dialog is listed in ActivityHost.Dialogs with its title, message, buttons, list items and
 // content view; the Device presses a button (ClickButton), picks an item (ClickItem) or cancels.
 using System;
@@ -22,12 +22,10 @@ namespace Android.App
         private IDialogInterfaceOnDismissListener _dismissListener;
 
         public Dialog(Context context) { Context = context; }
-        public Dialog(Context context, int themeResId) : this(context) { }
 
         public Context Context { get; }
         public bool IsShowing { get; private set; }
         public bool Cancelable { get; private set; } = true;
-        public bool CanceledOnTouchOutside { get; private set; } = true;
 
         /// <summary>Host: the title and message shown.</summary>
         public string Title { get; private set; }
@@ -207,7 +205,7 @@ namespace Android.Host
 {
     using Android.App;
 
-    /// <summary>The builder both AlertDialog.Builder classes (Android.App and AndroidX.AppCompat.App) share.</summary>
+    /// <summary>The builder of AndroidX.AppCompat.App.AlertDialog.Builder.</summary>
     public abstract class AlertBuilder<TBuilder, TDialog> : Java.Lang.Object
         where TBuilder : AlertBuilder<TBuilder, TDialog> where TDialog : Dialog
     {
@@ -228,7 +226,6 @@ namespace Android.Host
 
         public Context Context { get; }
         private TBuilder This => (TBuilder)this;
-        private string S(int resId) => Context.GetString(resId);
 
         protected abstract TDialog NewDialog(Context context);
 
@@ -239,10 +236,8 @@ namespace Android.Host
 
         public TBuilder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler) { _buttons[DialogInterface.ButtonPositive] = (text, handler); return This; }
         public TBuilder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> handler) { _buttons[DialogInterface.ButtonNegative] = (text, handler); return This; }
-        public TBuilder SetNeutralButton(string text, EventHandler<DialogClickEventArgs> handler) { _buttons[DialogInterface.ButtonNeutral] = (text, handler); return This; }
 
         public TBuilder SetItems(string[] items, EventHandler<DialogClickEventArgs> handler) { _items = items; _itemsMode = 0; _itemHandler = handler; return This; }
-        public TBuilder SetSingleChoiceItems(string[] items, int checkedItem, EventHandler<DialogClickEventArgs> handler) { _items = items; _itemsMode = 1; _checkedItem = checkedItem; _itemHandler = handler; return This; }
 
         public TDialog Create()
         {

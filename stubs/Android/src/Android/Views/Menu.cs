@@ -8,8 +8,6 @@ using Android.Host;
 
 namespace Android.Views
 {
-    public enum ShowAsAction { }
-
     public interface IMenuItem
     {
         int ItemId { get; }
@@ -140,11 +138,8 @@ namespace Android.Views
         public Drawable Icon { get; private set; }
         /// <summary>Host: the drawable resource id of the icon, 0 if none.</summary>
         public int IconResourceId { get; private set; }
-        public View ActionView { get; private set; }
-        public ShowAsAction ShowAsActionFlags { get; private set; }
         public IMenu SubMenu { get; internal set; }
 
-        public IMenuItem SetTitle(string title) { _title = title; _titleFormatted = null; return this; }
         public IMenuItem SetTitle(Java.Lang.ICharSequence title) { _title = title?.ToString(); _titleFormatted = title; return this; }
         public IMenuItem SetIcon(int iconRes) { IconResourceId = iconRes; Icon = Drawable.FromResource(iconRes); return this; }
         public IMenuItem SetVisible(bool visible) { IsVisible = visible; return this; }

@@ -44,8 +44,6 @@ namespace Android.Views
             if (attrs != null) ApplyViewAttributes(attrs);
         }
 
-        protected View(IntPtr javaReference, JniHandleOwnership transfer) { }
-
         public interface IOnClickListener
         {
             void OnClick(View v);
@@ -93,7 +91,6 @@ namespace Android.Views
 
         public bool Clickable { get; set; }
         public bool Focusable { get; set; }
-        public float Elevation { get; set; }
         public float TranslationX { get; set; }
         public float TranslationY { get; set; }
 
@@ -165,15 +162,6 @@ namespace Android.Views
 
         public object AccessibilityDelegate { get; set; }
 
-        public class TouchEventArgs : EventArgs
-        {
-            public TouchEventArgs(bool handled, MotionEvent e) { Handled = handled; Event = e; }
-            public bool Handled { get; set; }
-            public MotionEvent Event { get; }
-        }
-
-        public event EventHandler<TouchEventArgs> Touch;
-
         /// <summary>Touch handling (nothing sends real touches; host gestures such as swipes ask it).</summary>
         public virtual bool OnTouchEvent(MotionEvent e) => false;
 
@@ -182,7 +170,6 @@ namespace Android.Views
 
         public class LongClickEventArgs : EventArgs
         {
-            public LongClickEventArgs(bool handled) { Handled = handled; }
             public bool Handled { get; set; }
         }
 

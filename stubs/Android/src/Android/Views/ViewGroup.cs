@@ -14,7 +14,6 @@ namespace Android.Views
         public ViewGroup(Context context) : base(context) { }
         public ViewGroup(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public ViewGroup(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
-        protected ViewGroup(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
         public int ChildCount => _children.Count;
 
@@ -35,12 +34,6 @@ namespace Android.Views
             child.Parent = this;
             if (index < 0 || index > _children.Count) _children.Add(child); else _children.Insert(index, child);
             OnViewAdded(child);
-        }
-
-        public virtual void AddView(View child, LayoutParams @params)
-        {
-            child.LayoutParameters = @params;
-            AddView(child, -1);
         }
 
         public virtual void RemoveView(View view)
@@ -139,6 +132,4 @@ namespace Android.Views
             }
         }
     }
-
-    public enum DescendantFocusability { }
 }

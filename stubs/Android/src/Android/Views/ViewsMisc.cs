@@ -20,11 +20,6 @@ namespace Android.Views
         AdjustResize = 16, AdjustPan = 32
     }
 
-    [Flags]
-    public enum WindowManagerFlags
-    {
-    }
-
     public enum Keycode { Back = 4 }
 
     public enum KeyEventActions { Down = 0 }
@@ -48,15 +43,13 @@ namespace Android.Views
         public float RawY { get; }
     }
 
-    /// <summary>An activity's window: soft-input mode, flags and status bar colour are kept; DecorView is the content root.</summary>
+    /// <summary>An activity's window: its soft-input mode is kept.</summary>
     public class Window : Java.Lang.Object
     {
         private readonly Android.App.Activity _activity;
         internal Window(Android.App.Activity activity) { _activity = activity; }
 
         public SoftInput SoftInputMode { get; private set; }
-        public WindowManagerFlags Flags { get; private set; }
-        public Color StatusBarColor { get; private set; }
 
         public void SetSoftInputMode(SoftInput mode) => SoftInputMode = mode;
     }
@@ -66,12 +59,6 @@ namespace Android.Views.InputMethods
 {
     [Flags]
     public enum HideSoftInputFlags { None = 0 }
-
-    [Flags]
-    public enum ShowFlags { }
-
-    [Flags]
-    public enum ShowSoftInputFlags { }
 
     public enum ImeAction { Done = 6 }
 
