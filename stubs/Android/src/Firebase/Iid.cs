@@ -49,8 +49,4 @@ namespace Firebase.Iid
 
 namespace Firebase
 {
-    public class FirebaseApp : Java.Lang.Object
-    {
-        private static FirebaseApp _instance;
-    }
 }

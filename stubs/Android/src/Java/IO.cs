@@ -13,9 +13,6 @@ namespace Java.IO
 
         public string AbsolutePath => System.IO.Path.GetFullPath(_path);
         public string Name => System.IO.Path.GetFileName(_path.TrimEnd('/', '\\'));
-        public string Parent => System.IO.Path.GetDirectoryName(AbsolutePath);
-        public bool IsDirectory => System.IO.Directory.Exists(_path);
-        public bool IsFile => System.IO.File.Exists(_path);
 
         public bool Exists() => System.IO.File.Exists(_path) || System.IO.Directory.Exists(_path);
 

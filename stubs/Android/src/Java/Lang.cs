@@ -67,16 +67,10 @@ namespace Java.Lang
     public class Error : Throwable
     {
         public Error() { }
-        public Error(string message) : base(message) { }
     }
 
     public class OutOfMemoryError : Error
     {
         public OutOfMemoryError() { }
-    }
-
-    public interface IRunnable
-    {
-        void Run();
     }
 }

@@ -45,7 +45,6 @@ namespace Android.Content
         public string Type { get; private set; }
         public ActivityFlags Flags { get; set; }
         public ClipData ClipData { get; set; }
-        public string Package { get; private set; }
 
         /// <summary>Host: the activity class this intent starts (null for an implicit intent).</summary>
         public Type ComponentType { get; set; }
@@ -81,32 +80,23 @@ namespace Android.Content
 
     public class IntentFilter : Java.Lang.Object
     {
-        private readonly List<string> _actions = new();
         public IntentFilter() { }
-        public bool HasAction(string action) => _actions.Contains(action);
     }
 
     public abstract class BroadcastReceiver : Java.Lang.Object
     {
-        public abstract void OnReceive(Context context, Intent intent);
     }
 
     public class ClipData : Java.Lang.Object
     {
         private readonly List<Item> _items = new();
 
-        public ClipData(string label, string[] mimeTypes, Item item) { Label = label; _items.Add(item); }
-
-        public string Label { get; }
         public int ItemCount => _items.Count;
         public Item GetItemAt(int index) => _items[index];
 
         public class Item : Java.Lang.Object
         {
-            public Item(Android.Net.Uri uri) { Uri = uri; }
-            public Item(string text) { Text = text; }
             public Android.Net.Uri Uri { get; }
-            public string Text { get; }
         }
     }
 
@@ -156,6 +146,5 @@ namespace Android.Content
     {
         public const int ButtonPositive = -1;
         public const int ButtonNegative = -2;
-        public const int ButtonNeutral = -3;
     }
 }

@@ -12,9 +12,6 @@ namespace Android.Content.PM
     [Flags]
     public enum PackageInfoFlags { }
 
-    [Flags]
-    public enum ConfigChanges { }
-
     public enum LaunchMode { SingleTop = 1 }
 
     public class PackageInfo : Java.Lang.Object

@@ -1,6 +1,6 @@
 // Stand-in for Android.Content.Res (Mono.Android): Resources (strings, colours, dimensions and
-// drawables from the app's res/values and Resource class, display metrics, configuration),
-// Configuration, AssetManager (files in ResourceRegistry.AssetsDirectory) and TypedArray.
+// drawables from the app's res/values and Resource class, display metrics, configuration) and
+// Configuration.
 using System;
 using System.Globalization;
 using System.IO;
@@ -31,8 +31,6 @@ namespace Android.Content.Res
             public NotFoundException(string message) : base(message) { }
         }
 
-        public class Theme : Java.Lang.Object { }
-
         private static (string Kind, string Name) Find(int id) =>
             ResourceRegistry.Describe(id) ?? throw new NotFoundException($"Resource ID #0x{id:x}");
 
@@ -43,18 +41,7 @@ namespace Android.Content.Res
             return ResourceRegistry.GetValue("string", name) ?? name;
         }
 
-        public string GetString(int id, params Java.Lang.Object[] formatArgs) =>
-            string.Format(CultureInfo.CurrentCulture, JavaFormatToNet(GetString(id)), formatArgs.Select(a => (object)a?.ToString()).ToArray());
-
-        private static string JavaFormatToNet(string f)
-        {
-            int n = 0;
-            return global::System.Text.RegularExpressions.Regex.Replace(f, @"%(?:(\d+)\$)?[sd]", m => "{" + (m.Groups[1].Success ? int.Parse(m.Groups[1].Value) - 1 : n++) + "}");
-        }
-
         public Color GetColor(int id) => Color.TryParse(ResourceRegistry.GetValue("color", Find(id).Name), out var c) ? c : Color.Black;
-
-        public float GetDimension(int id) => XmlAttributeSet.ParseDimension(ResourceRegistry.GetValue("dimen", Find(id).Name), 0);
 
         public Drawable GetDrawable(int id) => Drawable.FromResource(id);
 
@@ -63,47 +50,14 @@ namespace Android.Content.Res
         public void UpdateConfiguration(Configuration config, DisplayMetrics metrics) => Configuration = config;
     }
 
-    public enum Orientation { Portrait = 1 }
-
     public class Configuration : Java.Lang.Object
     {
         public Configuration() { }
 
         public Locale Locale { get; set; } = Locale.Default;
         public LocaleList Locales { get; set; }
-        public Orientation Orientation { get; set; } = Orientation.Portrait;
-        public float FontScale { get; set; } = 1f;
         public int LayoutDirection { get; private set; }
         public void SetLayoutDirection(Locale locale) => LayoutDirection = 0;
-    }
-
-    public class AssetManager : Java.Lang.Object
-    {
-        internal static readonly AssetManager Instance = new AssetManager();
-
-        private static string Root => ResourceRegistry.AssetsDirectory ?? throw new InvalidOperationException("ResourceRegistry.AssetsDirectory is not set");
-    }
-
-    /// <summary>Values of a styleable's attributes read from the XML attribute set (by the attributes' names).</summary>
-    public class TypedArray : Java.Lang.Object
-    {
-        private readonly XmlAttributeSet _set;
-        private readonly int[] _attrs;
-
-        internal TypedArray(IAttributeSet set, int[] attrs) { _set = set as XmlAttributeSet; _attrs = attrs ?? new int[0]; }
-
-        private string Raw(int index)
-        {
-            if (_set == null || index < 0 || index >= _attrs.Length) return null;
-            var name = ResourceRegistry.GetName(_attrs[index]);
-            if (name == null) return null;
-            if (name.StartsWith("android_", StringComparison.Ordinal)) return _set.Android(name.Substring(8));
-            return _set.App(name) ?? _set.Get(name);
-        }
-
-        public string GetString(int index) => ResourceRegistry.ResolveValue(Raw(index));
-        public int GetInt(int index, int defValue) => int.TryParse(GetString(index), out var i) ? i : defValue;
-        public int GetResourceId(int index, int defValue) { var id = ResourceRegistry.ResolveReference(Raw(index)); return id != 0 ? id : defValue; }
     }
 }
 

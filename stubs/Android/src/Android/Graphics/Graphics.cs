@@ -14,7 +14,6 @@ namespace Android.Graphics
         private readonly int _argb;
 
         public Color(int argb) { _argb = argb; }
-        public Color(int r, int g, int b) : this(r, g, b, 255) { }
         public Color(int r, int g, int b, int a) { _argb = (a & 255) << 24 | (r & 255) << 16 | (g & 255) << 8 | (b & 255); }
 
         /// <summary>#RRGGBB or #AARRGGBB (and the colour names Android knows); throws on anything else, as Android does.</summary>
@@ -59,7 +58,6 @@ namespace Android.Graphics
         public static Color DarkGray => new Color(unchecked((int)0xFF444444));
         public static Color LightGray => new Color(unchecked((int)0xFFCCCCCC));
 
-        public static implicit operator int(Color c) => c._argb;
         public bool Equals(Color other) => _argb == other._argb;
         public override bool Equals(object obj) => obj is Color c && Equals(c);
         public override int GetHashCode() => _argb;
@@ -125,11 +123,6 @@ namespace Android.Graphics
             stream.CopyTo(ms);
             return Decode(ms.ToArray(), (stream as FileStream)?.Name ?? "stream", opts);
         }
-
-        public static Bitmap DecodeFile(string pathName) => DecodeFile(pathName, null);
-        public static Bitmap DecodeFile(string pathName, Options opts) => File.Exists(pathName) ? Decode(File.ReadAllBytes(pathName), pathName, opts) : null;
-        public static Bitmap DecodeByteArray(byte[] data, int offset, int length, Options opts) => Decode(data.Skip(offset).Take(length).ToArray(), "bytes", opts);
-        public static Bitmap DecodeResource(Resources res, int id) => new Bitmap(1, 1, null, "@drawable/" + Android.Host.ResourceRegistry.GetName(id));
 
         internal static Bitmap Decode(byte[] data, string source, Options opts)
         {
@@ -212,8 +205,6 @@ namespace Android.Graphics
         public PorterDuff.Mode Mode { get; }
     }
 
-    public class Xfermode : Java.Lang.Object { }
-
     public class Shader : Java.Lang.Object
     {
         public enum TileMode { Clamp = 0 }
@@ -225,17 +216,11 @@ namespace Android.Graphics
         public Bitmap Bitmap { get; }
     }
 
-    public enum PaintStyle { }
-
-    [Flags]
-    public enum PaintFlags { }
-
     public class Paint : Java.Lang.Object
     {
         public Paint() { }
         public bool AntiAlias { get; set; }
         public Color Color { get; set; }
-        public PaintFlags Flags { get; set; }
         public Typeface Typeface { get; private set; }
         public Shader Shader { get; private set; }
         public Shader SetShader(Shader shader) { Shader = shader; return shader; }
@@ -250,7 +235,7 @@ namespace Android.Graphics
         public void DrawRoundRect(RectF rect, float rx, float ry, Paint paint) { }
     }
 
-    public enum TypefaceStyle { Normal = 0, Bold = 1, Italic = 2 }
+    public enum TypefaceStyle { Normal = 0 }
 
     public class Typeface : Java.Lang.Object
     {
@@ -258,7 +243,6 @@ namespace Android.Graphics
         public string Family { get; }
         public TypefaceStyle Style { get; }
         public static Typeface Default { get; } = new Typeface("sans-serif", TypefaceStyle.Normal);
-        public static Typeface Create(Typeface family, TypefaceStyle style) => new Typeface(family?.Family, style);
         internal static Typeface FromResource(int id) => new Typeface("@font/" + Android.Host.ResourceRegistry.GetName(id), TypefaceStyle.Normal);
         public override string ToString() => Family;
     }

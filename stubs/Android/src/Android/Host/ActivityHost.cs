@@ -343,11 +343,6 @@ namespace Android.Host
             DismissDialogsOf(activity);
         }
 
-        internal static void FinishAll()
-        {
-            foreach (var a in Stack.ToArray()) a.Finish();
-        }
-
         internal static void RequestPermissions(Activity activity, string[] permissions, int requestCode)
         {
             MainLoop.Current.Post(() =>
@@ -368,11 +363,5 @@ namespace Android.Host
 
         internal static void RegisterReceiver(Context c, BroadcastReceiver r, IntentFilter f) => Receivers.Add((c, r, f));
         internal static void UnregisterReceiver(BroadcastReceiver r) => Receivers.RemoveAll(x => x.Receiver == r);
-
-        internal static void SendBroadcast(Context from, Intent intent)
-        {
-            foreach (var (c, r, f) in Receivers.ToArray())
-                if (f == null || f.HasAction(intent.Action)) MainLoop.Current.Post(() => r.OnReceive(c, intent));
-        }
     }
 }

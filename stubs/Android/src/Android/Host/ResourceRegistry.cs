@@ -28,9 +28,6 @@ namespace Android.Host
             set { _resourceDirectory = value; lock (Gate) { _valuesLoaded = false; Values.Clear(); } }
         }
 
-        /// <summary>The app's Assets folder (Context.Assets.Open). Default: "Assets" next to the app, if present.</summary>
-        public static string AssetsDirectory { get; set; } = FindDefault("Assets");
-
         private static string FindDefault(string name)
         {
             var p = Path.Combine(AppContext.BaseDirectory, name);

@@ -13,11 +13,9 @@ namespace Android.OS
         private readonly Dictionary<string, object> _map = new();
 
         public Bundle() { }
-        public Bundle(Bundle b) { if (b != null) foreach (var kv in b._map) _map[kv.Key] = kv.Value; }
 
         public bool ContainsKey(string key) => _map.ContainsKey(key);
         public void Remove(string key) => _map.Remove(key);
-        public void PutAll(Bundle b) { foreach (var kv in b._map) _map[kv.Key] = kv.Value; }
 
         internal void Put(string key, object value) => _map[key] = value;
         public Java.Lang.Object Get(string key) => _map.TryGetValue(key, out var v) ? v as Java.Lang.Object ?? ToJava(v) : null;
@@ -33,21 +31,8 @@ namespace Android.OS
         public string GetString(string key) => GetValue<string>(key, null);
         public void PutInt(string key, int value) => _map[key] = value;
         public int GetInt(string key) => GetValue(key, 0);
-        public int GetInt(string key, int defaultValue) => GetValue(key, defaultValue);
-        public void PutLong(string key, long value) => _map[key] = value;
-        public long GetLong(string key, long defaultValue) => GetValue(key, defaultValue);
         public void PutBoolean(string key, bool value) => _map[key] = value;
-        public bool GetBoolean(string key, bool defaultValue) => GetValue(key, defaultValue);
-        public void PutDouble(string key, double value) => _map[key] = value;
-        public double GetDouble(string key, double defaultValue) => GetValue(key, defaultValue);
-        public void PutFloat(string key, float value) => _map[key] = value;
         public void PutStringArray(string key, string[] value) => _map[key] = value;
-        public string[] GetStringArray(string key) => GetValue<string[]>(key, null);
-        public void PutIntArray(string key, int[] value) => _map[key] = value;
-        public void PutStringArrayList(string key, IList<string> value) => _map[key] = value?.ToList();
-        public IList<string> GetStringArrayList(string key) => GetValue<List<string>>(key, null);
-        public void PutBundle(string key, Bundle value) => _map[key] = value;
-        public Bundle GetBundle(string key) => GetValue<Bundle>(key, null);
 
         public override string ToString() => "Bundle[{" + string.Join(", ", _map.Select(kv => kv.Key + "=" + kv.Value)) + "}]";
     }

@@ -126,7 +126,6 @@ namespace Android.Text
     public class TextPaint : Android.Graphics.Paint
     {
         public bool UnderlineText { get; set; }
-        public int BgColor { get; set; }
     }
 
     public static class TextUtils
@@ -181,19 +180,10 @@ namespace Android.Text
 namespace Android.Text.Method
 {
     public interface IMovementMethod { }
-    public interface ITransformationMethod { }
 
     public class LinkMovementMethod : Java.Lang.Object, IMovementMethod
     {
         public static LinkMovementMethod Instance { get; } = new LinkMovementMethod();
-    }
-
-    public class PasswordTransformationMethod : Java.Lang.Object, ITransformationMethod
-    {
-    }
-
-    public class HideReturnsTransformationMethod : Java.Lang.Object, ITransformationMethod
-    {
     }
 }
 

@@ -14,8 +14,6 @@ namespace Android.Graphics.Drawables
         internal static Drawable FromResource(int id) => id == 0 ? null : new Drawable { ResourceId = id };
 
         public ColorFilter ColorFilter { get; private set; }
-        public Color? Tint { get; private set; }
-        public Rect Bounds { get; set; } = new Rect();
 
         public void SetColorFilter(ColorFilter colorFilter) => ColorFilter = colorFilter;
 
