@@ -2,13 +2,10 @@
 // (drawers open/close; Host: OpenDrawer), SwipeRefreshLayout (Host: PullToRefresh), ContextCompat,
 // FileProvider, ResourcesCompat, GravityCompat, ViewCompat and the accessibility compat types.
 using System;
-using Android.App;
 using Android.Content;
-using Android.Content.PM;
 using Android.Graphics;
 using Android.Graphics.Drawables;
 using Android.OS;
-using Android.Runtime;
 using Android.Util;
 using Android.Views;
 using Android.Widget;

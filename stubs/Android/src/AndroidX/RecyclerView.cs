@@ -7,7 +7,6 @@ using Android.Content;
 using Android.Graphics;
 using Android.Host;
 using Android.OS;
-using Android.Runtime;
 using Android.Util;
 using Android.Views;
 

@@ -6,7 +6,6 @@ using System;
 using Android.Content;
 using Android.Database;
 using Android.Host;
-using Android.Runtime;
 using Android.Util;
 using Android.Views;
 

@@ -5,7 +5,6 @@
 using System;
 using Android.Content;
 using Android.Host;
-using Android.Runtime;
 using Android.Util;
 using Android.Views;
 using Android.Widget;

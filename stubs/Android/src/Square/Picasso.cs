@@ -5,8 +5,6 @@ using System;
 using System.IO;
 using System.Net.Http;
 using Android.Content;
-using Android.Graphics;
-using Android.Graphics.Drawables;
 using Android.Host;
 using Android.Widget;
 

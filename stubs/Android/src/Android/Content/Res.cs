@@ -2,7 +2,6 @@
 // drawables from the app's res/values and Resource class, display metrics, configuration) and
 // Configuration.
 using System;
-using System.Globalization;
 using System.IO;
 using Android.Graphics;
 using Android.Graphics.Drawables;

@@ -5,7 +5,6 @@ using System;
 using System.Globalization;
 using System.IO;
 using Android.Content;
-using Android.Content.Res;
 
 namespace Android.Graphics
 {

@@ -7,7 +7,6 @@ using System.Runtime.CompilerServices;
 using Android.Content;
 using Android.Graphics;
 using Android.Graphics.Drawables;
-using Android.Runtime;
 using Android.Util;
 
 namespace Android.Views

@@ -2,7 +2,6 @@
 // reads) and their layout params; nothing is laid out.
 using System;
 using Android.Content;
-using Android.Runtime;
 using Android.Util;
 
 namespace Android.Views

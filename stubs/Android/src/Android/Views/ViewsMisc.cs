@@ -1,7 +1,6 @@
 // Stand-in for small Android.Views types (Mono.Android): GravityFlags, SoftInput, Window, KeyEvent,
 // MotionEvent, InputMethodManager (Android.Views.InputMethods), AccessibilityManager (Android.Views.Accessibility).
 using System;
-using Android.Graphics;
 
 namespace Android.Views
 {

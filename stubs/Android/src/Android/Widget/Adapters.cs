@@ -5,7 +5,6 @@
 using System;
 using Android.Content;
 using Android.Database;
-using Android.Runtime;
 using Android.Util;
 using Android.Views;
 

@@ -5,8 +5,6 @@
 using System;
 using Android.Content;
 using Android.Graphics;
-using Android.Graphics.Drawables;
-using Android.Runtime;
 using Android.Text;
 using Android.Text.Method;
 using Android.Util;

@@ -2,8 +2,6 @@
 // Android.Host.ActivityHost keeps it (or one set explicitly), and the application context.
 using System;
 using Android.App;
-using Android.Content;
-using Android.OS;
 
 namespace Plugin.CurrentActivity
 {

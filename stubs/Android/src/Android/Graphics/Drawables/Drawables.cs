@@ -1,6 +1,5 @@
 // Stand-in for Android.Graphics.Drawables (Mono.Android): a drawable names what it shows (a drawable
 // resource, a colour, a bitmap) and keeps its colour filter/tint; nothing is drawn.
-using Android.Content.Res;
 
 namespace Android.Graphics.Drawables
 {
