@@ -17,7 +17,6 @@ namespace Java.Util
 
         public string Language { get; }
         public string Country { get; }
-        public string DisplayName => TryCulture()?.DisplayName ?? ToLanguageTag();
 
         /// <summary>The default locale: the phone's, English (United Kingdom), until set; setting it (or its first use) also sets the current .NET culture, the locale's full one (as Java formatting follows it).</summary>
         public static Locale Default
