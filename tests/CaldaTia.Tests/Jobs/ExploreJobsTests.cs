@@ -97,10 +97,6 @@ namespace CaldaTia.Tests.Jobs
 
             Assert.Contains("Activity: ProfileActivity", Screen);
             Assert.Contains("#profile_name \"Owen Pryce\"", Screen);
-
-            // Once blocked, Owen is no longer found (nor does he find Ruby).
-            Do("tap profile_menu_button", "dialog Block", "dialog Block", "back", "type SearchEditText owe");
-            Assert.Contains("#SearchNoResultsText", Screen);
         }
 
         [Fact]

@@ -103,6 +103,10 @@ namespace CaldaTia.Tests.Jobs
             Do("back", "tap list 0 action_imageView", "dialog Remove", "refresh list");
             Assert.True(_server.Received("DELETE /api/groups/posts/606 -> 200"));
             Assert.DoesNotContain("Board for tonight", Screen);
+            // As the group's admin, Ruby removes Owen's post too.
+            Do("tap list 1 action_imageView", "dialog Remove", "refresh list");
+            Assert.True(_server.Received("DELETE /api/groups/posts/604 -> 200"));
+            Assert.DoesNotContain("Tournament draw is up on the board.", Screen);
 
             Do("tap group_switch_tab", "tap group_website");
             Assert.Contains(Android.Host.ActivityHost.ExternalIntents, i => i.Data?.ToString() == "https://example.org/chess");

@@ -230,14 +230,18 @@ namespace CaldaTia.Tests.Jobs
             Assert.Contains("#profile_blue_button \"Blocked\"", Screen);
             Assert.True(_server.Received("POST /api/connections/102/block -> 200"));
 
-            Do("tap profile_menu_button", "dialog Unblock");
+            // Found by search, Owen is unblocked from his profile.
+            Do("back", "menu Explore", "tap Search", "type SearchEditText owen", "tap SearchResultsList 0", "tap profile_menu_button", "dialog Unblock");
             Assert.Contains("#profile_blue_button \"Connected\" [disabled]", Screen);
             Assert.True(_server.Received("POST /api/connections/102/unblock -> 200"));
 
-            // Blocked again, Owen no longer sees Ruby's post nor may write to her, and her profile shows her blocked.
+            // Blocked again, Owen no longer finds nor sees Ruby's post nor may write to her, and her profile shows her blocked.
             Do("tap profile_menu_button", "dialog Block", "dialog Block");
             StartApp();
             SignIn("owen.pryce", "Northgate2");
+            Do("menu Explore", "tap Search", "type SearchEditText rub");
+            Assert.Contains("#SearchNoResultsText", Screen);
+            Do("back");
             Do("menu Feed");
             Assert.DoesNotContain("The library is open until nine this week.", Screen);
             Do("menu Messages", "tap list 0");

@@ -108,6 +108,7 @@ namespace CaldaTia.Tests.Jobs
             // An FAQ that takes no comments is rated without the comment box.
             Do("back", "back", "tap list 1", "tap list 0", "tap LikeButton");
             Assert.DoesNotContain("#CommentEditText", Screen);
+            Assert.Contains("#submitFeedback \"Submit\"", Screen);
             Do("tap submitFeedback");
             Assert.Contains("#ThankyouFeedbackTextView \"Thank you for your feedback.\"", Screen);
             Assert.True(_server.Received($"POST {Api}/faq/f1000000-0000-0000-0000-000000000003/rating -> 200"));

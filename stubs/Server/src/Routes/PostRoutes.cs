@@ -146,8 +146,9 @@ public static class PostRoutes
     {
         var post = store.Post(id);
         if (post == null) return Json.Error(404, "No such post.");
-        if (post.Poster?.ProfileId != user.ProfileId && !(post.PostType == PostType.Profile && post.FeedId == user.ProfileId))
-            return Json.Error(403, "Only the author or the timeline's owner may remove a post.");
+        if (post.Poster?.ProfileId != user.ProfileId && !(post.PostType == PostType.Profile && post.FeedId == user.ProfileId)
+            && !(post.PostType == PostType.Group && store.Group(post.FeedId, user)?.AdminIds.Contains(user.ProfileId) == true))
+            return Json.Error(403, "Only the author, the timeline's owner or the group's admins may remove a post.");
         post.Removed = true;
         return Results.Text("OK");
     });

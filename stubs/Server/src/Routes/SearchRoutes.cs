@@ -43,9 +43,9 @@ public static class SearchRoutes
             bool Matches(string name) => words.Length > 0 && words.All(w =>
                 (name ?? "").Split(' ').Any(n => n.StartsWith(w, StringComparison.OrdinalIgnoreCase)));
 
-            // People are found only where neither has blocked the other.
+            // People who blocked the searcher are not found; a person the searcher blocked is, so they can be unblocked.
             var all = store.Data.Users.Where(u => u.InstitutionId == user.InstitutionId && u.ProfileId != user.ProfileId
-                                                  && !store.BlockedEitherWay(user.ProfileId, u.ProfileId))
+                                                  && !store.IsBlocked(u.ProfileId, user.ProfileId))
                     .Select(u => Hit(SearchableType.Profile, u.ProfileId, u.DisplayName, u.ImageUrl))
                 .Concat(store.Data.Groups.Where(g => g.InstitutionId == user.InstitutionId).Select(g => Hit(SearchableType.Group, g.ID, g.GroupName, g.GroupImageURL)))
                 .Concat(store.Data.Pages.Where(p => !p.Archived).Select(p => Hit(SearchableType.UserPage, p.PageId, p.PageName, p.ImageUrl)))
