@@ -157,8 +157,11 @@ namespace CaldaTia.Core.Common
 
             if (data != null && data.Count() > 0)
             {
+                var countBefore = _sourceCache?.Count;
                 _sourceCache?.AddOrUpdate(data);
                 _sourceList?.AddRange(data);
+                if (_sourceCache != null && _sourceCache.Count == countBefore)
+                    IsDataLoaded = true;
                 CollectionChanged?.Invoke(null, null);   
             }
             else
@@ -178,8 +181,11 @@ namespace CaldaTia.Core.Common
             // Blank keys are ignored without raising the event.
             if (!string.IsNullOrWhiteSpace(key))
             {
+                var countBefore = _sourceCache.Count;
                 IsDataLoaded = false;
                 _sourceCache.Remove(key);
+                if (_sourceCache.Count == countBefore || _sourceCache.Count == 0)
+                    IsDataLoaded = true;
                 CollectionChanged?.Invoke(null, null);
             }
         }
