@@ -47,6 +47,7 @@ namespace CaldaTia.Core.DataProviders.Connection
             {
                 // Read once, so every mapped item gets the same localized text.
                 var blockedMessage = AppResources.ThisUserIsBlocked;
+                pq = pq ?? new PagedQuery();
                 // The combined flags are sent to the API as a single int.
                 var res = await TorrarelApiV2.GetConnections((int)_connectionStatus, pq.PageNumber, profileId, pq.PageSize,
                     searchText);
