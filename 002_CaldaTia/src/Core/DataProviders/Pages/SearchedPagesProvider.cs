@@ -62,7 +62,16 @@ namespace CaldaTia.Core.DataProviders.Pages
             // An empty term reloads the unfiltered suggestions and then clears the filtered flag.
             if (string.IsNullOrEmpty(searchTerm))
             {
-                await Initialize();
+                PageSummaryCollectionDTO unfilteredPages = await TorrarelApi.GetSuggestedPages(0, SuggestedPagesTake, PageCategory.Premise);
+                if (SearchTerm != searchTerm)
+                {
+                    return;
+                }
+                if (unfilteredPages != null)
+                {
+                    HasMoreResults = unfilteredPages.HasMoreResults;
+                    SuggestedPages = unfilteredPages.UserPages.ToList();
+                }
                 HasPagesFilteredByTerm = false;
                 return;
             }
