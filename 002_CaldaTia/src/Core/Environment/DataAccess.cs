@@ -61,6 +61,8 @@ namespace CaldaTia.Core.Environment
 
         private static readonly object Locker = new object();
 
+        private static int _cacheGeneration;
+
         /// <summary>
         /// In-memory layer over cache.db3. A stored null counts as a hit, so a key that failed or
         /// was missing stays null until PutInCache writes it.
@@ -74,8 +76,10 @@ namespace CaldaTia.Core.Environment
         /// </summary>
         public static void DeleteDatabase()
         {
+            lock (Locker)
             try
             {
+                _cacheGeneration++;
                 InMemoryCache.Clear();
                 var cacheExists = File.Exists(DbPathCache);
                 var persistantExists = File.Exists(DbPathPersistant);
@@ -200,11 +204,13 @@ namespace CaldaTia.Core.Environment
         public static void PutInCache<T>(String key, T value)
         {
             // Memory is updated synchronously so reads right after see the new value. The disk
-            // write runs later on a background task under the same lock.
+            // write runs later on a background task under the same lock, unless a wipe came first.
             InMemoryCache[key] = value;
+            var generation = _cacheGeneration;
             Task.Run((() =>
             {
                 lock (Locker)
+                    if (generation == _cacheGeneration)
                     using (var tester = new PerformanceTester("PutInCache " + key))
                         using (var conn = new SQLiteConnection(DbPathCache, true))
                         {
