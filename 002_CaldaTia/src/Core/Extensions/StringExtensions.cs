@@ -133,7 +133,7 @@ public static class StringExtensions
             while (!stillCount)
             {
                 int indexStart = str.IndexOf(startString);
-                int indexEnd = str.IndexOf(endString);
+                int indexEnd = indexStart == -1 ? -1 : str.IndexOf(endString, indexStart + startString.Length);
 
                 if (indexStart != -1 && indexEnd != -1)
                 {
