@@ -45,7 +45,7 @@ public static class UserRoleHelper
         // Allow interaction by default if not configured
         return allowedRoles == null ||
                allowedRoles.Contains("*") ||
-               allowedRoles.Intersect(edgeRoles!, StringComparer.OrdinalIgnoreCase).Any();
+               (edgeRoles != null && allowedRoles.Intersect(edgeRoles, StringComparer.OrdinalIgnoreCase).Any());
     }
 
     private static bool HasPermission(string permission)
