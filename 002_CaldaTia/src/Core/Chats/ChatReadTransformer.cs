@@ -20,9 +20,9 @@ namespace CaldaTia.Core.Chats
                 message.HasBeenRead = true;
             }
 
-            // Everything after the last read line is treated as read. With five lines and the last
-            // read at index 2, indices 2–4 become read; earlier lines keep their state.
-            var index = chatLines.FindLastIndex(m => m.HasBeenRead.HasValue && m.HasBeenRead.Value);
+            // ChatLines is newest first: every line older than the newest read line is read too.
+            // With five lines and the newest read at index 2, indices 2–4 become read.
+            var index = chatLines.FindIndex(m => m.HasBeenRead.HasValue && m.HasBeenRead.Value);
             if (index >= 0)
             {
                 for (int i = index; i < chatLines.Count; ++i)

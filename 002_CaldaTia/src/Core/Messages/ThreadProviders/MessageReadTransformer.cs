@@ -22,9 +22,9 @@ namespace CaldaTia.Core.Messages.ThreadProviders
                 message.HasBeenRead = true;
             }
 
-            //all messages sent after a message (which has benn read) are also read by recipients
-            var indexLastReadMessage = messages.FindLastIndex(m => m.HasBeenRead.HasValue && m.HasBeenRead.Value);
-            // FindLastIndex returns -1 when no message is read, and then nothing more is marked.
+            // Messages is newest first: every message older than the newest read one is read too.
+            var indexLastReadMessage = messages.FindIndex(m => m.HasBeenRead.HasValue && m.HasBeenRead.Value);
+            // FindIndex returns -1 when no message is read, and then nothing more is marked.
             if (indexLastReadMessage >= 0)
             {
                 for (var i = indexLastReadMessage; i < messages.Count; i++)
