@@ -96,8 +96,8 @@ namespace CaldaTia.Core.Messages.ThreadProviders
 
         public async Task SendNewTextMessage(InstantMessageDTO instantMessage, ISendMessageRequest sendMessageRequest)
         {
-            // The placeholder is shown before the request and is swapped for the server copy only
-            // when a reply comes back.
+            // The placeholder is shown before the request and is swapped for, or dropped in favour
+            // of, the server copy only when a reply comes back.
             Messages.Insert(0, instantMessage);
             sendMessageRequest.MessageThreadHasChanged(true);
 
@@ -109,7 +109,14 @@ namespace CaldaTia.Core.Messages.ThreadProviders
             _messageReadTransformer.TransformToBeReadIfNeeded(sentMessage);
 
             var messageIndex = Messages.IndexOf(instantMessage);
-            Messages[messageIndex] = sentMessage;
+            if(Messages.Any(m => m.Id.Equals(sentMessage.Id)))
+            {
+                Messages.RemoveAt(messageIndex);
+            }
+            else
+            {
+                Messages[messageIndex] = sentMessage;
+            }
             sendMessageRequest.MessageThreadHasChanged(false);
         }
         

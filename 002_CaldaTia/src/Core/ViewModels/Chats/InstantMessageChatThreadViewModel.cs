@@ -150,7 +150,15 @@ namespace CaldaTia.Core.ViewModels.Chats
             // The index is looked up again because inserts made during the await may have shifted
             // it.
             var index = ChatLines.IndexOf(chatLine);
-            ChatLines[index] = message.ToChatLineDto();
+            var sentChatLine = message.ToChatLineDto();
+            if (ChatLines.Any(l => l.Id.Equals(sentChatLine.Id)))
+            {
+                ChatLines.RemoveAt(index);
+            }
+            else
+            {
+                ChatLines[index] = sentChatLine;
+            }
             sendChatRequest.ChatThreadHasChanged(false);
         }
 
