@@ -52,7 +52,16 @@ namespace CaldaTia.Core.Pages.SuggestedPages
             // filtered flag.
             if (string.IsNullOrEmpty(searchTerm))
             {
-                await Initialize();
+                var pagesResult = await TorrarelApi.GetSuggestedPages(0, SuggestedPagesTake, PageCategory.Default);
+                // A newer search may have started while this one awaited; only the latest term's
+                // results are kept.
+                if (!string.IsNullOrEmpty(SearchTerm))
+                    return;
+                if (pagesResult != null)
+                {
+                    HasMoreResults = pagesResult.HasMoreResults;
+                    SuggestedPages = pagesResult.UserPages.ToList();
+                }
                 HasPagesFilteredByTerm = false;
                 return;
             }
