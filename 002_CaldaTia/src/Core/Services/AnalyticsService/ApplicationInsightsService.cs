@@ -72,8 +72,10 @@ public sealed class ApplicationInsightsService : IAnalyticsService
         if (telemetryClient is not null && telemetryClient.Context.User.Id is null && AppEnvironment.Current.IsEdgeAuth && AppEnvironment.Current.IsLoggedIn)
         {
             EdgeTokenDTO? accessToken = await AppEnvironment.Current.AccessTokenService.GetAccessTokenAsync();
+            if (accessToken?.AccessToken is null)
+                return;
 
-            JwtSecurityToken jwtSecurityToken = new JwtSecurityTokenHandler().ReadJwtToken(accessToken!.AccessToken);
+            JwtSecurityToken jwtSecurityToken = new JwtSecurityTokenHandler().ReadJwtToken(accessToken.AccessToken);
 
             telemetryClient.Context.User.Id = jwtSecurityToken.Claims.First(claim => claim.Type == "edgePersonGUID").Value;
         }

@@ -57,10 +57,10 @@ namespace CaldaTia.Core.Services.Authentication
 
                     // A token restored from the secure store has only a refresh token, so its
                     // empty access token forces a renewal here.
-                    if (edgeToken.Expires < DateTimeOffset.UtcNow || string.IsNullOrWhiteSpace(edgeToken.AccessToken))
+                    if (edgeToken != null && (edgeToken.Expires < DateTimeOffset.UtcNow || string.IsNullOrWhiteSpace(edgeToken.AccessToken)))
                     {
                         var refreshTokenResponse = await RefreshTokenAsync(edgeToken.RefreshToken);
-                        if (!refreshTokenResponse.IsError)
+                        if (refreshTokenResponse != null && !refreshTokenResponse.IsError)
                         {
                             // Expiry is counted from receipt, e.g. ExpiresIn 3600 gives one hour
                             // from now.
@@ -68,7 +68,7 @@ namespace CaldaTia.Core.Services.Authentication
                             {
                                 AccessToken = refreshTokenResponse.AccessToken,
                                 Expires = DateTimeOffset.UtcNow.Add(TimeSpan.FromSeconds(refreshTokenResponse.ExpiresIn)),
-                                RefreshToken = refreshTokenResponse.RefreshToken
+                                RefreshToken = string.IsNullOrWhiteSpace(refreshTokenResponse.RefreshToken) ? edgeToken.RefreshToken : refreshTokenResponse.RefreshToken
                             };
 
                             // Stored before returning so that a refresh token issued with this
@@ -76,7 +76,7 @@ namespace CaldaTia.Core.Services.Authentication
                             StoreEdgeAuthToken(token);
                             edgeToken = token;
                         }
-                        else
+                        else if (refreshTokenResponse != null)
                         {
                             var serverUrl = SettingsHelper.Get(SettingKey.OpenIdAuthorityServer);
                             var message = $"Unable to renew access token from {serverUrl} : {refreshTokenResponse.Error} ({refreshTokenResponse.ErrorType}) : {refreshTokenResponse.ErrorDescription}";
