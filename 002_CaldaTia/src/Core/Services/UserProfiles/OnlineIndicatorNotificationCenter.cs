@@ -40,6 +40,7 @@ namespace CaldaTia.Core.Services.UserProfiles
 
                 if (!_onlineIndicatorClient.ClientConnectedStatus())
                 {
+                    _isJoined = false;
                     await _onlineIndicatorClient.Connect(_settings.ApiUrl);
                 }
 
