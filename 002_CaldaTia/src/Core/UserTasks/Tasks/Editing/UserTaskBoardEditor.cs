@@ -14,12 +14,12 @@ namespace CaldaTia.Core.UserTasks.Tasks.Editing
         public TorrarelApi Client => AppEnvironment.Current.TorrarelApi;
 
         /// <summary>
-        /// The index counts Lists in their stored order. A value outside the list throws
+        /// The index counts Lists ordered by Position, as in ProvideBoardListTitles. A value outside the list throws
         /// ArgumentOutOfRangeException.
         /// </summary>
         public async Task<bool> MoveUserTaskToDifferentList(int taskId, int positionOfSelectedListInBoardLists)
         {
-            var newListId = UserTaskBoardSummary.Lists.ElementAt(positionOfSelectedListInBoardLists).ListId;
+            var newListId = UserTaskBoardSummary.Lists.OrderBy(l => l.Position).ElementAt(positionOfSelectedListInBoardLists).ListId;
 
             var moveData = new UserTaskMoveDTO(taskId, UserTaskBoardSummary.BoardId, newListId, null);
 
