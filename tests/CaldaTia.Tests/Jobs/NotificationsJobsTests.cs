@@ -56,6 +56,10 @@ namespace CaldaTia.Tests.Jobs
             Assert.True(_server.Received("DELETE /MobileApiV2/Notifications?notificationId=5002 -> 200"));
             Do("refresh list");
             Assert.DoesNotContain("There is a new post in Chess Club.", Screen);
+
+            // Once the last one is swiped away, the empty list says so.
+            Do(Enumerable.Repeat("swipe list 0", 8).ToArray());
+            Assert.Contains("No notifications", Screen);
         }
 
         [Fact]

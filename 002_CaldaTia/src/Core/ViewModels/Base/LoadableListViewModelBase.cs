@@ -223,16 +223,23 @@ namespace CaldaTia.Core.ViewModels.Base
         {
             if (!IsNullOrWhiteSpace(key))
             {
-                // With DynamicData, the count subscription sets this again only if items remain.
+                // Set again once the removal finishes or fails, so the zero state is re-evaluated.
                 // If deleteFunction throws, the item stays in the cache.
                 IsDataLoaded = false;
 
-                if (deleteFunction != null)
+                try
                 {
-                    await deleteFunction(deleteFunctionParameter);
-                }
+                    if (deleteFunction != null)
+                    {
+                        await deleteFunction(deleteFunctionParameter);
+                    }
 
-                InternalItems.Remove(key);
+                    InternalItems.Remove(key);
+                }
+                finally
+                {
+                    IsDataLoaded = true;
+                }
             }
         }
 
