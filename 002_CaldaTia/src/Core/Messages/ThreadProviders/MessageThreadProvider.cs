@@ -91,7 +91,7 @@ namespace CaldaTia.Core.Messages.ThreadProviders
         {
             // Asks for zero messages; only the summary's blocked flag is used.
             var instantMessageThreadSummary = await TorrarelApi.GetMessageThread(InstantMessageThreadSummary.Id, 0);
-            return instantMessageThreadSummary.IsBlocked;
+            return instantMessageThreadSummary?.IsBlocked ?? InstantMessageThreadSummary.IsBlocked;
         }
 
         public async Task SendNewTextMessage(InstantMessageDTO instantMessage, ISendMessageRequest sendMessageRequest)

@@ -129,7 +129,7 @@ namespace CaldaTia.Core.ViewModels.Chats
         {
             // Requests zero messages because only the blocked flag is needed.
             var thread = await TorrarelApi.GetMessageThread(NativeThreadId, 0);
-            return thread.IsBlocked;
+            return thread?.IsBlocked ?? ReplyIsDisabled;
         }
 
         public override async Task SendNewTextAsync(ChatLineDto chatLine, Interfaces.ISendChatRequest sendChatRequest)
