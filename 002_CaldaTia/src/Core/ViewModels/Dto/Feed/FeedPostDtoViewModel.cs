@@ -197,10 +197,13 @@ namespace CaldaTia.Core.ViewModels.Dto.Feed
             RemovePostCommand = ReactiveCommand.CreateFromTask(RemovePost);
 
             // Failures inside RemovePost surface here rather than through its return value, so the
-            // rollback at the end of RemovePost does not run for them. Only a Forbidden API
-            // response aborts the unit of work. Other exceptions are observed and dropped.
+            // rollback at the end of RemovePost does not run for them; the post is restored here
+            // instead. Only a Forbidden API response also aborts the unit of work.
             RemovePostCommand.ThrownExceptions.Subscribe((async exception =>
             {
+                Removed = false;
+                ContentTypeSetUp();
+
                 var apiException = exception as TorrarelApiException;
 
                 if (apiException?.Response?.ResponseCode == ResponseStatusCode.Forbidden)
@@ -283,11 +286,11 @@ namespace CaldaTia.Core.ViewModels.Dto.Feed
                 }
 
                 // This load runs asynchronously, so the callback can fire after ContentTypeSetUp
-                // below has set LoadingOpenGraph. A null result, or a post removed in the
-                // meantime, leaves the current ContentType untouched.
+                // below has set LoadingOpenGraph. A post without an Open Graph URL, or one removed
+                // in the meantime, leaves the current ContentType untouched.
                 LoadOpenGraphCommand.ExecuteCommand(og =>
                 {
-                    if (og == null || Removed)
+                    if (OpenGraphUrl == null || Removed)
                     {
                         return;
                     }
