@@ -115,12 +115,11 @@ namespace CaldaTia.Core.ViewModels
             {
                 var result = await TorrarelApi.DeleteUserTaskList(ListId);
 
-                    // Reads UserTaskBoard for the board id, so the board must have loaded before a
-                    // delete succeeds.
+                    // Reads UserTaskBoard for the board id; a board that failed to load hands back 0.
                     if (result)
                     NavigationService.SetResultAndFinish(AppPage.UserTaskBoard, new UserTaskBoardNavigationParameter()
                     {
-                        TaskBoardId = UserTaskBoard.BoardId
+                        TaskBoardId = UserTaskBoard?.BoardId ?? 0
                     });
             }
         }
