@@ -11,6 +11,7 @@ using CaldaTia.Core.Network;
 using CaldaTia.Core.Helper;
 using CaldaTia.Core.Environment;
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace CaldaTia.Core.ViewModels.Events
 {
@@ -226,7 +227,7 @@ namespace CaldaTia.Core.ViewModels.Events
             // -0.12 give "51.5, -0.12".
             if (e.Latitude != null && e.Longitude != null)
             {
-                pinLocation = e.Latitude.ToString() + ", " + e.Longitude.ToString();
+                pinLocation = e.Latitude.Value.ToString(CultureInfo.InvariantCulture) + ", " + e.Longitude.Value.ToString(CultureInfo.InvariantCulture);
             }
 
             // With address info the pin text is used, even when null. Without it, the address is
