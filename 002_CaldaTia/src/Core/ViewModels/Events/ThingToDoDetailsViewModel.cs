@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Reactive;
 using ReactiveUI;
 using ReactiveUI.Fody.Helpers;
@@ -124,7 +125,7 @@ namespace CaldaTia.Core.ViewModels.Events
                 if (apiToDoItem.Longitude != null)
 
                 {
-                    location = apiToDoItem.Latitude + ", " + apiToDoItem.Longitude;
+                    location = apiToDoItem.Latitude.Value.ToString(CultureInfo.InvariantCulture) + ", " + apiToDoItem.Longitude.Value.ToString(CultureInfo.InvariantCulture);
 
                 }
             }
