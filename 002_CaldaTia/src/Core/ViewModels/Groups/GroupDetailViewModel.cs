@@ -121,8 +121,9 @@ namespace CaldaTia.Core.ViewModels.Groups
             NavigateToWebsiteCommand = CheckedCommand.CreateFromTask(() => NavigationService.OpenExternalContentAsync(Website));
 
             // WhenAnyValue emits the current value at once, so the action button state is set
-            // during construction as well as on each tab change.
-            this.WhenAnyValue(v => v.ViewState).Subscribe(HandleViewStateChange);
+            // during construction as well as on each tab change and each GroupIsReadOnly or Admin change.
+            this.WhenAnyValue(v => v.ViewState, v => v.GroupIsReadOnly, v => v.Admin, (state, readOnly, admin) => state)
+                .Subscribe(HandleViewStateChange);
 
             this.WhenAnyValue(v => v.Members)
                 .Where(x => x > 0)
@@ -164,8 +165,8 @@ namespace CaldaTia.Core.ViewModels.Groups
                     ActionButtonState = FloatingActionButtonState.Hidden;
                     break;
                 case GroupDetailViewState.Posts:
-                    // GroupIsReadOnly and Admin are read only when the tab changes, so an update
-                    // from MapDto takes effect on the next tab switch.
+                    // This runs again when GroupIsReadOnly or Admin changes, so an update
+                    // from MapDto takes effect at once.
                     ActionButtonState = GroupIsReadOnly && !Admin
                         ? FloatingActionButtonState.Hidden
                         : FloatingActionButtonState.Add;
