@@ -173,12 +173,16 @@ namespace CaldaTia.Core.ViewModels.Groups
                 }
                 catch (TorrarelApiException torrarelApiException)
                 {
-                    // A Forbidden response aborts the unit of work. Other API errors are swallowed
-                    // and the result is still handed back. Calls made before the failure stay
-                    // applied.
+                    // A Forbidden response aborts the unit of work. Other API errors are shown and no
+                    // result is handed back. Calls made before the failure stay applied.
                     if (torrarelApiException.Response?.ResponseCode == ResponseStatusCode.Forbidden)
                     {
                         await AppEnvironment.Current.NavigationService.AbortUnitOfWork(torrarelApiException, true);
+                    }
+                    else
+                    {
+                        setResultAndFinish = false;
+                        await DialogService.ShowError(AppResources.ErrorMessage);
                     }
                 }
 
