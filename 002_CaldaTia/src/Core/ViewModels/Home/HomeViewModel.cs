@@ -371,9 +371,9 @@ namespace CaldaTia.Core.ViewModels.Home
                 IsMyEnquiriesVisible = cachedDto.FeatureAvailability?.Enquiries ?? false;
                 IsTimetableVisible = cachedDto.FeatureAvailability?.Timetable ?? false;
                 IsSupportHubVisible = SupportHub != null;
-                // On the edge path the institution entry is always shown, even when no quick link
-                // was left to become MyInstitution.
-                IsMyInstitutionVisible = true;
+                // On the edge path the institution entry is shown only when a quick link became
+                // MyInstitution.
+                IsMyInstitutionVisible = MyInstitution != null;
 
                 PopulateCourseLinks(cachedDto?.FeatureAvailability ?? new AvailabilityDTO());
                 UpdateLocalizedText();
