@@ -198,13 +198,18 @@ namespace CaldaTia.Core.ViewModels.Main
 				{
 					IsBusy = true;
 
-                    var latestTermsAndConditions = await TorrarelApiV2.GetLatestTermsAndConditions();
+					try
+					{
+						var latestTermsAndConditions = await TorrarelApiV2.GetLatestTermsAndConditions();
 
-					// Two line breaks follow the terms text.
-					TermsAndConditionText = latestTermsAndConditions.TermsText + "\n\n";
-					IsTermsAndConditionNotAccepted = true;
-
-					IsBusy = false;
+						// Two line breaks follow the terms text.
+						TermsAndConditionText = latestTermsAndConditions.TermsText + "\n\n";
+						IsTermsAndConditionNotAccepted = true;
+					}
+					finally
+					{
+						IsBusy = false;
+					}
 				}
 				else if (loginResult.NeedsPasswordReset)
 				{
@@ -227,11 +232,11 @@ namespace CaldaTia.Core.ViewModels.Main
 
 		public async void GetAcceptedTermsAndProceedLogin()
 		{
-			var loginResult = await AcceptedTerms().ConfigureAwait(false);
-
 			try
 			{
-                await ProcessLoginResult(loginResult).ConfigureAwait(false);
+				var loginResult = await AcceptedTerms();
+
+                await ProcessLoginResult(loginResult);
             }
 			catch (Exception ex)
 			{
