@@ -119,6 +119,7 @@ namespace CaldaTia.Core.ViewModels.Main
                         }
                         else
                         {
+                            RightButtonStates.Clear();
                             RightButtonStates.Add(TopRightButtonState.Delete);
                         }
                         
