@@ -125,7 +125,7 @@ namespace CaldaTia.Core.Pages.PageTimeline
             MessageBus.Current.SendMessage<FeedPostCommentCountMessageBusEvent>(new FeedPostCommentCountMessageBusEvent()
             {
                 Id = Post.PostId,
-                PostType = PostType.PagePost,
+                PostType = PostType.Page,
                 Count = Post.CommentCount
             });
         }

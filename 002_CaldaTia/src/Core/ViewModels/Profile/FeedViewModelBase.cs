@@ -71,7 +71,7 @@ namespace CaldaTia.Core.ViewModels.Profile
                 return;
             }
 
-            var currentPost = Items.FirstOrDefault(x => x.FeedPostId == postMessage.Id);
+            var currentPost = Items.FirstOrDefault(x => x.FeedPostId == postMessage.Id && x.PostType == postMessage.PostType);
             // Events for posts that are not currently loaded are ignored.
             currentPost?.Update(postMessage);
         }

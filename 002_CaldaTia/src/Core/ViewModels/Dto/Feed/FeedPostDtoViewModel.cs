@@ -82,7 +82,7 @@ namespace CaldaTia.Core.ViewModels.Dto.Feed
 
         private PostContentDTO Content { get; }
         private BasicProfileDtoViewModel TimelineOwner { get; }
-        private PostType PostType { get; }
+        public PostType PostType { get; }
         public DateTime Timestamp { get; }
         public string TimestampDisplay => Timestamp.To24HourDateAtTimeString();
         private bool Removed { get; set; }
