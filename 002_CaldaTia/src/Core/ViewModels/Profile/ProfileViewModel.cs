@@ -35,6 +35,8 @@ namespace CaldaTia.Core.ViewModels.Profile
 
         private List<IDisposable> _topRightMenuBindings;
 
+        private IDisposable _privacySubscription;
+
         private Dictionary<ProfileViewState, string> _viewStateToToolBarTitle;
 
         public override string EmptyViewTitle =>
@@ -967,7 +969,10 @@ namespace CaldaTia.Core.ViewModels.Profile
             }
 
             //put the profileDto into the permanent cash. This Will be used to proload the user's profile from the backup
-            DataAccess.PutInCache<ProfileDTO>(profileCacheKey, profileDto);
+            if (IsCurrentUserProfile)
+            {
+                DataAccess.PutInCache<ProfileDTO>(profileCacheKey, profileDto);
+            }
 
             // Feed must be non-null here, since its count is read directly.
             SetupLoadMore(profileDto.Feed.Count);
@@ -1008,7 +1013,8 @@ namespace CaldaTia.Core.ViewModels.Profile
             // emission does nothing. On success Private takes the new value. On error
             // EditedPrivate is set back to Private, which the filter then ignores, so nothing is
             // resent.
-            this.WhenAnyValue(x => x.EditedPrivate)
+            _privacySubscription?.Dispose();
+            _privacySubscription = this.WhenAnyValue(x => x.EditedPrivate)
                 .Where(x => !(EditedPrivate == Private)).Subscribe(_ =>
                     CheckedCommand.CreateFromObservable(() => TorrarelApiV2.SetProfilePrivacy(EditedPrivate)).ExecuteCommand(x =>
                     {
