@@ -39,22 +39,28 @@ namespace CaldaTia.Core.ViewModels.Support
                 // ReSharper disable once UnusedVariable
                 async x =>
                 {
-                    // Set by hand around the await; if PostMessage throws, it stays true.
+                    // Set by hand around the await and cleared again whether PostMessage succeeds or throws.
                     this.IsExecuting = true;
 
-                    var result = await this.PostMessage(supportViewModel);
-                    
-                    if (result != null)
+                    try
                     {
-                        // On success the enquiry list is reloaded, the new enquiry is opened, then
-                        // the input is cleared; a null result keeps the typed text.
-                        supportViewModel.Enquiries.ExecuteLoadCommand();
-                        supportViewModel.ShowEnquiry(result);
-                        this.NewSupportMessage();
-                    }
+                        var result = await this.PostMessage(supportViewModel);
                     
-                    this.IsExecuting = false;
-                    return result;
+                        if (result != null)
+                        {
+                            // On success the enquiry list is reloaded, the new enquiry is opened, then
+                            // the input is cleared; a null result keeps the typed text.
+                            supportViewModel.Enquiries.ExecuteLoadCommand();
+                            supportViewModel.ShowEnquiry(result);
+                            this.NewSupportMessage();
+                        }
+                    
+                        return result;
+                    }
+                    finally
+                    {
+                        this.IsExecuting = false;
+                    }
                 },
                 this.CanSendMessage);
         }
