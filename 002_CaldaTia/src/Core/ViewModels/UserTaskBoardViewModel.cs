@@ -319,10 +319,10 @@ namespace CaldaTia.Core.ViewModels
             // This deletes the list under the tab that is selected at this moment.
             if (await TorrarelApi.DeleteUserTaskList(this.SelectedListId))
             {
-                // The reload starts without being awaited, so the tab shifts left before the new
-                // lists arrive. Deleting at tab 2 selects tab 1.
-                LoadBoardCommand.ExecuteCommand();
-                this.SelectedTabPosition = SelectedTabPosition - 1;
+                // The tab shifts left before the new lists arrive, and never below the first tab.
+                // Deleting at tab 2 selects tab 1.
+                this.SelectedTabPosition = Math.Max(0, SelectedTabPosition - 1);
+                await LoadBoard();
             }
         }
 
