@@ -153,6 +153,11 @@ namespace CaldaTia.Tests.Jobs
             Do("back");
             Assert.Contains("\"Book the sports hall\"", Screen);
             Assert.Contains("\"Title\":\"Book the sports hall\",\"Description\":\"Ask at reception.\"", AsOwen(HttpMethod.Get, "api/user-tasks/7001"));
+
+            // A cleared description shows its placeholder but is stored empty.
+            Do("tap \"Book the sports hall\"", "tap task_description", "dialog OK");
+            Assert.Contains("#task_description \"Add a description\"", Screen);
+            Assert.Contains("\"Description\":\"\"", AsOwen(HttpMethod.Get, "api/user-tasks/7001"));
         }
 
         [Fact]

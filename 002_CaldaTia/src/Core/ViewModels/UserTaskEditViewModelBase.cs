@@ -62,7 +62,7 @@ namespace CaldaTia.Core.ViewModels
 		protected UserTaskDTO GetUserTask() => new()
 		{
 			BoardId = BoardId,
-			Description = Description,
+			Description = Description == AppResources.AddDescription ? string.Empty : Description,
 			ListTitle = ListTitle,
 			ListId = ListId,
 			Members = new List<UserTaskMemberDTO>(
