@@ -15,13 +15,14 @@ namespace CaldaTia.Droid.Adapters.Messaging.CellProviders
         public static InstantMessageCellType Get(InstantMessageDTO instantMessage, MessageThreadProvider messageThreadProvider)
         {
             // A message still sending takes this branch before ownership is checked; a file that
-            // is still sending has no case here and falls through to the checks below.
+            // is still sending uses the sent file layout.
             if (instantMessage.Status.Equals(MessageStatus.Sending))
             {
                 switch (instantMessage.MessageType)
                 {
                     case InstantMessageType.TextMessage: return InstantMessageCellType.SendingMessage;
                     case InstantMessageType.ImageMessage: return InstantMessageCellType.SendingImage;
+                    case InstantMessageType.FileMessage: return InstantMessageCellType.SentFile;
                 }
             }
 
