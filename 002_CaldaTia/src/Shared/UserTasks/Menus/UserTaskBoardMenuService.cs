@@ -55,7 +55,7 @@ public class UserTaskBoardMenuService : IUserTaskBoardMenuService
         var menuItem = new MenuItem
         {
             Label = userTaskListSummary.ListTitle,
-            Action = () => userTaskBoardMenu.GoToTaskList(summary.ListId)
+            Action = () => userTaskBoardMenu.GoToTaskList(userTaskListSummary.ListId)
         };
         userTaskBoardMenu.TaskListAddedSuccess(menuItem);
     }
