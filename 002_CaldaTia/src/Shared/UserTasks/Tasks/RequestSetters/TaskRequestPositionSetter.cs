@@ -20,7 +20,7 @@ namespace CaldaTia.Shared.UserTasks.Tasks.RequestSetters
                                                         new MenuItem
                                                         {
                                                           Label = userTask.Position.ToString(),
-                                                          Action = () => { userTaskRequest.GoToEditPosition(userTask.Position.Value); }
+                                                          Action = () => { if (userTask.Position.HasValue) userTaskRequest.GoToEditPosition(userTask.Position.Value); }
                                                         }
                                                     }
                                             };
