@@ -85,7 +85,7 @@ public class TorrarelApiV2 : ITorrarelApiV2, IEnableLogger
         => GetResponseWithCache($"PublicFeed({pageNumber}, {numberOfRows})", Api.GetPublicFeed(appName, pageNumber, numberOfRows));
     
     public IObservable<PageInfoDTO> GetPageDetails(int pageId, int pageNumber, int numberOfRows)
-        => GetResponseWithCache($"PageDetails({pageId})", Api.GetPageDetails(pageId, pageNumber, numberOfRows));
+        => GetResponseWithCache($"PageDetails({pageId}, {pageNumber}, {numberOfRows})", Api.GetPageDetails(pageId, pageNumber, numberOfRows));
     
     public IObservable<FeedDTO> GetUnifiedFeed(DateTime pageStartDate, int pageNumber, int numberOfRows)
         => GetResponseWithCache($"UnifiedFeed({pageStartDate}, {pageNumber}, {numberOfRows})", Api.GetUnifiedFeed(pageStartDate, pageNumber, numberOfRows));
