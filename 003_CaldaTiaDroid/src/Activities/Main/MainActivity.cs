@@ -214,9 +214,9 @@ namespace CaldaTia.Droid.Activities.Main
                 string PN_CONTEXT_ID = intent.Extras.GetString("PN_CONTEXT_ID");
                 int PN_ID = intent.Extras.GetInt("PN_ID");
 
-                intent.Extras.Remove("PN_CONTEXT");
-                intent.Extras.Remove("PN_CONTEXT_ID");
-                intent.Extras.Remove("PN_ID");
+                intent.RemoveExtra("PN_CONTEXT");
+                intent.RemoveExtra("PN_CONTEXT_ID");
+                intent.RemoveExtra("PN_ID");
 
                 if (isNewAppInstance)
                 {

@@ -71,6 +71,7 @@ namespace Android.Content
         public Intent PutExtra(string name, Java.Lang.Object value) { E.Put(name, value); return this; }
 
         public string GetStringExtra(string name) => _extras?.GetString(name);
+        public void RemoveExtra(string name) => _extras?.Remove(name);
 
         public static Intent CreateChooser(Intent target, string title) => new Intent(ActionChooser).PutExtra(ExtraIntent, target).PutExtra(ExtraTitle, title);
 
