@@ -102,6 +102,11 @@ namespace CaldaTia.Droid.Activities.Support
                 .WhereTrue()
                 .Subscribe(hasRun => SetExternalHtmlText());
 
+            //Images
+            this.WhenAnyValue(x => x.ViewModel.AreImagesVisible)
+                .WhereTrue()
+                .Subscribe(hasRun => SetupImages());
+
             //Feedback rating
             this.WhenAnyValue(x => x.ViewModel.UserRating)
                 .Skip(1)
@@ -154,8 +159,8 @@ namespace CaldaTia.Droid.Activities.Support
 		}
 
 		/// <summary>
-		/// Runs once in OnCreate, so images must already be present on the view model at that
-		/// point; images that arrive later are not added by this method.
+		/// Runs in OnCreate and again whenever the images flag turns true, so images that
+		/// arrive after loading are shown.
 		/// </summary>
 		void SetupImages()
 		{

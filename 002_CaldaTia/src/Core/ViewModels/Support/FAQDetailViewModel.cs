@@ -40,6 +40,7 @@ public class FAQDetailViewModel : LoadableViewModelBase<FaqDetailDto>
     [Reactive]
     public bool ThankyouTextVisible { get; private set; }
     
+    [Reactive]
     public bool AreImagesVisible { get; private set; }
     
     [Reactive]
