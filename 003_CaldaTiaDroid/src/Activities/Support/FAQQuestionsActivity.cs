@@ -1,5 +1,6 @@
 using System;
 using System.Reactive;
+using System.Reactive.Disposables;
 using Android.App;
 using Android.Content.PM;
 using Android.Widget;
@@ -62,11 +63,13 @@ namespace CaldaTia.Droid.Activities.Support
         }
         void SetBindings()
         {
-            // The refresh handler is attached inside WhenActivated, so each activation attaches it
-            // again; the disposable d is never used to detach it.
+            // The refresh handler is attached inside WhenActivated and detached through d when the
+            // activity deactivates.
             this.WhenActivated((Action<IDisposable> d) =>
             {
-                SwipeRefreshLayout.Refresh += (s, e) => ViewModel.ExecuteRefreshCommand(true);
+                EventHandler refreshHandler = (s, e) => ViewModel.ExecuteRefreshCommand(true);
+                SwipeRefreshLayout.Refresh += refreshHandler;
+                d(Disposable.Create(() => SwipeRefreshLayout.Refresh -= refreshHandler));
             });
 
             ViewModel.WhenAnyValue(x => x.IsBusy)
