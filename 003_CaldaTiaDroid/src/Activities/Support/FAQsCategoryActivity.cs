@@ -20,6 +20,7 @@ using CaldaTia.Droid.Views.Support;
 using ReactiveUI;
 using CaldaTia.Localization.Resources;
 using System.Reactive.Linq;
+using System.Reactive.Disposables;
 
 namespace CaldaTia.Droid.Activities.Support
 {
@@ -64,11 +65,13 @@ namespace CaldaTia.Droid.Activities.Support
         }
         void SetBindings()
         {
-            // Refresh forces a reload; being inside WhenActivated, the handler is attached again
-            // on every activation.
+            // Refresh forces a reload; the handler is attached on every activation and detached
+            // through d when the activity deactivates.
             this.WhenActivated((Action<IDisposable> d) =>
             {
-                SwipeRefreshLayout.Refresh += (s, e) => ViewModel.ExecuteRefreshCommand(true);
+                EventHandler refreshHandler = (s, e) => ViewModel.ExecuteRefreshCommand(true);
+                SwipeRefreshLayout.Refresh += refreshHandler;
+                d(Disposable.Create(() => SwipeRefreshLayout.Refresh -= refreshHandler));
             });
 
             ViewModel.WhenAnyValue(x => x.IsBusy)
