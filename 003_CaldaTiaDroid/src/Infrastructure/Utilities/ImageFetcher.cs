@@ -100,19 +100,22 @@ namespace CaldaTia.Droid.Infrastructure.Utilities
                         // Comparing the id catches reuse: if the cell was handed a different image
                         // meanwhile, its placeholder has another id and this bitmap is recycled
                         // instead of shown.
-                        if (imageView.Drawable is DownloadedDrawable resultHolder && resultHolder.ResourceId == id)
+                        (imageView.Context as Android.App.Activity)?.RunOnUiThread(() =>
                         {
-                            (imageView.Context as Android.App.Activity)?.RunOnUiThread(() => { imageView.SetImageBitmap(result); });
-                        }
-                        else
-                        {
-                            // This image is no longer associated with this imageView, so get rid of it.
-                            if (result != null)
+                            if (imageView.Drawable is DownloadedDrawable resultHolder && resultHolder.ResourceId == id)
                             {
-                                result.Recycle();
-                                result.Dispose();
+                                imageView.SetImageBitmap(result);
                             }
-                        }
+                            else
+                            {
+                                // This image is no longer associated with this imageView, so get rid of it.
+                                if (result != null)
+                                {
+                                    result.Recycle();
+                                    result.Dispose();
+                                }
+                            }
+                        });
                     }
                 });
         }
