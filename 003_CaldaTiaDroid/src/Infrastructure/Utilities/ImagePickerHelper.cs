@@ -130,9 +130,9 @@ namespace CaldaTia.Droid.Infrastructure.Utilities
         public List<Uri> GetResult(Activity activity, int requestCode, Result resultCode, Intent data)
         {
             List<Uri> files = new List<Uri>();
-            // The camera branch does not check resultCode or data; the photo is taken from the
+            // The camera branch checks resultCode but not data; the photo is taken from the
             // file the camera call prepared.
-            if (requestCode == (int)RequestCodes.AddPhotoFromCamera)
+            if (requestCode == (int)RequestCodes.AddPhotoFromCamera && resultCode == Result.Ok)
             {
                 File filePath = CameraUtils.ProcessCameraPhotoResult(activity);
                 // The authority must match the FileProvider declared for this package as
