@@ -151,7 +151,10 @@ namespace CaldaTia.Droid.Infrastructure.Utilities
                 catch (System.Exception e)
                 {
                     Crashes.TrackError(e);
-                    Toast.MakeText(Android.App.Application.Context, Localization.Resources.AppResources.ErrorResizingImage + e.Message, ToastLength.Short).Show();
+                    AppEnvironment.Current.RunOnUiThread(() =>
+                    {
+                        Toast.MakeText(Android.App.Application.Context, Localization.Resources.AppResources.ErrorResizingImage + e.Message, ToastLength.Short).Show();
+                    });
                     return originalImagePath;
                 }
             });
@@ -256,11 +259,11 @@ namespace CaldaTia.Droid.Infrastructure.Utilities
             switch (rotation)
             {
                 case ExifOrientation.BottomRight:
-                    return 270;
-                case ExifOrientation.TopRight:
+                    return 180;
+                case ExifOrientation.RightTop:
                     return 90;
-                case ExifOrientation.BottomLeft:
-                    return -90;
+                case ExifOrientation.LeftBottom:
+                    return 270;
                 default:
                     return 0;
             }

@@ -5,13 +5,13 @@ using System.IO;
 
 namespace ExifLib
 {
-    /// <summary>Orientation named by where the image's top-left corner is: TopRight (6) needs a 90° turn, BottomRight (3) 180°, BottomLeft (8) 270°.</summary>
+    /// <summary>Orientation named by where the image's top-left corner is: RightTop (6) needs a 90° turn, BottomRight (3) 180°, LeftBottom (8) 270°.</summary>
     public enum ExifOrientation : ushort
     {
         Undefined = 0,
         BottomRight = 3,
-        TopRight = 6,
-        BottomLeft = 8
+        RightTop = 6,
+        LeftBottom = 8
     }
 
     public class JpegInfo
