@@ -72,6 +72,12 @@ namespace AndroidX.ViewPager.Widget
             public int PositionOffsetPixels { get; }
         }
 
+        public new class LayoutParams : ViewGroup.LayoutParams
+        {
+            public LayoutParams() : base(MatchParent, MatchParent) { }
+            public bool IsDecor;
+        }
+
         public event EventHandler<PageSelectedEventArgs> PageSelected;
         public event EventHandler<PageScrolledEventArgs> PageScrolled;
 

@@ -61,7 +61,7 @@ namespace CaldaTia.Droid.Infrastructure.Utilities.ViewPagerHelpers
         {
             // The page is expected to be a ViewGroup whose first child is a ListView. Any other
             // child type throws on the cast.
-            ListView? lv = (ListView?)((ViewGroup?)mViewPager.GetChildAt(mViewPager.CurrentItem))?.GetChildAt(0);
+            ListView? lv = (ListView?)GetCurrentPage()?.GetChildAt(0);
             var isListViewAtTop = false;
 
             // A missing or empty list allows refresh.
@@ -76,6 +76,20 @@ namespace CaldaTia.Droid.Infrastructure.Utilities.ViewPagerHelpers
             isListViewAtTop = lv.GetChildAt(0).Top == 0;
 
             EnableDisableSwipeRefresh(isListViewAtTop);
+        }
+
+        private ViewGroup? GetCurrentPage()
+        {
+            int x = mViewPager.ScrollX + mViewPager.PaddingLeft;
+            for (int i = 0; i < mViewPager.ChildCount; i++)
+            {
+                View? child = mViewPager.GetChildAt(i);
+                if (child is null || (child.LayoutParameters as ViewPager.LayoutParams)?.IsDecor == true)
+                    continue;
+                if (child.Left <= x && x < child.Right)
+                    return (ViewGroup)child;
+            }
+            return null;
         }
     }
 }

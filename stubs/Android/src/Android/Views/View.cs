@@ -144,6 +144,9 @@ namespace Android.Views
         public int Height => 0;
         public int MeasuredHeight => 0;
         public int Top => 0;
+        public int Left => 0;
+        public int Right => 0;
+        public int ScrollX => 0;
         public void Measure(int widthMeasureSpec, int heightMeasureSpec) { }
         public virtual void RequestLayout() { }
         public void BringToFront() { }
