@@ -26,6 +26,7 @@ namespace CaldaTia.SignalR
         private const string LeaveMessageReadNotificationsAction = "LeaveMessageReadNotifications";
 
         private bool _userHasJoined;
+        private int _userId;
         private readonly HashSet<int> _messageThreadIds = new HashSet<int>();
 
         public async Task<string> JoinMessagingNotifications(int userId, Action<string> onMessageHasBeenAdded, Action<string> onMessageInboxHasChanged, Action<string> onMessagesHaveBeenRead, string apiUrl, bool forceRefresh, int? messageThreadId = null)
@@ -64,6 +65,7 @@ namespace CaldaTia.SignalR
                 if (!_userHasJoined)
                 {
                     await _proxy.Invoke(JoinNewMessageNotificationsAction, userId);
+                    _userId = userId;
                     _userHasJoined = true;
                 }
                 // Each thread is joined at most once per connection; a repeated id is skipped.
@@ -114,11 +116,19 @@ namespace CaldaTia.SignalR
                 try
                 {
                     if (_connection.State == ConnectionState.Disconnected)
+                    {
                         await _connection.Start();
+                        if (_userHasJoined)
+                            await _proxy.Invoke(JoinNewMessageNotificationsAction, _userId);
+                        foreach (var id in _messageThreadIds.ToList())
+                            await _proxy.Invoke(JoinMessageReadNotificationsAction, id.ToString());
+                    }
                 }
                 catch
                 {
-                    // ignored
+                    // The next join sends both joins again.
+                    _userHasJoined = false;
+                    _messageThreadIds.Clear();
                 }
             }
         }
