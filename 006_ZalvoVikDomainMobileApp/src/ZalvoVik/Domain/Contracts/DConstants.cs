@@ -185,11 +185,10 @@ namespace ZalvoVik.Domain.Contracts
 
             public const string TagPrimaryUser = "<PrimaryUser>";
             /// <summary>
-            /// Reads "&lt;SecondaryUse&gt;", while the CommentGroupTimeline template writes
-            /// "&lt;SecondaryUser&gt;", so swapping this tag does not match the text in that
-            /// template.
+            /// Reads "&lt;SecondaryUser&gt;", as the CommentGroupTimeline template writes, so
+            /// swapping this tag matches the text in that template.
             /// </summary>
-            public const string TagSecondaryUser = "<SecondaryUse>";
+            public const string TagSecondaryUser = "<SecondaryUser>";
             public const string TagNumOthers = "<NumOthers>";
             public const string TagGroupName = "<GroupName>";
             public const string TagContent = "<Content>";
