@@ -129,7 +129,7 @@ namespace CaldaTia.Core.ViewModels.Chats
         {
             // Requests zero messages because only the blocked flag is needed.
             var thread = await TorrarelApi.GetMessageThread(NativeThreadId, 0);
-            return thread.IsBlocked;
+            return thread?.IsBlocked ?? ReplyIsDisabled;
         }
 
         public override async Task SendNewTextAsync(ChatLineDto chatLine, Interfaces.ISendChatRequest sendChatRequest)
@@ -150,7 +150,15 @@ namespace CaldaTia.Core.ViewModels.Chats
             // The index is looked up again because inserts made during the await may have shifted
             // it.
             var index = ChatLines.IndexOf(chatLine);
-            ChatLines[index] = message.ToChatLineDto();
+            var sentChatLine = message.ToChatLineDto();
+            if (ChatLines.Any(l => l.Id.Equals(sentChatLine.Id)))
+            {
+                ChatLines.RemoveAt(index);
+            }
+            else
+            {
+                ChatLines[index] = sentChatLine;
+            }
             sendChatRequest.ChatThreadHasChanged(false);
         }
 
