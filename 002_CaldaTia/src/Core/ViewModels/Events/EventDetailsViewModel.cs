@@ -121,7 +121,7 @@ namespace CaldaTia.Core.ViewModels.Events
 
             NavigateToWebsiteCommand = ReactiveCommand.CreateFromTask(() => NavigationService.OpenExternalContentAsync(Website));
 
-            NavigateToTelephoneCommand = ReactiveCommand.CreateFromTask(() => MakePhoneCallHelpercs.PlacePhoneCall(Telephone));
+            NavigateToTelephoneCommand = ReactiveCommand.CreateFromTask(() => MakePhoneCallHelper.PlacePhoneCall(Telephone));
 
             // Each non-null parameter replaces LoadCommand with one bound to that event id and
             // runs it at once. Each result goes to MapAsync.

@@ -60,7 +60,7 @@ namespace CaldaTia.Core.ViewModels.Events
             #region Command Setup
 
             NavigateToWebsiteCommand = CheckedCommand.CreateFromTask(() => NavigationService.OpenExternalContentAsync(Website));
-            NavigateToTelephoneCommand = CheckedCommand.CreateFromTask(() => MakePhoneCallHelpercs.PlacePhoneCall(Telephone));
+            NavigateToTelephoneCommand = CheckedCommand.CreateFromTask(() => MakePhoneCallHelper.PlacePhoneCall(Telephone));
 
             #endregion
 

@@ -6,7 +6,7 @@ using CaldaTia.Localization.Resources;
 
 namespace CaldaTia.Core.ViewModels.Base
 {
-    public static class MakePhoneCallHelpercs
+    public static class MakePhoneCallHelper
     {
         /// <summary>
         /// Opens the phone's dialer with the number. A blank number does nothing; a phone that
