@@ -15,7 +15,7 @@ namespace Firebase.Iid
 
         public static FirebaseInstanceId Instance { get; } = new FirebaseInstanceId();
 
-        private static Android.Content.ISharedPreferences Store => ((Android.Content.Context)Application.Context ?? throw new InvalidOperationException("No Application is running")).GetSharedPreferences(Prefs, Android.Content.FileCreationMode.Private);
+        private static Android.Content.ISharedPreferences Store => (Application.Context ?? throw new InvalidOperationException("No Application is running")).GetSharedPreferences(Prefs, Android.Content.FileCreationMode.Private);
 
         public string Token
         {

@@ -196,11 +196,11 @@ public class EnquiryDetailViewModel : ChatThreadViewModelBase
     private async Task RetrieveConversationIdOfFileAttachmentAsync()
     {
         // Asks for a single message and formats its MessageId with "D", the hyphenated form
-        // without braces. If the collection is not a List, ConversationId becomes null.
+        // without braces.
         var response = await AppEnvironment.Current.StudentSupportMicroservice.GetEnquiryMessagesAsync(this.EnquiryId, 1, null);
         if (response != null)
         {
-            var list = response.Collection as List<EnquiryMessageDTO>;
+            var list = response.Collection;
             this.ConversationId = list?.FirstOrDefault()?.MessageId.ToString("D");
         }
     }

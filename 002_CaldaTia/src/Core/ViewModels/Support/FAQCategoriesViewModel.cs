@@ -72,8 +72,7 @@ namespace CaldaTia.Core.ViewModels.Support
                 }
 
                 this.SetupLoadMore(response.Count);
-                // Returns null when Collection is not a List<FaqCategoryDTO>.
-                return response.Collection as List<FaqCategoryDTO>;
+                return response.Collection;
             }
 
             // A null response yields an empty list rather than null.

@@ -103,6 +103,6 @@ public class FAQQuestionsViewModel : PagedListViewModelBase<FAQQuestionsDtoViewM
         }
         SetupLoadMore(searchResult.Count);
 
-        return searchResult.Collection as List<FaqDto>;        
+        return searchResult.Collection;        
     }
 }

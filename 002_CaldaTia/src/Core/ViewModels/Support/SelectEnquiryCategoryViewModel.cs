@@ -133,7 +133,7 @@ namespace CaldaTia.Core.ViewModels.Support
 
             SetupLoadMore(result.Count);
 
-            return result.Collection as List<EnquiryDto>;
+            return result.Collection;
         }
 
         /// <summary>

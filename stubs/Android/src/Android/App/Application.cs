@@ -38,6 +38,6 @@ namespace Android.App
     {
         public Service() : base(null) { }
 
-        public override Context BaseContext => (Context)Application.Context ?? this;
+        public override Context BaseContext => Application.Context ?? this;
     }
 }

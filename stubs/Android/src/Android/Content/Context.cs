@@ -19,7 +19,7 @@ namespace Android.Content
         public const string InputMethodService = "input_method";
         public const string LayoutInflaterService = "layout_inflater";
 
-        public virtual Context ApplicationContext => (Context)Application.Context ?? this;
+        public virtual Context ApplicationContext => Application.Context ?? this;
         public virtual Context BaseContext => this;
         public virtual Resources Resources => Resources.Instance;
         public virtual ContentResolver ContentResolver => ContentResolver.Instance;
