@@ -134,7 +134,7 @@ namespace CaldaTia.Droid.Activities.Support
                         // Request code 10003 resolves the picked file to its existing path; every
                         // other code copies the image into the upload folder, passing 800 as the
                         // size argument.
-                        var filepath = attachmentType == 10003
+                        var filepath = attachmentType == (int)ImagePickerHelper.RequestCodes.AddFiles
                             ? await FileUriUtils.GetActualPathForFileAsync(this, galleryImageUri)
                             : await ImageUtils.SaveImageUriToUploadFolder(this, galleryImageUri, 800, attachmentType);
 

@@ -40,7 +40,7 @@ namespace CaldaTia.Droid.Infrastructure.Utilities
             Bitmap b;
             // On API 28+ ImageDecoder is used, except when requestCode is 10003, which always goes
             // through MediaStore.
-            if ((int)Build.VERSION.SdkInt >= 28 && requestCode != 10003)
+            if ((int)Build.VERSION.SdkInt >= 28 && requestCode != (int)ImagePickerHelper.RequestCodes.AddFiles)
             {
                 //https://developer.android.com/reference/android/provider/MediaStore.Images.Media.html#getBitmap(android.content.ContentResolver,%20android.net.Uri)
                 //Below is the method to replace deprecated GetBitmap from MediaStore.Images.Media
@@ -51,7 +51,7 @@ namespace CaldaTia.Droid.Infrastructure.Utilities
                 b = MediaStore.Images.Media.GetBitmap(context?.ContentResolver, contentUri);
 
             // The failure toast is shown only when requestCode is not 10003.
-            if (b == null && requestCode != 10003)
+            if (b == null && requestCode != (int)ImagePickerHelper.RequestCodes.AddFiles)
                 Toast.MakeText(Application.Context, Localization.Resources.AppResources.FailedToUploadImage, ToastLength.Short)?.Show();
             var newBitmap = b.Resize(size).FixRotation(context, contentUri);
             var result = await newBitmap.SaveToUploadFolder();

@@ -102,7 +102,7 @@ namespace CaldaTia.Core.ViewModels.Base
                         // repeat value.
                         this.WhenAnyValue(x => x.SearchTerm)
                                 .Skip(1)
-                                .Throttle(TimeSpan.FromMilliseconds(250), RxApp.TaskpoolScheduler)
+                                .Throttle(TimeSpan.FromMilliseconds(NetworkConstants.SearchThrottleTime), RxApp.TaskpoolScheduler)
                                 .DistinctUntilChanged()
                                 .ObserveOn(RxApp.MainThreadScheduler)
                                 .Subscribe(x =>

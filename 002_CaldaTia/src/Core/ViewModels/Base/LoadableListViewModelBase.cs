@@ -124,7 +124,7 @@ namespace CaldaTia.Core.ViewModels.Base
             // term.
             this.WhenAnyValue(x => x.SearchTerm)
                 .Skip(1)
-                .Throttle(TimeSpan.FromMilliseconds(250), RxApp.TaskpoolScheduler)
+                .Throttle(TimeSpan.FromMilliseconds(NetworkConstants.SearchThrottleTime), RxApp.TaskpoolScheduler)
                 .DistinctUntilChanged()
                 .ObserveOn(RxApp.MainThreadScheduler)
                 .Subscribe(_ =>

@@ -48,7 +48,7 @@ namespace CaldaTia.Core.ViewModels.Base
 
                         // A fresh source per run cancels itself after 20,000 ms, so a stalled page
                         // fetch ends after 20 seconds.
-                        Cts = new CancellationTokenSource(20000);
+                        Cts = new CancellationTokenSource(NetworkConstants.NetworkWaitTime);
 
                         return await GetMoreItems(CancellationToken);
                     });

@@ -135,7 +135,7 @@ namespace Android.Host
         public static string GetName(int id) => Describe(id)?.Name;
 
         /// <summary>The name of a view id (Resource.Id), or null.</summary>
-        public static string IdName(int id) => id == 0 || id == -1 ? null : Describe(id) is { } d && d.Kind == "id" ? d.Name : GetName(id);
+        public static string IdName(int id) => id == 0 || id == Android.Views.View.NoId ? null : Describe(id) is { } d && d.Kind == "id" ? d.Name : GetName(id);
 
         /// <summary>The XML file of a layout or menu resource id.</summary>
         public static string GetFile(int id)
