@@ -242,8 +242,7 @@ public class TorrarelApiV2 : ITorrarelApiV2, IEnableLogger
         var apiResponse = GetResponseForException<T>(ex);
 
         ApiErrorTracker.TrackError(ex, callerName);
-        var exc = new TorrarelApiException(apiResponse);
-        return exc;
+        return new TorrarelApiException(apiResponse);
     }
 
     private static void PrintError<T>(ServerResponse<T> apiResponse, string callerName)

@@ -19,8 +19,7 @@ namespace CaldaTia.Core.Helper
 
         public static string ReplaceUrlsInTextWithHtml(string input, DevicePlatform os)
         {
-            var parsedContent = ParseContentByPattern(OrderedPatterns.First!.Value, input, os);
-            return parsedContent;
+            return ParseContentByPattern(OrderedPatterns.First!.Value, input, os);
         }
 
         private static string ParseContentByPattern(Regex pattern, string input, DevicePlatform os)

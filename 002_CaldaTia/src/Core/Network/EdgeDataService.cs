@@ -73,8 +73,7 @@ public class EdgeDataService : EdgeBaseService
 
 		var strMessage = Encoding.UTF8.GetString(bytesMessage);
 
-		var response = JsonConvert.DeserializeObject<T>(strMessage);
-		return response;
+		return JsonConvert.DeserializeObject<T>(strMessage);
 	}
 
 
@@ -84,8 +83,7 @@ public class EdgeDataService : EdgeBaseService
 
 		var strMessage = Encoding.UTF8.GetString(strResponse);
 
-		var response = JsonConvert.DeserializeObject<T>(strMessage);
-		return response;
+		return JsonConvert.DeserializeObject<T>(strMessage);
 	}
 
 	/// <summary>

@@ -54,8 +54,7 @@ namespace CaldaTia.Droid.Infrastructure.Utilities
             if (b == null && requestCode != (int)ImagePickerHelper.RequestCodes.AddFiles)
                 Toast.MakeText(Application.Context, Localization.Resources.AppResources.FailedToUploadImage, ToastLength.Short)?.Show();
             var newBitmap = b.Resize(size).FixRotation(context, contentUri);
-            var result = await newBitmap.SaveToUploadFolder();
-            return result;
+            return await newBitmap.SaveToUploadFolder();
         }
 
         /// <summary>

@@ -18,8 +18,7 @@ namespace CaldaTia.Droid.Infrastructure.Utilities
                 return @base;
             // API 24+ uses locale lists and a new configuration context. Older versions update the
             // existing resources in place.
-            var result = Build.VERSION.SdkInt >= BuildVersionCodes.N ? UpdateResources(@base, languageCode) : UpdateResourcesLegacy(@base, languageCode);
-            return result;
+            return Build.VERSION.SdkInt >= BuildVersionCodes.N ? UpdateResources(@base, languageCode) : UpdateResourcesLegacy(@base, languageCode);
         }
 
         #pragma warning disable CS0618

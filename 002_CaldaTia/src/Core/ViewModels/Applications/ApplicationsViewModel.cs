@@ -130,9 +130,7 @@ namespace CaldaTia.Core.ViewModels.Applications
                 await AppEnvironment.Current.EdgeDataService.GetEdgeDataTask<ApplicationsDTO>(requestParameter, "applications", true);
 
             // A null response gives an empty list, which then leads to the not-found abort.
-            var applications = applicationsTemp?.Applications ?? new ApplicationDTO[] { };
-
-            return applications;
+            return applicationsTemp?.Applications ?? new ApplicationDTO[] { };
         }
         
         /// <summary>

@@ -99,8 +99,7 @@ namespace CaldaTia.Droid.Infrastructure.Utilities.ImageCropper
             var scaleFittedWidth = (int)Math.Ceiling(fittedWidth);
             var scaleFittedHeight = (int)Math.Ceiling(fittedHeight);
 
-            var rect = new Rect((int)left, (int)top, (int)left + scaleFittedWidth, (int)top + scaleFittedHeight);
-            return rect;
+            return new Rect((int)left, (int)top, (int)left + scaleFittedWidth, (int)top + scaleFittedHeight);
         }
     }
 }
