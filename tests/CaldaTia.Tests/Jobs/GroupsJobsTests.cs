@@ -6,7 +6,7 @@ using Xunit;
 namespace CaldaTia.Tests.Jobs
 {
     /// <summary>
-    /// The groups jobs (K1 to K19 but K15), driven on the Device against the server stand-in as
+    /// The groups jobs, driven on the Device against the server stand-in as
     /// ruby.fenwick: admin of Chess Club, invited to Photography Society and Drama Society, with
     /// Running Club and the private Study Buddies (password "revise") suggested.
     /// </summary>

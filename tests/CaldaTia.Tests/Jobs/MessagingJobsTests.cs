@@ -14,7 +14,7 @@ using Xunit;
 namespace CaldaTia.Tests.Jobs
 {
     /// <summary>
-    /// Instant messaging (jobs H2 to H10) on the Device against the server stand-in: Ruby's inbox
+    /// Instant messaging on the Device against the server stand-in: Ruby's inbox
     /// lists her threads with Owen (0), the "Study group" with Owen and Nia (1) and with the blocked
     /// Tom (2).
     /// </summary>

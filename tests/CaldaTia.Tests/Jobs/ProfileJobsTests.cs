@@ -4,7 +4,7 @@ using Xunit;
 namespace CaldaTia.Tests.Jobs
 {
     /// <summary>
-    /// Profiles, connections and blocking (jobs I1-I7, J1-J5, S2), driven on the Device against the
+    /// Profiles, connections and blocking, driven on the Device against the
     /// server stand-in. Ruby is connected to Owen, Nia and Maya, has a request from Jack and one sent
     /// to Sam; Priya's profile is private.
     /// </summary>

@@ -15,7 +15,7 @@ using Xunit;
 namespace CaldaTia.Tests.Jobs
 {
     /// <summary>
-    /// The task board jobs (L1 to L11), on the Device against the server stand-in as ruby.fenwick:
+    /// The task board jobs, on the Device against the server stand-in as ruby.fenwick:
     /// Chess Club's board (501) holds "To do" (601: Book the hall, shared with Ruby and Owen; Print
     /// score sheets) and "Done" (602: Order new clocks).
     /// </summary>
