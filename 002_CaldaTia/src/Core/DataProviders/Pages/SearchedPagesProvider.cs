@@ -35,8 +35,10 @@ namespace CaldaTia.Core.DataProviders.Pages
 
         public async Task Initialize()
         {
+            var searchTerm = SearchTerm;
             PageSummaryCollectionDTO suggestedPages = await TorrarelApi.GetSuggestedPages(0, SuggestedPagesTake, PageCategory.Premise);
-            if (suggestedPages != null)
+            // A search started while this awaited keeps its own results.
+            if (suggestedPages != null && SearchTerm == searchTerm)
             {
                 HasMoreResults = suggestedPages.HasMoreResults;
                 SuggestedPages = suggestedPages.UserPages.ToList();
@@ -62,17 +64,11 @@ namespace CaldaTia.Core.DataProviders.Pages
             // An empty term reloads the unfiltered suggestions and then clears the filtered flag.
             if (string.IsNullOrEmpty(searchTerm))
             {
-                PageSummaryCollectionDTO unfilteredPages = await TorrarelApi.GetSuggestedPages(0, SuggestedPagesTake, PageCategory.Premise);
-                if (SearchTerm != searchTerm)
+                await Initialize();
+                if (SearchTerm == searchTerm)
                 {
-                    return;
+                    HasPagesFilteredByTerm = false;
                 }
-                if (unfilteredPages != null)
-                {
-                    HasMoreResults = unfilteredPages.HasMoreResults;
-                    SuggestedPages = unfilteredPages.UserPages.ToList();
-                }
-                HasPagesFilteredByTerm = false;
                 return;
             }
 

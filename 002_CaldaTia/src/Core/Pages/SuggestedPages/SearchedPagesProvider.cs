@@ -25,8 +25,10 @@ namespace CaldaTia.Core.Pages.SuggestedPages
 
         public async Task Initialize()
         {
+            var searchTerm = SearchTerm;
             var pagesResult = await TorrarelApi.GetSuggestedPages(0, SuggestedPagesTake, PageCategory.Default);
-            if (pagesResult != null)
+            // A search started while this awaited keeps its own results.
+            if (pagesResult != null && SearchTerm == searchTerm)
             {
                 HasMoreResults = pagesResult.HasMoreResults;
                 SuggestedPages = pagesResult.UserPages.ToList();
@@ -52,17 +54,9 @@ namespace CaldaTia.Core.Pages.SuggestedPages
             // filtered flag.
             if (string.IsNullOrEmpty(searchTerm))
             {
-                var pagesResult = await TorrarelApi.GetSuggestedPages(0, SuggestedPagesTake, PageCategory.Default);
-                // A newer search may have started while this one awaited; only the latest term's
-                // results are kept.
-                if (!string.IsNullOrEmpty(SearchTerm))
-                    return;
-                if (pagesResult != null)
-                {
-                    HasMoreResults = pagesResult.HasMoreResults;
-                    SuggestedPages = pagesResult.UserPages.ToList();
-                }
-                HasPagesFilteredByTerm = false;
+                await Initialize();
+                if (SearchTerm == searchTerm)
+                    HasPagesFilteredByTerm = false;
                 return;
             }
 

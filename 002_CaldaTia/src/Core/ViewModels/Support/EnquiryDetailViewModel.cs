@@ -200,8 +200,7 @@ public class EnquiryDetailViewModel : ChatThreadViewModelBase
         var response = await AppEnvironment.Current.StudentSupportMicroservice.GetEnquiryMessagesAsync(this.EnquiryId, 1, null);
         if (response != null)
         {
-            var list = response.Collection;
-            this.ConversationId = list?.FirstOrDefault()?.MessageId.ToString("D");
+            this.ConversationId = response.Collection?.FirstOrDefault()?.MessageId.ToString("D");
         }
     }
 }
