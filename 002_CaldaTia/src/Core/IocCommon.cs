@@ -39,6 +39,7 @@ namespace CaldaTia.Core
             // in here.
             MessagingNotificationCenter =  new MessagingNotificationCenter(new MessagingNotificationClient(), Settings, RequestHeadersContainer);
             OnlineIndicatorNotificationCenter = new OnlineIndicatorNotificationCenter(new OnlineIndicatorNotificationClient(), Settings);
+            UserContext = UserContext.Instance;
         }
 
         public static OnlineIndicatorNotificationCenter OnlineIndicatorNotificationCenter { get; }

@@ -259,7 +259,8 @@ namespace CaldaTia.Tests.Jobs
 
             Do("tap \"Remove group admins\"");
             Assert.Contains("Owen Pryce", Screen);
-            Do("tap list 0", "tap Done");
+            // Searched down to Owen, every admin listed is picked but Ruby stays: no alert.
+            Do("type SearchEditText Owen", "tap list 0", "tap Done");
             Assert.True(_server.Received("POST /api/groups/11/remove-admin?data=102"));
 
             Do("tap \"View members\"");

@@ -157,7 +157,8 @@ namespace CaldaTia.Tests.Jobs
         {
             StartSignedIn();
             Do(MyChessPage);
-            Do("tap PagePostsTab", "tap list_action_button", "type PostBodyEditText Puzzle night & prizes on Friday!", "tap PostPublishButton");
+            // The page opened on its posts from a post's timeline line shows the owner's button too.
+            Do("tap PagePostsTab", "tap list 0 timeline_textView", "tap list_action_button", "type PostBodyEditText Puzzle night & prizes on Friday!", "tap PostPublishButton");
             Assert.Contains("Activity: PageDetailsActivity", Screen);
             Assert.Contains("#feed_textView \"Puzzle night & prizes on Friday!\"", Screen);
         }

@@ -108,8 +108,8 @@ public class AppEnvironment
     private string _authToken;
 
     /// <summary>
-    /// Read from the secure store once and cached. DeleteAuthToken clears the cache so the next
-    /// read goes back to the store.
+    /// Read from the secure store once and cached. StoreAuthToken and DeleteAuthToken clear the
+    /// cache so the next read goes back to the store.
     /// </summary>
     public string AuthToken => _authToken ?? (_authToken = SecureStore.Restore<string>("AuthTokenStoreKey"));
 
@@ -133,9 +133,12 @@ public class AppEnvironment
     public void QueueDiagnosticData(string data)
     {
         // Keys are UTC tick counts as strings. Current tick values all have the same number of
-        // digits, so string order matches time order and Min() is the oldest entry. Two calls in
-        // the same tick produce the same key, and Add throws on a duplicate.
-        _diagnosticDataInternal.Add(DateTime.UtcNow.Ticks.ToString(), $"{DateTime.UtcNow.ToTimeWithMilliseconds()}\n{data}");
+        // digits, so string order matches time order and Min() is the oldest entry. A call in the
+        // same tick as the one before takes the next free tick, so no entry is lost.
+        var ticks = DateTime.UtcNow.Ticks;
+        while (_diagnosticDataInternal.ContainsKey(ticks.ToString()))
+            ticks++;
+        _diagnosticDataInternal.Add(ticks.ToString(), $"{DateTime.UtcNow.ToTimeWithMilliseconds()}\n{data}");
         // Keeps only the newest 100 entries. When the 101st is added, the oldest is dropped.
         while (_diagnosticDataInternal.Count > 100)
         {
@@ -228,31 +231,39 @@ public class AppEnvironment
         _isCheckingTerms = true;
 
         TermsAndConditionsDTO terms = null;
-        if (this.IsLoggedIn && (!_lastTermsCheckDate.HasValue || _lastTermsCheckDate.Value.AddDays(1) < DateTime.Now))
+        try
         {
-            SuspendBackgroundCalls = true;
-            terms = await TorrarelApiV2.GetLatestTermsAndConditions();
-            UpdateTermsChecked();
-            // Prompts only when the server's terms id is higher than the one the user last
-            // accepted.
-            if (terms != null && UserContext.Instance.TsandcsId < terms.TsandcsId)
+            if (this.IsLoggedIn && (!_lastTermsCheckDate.HasValue || _lastTermsCheckDate.Value.AddDays(1) < DateTime.Now))
             {
-                var result = await DialogService.ShowImportant(AppResources.TermsAndConditionTitle, terms.TermsText, AppResources.Accept, AppResources.Decline);
-                // 0 is the first button, Accept. Any other result counts as declining.
-                if (result == 0)
+                SuspendBackgroundCalls = true;
+                terms = await TorrarelApiV2.GetLatestTermsAndConditions();
+                UpdateTermsChecked();
+                // Prompts only when the server's terms id is higher than the one the user last
+                // accepted.
+                if (terms != null && UserContext.Instance.TsandcsId < terms.TsandcsId)
                 {
-                    // ConfigureAwait(false) lets the flag resets below run off the UI thread.
-                    await TorrarelApi.AcceptTermsAndConditionsWhileLoggedIn(terms.TsandcsId).ConfigureAwait(false);
+                    var result = await DialogService.ShowImportant(AppResources.TermsAndConditionTitle, terms.TermsText, AppResources.Accept, AppResources.Decline);
+                    // 0 is the first button, Accept. Any other result counts as declining.
+                    if (result == 0)
+                    {
+                        // ConfigureAwait(false) lets the flag resets below run off the UI thread.
+                        await TorrarelApi.AcceptTermsAndConditionsWhileLoggedIn(terms.TsandcsId).ConfigureAwait(false);
+                    }
+                    else
+                    {
+                        Declined(logoutAction);
+                    }
                 }
-                else
-                {
-                    Declined(logoutAction);
-                }
+                terms = null;
             }
-            SuspendBackgroundCalls = false;
-            terms = null;
         }
-        _isCheckingTerms = false;
+        finally
+        {
+            // A failed fetch or acceptance also ends the check, so the next one runs and
+            // background calls resume.
+            SuspendBackgroundCalls = false;
+            _isCheckingTerms = false;
+        }
     }
 
     public void Declined(Action logoutAction)
@@ -389,6 +400,7 @@ public class AppEnvironment
 
     public void StoreAuthToken(string token)
     {
+        _authToken = null;
         if (!string.IsNullOrEmpty(token))
         {
             SecureStore.Backup("AuthTokenStoreKey", token);

@@ -139,8 +139,15 @@ public class UserTaskMembersViewModel : UserTaskEditViewModelBase
             IsBusy = true;
 
             var results = await TorrarelApi.SuggestTaskMembers(searchTuple.Item2, searchTuple.Item1, 0, 20);
+            // A reply for a term typed over since is dropped; the newer search shows its own.
+            if (searchTuple.Item1 != SearchString)
+            {
+                return;
+            }
+
             if (results == null)
             {
+                IsBusy = false;
                 return;
             }
 

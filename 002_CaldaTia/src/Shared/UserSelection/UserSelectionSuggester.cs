@@ -24,9 +24,11 @@ public class UserSelectionSuggester
     /// </summary>
     public async Task SuggestMore()
     {
-        var suggestions = await TorrarelApi.SuggestAllUsers(SearchTerm, Count, NumberOfSuggestionsToFetch);
-        // A null reply leaves the suggestions and CanSuggestMore unchanged.
-        if (suggestions != null)
+        var term = SearchTerm;
+        var suggestions = await TorrarelApi.SuggestAllUsers(term, Count, NumberOfSuggestionsToFetch);
+        // A null reply, or one for a term searched over since, leaves the suggestions and
+        // CanSuggestMore unchanged.
+        if (suggestions != null && term == SearchTerm)
         {
             SuggestedUsers.AddRange(suggestions.Users);
             CanSuggestMore = suggestions.CanSuggestMore;

@@ -91,12 +91,12 @@ namespace CaldaTia.Droid.Activities.Groups
                     return;
                 }
 
+                _pageNumber = pq.PageNumber;
                 await _groupActivity.GetMoreSuggestions(pq);
 
                 // If the row count did not grow, the end is assumed reached and paging stops until
                 // ResetMoreLoading.
                 _isDone = _adapter.Count == beforeCount;
-                _pageNumber = pq.PageNumber;
             }
         }
     }

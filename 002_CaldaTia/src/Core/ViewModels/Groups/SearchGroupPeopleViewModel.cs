@@ -240,9 +240,11 @@ namespace CaldaTia.Core.ViewModels.Groups
 
         private async Task<bool> RemoveAdminsAsync(List<int> ids, int groupId)
         {
-            // Selecting as many ids as there are loaded items counts as removing every admin, so
-            // the user must confirm. Answering No cancels before any call and keeps the page open.
-            if (Items.Count == this.SelectedIds.Count)
+            // Every admin is removed when all of the group's admins are picked; the loaded items
+            // may be only a filtered or first page of them. The user must confirm. Answering No
+            // cancels before any other call and keeps the page open.
+            var removesEveryAdmin = (await TorrarelApi.SearchGroupAdmins(groupId, null, new PagedQuery(0, ids.Count + 1)))?.All(a => ids.Contains(a.ID)) == true;
+            if (removesEveryAdmin)
             {
                 var result = await LangDialogService.Show(AppResources.AreYouSure, AppResources.NoAdminLeftDeleteGroup,
                     AppResources.Yes, AppResources.No);
@@ -262,7 +264,7 @@ namespace CaldaTia.Core.ViewModels.Groups
                 await TorrarelApi.RemoveGroupAdmin(groupId, userId);
 
             // Once every admin is removed, the page opens Groups instead of handing a result back.
-            if (Items.Count == this.SelectedIds.Count)
+            if (removesEveryAdmin)
             {
                 NavigateTo(AppPage.Groups, new GroupsNavigationParameter());
                 return false;

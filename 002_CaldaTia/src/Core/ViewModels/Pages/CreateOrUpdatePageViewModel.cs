@@ -50,7 +50,7 @@ namespace CaldaTia.Core.ViewModels.Pages
             ReadOnlyText = AppResources.ReadOnly;
             ChangeProfilePhotoText = AppResources.ChangePagePhoto;
 
-            NavigateToEditPageAdminCommand = CheckedCommand.Create(NavigateToEditPageAdmin, null, null);
+            NavigateToEditPageAdminCommand = CheckedCommand.CreateFromTask(NavigateToEditPageAdmin, null, null);
             UpdatePageCommand = CheckedCommand.CreateFromTask(UpdatePage, null, null);
 
             this.WhenAnyObservable(
@@ -210,7 +210,7 @@ namespace CaldaTia.Core.ViewModels.Pages
         /// Admins are fetched before navigating, so the picker opens with the page's current
         /// admins.
         /// </summary>
-        public async void NavigateToEditPageAdmin()
+        public async Task NavigateToEditPageAdmin()
         {
             await GetPageAdmins();
             NavigationService.NavigateToWithResult(AppPage.AddPageAdmin, AdminIdsRequestCode, new AddPageAdminNavigationParameter

@@ -109,7 +109,7 @@ public class PageDetailViewModel : FeedViewModelBase
             (a, b, c, d, e) => a || b || c || d || e)
             .Subscribe(x => IsBusy = x);
 
-        this.WhenAnyValue(v => v.ViewState).Subscribe(HandleViewStateChange);
+        this.WhenAnyValue(v => v.ViewState, v => v.IsMyPage, (viewState, _) => viewState).Subscribe(HandleViewStateChange);
 
         // Only transitions to true rebuild the menu. MapDtoAsync sets the flag false and then true
         // on each load.
@@ -120,7 +120,7 @@ public class PageDetailViewModel : FeedViewModelBase
 
     /// <summary>
     /// The floating button appears only on the Posts tab and only for the page owner. It is hidden
-    /// on About regardless of ownership.
+    /// on About regardless of ownership, and worked out again once IsMyPage is loaded.
     /// </summary>
     void HandleViewStateChange(PageDetailViewState viewState)
     {
